@@ -1,0 +1,7 @@
+namespace ZALLADOR.Pages
+{
+    public partial class CorreoConfirmacionEventoNuevoSkinDorlaTix
+    {
+        protected global::System.Web.UI.WebControls.Image QrCodePdf;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZALLADOR.Objetos
+{
+    public class Status:Base
+    {
+        public string Descripcion { get; set; }
+    }
+}
