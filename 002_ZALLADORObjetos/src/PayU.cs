@@ -90,4 +90,60 @@ namespace ZALLADOR.Objetos
         { }
         public string entry { get; set; }
     }
+    public class TransactionPayU
+    {
+        public OrderPayU order { get; set; }
+        public PayerPayU payer { get; set; }
+        public CreditCardPayU creditCard { get; set; }
+        public DebitCardPayU debitCard { get; set; }
+        public ExtraParametersPayU extraParameters { get; set; }
+        public string paymentMethod { get; set; }
+        public string paymentCountry { get; set; }
+        public string deviceSessionId { get; set; }
+    }
+
+    public class OrderPayU
+    {
+        public string accountId { get; set; }
+        public string referenceCode { get; set; }
+        public string description { get; set; }
+        public string language { get; set; }
+        public string signature { get; set; }
+        public AdditionalValuesPayU additionalValues { get; set; }
+        public buyerPayU buyer { get; set; }
+    }
+
+    public class buyerPayU
+    {
+        public string fullName { get; set; }
+        public string emailAddress { get; set; }
+        public string dniNumber { get; set; }
+        public string contactPhone { get; set; }
+    }
+
+    public class PayerPayU : buyerPayU
+    {
+    }
+
+    public class CreditCardPayU
+    {
+        public string number { get; set; }
+        public string securityCode { get; set; }
+        public string expirationDate { get; set; }
+        public string name { get; set; }
+    }
+
+    public class DebitCardPayU : CreditCardPayU
+    {
+    }
+
+    public class TransactionResponsePayU
+    {
+        public long orderId { get; set; }
+        public string transactionId { get; set; }
+        public string state { get; set; }
+        public string responseCode { get; set; }
+        public string responseMessage { get; set; }
+        public ExtraParametersResponsePayU extraParameters { get; set; }
+    }
 }
