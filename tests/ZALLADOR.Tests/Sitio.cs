@@ -19,7 +19,8 @@ namespace ZALLADOR.Tests
 
         public Sitio()
         {
-            Url = Ejecutar("start").Trim().Split('\n')[0].TrimEnd('/');
+            string[] lineas = Ejecutar("start").Trim().Split('\n');
+            Url = lineas[lineas.Length - 1].Trim().TrimEnd('/');
         }
 
         static string BuscarRaiz()
@@ -32,7 +33,7 @@ namespace ZALLADOR.Tests
 
         static string Ejecutar(string args)
         {
-            var psi = new ProcessStartInfo("bash", "-c \"./start " + args + " | tail -n 1\"")
+            var psi = new ProcessStartInfo("bash", "./start " + args)
             {
                 WorkingDirectory = Raiz,
                 UseShellExecute = false,
