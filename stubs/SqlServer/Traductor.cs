@@ -392,6 +392,7 @@ namespace SqlServerStandIn
                     case "@@ROWCOUNT": return ctx.UltimasFilas.ToString(CultureInfo.InvariantCulture);
                     case "@@TRANCOUNT": return ctx.EnTransaccion ? "1" : "0";
                     case "@@ERROR": return "0";
+                    case "@@DATEFIRST": return "7";
                     case "@@VERSION": return "'Microsoft SQL Server stand-in (PostgreSQL)'";
                     case "@@SPID": return "pg_backend_pid()";
                     default: throw new ErrorSql(137, "Must declare the scalar variable \"" + v + "\".");
@@ -437,7 +438,8 @@ namespace SqlServerStandIn
                 {
                     case "ISNULL": return "COALESCE(" + Todos() + ")";
                     case "LEN": return "length(rtrim(CAST(" + A(0) + " AS text)))";
-                    case "DATALENGTH": return "octet_length(" + A(0) + ")";
+                    case "DATALENGTH": return "tsql.datalength(" + A(0) + ")";
+                    case "SUM": case "AVG": return "tsql." + n0.ToLowerInvariant() + "(" + Todos() + ")";
                     case "GETDATE": case "SYSDATETIME": return "tsql.getdate()";
                     case "GETUTCDATE": case "SYSUTCDATETIME": return "(now() AT TIME ZONE 'UTC')";
                     case "DATEADD": return "tsql.dateadd('" + Parte(t[Sig(t, args[0].Item1, args[0].Item2)].V) + "', " + A(1) + ", " + A(2) + ")";

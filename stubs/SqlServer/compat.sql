@@ -26,6 +26,32 @@ CREATE OR REPLACE FUNCTION tsql.getdate() RETURNS timestamp LANGUAGE sql STABLE 
     + round((extract(microseconds FROM localtimestamp)::numeric % 1000000) * 3 / 10000) * 10000 / 3 * interval '1 microsecond'
 $$;
 
+-- DATALENGTH: bytes as SQL Server keeps them (nvarchar: two a character)
+CREATE OR REPLACE FUNCTION tsql.datalength(text) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT 2 * length($1)';
+CREATE OR REPLACE FUNCTION tsql.datalength(bytea) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT octet_length($1)';
+
+-- SUM and AVG keep the type of their argument (SUM of int is int, AVG of int is a truncated int).
+CREATE OR REPLACE FUNCTION tsql.avg_acc(s numeric[], v numeric) RETURNS numeric[] LANGUAGE sql IMMUTABLE
+  AS 'SELECT CASE WHEN v IS NULL THEN s ELSE ARRAY[s[1] + 1, s[2] + v] END';
+CREATE OR REPLACE FUNCTION tsql.avg_acc(s numeric[], v integer) RETURNS numeric[] LANGUAGE sql IMMUTABLE AS 'SELECT tsql.avg_acc(s, v::numeric)';
+CREATE OR REPLACE FUNCTION tsql.avg_acc(s numeric[], v bigint) RETURNS numeric[] LANGUAGE sql IMMUTABLE AS 'SELECT tsql.avg_acc(s, v::numeric)';
+CREATE OR REPLACE FUNCTION tsql.avg_acc(s numeric[], v double precision) RETURNS numeric[] LANGUAGE sql IMMUTABLE AS 'SELECT tsql.avg_acc(s, v::numeric)';
+CREATE OR REPLACE FUNCTION tsql.avg_entero(s numeric[]) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN s[1] = 0 THEN NULL ELSE trunc(s[2] / s[1])::integer END';
+CREATE OR REPLACE FUNCTION tsql.avg_largo(s numeric[]) RETURNS bigint LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN s[1] = 0 THEN NULL ELSE trunc(s[2] / s[1])::bigint END';
+CREATE OR REPLACE FUNCTION tsql.avg_numerico(s numeric[]) RETURNS numeric LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN s[1] = 0 THEN NULL ELSE s[2] / s[1] END';
+CREATE OR REPLACE FUNCTION tsql.avg_doble(s numeric[]) RETURNS double precision LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN s[1] = 0 THEN NULL ELSE (s[2] / s[1])::double precision END';
+DO $$ BEGIN
+  CREATE AGGREGATE tsql.sum(integer) (SFUNC = int4pl, STYPE = integer);
+  CREATE AGGREGATE tsql.sum(bigint) (SFUNC = int8pl, STYPE = bigint);
+  CREATE AGGREGATE tsql.sum(numeric) (SFUNC = numeric_add, STYPE = numeric);
+  CREATE AGGREGATE tsql.sum(double precision) (SFUNC = float8pl, STYPE = double precision);
+  CREATE AGGREGATE tsql.avg(integer) (SFUNC = tsql.avg_acc, STYPE = numeric[], INITCOND = '{0,0}', FINALFUNC = tsql.avg_entero);
+  CREATE AGGREGATE tsql.avg(bigint) (SFUNC = tsql.avg_acc, STYPE = numeric[], INITCOND = '{0,0}', FINALFUNC = tsql.avg_largo);
+  CREATE AGGREGATE tsql.avg(numeric) (SFUNC = tsql.avg_acc, STYPE = numeric[], INITCOND = '{0,0}', FINALFUNC = tsql.avg_numerico);
+  CREATE AGGREGATE tsql.avg(double precision) (SFUNC = tsql.avg_acc, STYPE = numeric[], INITCOND = '{0,0}', FINALFUNC = tsql.avg_doble);
+EXCEPTION WHEN duplicate_function OR duplicate_object THEN NULL;
+END $$;
+
 -- DATEADD, DATEDIFF, DATEPART; the part comes as a canonical name (year, quarter, month, dayofyear, day,
 -- week, weekday, hour, minute, second, millisecond).
 CREATE OR REPLACE FUNCTION tsql.dateadd(parte text, n double precision, f timestamp) RETURNS timestamp
