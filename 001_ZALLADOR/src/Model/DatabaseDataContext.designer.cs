@@ -1465,6 +1465,22 @@ namespace ZALLADOR.Model
 			}
 		}
 		
+		public System.Data.Linq.Table<EventoFuncione> EventoFunciones
+		{
+			get
+			{
+				return this.GetTable<EventoFuncione>();
+			}
+		}
+		
+		public System.Data.Linq.Table<EventoEspecifico> EventoEspecificos
+		{
+			get
+			{
+				return this.GetTable<EventoEspecifico>();
+			}
+		}
+		
 		[global::System.Data.Linq.Mapping.FunctionAttribute(Name="dbo.ValidarUsuario", IsComposable=true)]
 		public IQueryable<ValidarUsuarioResult> ValidarUsuario([global::System.Data.Linq.Mapping.ParameterAttribute(Name="Usuario", DbType="VarChar(MAX)")] string usuario, [global::System.Data.Linq.Mapping.ParameterAttribute(Name="Password", DbType="VarChar(MAX)")] string password)
 		{

@@ -3,7 +3,6 @@ using System.Linq.Expressions;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Data;
-using TM.Resources;
 
 namespace ZALLADOR.Model
 {

@@ -1,0 +1,161 @@
+namespace ZALLADOR.Model
+{
+	using System.Data.Linq;
+	using System.Data.Linq.Mapping;
+	using System.Data;
+	using System.Linq.Expressions;
+	using System.ComponentModel;
+	using System;
+
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.CompraCanal")]
+	public class CompraCanal : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+		
+		private int _StatusID;
+		
+		private int _ConsumidorID;
+		
+		private int _FacturaID;
+		
+		private int _TipoEntregaID;
+		
+		private EntityRef<Status> _Status;
+		
+		public CompraCanal()
+		{
+			this._Status = default(EntityRef<Status>);
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_StatusID", DbType="Int NOT NULL", IsPrimaryKey=true)]
+		public int StatusID
+		{
+			get
+			{
+				return this._StatusID;
+			}
+			set
+			{
+				if ((this._StatusID != value))
+				{
+					if (this._Status.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
+					this.SendPropertyChanging();
+					this._StatusID = value;
+					this.SendPropertyChanged("StatusID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ConsumidorID", DbType="Int NOT NULL", IsPrimaryKey=true)]
+		public int ConsumidorID
+		{
+			get
+			{
+				return this._ConsumidorID;
+			}
+			set
+			{
+				if ((this._ConsumidorID != value))
+				{
+					this.SendPropertyChanging();
+					this._ConsumidorID = value;
+					this.SendPropertyChanged("ConsumidorID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FacturaID", DbType="Int NOT NULL", IsPrimaryKey=true)]
+		public int FacturaID
+		{
+			get
+			{
+				return this._FacturaID;
+			}
+			set
+			{
+				if ((this._FacturaID != value))
+				{
+					this.SendPropertyChanging();
+					this._FacturaID = value;
+					this.SendPropertyChanged("FacturaID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TipoEntregaID", DbType="Int NOT NULL", IsPrimaryKey=true)]
+		public int TipoEntregaID
+		{
+			get
+			{
+				return this._TipoEntregaID;
+			}
+			set
+			{
+				if ((this._TipoEntregaID != value))
+				{
+					this.SendPropertyChanging();
+					this._TipoEntregaID = value;
+					this.SendPropertyChanged("TipoEntregaID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Status_CompraCanal", Storage="_Status", ThisKey="StatusID", OtherKey="ID", IsForeignKey=true)]
+		public Status Status
+		{
+			get
+			{
+				return this._Status.Entity;
+			}
+			set
+			{
+				Status previousValue = this._Status.Entity;
+				if (((previousValue != value) 
+							|| (this._Status.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					if ((previousValue != null))
+					{
+						this._Status.Entity = null;
+						previousValue.CompraCanals.Remove(this);
+					}
+					this._Status.Entity = value;
+					if ((value != null))
+					{
+						value.CompraCanals.Add(this);
+						this._StatusID = value.ID;
+					}
+					else
+					{
+						this._StatusID = default(int);
+					}
+					this.SendPropertyChanged("Status");
+				}
+			}
+		}
+		
+		public event PropertyChangingEventHandler PropertyChanging;
+		
+		public event PropertyChangedEventHandler PropertyChanged;
+		
+		protected virtual void SendPropertyChanging()
+		{
+			if ((this.PropertyChanging != null))
+			{
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			if ((this.PropertyChanged != null))
+			{
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+	}
+}
