@@ -1,0 +1,1 @@
+<%@ Application Language="C#" CodeBehind="src/Global.asax.cs" Inherits="ZALLADOR.Global" %>
