@@ -252,7 +252,8 @@ namespace System.ServiceModel.Activation
                 response.ContentType = contentType;
                 response.Charset = "utf-8";
             }
-            if (body.Length > 0) response.OutputStream.Write(body, 0, body.Length); // Mono refuses an empty write
+            if (body.Length > 0 && status != 204) // Mono refuses an empty write; a 204 has no body
+                response.OutputStream.Write(body, 0, body.Length);
         }
     }
 }
