@@ -41,9 +41,9 @@ namespace ZALLADOR.Model
             }
             else
             {
-                string directorio = Path.Combine(path, "images", carpeta);
+                string directorio = System.IO.Path.Combine(path, "images", carpeta);
                 Directory.CreateDirectory(directorio);
-                File.WriteAllBytes(Path.Combine(directorio, nombre), contenido);
+                File.WriteAllBytes(System.IO.Path.Combine(directorio, nombre), contenido);
             }
         }
 
