@@ -25,6 +25,7 @@ namespace SqlServerStandIn
         readonly Dictionary<string, string> porMinuscula = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public readonly Dictionary<string, string> Identidades = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public readonly Dictionary<string, Funcion> Funciones = new Dictionary<string, Funcion>(StringComparer.OrdinalIgnoreCase);
+        readonly Dictionary<string, List<string>> columnas = new Dictionary<string, List<string>>(StringComparer.Ordinal);
 
         void Agregar(string n)
         {
@@ -44,6 +45,8 @@ namespace SqlServerStandIn
                 while (r.Read())
                 {
                     c.Agregar(r.GetString(0)); c.Agregar(r.GetString(1));
+                    if (!c.columnas.TryGetValue(r.GetString(0), out var cols)) c.columnas[r.GetString(0)] = cols = new List<string>();
+                    cols.Add(r.GetString(1));
                     if (r.GetBoolean(2)) c.Identidades[r.GetString(0)] = r.GetString(1);
                 }
             using (var cmd = new NpgsqlCommand(@"SELECT p.proname, p.proargnames, p.proargmodes::text[], p.proretset,
@@ -74,6 +77,17 @@ namespace SqlServerStandIn
             if (exactos.Contains(nombre)) return nombre;
             return porMinuscula.TryGetValue(nombre, out var e) ? e : null;
         }
+
+        /// <summary>The exact name of a column of one of the tables that a statement names; else as Exacto.</summary>
+        public string Exacto(string nombre, IEnumerable<string> tablas)
+        {
+            var cols = tablas.Where(columnas.ContainsKey).SelectMany(t => columnas[t]).ToList();
+            return cols.FirstOrDefault(x => x == nombre)
+                ?? cols.FirstOrDefault(x => string.Equals(x, nombre, StringComparison.OrdinalIgnoreCase))
+                ?? Exacto(nombre);
+        }
+
+        public bool EsTabla(string nombre) => columnas.ContainsKey(nombre);
 
         public Funcion BuscarFuncion(string nombre)
         {

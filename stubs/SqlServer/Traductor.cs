@@ -201,7 +201,7 @@ namespace SqlServerStandIn
             if (p0 == "commit") { s.Tipo = "commit"; return s; }
             if (p0 == "rollback") { s.Tipo = "rollback"; return s; }
             if (p0 == "exec" || p0 == "execute") return Exec(t, ctx, s);
-            var g = new Generador(ctx, s);
+            var g = new Generador(ctx, s, toks);
             var sql = g.Texto(toks, 0, toks.Count);
             if (p0 == "insert")
             {
@@ -227,7 +227,7 @@ namespace SqlServerStandIn
             while (i < t.Count && (t[i].T == TT.Ident || t[i].T == TT.IdentQ || t[i].T == TT.Punto)) nombre.Append(t[i++].V);
             s.Funcion = ctx.Catalogo.BuscarFuncion(nombre.ToString());
             if (s.Funcion == null) throw new ErrorSql(2812, "Could not find stored procedure '" + nombre + "'.");
-            var g = new Generador(ctx, s);
+            var g = new Generador(ctx, s, t);
             while (i < t.Count)
             {
                 int fin = i, prof = 0;
@@ -248,7 +248,13 @@ namespace SqlServerStandIn
         {
             readonly Contexto ctx;
             readonly Sentencia s;
-            public Generador(Contexto ctx, Sentencia s) { this.ctx = ctx; this.s = s; }
+            readonly List<string> tablas;   // the tables the statement names, whose columns come first
+            public Generador(Contexto ctx, Sentencia s, List<Tok> toks)
+            {
+                this.ctx = ctx; this.s = s;
+                tablas = toks.Where(k => k.T == TT.Ident || k.T == TT.IdentQ).Select(k => ctx.Catalogo.Exacto(k.V))
+                    .Where(n => n != null && ctx.Catalogo.EsTabla(n)).Distinct().ToList();
+            }
 
             static int Sig(List<Tok> t, int i, int fin) { while (i < fin && t[i].T == TT.Espacio) i++; return i; }
 
@@ -282,11 +288,11 @@ namespace SqlServerStandIn
             {
                 if (k.T == TT.IdentQ)
                 {
-                    var e = ctx.Catalogo.Exacto(k.V) ?? k.V;
+                    var e = ctx.Catalogo.Exacto(k.V, tablas) ?? k.V;
                     return "\"" + e.Replace("\"", "\"\"") + "\"";
                 }
                 if (Reservadas.Contains(k.V)) return k.V;
-                var x = ctx.Catalogo.Exacto(k.V);
+                var x = ctx.Catalogo.Exacto(k.V, tablas);
                 return x != null ? "\"" + x + "\"" : k.V;
             }
 
