@@ -31,7 +31,7 @@ namespace SqlServerStandIn
                 case "real": case "double precision": c.Tipo = TdsTipo.FltN; c.Largo = 8; break;
                 case "numeric": case "money":
                     c.Tipo = TdsTipo.DecimalN; c.Largo = 17;
-                    c.Escala = (byte)(escalaPg >= 0 ? escalaPg : valores.OfType<decimal>().Select(EscalaDe).DefaultIfEmpty(0).Max());
+                    c.Escala = (byte)Math.Min(28, escalaPg >= 0 ? escalaPg : valores.OfType<decimal>().Select(EscalaDe).DefaultIfEmpty(0).Max());
                     break;
                 case "timestamp without time zone": case "timestamp with time zone": c.Tipo = TdsTipo.DateTime2N; c.Escala = 7; break;
                 case "date": c.Tipo = TdsTipo.DateN; break;

@@ -256,11 +256,11 @@ namespace SqlServerStandIn
                         case "rollback": Terminar(e, false); e.Done(tokenDone, Escritor.DoneMas, 0); break;
                         case "exec":
                             {
-                                int r = Llamar(s, vars, e, tokenDone);
+                                int r = Atomica(() => Llamar(s, vars, e, tokenDone));
                                 if (s.Retorno != null) Asignar(vars, s.Retorno, r);
                                 break;
                             }
-                        default: Consulta(s, vars, e, tokenDone); break;
+                        default: Atomica(() => { Consulta(s, vars, e, tokenDone); return 0; }); break;
                     }
                     alguno = true;
                 }
@@ -272,6 +272,19 @@ namespace SqlServerStandIn
             }
             if (!alguno || tokenDone == 0xFD) e.Done(tokenDone, 0, 0);
             return true;
+        }
+
+        /// <summary>Inside a transaction a failed statement undoes only itself, as in SQL Server, and the
+        /// transaction goes on (PostgreSQL would abort it whole).</summary>
+        int Atomica(Func<int> sentencia)
+        {
+            if (tx == null) return sentencia();
+            tx.Save("tds_sentencia");
+            int r;
+            try { r = sentencia(); }
+            catch (PostgresException) { tx.Rollback("tds_sentencia"); throw; }
+            tx.Release("tds_sentencia");
+            return r;
         }
 
         void Fallo(Escritor e, Exception ex, byte tokenDone)
