@@ -138,6 +138,7 @@ namespace SqlServerStandIn
             var l = new Lector(m.Datos);
             l.SaltarEncabezados();
             int tipo = l.U16();
+            Servidor.Traza("TM " + (tipo == 5 ? "begin" : tipo == 7 ? "commit" : tipo == 8 ? "rollback" : tipo.ToString()));
             try
             {
                 switch (tipo)
