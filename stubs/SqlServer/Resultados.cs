@@ -91,7 +91,10 @@ namespace SqlServerStandIn
                 case TdsTipo.DecimalN:
                     {
                         decimal d = Math.Round(Convert.ToDecimal(v), Escala);
-                        var entero = new System.Numerics.BigInteger(Math.Abs(d) * (decimal)Math.Pow(10, Escala));
+                        int[] bits = decimal.GetBits(d);
+                        var entero = new System.Numerics.BigInteger((uint)bits[0]) | new System.Numerics.BigInteger((uint)bits[1]) << 32
+                            | new System.Numerics.BigInteger((uint)bits[2]) << 64;
+                        entero *= System.Numerics.BigInteger.Pow(10, Escala - EscalaDe(d));
                         var b = new byte[16];
                         entero.ToByteArray(isUnsigned: true).CopyTo(b, 0);
                         e.U8(17); e.U8(d < 0 ? 0 : 1); e.Bytes(b);
