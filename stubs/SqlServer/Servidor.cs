@@ -17,7 +17,7 @@ namespace SqlServerStandIn
         static readonly bool traza = Environment.GetEnvironmentVariable("ZALLADOR_SQL_TRAZA") == "1";
         static readonly object cerrojo = new object();
 
-        public static void Log(string s) { lock (cerrojo) Console.Error.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff ") + s); }
+        public static void Log(string s) { lock (cerrojo) Console.Error.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff #") + Environment.CurrentManagedThreadId + " " + s); }
         public static void Traza(string s) { if (traza) Log(s); }
 
         static int Main()
@@ -26,6 +26,9 @@ namespace SqlServerStandIn
             string cadena = Environment.GetEnvironmentVariable("ZALLADOR_SQL_PG")
                 ?? "Host=127.0.0.1;Port=" + (Environment.GetEnvironmentVariable("ZALLADOR_PG_PORT") ?? "54329") + ";Username=postgres;Database=zallador";
             cadena += ";Search Path=dbo,tsql,public;Include Error Detail=true";
+
+            var escucha = new TcpListener(IPAddress.Loopback, puerto);
+            escucha.Start();
 
             // T-SQL's own functions and operators, in schema tsql
             string compat = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "compat.sql"));
@@ -46,8 +49,6 @@ namespace SqlServerStandIn
                 }
             }
 
-            var escucha = new TcpListener(IPAddress.Loopback, puerto);
-            escucha.Start();
             Log("SQL Server stand-in on 127.0.0.1:" + puerto);
             while (true)
             {

@@ -45,6 +45,7 @@ namespace SqlServerStandIn
                 {
                     Mensaje m;
                     try { m = canal.LeerMensaje(); } catch (IOException) { break; }
+                    Servidor.Traza("message " + m.Tipo + " status " + m.Estado);
                     var e = new Escritor();
                     if ((m.Estado & 0x08) != 0 && m.Tipo != TdsTipo.PreLogin && m.Tipo != TdsTipo.Login7)
                     {   // the pool hands the connection to a new user: what the last one left open is rolled back
