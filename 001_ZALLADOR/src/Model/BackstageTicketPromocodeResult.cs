@@ -18,7 +18,7 @@ namespace ZALLADOR.Model
 		
 		private System.Nullable<decimal> _descuento;
 		
-		private System.Nullable<decimal> _monto;
+		private decimal _monto;
 		
 		private bool _porcentual;
 		
@@ -90,8 +90,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_monto", DbType="Decimal(18,2)")]
-		public System.Nullable<decimal> monto
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_monto", DbType="Decimal(18,2) NOT NULL")]
+		public decimal monto
 		{
 			get
 			{

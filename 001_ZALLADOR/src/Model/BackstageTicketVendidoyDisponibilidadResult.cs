@@ -12,7 +12,7 @@ namespace ZALLADOR.Model
 		
 		private int _cantidadDisponible;
 		
-		private string _ticket;
+		private System.Nullable<int> _ticket;
 		
 		public BackstageTicketVendidoyDisponibilidadResult()
 		{
@@ -34,8 +34,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ticket", DbType="VarChar(MAX)")]
-		public string ticket
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ticket", DbType="Int")]
+		public System.Nullable<int> ticket
 		{
 			get
 			{

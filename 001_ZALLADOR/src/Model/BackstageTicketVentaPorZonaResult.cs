@@ -16,7 +16,7 @@ namespace ZALLADOR.Model
 		
 		private int _ZonaPadreId;
 		
-		private decimal _dolares;
+		private System.Nullable<decimal> _dolares;
 		
 		private string _iso;
 		
@@ -25,6 +25,12 @@ namespace ZALLADOR.Model
 		private string _tipoentradanombre;
 		
 		private string _zona;
+		
+		private System.Nullable<int> _cantidadticket;
+		
+		private decimal _precio;
+		
+		private System.Nullable<int> _Cantidad;
 		
 		public BackstageTicketVentaPorZonaResult()
 		{
@@ -78,8 +84,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_dolares", DbType="Decimal(18,2) NOT NULL")]
-		public decimal dolares
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_dolares", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> dolares
 		{
 			get
 			{
@@ -154,6 +160,54 @@ namespace ZALLADOR.Model
 				if ((this._zona != value))
 				{
 					this._zona = value;
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_cantidadticket", DbType="Int")]
+		public System.Nullable<int> cantidadticket
+		{
+			get
+			{
+				return this._cantidadticket;
+			}
+			set
+			{
+				if ((this._cantidadticket != value))
+				{
+					this._cantidadticket = value;
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_precio", DbType="Decimal(18,2) NOT NULL")]
+		public decimal precio
+		{
+			get
+			{
+				return this._precio;
+			}
+			set
+			{
+				if ((this._precio != value))
+				{
+					this._precio = value;
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Cantidad", DbType="Int")]
+		public System.Nullable<int> Cantidad
+		{
+			get
+			{
+				return this._Cantidad;
+			}
+			set
+			{
+				if ((this._Cantidad != value))
+				{
+					this._Cantidad = value;
 				}
 			}
 		}

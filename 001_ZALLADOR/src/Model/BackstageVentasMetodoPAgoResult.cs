@@ -18,6 +18,8 @@ namespace ZALLADOR.Model
 		
 		private System.Nullable<decimal> _monto2;
 		
+		private string _NombreEspanol;
+		
 		public BackstageVentasMetodoPAgoResult()
 		{
 		}
@@ -82,6 +84,22 @@ namespace ZALLADOR.Model
 				if ((this._monto2 != value))
 				{
 					this._monto2 = value;
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_NombreEspanol", DbType="VarChar(MAX)")]
+		public string NombreEspanol
+		{
+			get
+			{
+				return this._NombreEspanol;
+			}
+			set
+			{
+				if ((this._NombreEspanol != value))
+				{
+					this._NombreEspanol = value;
 				}
 			}
 		}

@@ -15,7 +15,7 @@ namespace ZALLADOR.Model
 		
 		private int _StatusID;
 		
-		private int _CiudadID;
+		private System.Nullable<int> _CiudadID;
 		
 		private int _PaisID;
 		
@@ -45,12 +45,15 @@ namespace ZALLADOR.Model
 		
 		private EntityRef<TimeZone> _TimeZone;
 		
+		private EntityRef<Evento> _Evento;
+		
 		public Carrusel()
 		{
 			this._Status = default(EntityRef<Status>);
 			this._CiudadRecinto = default(EntityRef<CiudadRecinto>);
 			this._Region = default(EntityRef<Region>);
 			this._TimeZone = default(EntityRef<TimeZone>);
+			this._Evento = default(EntityRef<Evento>);
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_StatusID", DbType="Int NOT NULL")]
@@ -75,8 +78,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CiudadID", DbType="Int NOT NULL")]
-		public int CiudadID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CiudadID", DbType="Int")]
+		public System.Nullable<int> CiudadID
 		{
 			get
 			{
@@ -170,6 +173,10 @@ namespace ZALLADOR.Model
 			{
 				if ((this._EventoID != value))
 				{
+					if (this._Evento.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._EventoID = value;
 					this.SendPropertyChanged("EventoID");
@@ -346,7 +353,7 @@ namespace ZALLADOR.Model
 					}
 					else
 					{
-						this._CiudadID = default(int);
+						this._CiudadID = default(Nullable<int>);
 					}
 					this.SendPropertyChanged("CiudadRecinto");
 				}
@@ -417,6 +424,34 @@ namespace ZALLADOR.Model
 						this._TimeZoneID = default(string);
 					}
 					this.SendPropertyChanged("TimeZone");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Evento_Carrusel", Storage="_Evento", ThisKey="EventoID", OtherKey="ID", IsForeignKey=true)]
+		public Evento Evento
+		{
+			get
+			{
+				return this._Evento.Entity;
+			}
+			set
+			{
+				Evento previousValue = this._Evento.Entity;
+				if (((previousValue != value) 
+							|| (this._Evento.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					this._Evento.Entity = value;
+					if ((value != null))
+					{
+						this._EventoID = value.ID;
+					}
+					else
+					{
+						this._EventoID = default(int);
+					}
+					this.SendPropertyChanged("Evento");
 				}
 			}
 		}

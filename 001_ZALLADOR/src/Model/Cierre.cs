@@ -17,6 +17,16 @@ namespace ZALLADOR.Model
 		
 		private int _StatusID;
 		
+		private int _UsuarioID;
+		
+		private int _ID;
+		
+		private int _CantidadTickets;
+		
+		private System.DateTime _Fecha;
+		
+		private decimal _MontoTotal;
+		
 		private EntityRef<Apertura> _Apertura;
 		
 		private EntityRef<Status> _Status;
@@ -27,7 +37,7 @@ namespace ZALLADOR.Model
 			this._Status = default(EntityRef<Status>);
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_AperturaID", DbType="Int NOT NULL", IsPrimaryKey=true)]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_AperturaID", DbType="Int NOT NULL")]
 		public int AperturaID
 		{
 			get
@@ -49,7 +59,7 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_StatusID", DbType="Int NOT NULL", IsPrimaryKey=true)]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_StatusID", DbType="Int NOT NULL")]
 		public int StatusID
 		{
 			get
@@ -67,6 +77,96 @@ namespace ZALLADOR.Model
 					this.SendPropertyChanging();
 					this._StatusID = value;
 					this.SendPropertyChanged("StatusID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UsuarioID", DbType="Int NOT NULL")]
+		public int UsuarioID
+		{
+			get
+			{
+				return this._UsuarioID;
+			}
+			set
+			{
+				if ((this._UsuarioID != value))
+				{
+					this.SendPropertyChanging();
+					this._UsuarioID = value;
+					this.SendPropertyChanged("UsuarioID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
+		public int ID
+		{
+			get
+			{
+				return this._ID;
+			}
+			set
+			{
+				if ((this._ID != value))
+				{
+					this.SendPropertyChanging();
+					this._ID = value;
+					this.SendPropertyChanged("ID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CantidadTickets", DbType="Int NOT NULL")]
+		public int CantidadTickets
+		{
+			get
+			{
+				return this._CantidadTickets;
+			}
+			set
+			{
+				if ((this._CantidadTickets != value))
+				{
+					this.SendPropertyChanging();
+					this._CantidadTickets = value;
+					this.SendPropertyChanged("CantidadTickets");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Fecha", DbType="DateTime NOT NULL")]
+		public System.DateTime Fecha
+		{
+			get
+			{
+				return this._Fecha;
+			}
+			set
+			{
+				if ((this._Fecha != value))
+				{
+					this.SendPropertyChanging();
+					this._Fecha = value;
+					this.SendPropertyChanged("Fecha");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MontoTotal", DbType="Decimal(18,2) NOT NULL")]
+		public decimal MontoTotal
+		{
+			get
+			{
+				return this._MontoTotal;
+			}
+			set
+			{
+				if ((this._MontoTotal != value))
+				{
+					this.SendPropertyChanging();
+					this._MontoTotal = value;
+					this.SendPropertyChanged("MontoTotal");
 				}
 			}
 		}

@@ -17,6 +17,8 @@ namespace ZALLADOR.Model
 		
 		private string _Zipcode;
 		
+		private string _Condado1;
+		
 		public Condado()
 		{
 		}
@@ -53,6 +55,24 @@ namespace ZALLADOR.Model
 					this.SendPropertyChanging();
 					this._Zipcode = value;
 					this.SendPropertyChanged("Zipcode");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Condado1", Name="Condado", DbType="VarChar(MAX)")]
+		public string Condado1
+		{
+			get
+			{
+				return this._Condado1;
+			}
+			set
+			{
+				if ((this._Condado1 != value))
+				{
+					this.SendPropertyChanging();
+					this._Condado1 = value;
+					this.SendPropertyChanged("Condado1");
 				}
 			}
 		}

@@ -23,15 +23,15 @@ namespace ZALLADOR.Model
 		
 		private string _Apellido;
 		
-		private int _DireccionConsumidorID;
+		private System.Nullable<int> _DireccionConsumidorID;
 		
-		private int _DireccionID;
+		private System.Nullable<int> _DireccionID;
 		
 		private string _Email;
 		
 		private System.Nullable<decimal> _FacebookID;
 		
-		private bool _FacebookPublish;
+		private System.Nullable<bool> _FacebookPublish;
 		
 		private string _FacebookToken;
 		
@@ -61,11 +61,13 @@ namespace ZALLADOR.Model
 		
 		private string _TelefonoOficina;
 		
-		private bool _TwitterPublish;
+		private System.Nullable<bool> _TwitterPublish;
 		
 		private System.Nullable<decimal> _TwitterUserID;
 		
 		private System.Nullable<System.DateTime> _UltimoInicioSesion;
+		
+		private string _Dni;
 		
 		private EntitySet<EnvioTicket> _EnvioTickets;
 		
@@ -73,11 +75,14 @@ namespace ZALLADOR.Model
 		
 		private EntityRef<Pais> _Pais;
 		
+		private EntityRef<DireccionConsumidor> _DireccionConsumidor;
+		
 		public Consumidor()
 		{
 			this._EnvioTickets = new EntitySet<EnvioTicket>(new Action<EnvioTicket>(this.attach_EnvioTickets), new Action<EnvioTicket>(this.detach_EnvioTickets));
 			this._Status = default(EntityRef<Status>);
 			this._Pais = default(EntityRef<Pais>);
+			this._DireccionConsumidor = default(EntityRef<DireccionConsumidor>);
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
@@ -178,8 +183,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_DireccionConsumidorID", DbType="Int NOT NULL")]
-		public int DireccionConsumidorID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_DireccionConsumidorID", DbType="Int")]
+		public System.Nullable<int> DireccionConsumidorID
 		{
 			get
 			{
@@ -189,6 +194,10 @@ namespace ZALLADOR.Model
 			{
 				if ((this._DireccionConsumidorID != value))
 				{
+					if (this._DireccionConsumidor.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._DireccionConsumidorID = value;
 					this.SendPropertyChanged("DireccionConsumidorID");
@@ -196,8 +205,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_DireccionID", DbType="Int NOT NULL")]
-		public int DireccionID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_DireccionID", DbType="Int")]
+		public System.Nullable<int> DireccionID
 		{
 			get
 			{
@@ -250,8 +259,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FacebookPublish", DbType="Bit NOT NULL")]
-		public bool FacebookPublish
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FacebookPublish", DbType="Bit")]
+		public System.Nullable<bool> FacebookPublish
 		{
 			get
 			{
@@ -520,8 +529,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TwitterPublish", DbType="Bit NOT NULL")]
-		public bool TwitterPublish
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TwitterPublish", DbType="Bit")]
+		public System.Nullable<bool> TwitterPublish
 		{
 			get
 			{
@@ -570,6 +579,24 @@ namespace ZALLADOR.Model
 					this.SendPropertyChanging();
 					this._UltimoInicioSesion = value;
 					this.SendPropertyChanged("UltimoInicioSesion");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Dni", DbType="VarChar(MAX)")]
+		public string Dni
+		{
+			get
+			{
+				return this._Dni;
+			}
+			set
+			{
+				if ((this._Dni != value))
+				{
+					this.SendPropertyChanging();
+					this._Dni = value;
+					this.SendPropertyChanged("Dni");
 				}
 			}
 		}
@@ -651,6 +678,34 @@ namespace ZALLADOR.Model
 						this._PaisID = default(int);
 					}
 					this.SendPropertyChanged("Pais");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="DireccionConsumidor_Consumidor", Storage="_DireccionConsumidor", ThisKey="DireccionConsumidorID", OtherKey="ID", IsForeignKey=true)]
+		public DireccionConsumidor DireccionConsumidor
+		{
+			get
+			{
+				return this._DireccionConsumidor.Entity;
+			}
+			set
+			{
+				DireccionConsumidor previousValue = this._DireccionConsumidor.Entity;
+				if (((previousValue != value) 
+							|| (this._DireccionConsumidor.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					this._DireccionConsumidor.Entity = value;
+					if ((value != null))
+					{
+						this._DireccionConsumidorID = value.ID;
+					}
+					else
+					{
+						this._DireccionConsumidorID = default(Nullable<int>);
+					}
+					this.SendPropertyChanged("DireccionConsumidor");
 				}
 			}
 		}

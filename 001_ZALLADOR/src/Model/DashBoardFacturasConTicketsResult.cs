@@ -10,31 +10,31 @@ namespace ZALLADOR.Model
 	public partial class DashBoardFacturasConTicketsResult
 	{
 		
-		private decimal _Comision;
+		private System.Nullable<decimal> _Comision;
 		
-		private System.Nullable<int> _EventoID;
+		private int _EventoID;
 		
 		private int _FacturaFuncionID;
 		
 		private int _FacturaID;
 		
-		private System.Nullable<System.DateTime> _FechaVenta;
+		private System.DateTime _FechaVenta;
 		
 		private int _FuncionID;
 		
 		private decimal _Monto;
 		
-		private decimal _MontoDonacion;
+		private System.Nullable<decimal> _MontoDonacion;
 		
 		private string _NombreEvento;
 		
-		private decimal _Precio;
+		private System.Nullable<decimal> _Precio;
 		
-		private bool _TicketCortesia;
+		private System.Nullable<bool> _TicketCortesia;
 		
-		private int _TicketID;
+		private System.Nullable<int> _TicketID;
 		
-		private int _TicketStatusid;
+		private System.Nullable<int> _TicketStatusid;
 		
 		private string _TimeZoneNombre;
 		
@@ -50,8 +50,8 @@ namespace ZALLADOR.Model
 		{
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Comision", DbType="Decimal(18,2) NOT NULL")]
-		public decimal Comision
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Comision", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> Comision
 		{
 			get
 			{
@@ -66,8 +66,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_EventoID", DbType="Int")]
-		public System.Nullable<int> EventoID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_EventoID", DbType="Int NOT NULL")]
+		public int EventoID
 		{
 			get
 			{
@@ -114,8 +114,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaVenta", DbType="DateTime")]
-		public System.Nullable<System.DateTime> FechaVenta
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaVenta", DbType="DateTime NOT NULL")]
+		public System.DateTime FechaVenta
 		{
 			get
 			{
@@ -162,8 +162,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MontoDonacion", DbType="Decimal(18,2) NOT NULL")]
-		public decimal MontoDonacion
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MontoDonacion", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> MontoDonacion
 		{
 			get
 			{
@@ -194,8 +194,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Precio", DbType="Decimal(18,2) NOT NULL")]
-		public decimal Precio
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Precio", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> Precio
 		{
 			get
 			{
@@ -210,8 +210,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TicketCortesia", DbType="Bit NOT NULL")]
-		public bool TicketCortesia
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TicketCortesia", DbType="Bit")]
+		public System.Nullable<bool> TicketCortesia
 		{
 			get
 			{
@@ -226,8 +226,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TicketID", DbType="Int NOT NULL")]
-		public int TicketID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TicketID", DbType="Int")]
+		public System.Nullable<int> TicketID
 		{
 			get
 			{
@@ -242,8 +242,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TicketStatusid", DbType="Int NOT NULL")]
-		public int TicketStatusid
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TicketStatusid", DbType="Int")]
+		public System.Nullable<int> TicketStatusid
 		{
 			get
 			{

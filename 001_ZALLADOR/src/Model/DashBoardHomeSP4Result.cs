@@ -10,14 +10,14 @@ namespace ZALLADOR.Model
 	public partial class DashBoardHomeSP4Result
 	{
 		
-		private System.Nullable<int> _EventoID;
+		private int _EventoID;
 		
 		public DashBoardHomeSP4Result()
 		{
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_EventoID", DbType="Int")]
-		public System.Nullable<int> EventoID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_EventoID", DbType="Int NOT NULL")]
+		public int EventoID
 		{
 			get
 			{

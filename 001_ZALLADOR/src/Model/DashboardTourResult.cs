@@ -18,7 +18,7 @@ namespace ZALLADOR.Model
 		
 		private string _PaisNombreEspanol;
 		
-		private decimal _recaudado_Ticket;
+		private System.Nullable<decimal> _recaudado_Ticket;
 		
 		public DashboardTourResult()
 		{
@@ -88,8 +88,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_recaudado_Ticket", DbType="Decimal(18,2) NOT NULL")]
-		public decimal recaudado_Ticket
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_recaudado_Ticket", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> recaudado_Ticket
 		{
 			get
 			{

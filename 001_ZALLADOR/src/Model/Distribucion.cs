@@ -19,19 +19,19 @@ namespace ZALLADOR.Model
 		
 		private int _ID;
 		
-		private string _Imagen;
+		private System.Data.Linq.Binary _Imagen;
 		
 		private bool _IsListBestSeat;
 		
 		private bool _IsMap;
 		
-		private System.Nullable<System.DateTime> _LastModified;
+		private System.DateTime _LastModified;
 		
-		private int _MapaSVGID;
+		private System.Nullable<int> _MapaSVGID;
 		
 		private System.Nullable<int> _MapaWebID;
 		
-		private string _MapaWebIDNew;
+		private System.Nullable<int> _MapaWebIDNew;
 		
 		private string _Nombre;
 		
@@ -41,9 +41,12 @@ namespace ZALLADOR.Model
 		
 		private EntityRef<Status> _Status;
 		
+		private EntityRef<Sala> _Sala;
+		
 		public Distribucion()
 		{
 			this._Status = default(EntityRef<Status>);
+			this._Sala = default(EntityRef<Sala>);
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_StatusID", DbType="Int NOT NULL")]
@@ -104,8 +107,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Imagen", DbType="VarChar(MAX)")]
-		public string Imagen
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Imagen", DbType="VarBinary(MAX)")]
+		public System.Data.Linq.Binary Imagen
 		{
 			get
 			{
@@ -158,8 +161,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LastModified", DbType="DateTime")]
-		public System.Nullable<System.DateTime> LastModified
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LastModified", DbType="DateTime NOT NULL")]
+		public System.DateTime LastModified
 		{
 			get
 			{
@@ -176,8 +179,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MapaSVGID", DbType="Int NOT NULL")]
-		public int MapaSVGID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MapaSVGID", DbType="Int")]
+		public System.Nullable<int> MapaSVGID
 		{
 			get
 			{
@@ -212,8 +215,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MapaWebIDNew", DbType="VarChar(MAX)")]
-		public string MapaWebIDNew
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MapaWebIDNew", DbType="Int")]
+		public System.Nullable<int> MapaWebIDNew
 		{
 			get
 			{
@@ -277,6 +280,10 @@ namespace ZALLADOR.Model
 			{
 				if ((this._SalaID != value))
 				{
+					if (this._Sala.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._SalaID = value;
 					this.SendPropertyChanged("SalaID");
@@ -314,6 +321,34 @@ namespace ZALLADOR.Model
 						this._StatusID = default(int);
 					}
 					this.SendPropertyChanged("Status");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Sala_Distribucion", Storage="_Sala", ThisKey="SalaID", OtherKey="ID", IsForeignKey=true)]
+		public Sala Sala
+		{
+			get
+			{
+				return this._Sala.Entity;
+			}
+			set
+			{
+				Sala previousValue = this._Sala.Entity;
+				if (((previousValue != value) 
+							|| (this._Sala.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					this._Sala.Entity = value;
+					if ((value != null))
+					{
+						this._SalaID = value.ID;
+					}
+					else
+					{
+						this._SalaID = default(int);
+					}
+					this.SendPropertyChanged("Sala");
 				}
 			}
 		}

@@ -29,11 +29,11 @@ namespace ZALLADOR.Model
 		
 		private int _GeneroID;
 		
-		private string _Imagen;
+		private System.Data.Linq.Binary _Imagen;
 		
-		private string _ImagenOpcional;
+		private System.Data.Linq.Binary _ImagenOpcional;
 		
-		private string _ImagenSecundaria;
+		private System.Data.Linq.Binary _ImagenSecundaria;
 		
 		private System.DateTime _LastModified;
 		
@@ -41,7 +41,7 @@ namespace ZALLADOR.Model
 		
 		private string _NotaImportante;
 		
-		private string _PrincipalElrodex;
+		private bool _PrincipalElrodex;
 		
 		private int _Rating;
 		
@@ -53,15 +53,17 @@ namespace ZALLADOR.Model
 		
 		private string _URL;
 		
-		private System.Nullable<bool> _VentaPorCanales;
+		private bool _VentaPorCanales;
 		
-		private System.Nullable<bool> _VentaPorTaquilla;
+		private bool _VentaPorTaquilla;
 		
 		private string _VideoUrl;
 		
 		private bool _esCancha;
 		
 		private bool _esElroDex;
+		
+		private bool _esTour;
 		
 		private EntitySet<EventoSuscripcion> _EventoSuscripcions;
 		
@@ -75,6 +77,8 @@ namespace ZALLADOR.Model
 		
 		private EntityRef<Genero> _Genero;
 		
+		private EntityRef<Censura> _Censura;
+		
 		public Evento()
 		{
 			this._EventoSuscripcions = new EntitySet<EventoSuscripcion>(new Action<EventoSuscripcion>(this.attach_EventoSuscripcions), new Action<EventoSuscripcion>(this.detach_EventoSuscripcions));
@@ -83,6 +87,7 @@ namespace ZALLADOR.Model
 			this._Status = default(EntityRef<Status>);
 			this._Categoria = default(EntityRef<Categoria>);
 			this._Genero = default(EntityRef<Genero>);
+			this._Censura = default(EntityRef<Censura>);
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
@@ -176,6 +181,10 @@ namespace ZALLADOR.Model
 			{
 				if ((this._CensuraID != value))
 				{
+					if (this._Censura.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._CensuraID = value;
 					this.SendPropertyChanged("CensuraID");
@@ -241,8 +250,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Imagen", DbType="VarChar(MAX)")]
-		public string Imagen
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Imagen", DbType="VarBinary(MAX)")]
+		public System.Data.Linq.Binary Imagen
 		{
 			get
 			{
@@ -259,8 +268,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ImagenOpcional", DbType="VarChar(MAX)")]
-		public string ImagenOpcional
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ImagenOpcional", DbType="VarBinary(MAX)")]
+		public System.Data.Linq.Binary ImagenOpcional
 		{
 			get
 			{
@@ -277,8 +286,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ImagenSecundaria", DbType="VarChar(MAX)")]
-		public string ImagenSecundaria
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ImagenSecundaria", DbType="VarBinary(MAX)")]
+		public System.Data.Linq.Binary ImagenSecundaria
 		{
 			get
 			{
@@ -349,8 +358,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PrincipalElrodex", DbType="VarChar(MAX)")]
-		public string PrincipalElrodex
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PrincipalElrodex", DbType="Bit NOT NULL")]
+		public bool PrincipalElrodex
 		{
 			get
 			{
@@ -457,8 +466,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_VentaPorCanales", DbType="Bit")]
-		public System.Nullable<bool> VentaPorCanales
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_VentaPorCanales", DbType="Bit NOT NULL")]
+		public bool VentaPorCanales
 		{
 			get
 			{
@@ -475,8 +484,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_VentaPorTaquilla", DbType="Bit")]
-		public System.Nullable<bool> VentaPorTaquilla
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_VentaPorTaquilla", DbType="Bit NOT NULL")]
+		public bool VentaPorTaquilla
 		{
 			get
 			{
@@ -543,6 +552,24 @@ namespace ZALLADOR.Model
 					this.SendPropertyChanging();
 					this._esElroDex = value;
 					this.SendPropertyChanged("esElroDex");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_esTour", DbType="Bit NOT NULL")]
+		public bool esTour
+		{
+			get
+			{
+				return this._esTour;
+			}
+			set
+			{
+				if ((this._esTour != value))
+				{
+					this.SendPropertyChanging();
+					this._esTour = value;
+					this.SendPropertyChanged("esTour");
 				}
 			}
 		}
@@ -672,6 +699,34 @@ namespace ZALLADOR.Model
 						this._GeneroID = default(int);
 					}
 					this.SendPropertyChanged("Genero");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Censura_Evento", Storage="_Censura", ThisKey="CensuraID", OtherKey="ID", IsForeignKey=true)]
+		public Censura Censura
+		{
+			get
+			{
+				return this._Censura.Entity;
+			}
+			set
+			{
+				Censura previousValue = this._Censura.Entity;
+				if (((previousValue != value) 
+							|| (this._Censura.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					this._Censura.Entity = value;
+					if ((value != null))
+					{
+						this._CensuraID = value.ID;
+					}
+					else
+					{
+						this._CensuraID = default(int);
+					}
+					this.SendPropertyChanged("Censura");
 				}
 			}
 		}

@@ -10,7 +10,7 @@ namespace ZALLADOR.Model
 	public partial class EventosByUsuarioIDResult
 	{
 		
-		private int _ID;
+		private System.Nullable<int> _ID;
 		
 		private string _Nombre;
 		
@@ -18,8 +18,8 @@ namespace ZALLADOR.Model
 		{
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", DbType="Int NOT NULL")]
-		public int ID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", DbType="Int")]
+		public System.Nullable<int> ID
 		{
 			get
 			{

@@ -23,7 +23,7 @@ namespace ZALLADOR.Model
 		
 		private int _ID;
 		
-		private string _Imagen;
+		private System.Data.Linq.Binary _Imagen;
 		
 		private string _Nombre;
 		
@@ -135,8 +135,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Imagen", DbType="VarChar(MAX)")]
-		public string Imagen
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Imagen", DbType="VarBinary(MAX)")]
+		public System.Data.Linq.Binary Imagen
 		{
 			get
 			{

@@ -15,7 +15,7 @@ namespace ZALLADOR.Model
 		
 		private int _ID;
 		
-		private string _AplicaUSD;
+		private System.Nullable<bool> _AplicaUSD;
 		
 		private System.Nullable<int> _CanalID;
 		
@@ -23,7 +23,7 @@ namespace ZALLADOR.Model
 		
 		private bool _Impresa;
 		
-		private decimal _MontoConversionUSD;
+		private System.Nullable<decimal> _MontoConversionUSD;
 		
 		private decimal _MontoIGTFComision;
 		
@@ -37,15 +37,15 @@ namespace ZALLADOR.Model
 		
 		private decimal _MontoTotal;
 		
-		private decimal _MontoTotalComision;
+		private System.Nullable<decimal> _MontoTotalComision;
 		
-		private decimal _MontoTotalComisionIVA;
+		private System.Nullable<decimal> _MontoTotalComisionIVA;
 		
 		private decimal _MontoTotalUSD;
 		
 		private string _NombreCliente;
 		
-		private int _UsuarioID;
+		private System.Nullable<int> _UsuarioID;
 		
 		private EntitySet<FacturaFuncion> _FacturaFuncions;
 		
@@ -59,6 +59,8 @@ namespace ZALLADOR.Model
 		
 		private EntitySet<FacturaPago> _FacturaPagos;
 		
+		private EntityRef<Canal> _Canal;
+		
 		public Factura()
 		{
 			this._FacturaFuncions = new EntitySet<FacturaFuncion>(new Action<FacturaFuncion>(this.attach_FacturaFuncions), new Action<FacturaFuncion>(this.detach_FacturaFuncions));
@@ -67,6 +69,7 @@ namespace ZALLADOR.Model
 			this._FacturaSuscripcions = new EntitySet<FacturaSuscripcion>(new Action<FacturaSuscripcion>(this.attach_FacturaSuscripcions), new Action<FacturaSuscripcion>(this.detach_FacturaSuscripcions));
 			this._TransaccionFacturaDigitals = new EntitySet<TransaccionFacturaDigital>(new Action<TransaccionFacturaDigital>(this.attach_TransaccionFacturaDigitals), new Action<TransaccionFacturaDigital>(this.detach_TransaccionFacturaDigitals));
 			this._FacturaPagos = new EntitySet<FacturaPago>(new Action<FacturaPago>(this.attach_FacturaPagos), new Action<FacturaPago>(this.detach_FacturaPagos));
+			this._Canal = default(EntityRef<Canal>);
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
@@ -87,8 +90,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_AplicaUSD", DbType="VarChar(MAX)")]
-		public string AplicaUSD
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_AplicaUSD", DbType="Bit")]
+		public System.Nullable<bool> AplicaUSD
 		{
 			get
 			{
@@ -116,6 +119,10 @@ namespace ZALLADOR.Model
 			{
 				if ((this._CanalID != value))
 				{
+					if (this._Canal.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._CanalID = value;
 					this.SendPropertyChanged("CanalID");
@@ -159,8 +166,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MontoConversionUSD", DbType="Decimal(18,2) NOT NULL")]
-		public decimal MontoConversionUSD
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MontoConversionUSD", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> MontoConversionUSD
 		{
 			get
 			{
@@ -285,8 +292,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MontoTotalComision", DbType="Decimal(18,2) NOT NULL")]
-		public decimal MontoTotalComision
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MontoTotalComision", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> MontoTotalComision
 		{
 			get
 			{
@@ -303,8 +310,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MontoTotalComisionIVA", DbType="Decimal(18,2) NOT NULL")]
-		public decimal MontoTotalComisionIVA
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MontoTotalComisionIVA", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> MontoTotalComisionIVA
 		{
 			get
 			{
@@ -357,8 +364,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UsuarioID", DbType="Int NOT NULL")]
-		public int UsuarioID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UsuarioID", DbType="Int")]
+		public System.Nullable<int> UsuarioID
 		{
 			get
 			{
@@ -450,6 +457,34 @@ namespace ZALLADOR.Model
 			set
 			{
 				this._FacturaPagos.Assign(value);
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Canal_Factura", Storage="_Canal", ThisKey="CanalID", OtherKey="ID", IsForeignKey=true)]
+		public Canal Canal
+		{
+			get
+			{
+				return this._Canal.Entity;
+			}
+			set
+			{
+				Canal previousValue = this._Canal.Entity;
+				if (((previousValue != value) 
+							|| (this._Canal.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					this._Canal.Entity = value;
+					if ((value != null))
+					{
+						this._CanalID = value.ID;
+					}
+					else
+					{
+						this._CanalID = default(Nullable<int>);
+					}
+					this.SendPropertyChanged("Canal");
+				}
 			}
 		}
 		

@@ -21,6 +21,10 @@ namespace ZALLADOR.Model
 		
 		private int _facturaID;
 		
+		private System.DateTime _Fecha;
+		
+		private int _MembresiaAdicionalID;
+		
 		private EntitySet<TicketMembresia> _TicketMembresias;
 		
 		private EntityRef<Status> _Status;
@@ -103,6 +107,42 @@ namespace ZALLADOR.Model
 					this.SendPropertyChanging();
 					this._facturaID = value;
 					this.SendPropertyChanged("facturaID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Fecha", DbType="DateTime NOT NULL")]
+		public System.DateTime Fecha
+		{
+			get
+			{
+				return this._Fecha;
+			}
+			set
+			{
+				if ((this._Fecha != value))
+				{
+					this.SendPropertyChanging();
+					this._Fecha = value;
+					this.SendPropertyChanged("Fecha");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MembresiaAdicionalID", DbType="Int NOT NULL")]
+		public int MembresiaAdicionalID
+		{
+			get
+			{
+				return this._MembresiaAdicionalID;
+			}
+			set
+			{
+				if ((this._MembresiaAdicionalID != value))
+				{
+					this.SendPropertyChanging();
+					this._MembresiaAdicionalID = value;
+					this.SendPropertyChanged("MembresiaAdicionalID");
 				}
 			}
 		}

@@ -21,13 +21,13 @@ namespace ZALLADOR.Model
 		
 		private int _ID;
 		
-		private string _ImageBocaOpcional;
+		private System.Data.Linq.Binary _ImageBocaOpcional;
 		
-		private string _ImagenBoca;
+		private System.Data.Linq.Binary _ImagenBoca;
 		
-		private string _ImagenDatamax;
+		private System.Data.Linq.Binary _ImagenDatamax;
 		
-		private System.DateTime _LastModified;
+		private System.Nullable<System.DateTime> _LastModified;
 		
 		private string _Nombre;
 		
@@ -107,8 +107,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ImageBocaOpcional", DbType="VarChar(MAX)")]
-		public string ImageBocaOpcional
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ImageBocaOpcional", DbType="VarBinary(MAX)")]
+		public System.Data.Linq.Binary ImageBocaOpcional
 		{
 			get
 			{
@@ -125,8 +125,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ImagenBoca", DbType="VarChar(MAX)")]
-		public string ImagenBoca
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ImagenBoca", DbType="VarBinary(MAX)")]
+		public System.Data.Linq.Binary ImagenBoca
 		{
 			get
 			{
@@ -143,8 +143,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ImagenDatamax", DbType="VarChar(MAX)")]
-		public string ImagenDatamax
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ImagenDatamax", DbType="VarBinary(MAX)")]
+		public System.Data.Linq.Binary ImagenDatamax
 		{
 			get
 			{
@@ -161,8 +161,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LastModified", DbType="DateTime NOT NULL")]
-		public System.DateTime LastModified
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LastModified", DbType="DateTime")]
+		public System.Nullable<System.DateTime> LastModified
 		{
 			get
 			{

@@ -23,7 +23,7 @@ namespace ZALLADOR.Model
 		
 		private string _TimeZoneID;
 		
-		private System.Nullable<int> _CantidadMaximaEntradas;
+		private int _CantidadMaximaEntradas;
 		
 		private System.Nullable<int> _CantidadMaximaEntradasTaquilla;
 		
@@ -35,7 +35,7 @@ namespace ZALLADOR.Model
 		
 		private System.DateTime _Fecha;
 		
-		private System.DateTime _FechaFinVentaCanales;
+		private System.Nullable<System.DateTime> _FechaFinVentaCanales;
 		
 		private System.DateTime _FechaFinVentaDisponibilidad;
 		
@@ -46,6 +46,24 @@ namespace ZALLADOR.Model
 		private System.DateTime _LastModified;
 		
 		private bool _VentaPorCanales;
+		
+		private System.Nullable<int> _EmpresaID;
+		
+		private decimal _PorcentajeImpuestoMunicipal;
+		
+		private string _NombreOpcional;
+		
+		private string _Extra;
+		
+		private System.Nullable<int> _MerchantID;
+		
+		private string _encKey;
+		
+		private int _Numero;
+		
+		private System.Nullable<int> _TipoDesglose;
+		
+		private bool _VentaPorTaquilla;
 		
 		private EntitySet<DetalleRegistro> _DetalleRegistros;
 		
@@ -81,6 +99,12 @@ namespace ZALLADOR.Model
 		
 		private EntityRef<TimeZone> _TimeZone;
 		
+		private EntityRef<Evento> _Evento;
+		
+		private EntityRef<Distribucion> _Distribucion;
+		
+		private EntityRef<Empresa> _Empresa;
+		
 		public Funcion()
 		{
 			this._DetalleRegistros = new EntitySet<DetalleRegistro>(new Action<DetalleRegistro>(this.attach_DetalleRegistros), new Action<DetalleRegistro>(this.detach_DetalleRegistros));
@@ -100,6 +124,9 @@ namespace ZALLADOR.Model
 			this._Productora = default(EntityRef<Productora>);
 			this._Comision = default(EntityRef<Comision>);
 			this._TimeZone = default(EntityRef<TimeZone>);
+			this._Evento = default(EntityRef<Evento>);
+			this._Distribucion = default(EntityRef<Distribucion>);
+			this._Empresa = default(EntityRef<Empresa>);
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
@@ -208,8 +235,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CantidadMaximaEntradas", DbType="Int")]
-		public System.Nullable<int> CantidadMaximaEntradas
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CantidadMaximaEntradas", DbType="Int NOT NULL")]
+		public int CantidadMaximaEntradas
 		{
 			get
 			{
@@ -273,6 +300,10 @@ namespace ZALLADOR.Model
 			{
 				if ((this._DistribucionID != value))
 				{
+					if (this._Distribucion.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._DistribucionID = value;
 					this.SendPropertyChanged("DistribucionID");
@@ -291,6 +322,10 @@ namespace ZALLADOR.Model
 			{
 				if ((this._EventoID != value))
 				{
+					if (this._Evento.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._EventoID = value;
 					this.SendPropertyChanged("EventoID");
@@ -316,8 +351,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaFinVentaCanales", DbType="DateTime NOT NULL")]
-		public System.DateTime FechaFinVentaCanales
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaFinVentaCanales", DbType="DateTime")]
+		public System.Nullable<System.DateTime> FechaFinVentaCanales
 		{
 			get
 			{
@@ -420,6 +455,172 @@ namespace ZALLADOR.Model
 					this.SendPropertyChanging();
 					this._VentaPorCanales = value;
 					this.SendPropertyChanged("VentaPorCanales");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_EmpresaID", DbType="Int")]
+		public System.Nullable<int> EmpresaID
+		{
+			get
+			{
+				return this._EmpresaID;
+			}
+			set
+			{
+				if ((this._EmpresaID != value))
+				{
+					if (this._Empresa.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
+					this.SendPropertyChanging();
+					this._EmpresaID = value;
+					this.SendPropertyChanged("EmpresaID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PorcentajeImpuestoMunicipal", DbType="Decimal(18,2) NOT NULL")]
+		public decimal PorcentajeImpuestoMunicipal
+		{
+			get
+			{
+				return this._PorcentajeImpuestoMunicipal;
+			}
+			set
+			{
+				if ((this._PorcentajeImpuestoMunicipal != value))
+				{
+					this.SendPropertyChanging();
+					this._PorcentajeImpuestoMunicipal = value;
+					this.SendPropertyChanged("PorcentajeImpuestoMunicipal");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_NombreOpcional", DbType="VarChar(MAX)")]
+		public string NombreOpcional
+		{
+			get
+			{
+				return this._NombreOpcional;
+			}
+			set
+			{
+				if ((this._NombreOpcional != value))
+				{
+					this.SendPropertyChanging();
+					this._NombreOpcional = value;
+					this.SendPropertyChanged("NombreOpcional");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Extra", DbType="VarChar(MAX)")]
+		public string Extra
+		{
+			get
+			{
+				return this._Extra;
+			}
+			set
+			{
+				if ((this._Extra != value))
+				{
+					this.SendPropertyChanging();
+					this._Extra = value;
+					this.SendPropertyChanged("Extra");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MerchantID", DbType="Int")]
+		public System.Nullable<int> MerchantID
+		{
+			get
+			{
+				return this._MerchantID;
+			}
+			set
+			{
+				if ((this._MerchantID != value))
+				{
+					this.SendPropertyChanging();
+					this._MerchantID = value;
+					this.SendPropertyChanged("MerchantID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_encKey", DbType="VarChar(MAX)")]
+		public string encKey
+		{
+			get
+			{
+				return this._encKey;
+			}
+			set
+			{
+				if ((this._encKey != value))
+				{
+					this.SendPropertyChanging();
+					this._encKey = value;
+					this.SendPropertyChanged("encKey");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Numero", DbType="Int NOT NULL")]
+		public int Numero
+		{
+			get
+			{
+				return this._Numero;
+			}
+			set
+			{
+				if ((this._Numero != value))
+				{
+					this.SendPropertyChanging();
+					this._Numero = value;
+					this.SendPropertyChanged("Numero");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TipoDesglose", DbType="Int")]
+		public System.Nullable<int> TipoDesglose
+		{
+			get
+			{
+				return this._TipoDesglose;
+			}
+			set
+			{
+				if ((this._TipoDesglose != value))
+				{
+					this.SendPropertyChanging();
+					this._TipoDesglose = value;
+					this.SendPropertyChanged("TipoDesglose");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_VentaPorTaquilla", DbType="Bit NOT NULL")]
+		public bool VentaPorTaquilla
+		{
+			get
+			{
+				return this._VentaPorTaquilla;
+			}
+			set
+			{
+				if ((this._VentaPorTaquilla != value))
+				{
+					this.SendPropertyChanging();
+					this._VentaPorTaquilla = value;
+					this.SendPropertyChanged("VentaPorTaquilla");
 				}
 			}
 		}
@@ -725,6 +926,90 @@ namespace ZALLADOR.Model
 						this._TimeZoneID = default(string);
 					}
 					this.SendPropertyChanged("TimeZone");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Evento_Funcion", Storage="_Evento", ThisKey="EventoID", OtherKey="ID", IsForeignKey=true)]
+		public Evento Evento
+		{
+			get
+			{
+				return this._Evento.Entity;
+			}
+			set
+			{
+				Evento previousValue = this._Evento.Entity;
+				if (((previousValue != value) 
+							|| (this._Evento.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					this._Evento.Entity = value;
+					if ((value != null))
+					{
+						this._EventoID = value.ID;
+					}
+					else
+					{
+						this._EventoID = default(int);
+					}
+					this.SendPropertyChanged("Evento");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Distribucion_Funcion", Storage="_Distribucion", ThisKey="DistribucionID", OtherKey="ID", IsForeignKey=true)]
+		public Distribucion Distribucion
+		{
+			get
+			{
+				return this._Distribucion.Entity;
+			}
+			set
+			{
+				Distribucion previousValue = this._Distribucion.Entity;
+				if (((previousValue != value) 
+							|| (this._Distribucion.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					this._Distribucion.Entity = value;
+					if ((value != null))
+					{
+						this._DistribucionID = value.ID;
+					}
+					else
+					{
+						this._DistribucionID = default(int);
+					}
+					this.SendPropertyChanged("Distribucion");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Empresa_Funcion", Storage="_Empresa", ThisKey="EmpresaID", OtherKey="ID", IsForeignKey=true)]
+		public Empresa Empresa
+		{
+			get
+			{
+				return this._Empresa.Entity;
+			}
+			set
+			{
+				Empresa previousValue = this._Empresa.Entity;
+				if (((previousValue != value) 
+							|| (this._Empresa.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					this._Empresa.Entity = value;
+					if ((value != null))
+					{
+						this._EmpresaID = value.ID;
+					}
+					else
+					{
+						this._EmpresaID = default(Nullable<int>);
+					}
+					this.SendPropertyChanged("Empresa");
 				}
 			}
 		}

@@ -42,7 +42,7 @@ namespace ZALLADOR.Model
 		
 		private string _paisNombre;
 		
-		private bool _paypal;
+		private System.Nullable<bool> _paypal;
 		
 		private string _recintoNombre;
 		
@@ -312,8 +312,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_paypal", DbType="Bit NOT NULL")]
-		public bool paypal
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_paypal", DbType="Bit")]
+		public System.Nullable<bool> paypal
 		{
 			get
 			{

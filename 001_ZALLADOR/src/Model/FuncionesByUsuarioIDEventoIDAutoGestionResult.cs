@@ -10,22 +10,22 @@ namespace ZALLADOR.Model
 	public partial class FuncionesByUsuarioIDEventoIDAutoGestionResult
 	{
 		
-		private int _ID;
+		private System.Nullable<int> _ID;
 		
-		private int _PaisID;
+		private System.Nullable<int> _PaisID;
 		
 		private string _TimeZone;
 		
 		private System.Nullable<System.DateTime> _fecha;
 		
-		private int _statusid;
+		private System.Nullable<int> _statusid;
 		
 		public FuncionesByUsuarioIDEventoIDAutoGestionResult()
 		{
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", DbType="Int NOT NULL")]
-		public int ID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", DbType="Int")]
+		public System.Nullable<int> ID
 		{
 			get
 			{
@@ -40,8 +40,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PaisID", DbType="Int NOT NULL")]
-		public int PaisID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PaisID", DbType="Int")]
+		public System.Nullable<int> PaisID
 		{
 			get
 			{
@@ -88,8 +88,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_statusid", DbType="Int NOT NULL")]
-		public int statusid
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_statusid", DbType="Int")]
+		public System.Nullable<int> statusid
 		{
 			get
 			{

@@ -12,6 +12,10 @@ namespace ZALLADOR.Model
 		
 		private System.Nullable<System.DateTime> _fecha;
 		
+		private System.Nullable<int> _ID;
+		
+		private string _TimeZone;
+		
 		public FuncionesByUsuarioIDEventoIDSinStatusResult()
 		{
 		}
@@ -28,6 +32,38 @@ namespace ZALLADOR.Model
 				if ((this._fecha != value))
 				{
 					this._fecha = value;
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", DbType="Int")]
+		public System.Nullable<int> ID
+		{
+			get
+			{
+				return this._ID;
+			}
+			set
+			{
+				if ((this._ID != value))
+				{
+					this._ID = value;
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TimeZone", DbType="VarChar(MAX)")]
+		public string TimeZone
+		{
+			get
+			{
+				return this._TimeZone;
+			}
+			set
+			{
+				if ((this._TimeZone != value))
+				{
+					this._TimeZone = value;
 				}
 			}
 		}

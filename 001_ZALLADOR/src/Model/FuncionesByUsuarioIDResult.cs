@@ -10,14 +10,14 @@ namespace ZALLADOR.Model
 	public partial class FuncionesByUsuarioIDResult
 	{
 		
-		private int _ID;
+		private System.Nullable<int> _ID;
 		
 		public FuncionesByUsuarioIDResult()
 		{
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", DbType="Int NOT NULL")]
-		public int ID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", DbType="Int")]
+		public System.Nullable<int> ID
 		{
 			get
 			{

@@ -15,6 +15,10 @@ namespace ZALLADOR.Model
 		
 		private int _ID;
 		
+		private string _Descripcion;
+		
+		private string _Nombre;
+		
 		private EntitySet<Puesto> _Puestos;
 		
 		public Handicap()
@@ -36,6 +40,42 @@ namespace ZALLADOR.Model
 					this.SendPropertyChanging();
 					this._ID = value;
 					this.SendPropertyChanged("ID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Descripcion", DbType="VarChar(MAX)")]
+		public string Descripcion
+		{
+			get
+			{
+				return this._Descripcion;
+			}
+			set
+			{
+				if ((this._Descripcion != value))
+				{
+					this.SendPropertyChanging();
+					this._Descripcion = value;
+					this.SendPropertyChanged("Descripcion");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Nombre", DbType="VarChar(MAX)")]
+		public string Nombre
+		{
+			get
+			{
+				return this._Nombre;
+			}
+			set
+			{
+				if ((this._Nombre != value))
+				{
+					this.SendPropertyChanging();
+					this._Nombre = value;
+					this.SendPropertyChanged("Nombre");
 				}
 			}
 		}

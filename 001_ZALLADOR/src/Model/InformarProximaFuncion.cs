@@ -19,7 +19,7 @@ namespace ZALLADOR.Model
 		
 		private string _Email;
 		
-		private System.Nullable<int> _EventoID;
+		private int _EventoID;
 		
 		private System.DateTime _FechaRegistro;
 		
@@ -88,8 +88,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_EventoID", DbType="Int")]
-		public System.Nullable<int> EventoID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_EventoID", DbType="Int NOT NULL")]
+		public int EventoID
 		{
 			get
 			{

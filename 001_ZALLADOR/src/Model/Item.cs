@@ -13,11 +13,11 @@ namespace ZALLADOR.Model
 		
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 		
+		private int _ID;
+		
 		private int _StatusID;
 		
 		private int _ProductoDesgloseID;
-		
-		private int _suscripcionID;
 		
 		private EntityRef<Status> _Status;
 		
@@ -29,7 +29,25 @@ namespace ZALLADOR.Model
 			this._ProductoDesglose = default(EntityRef<ProductoDesglose>);
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_StatusID", DbType="Int NOT NULL", IsPrimaryKey=true)]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
+		public int ID
+		{
+			get
+			{
+				return this._ID;
+			}
+			set
+			{
+				if ((this._ID != value))
+				{
+					this.SendPropertyChanging();
+					this._ID = value;
+					this.SendPropertyChanged("ID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_StatusID", DbType="Int NOT NULL")]
 		public int StatusID
 		{
 			get
@@ -51,7 +69,7 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ProductoDesgloseID", DbType="Int NOT NULL", IsPrimaryKey=true)]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ProductoDesgloseID", DbType="Int NOT NULL")]
 		public int ProductoDesgloseID
 		{
 			get
@@ -69,24 +87,6 @@ namespace ZALLADOR.Model
 					this.SendPropertyChanging();
 					this._ProductoDesgloseID = value;
 					this.SendPropertyChanged("ProductoDesgloseID");
-				}
-			}
-		}
-		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_suscripcionID", DbType="Int NOT NULL", IsPrimaryKey=true)]
-		public int suscripcionID
-		{
-			get
-			{
-				return this._suscripcionID;
-			}
-			set
-			{
-				if ((this._suscripcionID != value))
-				{
-					this.SendPropertyChanging();
-					this._suscripcionID = value;
-					this.SendPropertyChanged("suscripcionID");
 				}
 			}
 		}

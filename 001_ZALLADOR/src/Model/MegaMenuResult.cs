@@ -16,6 +16,14 @@ namespace ZALLADOR.Model
 		
 		private int _ciudadrecintoid;
 		
+		private System.Nullable<int> _CantidadEventos;
+		
+		private string _CiudadNombre;
+		
+		private string _genero;
+		
+		private System.Nullable<int> _generoid;
+		
 		public MegaMenuResult()
 		{
 		}
@@ -64,6 +72,70 @@ namespace ZALLADOR.Model
 				if ((this._ciudadrecintoid != value))
 				{
 					this._ciudadrecintoid = value;
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CantidadEventos", DbType="Int")]
+		public System.Nullable<int> CantidadEventos
+		{
+			get
+			{
+				return this._CantidadEventos;
+			}
+			set
+			{
+				if ((this._CantidadEventos != value))
+				{
+					this._CantidadEventos = value;
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CiudadNombre", DbType="VarChar(MAX)")]
+		public string CiudadNombre
+		{
+			get
+			{
+				return this._CiudadNombre;
+			}
+			set
+			{
+				if ((this._CiudadNombre != value))
+				{
+					this._CiudadNombre = value;
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_genero", DbType="VarChar(MAX)")]
+		public string genero
+		{
+			get
+			{
+				return this._genero;
+			}
+			set
+			{
+				if ((this._genero != value))
+				{
+					this._genero = value;
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_generoid", DbType="Int")]
+		public System.Nullable<int> generoid
+		{
+			get
+			{
+				return this._generoid;
+			}
+			set
+			{
+				if ((this._generoid != value))
+				{
+					this._generoid = value;
 				}
 			}
 		}

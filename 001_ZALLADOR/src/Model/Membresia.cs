@@ -19,15 +19,13 @@ namespace ZALLADOR.Model
 		
 		private int _StatusID;
 		
-		private int _ProductoraID;
+		private System.Nullable<int> _ProductoraID;
 		
 		private int _ComisionID;
 		
 		private string _TimeZoneID;
 		
 		private int _CantidadVender;
-		
-		private decimal _Comision1;
 		
 		private int _ComisionWebID;
 		
@@ -67,6 +65,8 @@ namespace ZALLADOR.Model
 		
 		private EntityRef<TimeZone> _TimeZone;
 		
+		private EntityRef<Comision> _Comision1;
+		
 		public Membresia()
 		{
 			this._DetalleRegistros = new EntitySet<DetalleRegistro>(new Action<DetalleRegistro>(this.attach_DetalleRegistros), new Action<DetalleRegistro>(this.detach_DetalleRegistros));
@@ -78,6 +78,7 @@ namespace ZALLADOR.Model
 			this._Productora = default(EntityRef<Productora>);
 			this._Comision = default(EntityRef<Comision>);
 			this._TimeZone = default(EntityRef<TimeZone>);
+			this._Comision1 = default(EntityRef<Comision>);
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
@@ -142,8 +143,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ProductoraID", DbType="Int NOT NULL")]
-		public int ProductoraID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ProductoraID", DbType="Int")]
+		public System.Nullable<int> ProductoraID
 		{
 			get
 			{
@@ -226,24 +227,6 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Comision1", DbType="Decimal(18,2) NOT NULL")]
-		public decimal Comision1
-		{
-			get
-			{
-				return this._Comision1;
-			}
-			set
-			{
-				if ((this._Comision1 != value))
-				{
-					this.SendPropertyChanging();
-					this._Comision1 = value;
-					this.SendPropertyChanged("Comision1");
-				}
-			}
-		}
-		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ComisionWebID", DbType="Int NOT NULL")]
 		public int ComisionWebID
 		{
@@ -255,6 +238,10 @@ namespace ZALLADOR.Model
 			{
 				if ((this._ComisionWebID != value))
 				{
+					if (this._Comision1.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._ComisionWebID = value;
 					this.SendPropertyChanged("ComisionWebID");
@@ -571,7 +558,7 @@ namespace ZALLADOR.Model
 					}
 					else
 					{
-						this._ProductoraID = default(int);
+						this._ProductoraID = default(Nullable<int>);
 					}
 					this.SendPropertyChanged("Productora");
 				}
@@ -642,6 +629,34 @@ namespace ZALLADOR.Model
 						this._TimeZoneID = default(string);
 					}
 					this.SendPropertyChanged("TimeZone");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Comision_Membresia1", Storage="_Comision1", ThisKey="ComisionWebID", OtherKey="ID", IsForeignKey=true)]
+		public Comision Comision1
+		{
+			get
+			{
+				return this._Comision1.Entity;
+			}
+			set
+			{
+				Comision previousValue = this._Comision1.Entity;
+				if (((previousValue != value) 
+							|| (this._Comision1.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					this._Comision1.Entity = value;
+					if ((value != null))
+					{
+						this._ComisionWebID = value.ID;
+					}
+					else
+					{
+						this._ComisionWebID = default(int);
+					}
+					this.SendPropertyChanged("Comision1");
 				}
 			}
 		}

@@ -12,15 +12,15 @@ namespace ZALLADOR.Model
 		
 		private string _ISO;
 		
-		private bool _activo;
+		private System.Nullable<int> _activo;
 		
 		private string _evento;
 		
-		private int _id;
+		private System.Nullable<int> _id;
 		
 		private System.Nullable<decimal> _monto;
 		
-		private int _tickets;
+		private System.Nullable<int> _tickets;
 		
 		public NewDashBoardHomeVentasPorEventoResult()
 		{
@@ -42,8 +42,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_activo", DbType="Bit NOT NULL")]
-		public bool activo
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_activo", DbType="Int")]
+		public System.Nullable<int> activo
 		{
 			get
 			{
@@ -74,8 +74,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_id", DbType="Int NOT NULL")]
-		public int id
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_id", DbType="Int")]
+		public System.Nullable<int> id
 		{
 			get
 			{
@@ -106,8 +106,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tickets", DbType="Int NOT NULL")]
-		public int tickets
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_tickets", DbType="Int")]
+		public System.Nullable<int> tickets
 		{
 			get
 			{

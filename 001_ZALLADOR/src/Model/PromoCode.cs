@@ -23,11 +23,11 @@ namespace ZALLADOR.Model
 		
 		private System.DateTime _FechaFin;
 		
-		private System.DateTime _FechaFinTaquilla;
+		private System.Nullable<System.DateTime> _FechaFinTaquilla;
 		
 		private System.DateTime _FechaInicio;
 		
-		private System.DateTime _FechaInicioTaquilla;
+		private System.Nullable<System.DateTime> _FechaInicioTaquilla;
 		
 		private decimal _MontoAplicar;
 		
@@ -37,9 +37,21 @@ namespace ZALLADOR.Model
 		
 		private string _TimeZoneID;
 		
-		private System.Nullable<decimal> _Valor;
+		private decimal _Valor;
 		
-		private System.Nullable<bool> _Web;
+		private bool _Web;
+		
+		private System.DateTime _FechaRegistro;
+		
+		private bool _OmitirCantidad;
+		
+		private bool _TomarMaxima;
+		
+		private bool _TotalFactura;
+		
+		private bool _UnSoloUsoPorCorreo;
+		
+		private int _UsuarioID;
 		
 		private EntitySet<FuncionSuscripcion> _FuncionSuscripcions;
 		
@@ -141,8 +153,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaFinTaquilla", DbType="DateTime NOT NULL")]
-		public System.DateTime FechaFinTaquilla
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaFinTaquilla", DbType="DateTime")]
+		public System.Nullable<System.DateTime> FechaFinTaquilla
 		{
 			get
 			{
@@ -177,8 +189,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaInicioTaquilla", DbType="DateTime NOT NULL")]
-		public System.DateTime FechaInicioTaquilla
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaInicioTaquilla", DbType="DateTime")]
+		public System.Nullable<System.DateTime> FechaInicioTaquilla
 		{
 			get
 			{
@@ -267,8 +279,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Valor", DbType="Decimal(18,2)")]
-		public System.Nullable<decimal> Valor
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Valor", DbType="Decimal(18,2) NOT NULL")]
+		public decimal Valor
 		{
 			get
 			{
@@ -285,8 +297,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Web", DbType="Bit")]
-		public System.Nullable<bool> Web
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Web", DbType="Bit NOT NULL")]
+		public bool Web
 		{
 			get
 			{
@@ -299,6 +311,114 @@ namespace ZALLADOR.Model
 					this.SendPropertyChanging();
 					this._Web = value;
 					this.SendPropertyChanged("Web");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaRegistro", DbType="DateTime NOT NULL")]
+		public System.DateTime FechaRegistro
+		{
+			get
+			{
+				return this._FechaRegistro;
+			}
+			set
+			{
+				if ((this._FechaRegistro != value))
+				{
+					this.SendPropertyChanging();
+					this._FechaRegistro = value;
+					this.SendPropertyChanged("FechaRegistro");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_OmitirCantidad", DbType="Bit NOT NULL")]
+		public bool OmitirCantidad
+		{
+			get
+			{
+				return this._OmitirCantidad;
+			}
+			set
+			{
+				if ((this._OmitirCantidad != value))
+				{
+					this.SendPropertyChanging();
+					this._OmitirCantidad = value;
+					this.SendPropertyChanged("OmitirCantidad");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TomarMaxima", DbType="Bit NOT NULL")]
+		public bool TomarMaxima
+		{
+			get
+			{
+				return this._TomarMaxima;
+			}
+			set
+			{
+				if ((this._TomarMaxima != value))
+				{
+					this.SendPropertyChanging();
+					this._TomarMaxima = value;
+					this.SendPropertyChanged("TomarMaxima");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TotalFactura", DbType="Bit NOT NULL")]
+		public bool TotalFactura
+		{
+			get
+			{
+				return this._TotalFactura;
+			}
+			set
+			{
+				if ((this._TotalFactura != value))
+				{
+					this.SendPropertyChanging();
+					this._TotalFactura = value;
+					this.SendPropertyChanged("TotalFactura");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UnSoloUsoPorCorreo", DbType="Bit NOT NULL")]
+		public bool UnSoloUsoPorCorreo
+		{
+			get
+			{
+				return this._UnSoloUsoPorCorreo;
+			}
+			set
+			{
+				if ((this._UnSoloUsoPorCorreo != value))
+				{
+					this.SendPropertyChanging();
+					this._UnSoloUsoPorCorreo = value;
+					this.SendPropertyChanged("UnSoloUsoPorCorreo");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UsuarioID", DbType="Int NOT NULL")]
+		public int UsuarioID
+		{
+			get
+			{
+				return this._UsuarioID;
+			}
+			set
+			{
+				if ((this._UsuarioID != value))
+				{
+					this.SendPropertyChanging();
+					this._UsuarioID = value;
+					this.SendPropertyChanged("UsuarioID");
 				}
 			}
 		}

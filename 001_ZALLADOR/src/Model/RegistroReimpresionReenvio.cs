@@ -21,7 +21,7 @@ namespace ZALLADOR.Model
 		
 		private bool _Reenvio;
 		
-		private string _Reimpresion;
+		private bool _Reimpresion;
 		
 		private int _UsuarioID;
 		
@@ -101,8 +101,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Reimpresion", DbType="VarChar(MAX)")]
-		public string Reimpresion
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Reimpresion", DbType="Bit NOT NULL")]
+		public bool Reimpresion
 		{
 			get
 			{

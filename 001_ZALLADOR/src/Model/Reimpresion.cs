@@ -15,11 +15,11 @@ namespace ZALLADOR.Model
 		
 		private int _FacturaID;
 		
-		private int _AsignadoUsuarioID;
+		private System.Nullable<int> _AsignadoUsuarioID;
 		
 		private System.DateTime _Fecha;
 		
-		private System.DateTime _FechaImpresion;
+		private System.Nullable<System.DateTime> _FechaImpresion;
 		
 		private int _ID;
 		
@@ -27,11 +27,17 @@ namespace ZALLADOR.Model
 		
 		private int _UsuarioID;
 		
+		private EntitySet<TicketReimpreso> _TicketReimpresos;
+		
 		private EntityRef<FacturaFuncion> _FacturaFuncion;
+		
+		private EntityRef<Usuario> _Usuario;
 		
 		public Reimpresion()
 		{
+			this._TicketReimpresos = new EntitySet<TicketReimpreso>();
 			this._FacturaFuncion = default(EntityRef<FacturaFuncion>);
+			this._Usuario = default(EntityRef<Usuario>);
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FacturaID", DbType="Int NOT NULL")]
@@ -56,8 +62,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_AsignadoUsuarioID", DbType="Int NOT NULL")]
-		public int AsignadoUsuarioID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_AsignadoUsuarioID", DbType="Int")]
+		public System.Nullable<int> AsignadoUsuarioID
 		{
 			get
 			{
@@ -92,8 +98,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaImpresion", DbType="DateTime NOT NULL")]
-		public System.DateTime FechaImpresion
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaImpresion", DbType="DateTime")]
+		public System.Nullable<System.DateTime> FechaImpresion
 		{
 			get
 			{
@@ -157,10 +163,27 @@ namespace ZALLADOR.Model
 			{
 				if ((this._UsuarioID != value))
 				{
+					if (this._Usuario.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._UsuarioID = value;
 					this.SendPropertyChanged("UsuarioID");
 				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Reimpresion_TicketReimpreso", Storage="_TicketReimpresos", ThisKey="ID", OtherKey="ReimpresionID")]
+		public EntitySet<TicketReimpreso> TicketReimpresos
+		{
+			get
+			{
+				return this._TicketReimpresos;
+			}
+			set
+			{
+				this._TicketReimpresos.Assign(value);
 			}
 		}
 		
@@ -194,6 +217,34 @@ namespace ZALLADOR.Model
 						this._FacturaID = default(int);
 					}
 					this.SendPropertyChanged("FacturaFuncion");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Usuario_Reimpresion", Storage="_Usuario", ThisKey="UsuarioID", OtherKey="ID", IsForeignKey=true)]
+		public Usuario Usuario
+		{
+			get
+			{
+				return this._Usuario.Entity;
+			}
+			set
+			{
+				Usuario previousValue = this._Usuario.Entity;
+				if (((previousValue != value) 
+							|| (this._Usuario.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					this._Usuario.Entity = value;
+					if ((value != null))
+					{
+						this._UsuarioID = value.ID;
+					}
+					else
+					{
+						this._UsuarioID = default(int);
+					}
+					this.SendPropertyChanged("Usuario");
 				}
 			}
 		}

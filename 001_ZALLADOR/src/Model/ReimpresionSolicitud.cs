@@ -25,6 +25,8 @@ namespace ZALLADOR.Model
 		
 		private int _UsuarioID;
 		
+		private System.Nullable<int> _AutorizadoUsuarioID;
+		
 		private EntityRef<Status> _Status;
 		
 		public ReimpresionSolicitud()
@@ -140,6 +142,24 @@ namespace ZALLADOR.Model
 					this.SendPropertyChanging();
 					this._UsuarioID = value;
 					this.SendPropertyChanged("UsuarioID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_AutorizadoUsuarioID", DbType="Int")]
+		public System.Nullable<int> AutorizadoUsuarioID
+		{
+			get
+			{
+				return this._AutorizadoUsuarioID;
+			}
+			set
+			{
+				if ((this._AutorizadoUsuarioID != value))
+				{
+					this.SendPropertyChanging();
+					this._AutorizadoUsuarioID = value;
+					this.SendPropertyChanged("AutorizadoUsuarioID");
 				}
 			}
 		}

@@ -10,13 +10,13 @@ namespace ZALLADOR.Model
 	public partial class ResumendeVentasPorFuncionesHistoricos_2Result
 	{
 		
-		private decimal _Comision;
+		private System.Nullable<decimal> _Comision;
 		
-		private int _FacturaFuncionID;
+		private System.Nullable<int> _FacturaFuncionID;
 		
-		private int _ID;
+		private System.Nullable<int> _ID;
 		
-		private decimal _Precio;
+		private System.Nullable<decimal> _Precio;
 		
 		private string _Seccion;
 		
@@ -28,9 +28,9 @@ namespace ZALLADOR.Model
 		
 		private string _canal;
 		
-		private int _canalID;
+		private System.Nullable<int> _canalID;
 		
-		private int _eccionid;
+		private System.Nullable<int> _eccionid;
 		
 		private string _puesto;
 		
@@ -40,8 +40,8 @@ namespace ZALLADOR.Model
 		{
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Comision", DbType="Decimal(18,2) NOT NULL")]
-		public decimal Comision
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Comision", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> Comision
 		{
 			get
 			{
@@ -56,8 +56,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FacturaFuncionID", DbType="Int NOT NULL")]
-		public int FacturaFuncionID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FacturaFuncionID", DbType="Int")]
+		public System.Nullable<int> FacturaFuncionID
 		{
 			get
 			{
@@ -72,8 +72,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", DbType="Int NOT NULL")]
-		public int ID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", DbType="Int")]
+		public System.Nullable<int> ID
 		{
 			get
 			{
@@ -88,8 +88,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Precio", DbType="Decimal(18,2) NOT NULL")]
-		public decimal Precio
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Precio", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> Precio
 		{
 			get
 			{
@@ -184,8 +184,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_canalID", DbType="Int NOT NULL")]
-		public int canalID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_canalID", DbType="Int")]
+		public System.Nullable<int> canalID
 		{
 			get
 			{
@@ -200,8 +200,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_eccionid", DbType="Int NOT NULL")]
-		public int eccionid
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_eccionid", DbType="Int")]
+		public System.Nullable<int> eccionid
 		{
 			get
 			{

@@ -10,7 +10,7 @@ namespace ZALLADOR.Model
 	public partial class SP_AccesoTicketSeguridadPAResult
 	{
 		
-		private System.Nullable<bool> _Acceso;
+		private bool _Acceso;
 		
 		private string _CedulaCliente;
 		
@@ -42,8 +42,8 @@ namespace ZALLADOR.Model
 		{
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Acceso", DbType="Bit")]
-		public System.Nullable<bool> Acceso
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Acceso", DbType="Bit NOT NULL")]
+		public bool Acceso
 		{
 			get
 			{

@@ -10,21 +10,21 @@ namespace ZALLADOR.Model
 	public partial class SP_TaquillaObtenerCierreResult
 	{
 		
-		private decimal _C2P;
+		private System.Nullable<decimal> _C2P;
 		
 		private System.Nullable<int> _Cantidad;
 		
-		private decimal _Credito;
+		private System.Nullable<decimal> _Credito;
 		
-		private decimal _CreditoUsd;
+		private System.Nullable<decimal> _CreditoUsd;
 		
-		private decimal _Debito;
+		private System.Nullable<decimal> _Debito;
 		
-		private decimal _DebitoUsd;
+		private System.Nullable<decimal> _DebitoUsd;
 		
-		private decimal _Efectivo;
+		private System.Nullable<decimal> _Efectivo;
 		
-		private decimal _EfectivoUsd;
+		private System.Nullable<decimal> _EfectivoUsd;
 		
 		private string _Evento;
 		
@@ -32,30 +32,30 @@ namespace ZALLADOR.Model
 		
 		private System.DateTime _FuncionFecha;
 		
-		private int _Orden;
+		private string _Orden;
 		
-		private decimal _PagoMovil;
+		private System.Nullable<decimal> _PagoMovil;
 		
-		private System.Nullable<bool> _Paypal;
+		private System.Nullable<decimal> _Paypal;
 		
-		private decimal _Square;
+		private System.Nullable<decimal> _Square;
 		
 		private string _TimeZoneNombre;
 		
 		private string _TipoEntradaNombre;
 		
-		private decimal _Total;
+		private System.Nullable<decimal> _Total;
 		
-		private decimal _Transferencia;
+		private System.Nullable<decimal> _Transferencia;
 		
-		private decimal _Zelle;
+		private System.Nullable<decimal> _Zelle;
 		
 		public SP_TaquillaObtenerCierreResult()
 		{
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_C2P", DbType="Decimal(18,2) NOT NULL")]
-		public decimal C2P
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_C2P", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> C2P
 		{
 			get
 			{
@@ -86,8 +86,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Credito", DbType="Decimal(18,2) NOT NULL")]
-		public decimal Credito
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Credito", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> Credito
 		{
 			get
 			{
@@ -102,8 +102,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CreditoUsd", DbType="Decimal(18,2) NOT NULL")]
-		public decimal CreditoUsd
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CreditoUsd", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> CreditoUsd
 		{
 			get
 			{
@@ -118,8 +118,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Debito", DbType="Decimal(18,2) NOT NULL")]
-		public decimal Debito
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Debito", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> Debito
 		{
 			get
 			{
@@ -134,8 +134,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_DebitoUsd", DbType="Decimal(18,2) NOT NULL")]
-		public decimal DebitoUsd
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_DebitoUsd", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> DebitoUsd
 		{
 			get
 			{
@@ -150,8 +150,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Efectivo", DbType="Decimal(18,2) NOT NULL")]
-		public decimal Efectivo
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Efectivo", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> Efectivo
 		{
 			get
 			{
@@ -166,8 +166,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_EfectivoUsd", DbType="Decimal(18,2) NOT NULL")]
-		public decimal EfectivoUsd
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_EfectivoUsd", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> EfectivoUsd
 		{
 			get
 			{
@@ -230,8 +230,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Orden", DbType="Int NOT NULL")]
-		public int Orden
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Orden", DbType="VarChar(MAX)")]
+		public string Orden
 		{
 			get
 			{
@@ -246,8 +246,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PagoMovil", DbType="Decimal(18,2) NOT NULL")]
-		public decimal PagoMovil
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PagoMovil", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> PagoMovil
 		{
 			get
 			{
@@ -262,8 +262,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Paypal", DbType="Bit")]
-		public System.Nullable<bool> Paypal
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Paypal", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> Paypal
 		{
 			get
 			{
@@ -278,8 +278,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Square", DbType="Decimal(18,2) NOT NULL")]
-		public decimal Square
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Square", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> Square
 		{
 			get
 			{
@@ -326,8 +326,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Total", DbType="Decimal(18,2) NOT NULL")]
-		public decimal Total
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Total", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> Total
 		{
 			get
 			{
@@ -342,8 +342,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Transferencia", DbType="Decimal(18,2) NOT NULL")]
-		public decimal Transferencia
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Transferencia", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> Transferencia
 		{
 			get
 			{
@@ -358,8 +358,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Zelle", DbType="Decimal(18,2) NOT NULL")]
-		public decimal Zelle
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Zelle", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> Zelle
 		{
 			get
 			{

@@ -21,11 +21,13 @@ namespace ZALLADOR.Model
 		
 		private int _ID;
 		
-		private string _Mapa;
+		private System.Data.Linq.Binary _Mapa;
 		
 		private string _Nombre;
 		
 		private string _TipoNumeracion;
+		
+		private System.DateTime _LastModified;
 		
 		private EntityRef<Status> _Status;
 		
@@ -117,8 +119,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Mapa", DbType="VarChar(MAX)")]
-		public string Mapa
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Mapa", DbType="VarBinary(MAX)")]
+		public System.Data.Linq.Binary Mapa
 		{
 			get
 			{
@@ -167,6 +169,24 @@ namespace ZALLADOR.Model
 					this.SendPropertyChanging();
 					this._TipoNumeracion = value;
 					this.SendPropertyChanged("TipoNumeracion");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LastModified", DbType="DateTime NOT NULL")]
+		public System.DateTime LastModified
+		{
+			get
+			{
+				return this._LastModified;
+			}
+			set
+			{
+				if ((this._LastModified != value))
+				{
+					this.SendPropertyChanging();
+					this._LastModified = value;
+					this.SendPropertyChanged("LastModified");
 				}
 			}
 		}

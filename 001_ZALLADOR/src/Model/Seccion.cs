@@ -23,15 +23,15 @@ namespace ZALLADOR.Model
 		
 		private string _Coordenadas;
 		
-		private string _Flash;
+		private System.Data.Linq.Binary _Flash;
 		
-		private string _Foto;
+		private System.Data.Linq.Binary _Foto;
 		
 		private string _Generado;
 		
-		private string _Imagen;
+		private System.Data.Linq.Binary _Imagen;
 		
-		private System.Nullable<System.DateTime> _LastModified;
+		private System.DateTime _LastModified;
 		
 		private bool _MostrarInvertido;
 		
@@ -158,8 +158,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Flash", DbType="VarChar(MAX)")]
-		public string Flash
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Flash", DbType="VarBinary(MAX)")]
+		public System.Data.Linq.Binary Flash
 		{
 			get
 			{
@@ -176,8 +176,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Foto", DbType="VarChar(MAX)")]
-		public string Foto
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Foto", DbType="VarBinary(MAX)")]
+		public System.Data.Linq.Binary Foto
 		{
 			get
 			{
@@ -212,8 +212,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Imagen", DbType="VarChar(MAX)")]
-		public string Imagen
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Imagen", DbType="VarBinary(MAX)")]
+		public System.Data.Linq.Binary Imagen
 		{
 			get
 			{
@@ -230,8 +230,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LastModified", DbType="DateTime")]
-		public System.Nullable<System.DateTime> LastModified
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LastModified", DbType="DateTime NOT NULL")]
+		public System.DateTime LastModified
 		{
 			get
 			{

@@ -10,7 +10,7 @@ namespace ZALLADOR.Model
 	public partial class Sp_ConfiguracionFuncionTeravisionResult
 	{
 		
-		private System.Nullable<int> _CantidadMaximaEntradas;
+		private int _CantidadMaximaEntradas;
 		
 		private System.Nullable<int> _CantidadMaximaEntradasTaquilla;
 		
@@ -24,8 +24,8 @@ namespace ZALLADOR.Model
 		{
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CantidadMaximaEntradas", DbType="Int")]
-		public System.Nullable<int> CantidadMaximaEntradas
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CantidadMaximaEntradas", DbType="Int NOT NULL")]
+		public int CantidadMaximaEntradas
 		{
 			get
 			{

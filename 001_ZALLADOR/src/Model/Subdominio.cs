@@ -15,7 +15,7 @@ namespace ZALLADOR.Model
 		
 		private bool _Activo;
 		
-		private int _CanalID;
+		private System.Nullable<int> _CanalID;
 		
 		private int _ID;
 		
@@ -45,8 +45,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CanalID", DbType="Int NOT NULL")]
-		public int CanalID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CanalID", DbType="Int")]
+		public System.Nullable<int> CanalID
 		{
 			get
 			{

@@ -15,17 +15,17 @@ namespace ZALLADOR.Model
 		
 		private int _FacturaFuncionID;
 		
-		private int _PuestoID;
+		private System.Nullable<int> _PuestoID;
 		
 		private int _StatusID;
 		
 		private int _ID;
 		
-		private System.Nullable<bool> _Acceso;
+		private bool _Acceso;
 		
 		private int _CantidadAccesos;
 		
-		private int _CierreID;
+		private System.Nullable<int> _CierreID;
 		
 		private string _CodigoBarra;
 		
@@ -43,7 +43,7 @@ namespace ZALLADOR.Model
 		
 		private int _MaximaCantidadAccesos;
 		
-		private System.Nullable<decimal> _MontoIVA;
+		private decimal _MontoIVA;
 		
 		private decimal _MontoImpuestoMunicipal;
 		
@@ -51,7 +51,7 @@ namespace ZALLADOR.Model
 		
 		private System.Nullable<int> _RetiroProductorID;
 		
-		private System.Nullable<int> _TipoEntradaID;
+		private int _TipoEntradaID;
 		
 		private EntitySet<TicketFuncionesHijo> _TicketFuncionesHijos;
 		
@@ -100,8 +100,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PuestoID", DbType="Int NOT NULL")]
-		public int PuestoID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PuestoID", DbType="Int")]
+		public System.Nullable<int> PuestoID
 		{
 			get
 			{
@@ -162,8 +162,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Acceso", DbType="Bit")]
-		public System.Nullable<bool> Acceso
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Acceso", DbType="Bit NOT NULL")]
+		public bool Acceso
 		{
 			get
 			{
@@ -198,8 +198,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CierreID", DbType="Int NOT NULL")]
-		public int CierreID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CierreID", DbType="Int")]
+		public System.Nullable<int> CierreID
 		{
 			get
 			{
@@ -360,8 +360,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MontoIVA", DbType="Decimal(18,2)")]
-		public System.Nullable<decimal> MontoIVA
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MontoIVA", DbType="Decimal(18,2) NOT NULL")]
+		public decimal MontoIVA
 		{
 			get
 			{
@@ -432,8 +432,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TipoEntradaID", DbType="Int")]
-		public System.Nullable<int> TipoEntradaID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TipoEntradaID", DbType="Int NOT NULL")]
+		public int TipoEntradaID
 		{
 			get
 			{
@@ -554,7 +554,7 @@ namespace ZALLADOR.Model
 					}
 					else
 					{
-						this._PuestoID = default(int);
+						this._PuestoID = default(Nullable<int>);
 					}
 					this.SendPropertyChanged("Puesto");
 				}
@@ -616,7 +616,7 @@ namespace ZALLADOR.Model
 					}
 					else
 					{
-						this._TipoEntradaID = default(Nullable<int>);
+						this._TipoEntradaID = default(int);
 					}
 					this.SendPropertyChanged("TipoEntrada");
 				}

@@ -19,15 +19,15 @@ namespace ZALLADOR.Model
 		
 		private int _EtapaID;
 		
-		private int _ComisionID;
+		private System.Nullable<int> _ComisionID;
 		
 		private System.Nullable<int> _AbonadoID;
 		
-		private string _AjustarPrecioAutomatico;
+		private bool _AjustarPrecioAutomatico;
 		
 		private int _CantidadCuponeras;
 		
-		private int _ComisionWebID;
+		private System.Nullable<int> _ComisionWebID;
 		
 		private System.Nullable<int> _CuponeraID;
 		
@@ -69,12 +69,18 @@ namespace ZALLADOR.Model
 		
 		private EntityRef<Comision> _Comision;
 		
+		private EntityRef<Comision> _Comision1;
+		
+		private EntityRef<FormatoBoleto> _FormatoBoleto;
+		
 		public TipoEntrada()
 		{
 			this._PuestoMudanzas = new EntitySet<PuestoMudanza>(new Action<PuestoMudanza>(this.attach_PuestoMudanzas), new Action<PuestoMudanza>(this.detach_PuestoMudanzas));
 			this._Status = default(EntityRef<Status>);
 			this._Etapa = default(EntityRef<Etapa>);
 			this._Comision = default(EntityRef<Comision>);
+			this._Comision1 = default(EntityRef<Comision>);
+			this._FormatoBoleto = default(EntityRef<FormatoBoleto>);
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
@@ -139,8 +145,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ComisionID", DbType="Int NOT NULL")]
-		public int ComisionID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ComisionID", DbType="Int")]
+		public System.Nullable<int> ComisionID
 		{
 			get
 			{
@@ -179,8 +185,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_AjustarPrecioAutomatico", DbType="VarChar(MAX)")]
-		public string AjustarPrecioAutomatico
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_AjustarPrecioAutomatico", DbType="Bit NOT NULL")]
+		public bool AjustarPrecioAutomatico
 		{
 			get
 			{
@@ -215,8 +221,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ComisionWebID", DbType="Int NOT NULL")]
-		public int ComisionWebID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ComisionWebID", DbType="Int")]
+		public System.Nullable<int> ComisionWebID
 		{
 			get
 			{
@@ -226,6 +232,10 @@ namespace ZALLADOR.Model
 			{
 				if ((this._ComisionWebID != value))
 				{
+					if (this._Comision1.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._ComisionWebID = value;
 					this.SendPropertyChanged("ComisionWebID");
@@ -370,6 +380,10 @@ namespace ZALLADOR.Model
 			{
 				if ((this._FormatoBoletoID != value))
 				{
+					if (this._FormatoBoleto.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._FormatoBoletoID = value;
 					this.SendPropertyChanged("FormatoBoletoID");
@@ -629,9 +643,65 @@ namespace ZALLADOR.Model
 					}
 					else
 					{
-						this._ComisionID = default(int);
+						this._ComisionID = default(Nullable<int>);
 					}
 					this.SendPropertyChanged("Comision");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Comision_TipoEntrada1", Storage="_Comision1", ThisKey="ComisionWebID", OtherKey="ID", IsForeignKey=true)]
+		public Comision Comision1
+		{
+			get
+			{
+				return this._Comision1.Entity;
+			}
+			set
+			{
+				Comision previousValue = this._Comision1.Entity;
+				if (((previousValue != value) 
+							|| (this._Comision1.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					this._Comision1.Entity = value;
+					if ((value != null))
+					{
+						this._ComisionWebID = value.ID;
+					}
+					else
+					{
+						this._ComisionWebID = default(Nullable<int>);
+					}
+					this.SendPropertyChanged("Comision1");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="FormatoBoleto_TipoEntrada", Storage="_FormatoBoleto", ThisKey="FormatoBoletoID", OtherKey="ID", IsForeignKey=true)]
+		public FormatoBoleto FormatoBoleto
+		{
+			get
+			{
+				return this._FormatoBoleto.Entity;
+			}
+			set
+			{
+				FormatoBoleto previousValue = this._FormatoBoleto.Entity;
+				if (((previousValue != value) 
+							|| (this._FormatoBoleto.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					this._FormatoBoleto.Entity = value;
+					if ((value != null))
+					{
+						this._FormatoBoletoID = value.ID;
+					}
+					else
+					{
+						this._FormatoBoletoID = default(int);
+					}
+					this.SendPropertyChanged("FormatoBoleto");
 				}
 			}
 		}

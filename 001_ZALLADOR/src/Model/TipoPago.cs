@@ -17,6 +17,10 @@ namespace ZALLADOR.Model
 		
 		private int _ID;
 		
+		private string _Nombre;
+		
+		private string _NombreEspanol;
+		
 		private EntitySet<Pago> _Pagos;
 		
 		private EntitySet<TipoPagoPai> _TipoPagoPais;
@@ -66,6 +70,42 @@ namespace ZALLADOR.Model
 					this.SendPropertyChanging();
 					this._ID = value;
 					this.SendPropertyChanged("ID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Nombre", DbType="VarChar(MAX)")]
+		public string Nombre
+		{
+			get
+			{
+				return this._Nombre;
+			}
+			set
+			{
+				if ((this._Nombre != value))
+				{
+					this.SendPropertyChanging();
+					this._Nombre = value;
+					this.SendPropertyChanged("Nombre");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_NombreEspanol", DbType="VarChar(MAX)")]
+		public string NombreEspanol
+		{
+			get
+			{
+				return this._NombreEspanol;
+			}
+			set
+			{
+				if ((this._NombreEspanol != value))
+				{
+					this.SendPropertyChanging();
+					this._NombreEspanol = value;
+					this.SendPropertyChanged("NombreEspanol");
 				}
 			}
 		}

@@ -10,14 +10,14 @@ namespace ZALLADOR.Model
 	public partial class UsariosPorTourResult
 	{
 		
-		private int _UsuarioID;
+		private System.Nullable<int> _UsuarioID;
 		
 		public UsariosPorTourResult()
 		{
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UsuarioID", DbType="Int NOT NULL")]
-		public int UsuarioID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UsuarioID", DbType="Int")]
+		public System.Nullable<int> UsuarioID
 		{
 			get
 			{

@@ -17,7 +17,7 @@ namespace ZALLADOR.Model
 		
 		private int _StatusID;
 		
-		private int _ProductoraID;
+		private System.Nullable<int> _ProductoraID;
 		
 		private bool _AdministradorReportesIntranet;
 		
@@ -29,9 +29,9 @@ namespace ZALLADOR.Model
 		
 		private string _Login;
 		
-		private string _Password;
+		private System.Data.Linq.Binary _Password;
 		
-		private int _PersonaID;
+		private System.Nullable<int> _PersonaID;
 		
 		private EntitySet<Notificacion> _Notificacions;
 		
@@ -104,8 +104,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ProductoraID", DbType="Int NOT NULL")]
-		public int ProductoraID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ProductoraID", DbType="Int")]
+		public System.Nullable<int> ProductoraID
 		{
 			get
 			{
@@ -220,8 +220,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Password", DbType="VarChar(MAX)")]
-		public string Password
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Password", DbType="VarBinary(MAX)")]
+		public System.Data.Linq.Binary Password
 		{
 			get
 			{
@@ -238,8 +238,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PersonaID", DbType="Int NOT NULL")]
-		public int PersonaID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PersonaID", DbType="Int")]
+		public System.Nullable<int> PersonaID
 		{
 			get
 			{
@@ -386,7 +386,7 @@ namespace ZALLADOR.Model
 					}
 					else
 					{
-						this._ProductoraID = default(int);
+						this._ProductoraID = default(Nullable<int>);
 					}
 					this.SendPropertyChanged("Productora");
 				}
@@ -442,7 +442,7 @@ namespace ZALLADOR.Model
 					}
 					else
 					{
-						this._PersonaID = default(int);
+						this._PersonaID = default(Nullable<int>);
 					}
 					this.SendPropertyChanged("Persona");
 				}

@@ -13,7 +13,7 @@ namespace ZALLADOR.Model
 		
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 		
-		private int _ProductoraID;
+		private System.Nullable<int> _ProductoraID;
 		
 		private System.Nullable<int> _EmpresaID;
 		
@@ -21,23 +21,23 @@ namespace ZALLADOR.Model
 		
 		private int _ID;
 		
-		private bool _Incluye;
+		private string _Incluye;
 		
 		private string _LinkAcceso;
 		
-		private bool _NoOlvides;
+		private string _NoOlvides;
 		
 		private string _Url;
 		
-		private int _UsuarioID;
+		private System.Nullable<int> _UsuarioID;
 		
-		private string _catalogoImage;
+		private bool _catalogoImage;
 		
 		private string _categories;
 		
-		private bool _contentAccess;
+		private string _contentAccess;
 		
-		private System.DateTime _expirationDate;
+		private System.Nullable<System.DateTime> _expirationDate;
 		
 		private string _fullDescription;
 		
@@ -45,23 +45,23 @@ namespace ZALLADOR.Model
 		
 		private bool _oneTimePurchase;
 		
-		private decimal _oneTimePurchaseAmount;
+		private System.Nullable<decimal> _oneTimePurchaseAmount;
 		
-		private string _playerImage;
+		private bool _playerImage;
 		
-		private bool _publicationStatus;
+		private string _publicationStatus;
 		
 		private System.DateTime _releaseDate;
 		
-		private decimal _rentalPrice;
+		private bool _rentalPrice;
 		
-		private decimal _rentalPriceAmount;
+		private System.Nullable<decimal> _rentalPriceAmount;
 		
-		private decimal _rentalPriceTime;
+		private System.Nullable<int> _rentalPriceTime;
 		
 		private string _shortDescription;
 		
-		private string _videoSubtitle;
+		private bool _videoSubtitle;
 		
 		private string _videotitle1;
 		
@@ -72,8 +72,8 @@ namespace ZALLADOR.Model
 			this._Productora = default(EntityRef<Productora>);
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ProductoraID", DbType="Int NOT NULL")]
-		public int ProductoraID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ProductoraID", DbType="Int")]
+		public System.Nullable<int> ProductoraID
 		{
 			get
 			{
@@ -148,8 +148,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Incluye", DbType="Bit NOT NULL")]
-		public bool Incluye
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Incluye", DbType="VarChar(MAX)")]
+		public string Incluye
 		{
 			get
 			{
@@ -184,8 +184,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_NoOlvides", DbType="Bit NOT NULL")]
-		public bool NoOlvides
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_NoOlvides", DbType="VarChar(MAX)")]
+		public string NoOlvides
 		{
 			get
 			{
@@ -220,8 +220,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UsuarioID", DbType="Int NOT NULL")]
-		public int UsuarioID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UsuarioID", DbType="Int")]
+		public System.Nullable<int> UsuarioID
 		{
 			get
 			{
@@ -238,8 +238,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_catalogoImage", DbType="VarChar(MAX)")]
-		public string catalogoImage
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_catalogoImage", DbType="Bit NOT NULL")]
+		public bool catalogoImage
 		{
 			get
 			{
@@ -274,8 +274,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_contentAccess", DbType="Bit NOT NULL")]
-		public bool contentAccess
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_contentAccess", DbType="VarChar(MAX)")]
+		public string contentAccess
 		{
 			get
 			{
@@ -292,8 +292,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_expirationDate", DbType="DateTime NOT NULL")]
-		public System.DateTime expirationDate
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_expirationDate", DbType="DateTime")]
+		public System.Nullable<System.DateTime> expirationDate
 		{
 			get
 			{
@@ -364,8 +364,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_oneTimePurchaseAmount", DbType="Decimal(18,2) NOT NULL")]
-		public decimal oneTimePurchaseAmount
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_oneTimePurchaseAmount", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> oneTimePurchaseAmount
 		{
 			get
 			{
@@ -382,8 +382,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_playerImage", DbType="VarChar(MAX)")]
-		public string playerImage
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_playerImage", DbType="Bit NOT NULL")]
+		public bool playerImage
 		{
 			get
 			{
@@ -400,8 +400,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_publicationStatus", DbType="Bit NOT NULL")]
-		public bool publicationStatus
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_publicationStatus", DbType="VarChar(MAX)")]
+		public string publicationStatus
 		{
 			get
 			{
@@ -436,8 +436,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_rentalPrice", DbType="Decimal(18,2) NOT NULL")]
-		public decimal rentalPrice
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_rentalPrice", DbType="Bit NOT NULL")]
+		public bool rentalPrice
 		{
 			get
 			{
@@ -454,8 +454,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_rentalPriceAmount", DbType="Decimal(18,2) NOT NULL")]
-		public decimal rentalPriceAmount
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_rentalPriceAmount", DbType="Decimal(18,2)")]
+		public System.Nullable<decimal> rentalPriceAmount
 		{
 			get
 			{
@@ -472,8 +472,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_rentalPriceTime", DbType="Decimal(18,2) NOT NULL")]
-		public decimal rentalPriceTime
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_rentalPriceTime", DbType="Int")]
+		public System.Nullable<int> rentalPriceTime
 		{
 			get
 			{
@@ -508,8 +508,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_videoSubtitle", DbType="VarChar(MAX)")]
-		public string videoSubtitle
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_videoSubtitle", DbType="Bit NOT NULL")]
+		public bool videoSubtitle
 		{
 			get
 			{
@@ -571,7 +571,7 @@ namespace ZALLADOR.Model
 					}
 					else
 					{
-						this._ProductoraID = default(int);
+						this._ProductoraID = default(Nullable<int>);
 					}
 					this.SendPropertyChanged("Productora");
 				}

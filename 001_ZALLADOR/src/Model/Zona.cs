@@ -23,11 +23,11 @@ namespace ZALLADOR.Model
 		
 		private int _DistribucionID;
 		
-		private string _Foto;
+		private System.Data.Linq.Binary _Foto;
 		
 		private string _Generado;
 		
-		private string _Imagen;
+		private System.Data.Linq.Binary _Imagen;
 		
 		private System.Nullable<System.DateTime> _LastModified;
 		
@@ -41,7 +41,7 @@ namespace ZALLADOR.Model
 		
 		private string _Puerta;
 		
-		private int _ZonaWebID;
+		private System.Nullable<int> _ZonaWebID;
 		
 		private EntitySet<FuncionSuscripcion> _FuncionSuscripcions;
 		
@@ -164,8 +164,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Foto", DbType="VarChar(MAX)")]
-		public string Foto
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Foto", DbType="VarBinary(MAX)")]
+		public System.Data.Linq.Binary Foto
 		{
 			get
 			{
@@ -200,8 +200,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Imagen", DbType="VarChar(MAX)")]
-		public string Imagen
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Imagen", DbType="VarBinary(MAX)")]
+		public System.Data.Linq.Binary Imagen
 		{
 			get
 			{
@@ -326,8 +326,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ZonaWebID", DbType="Int NOT NULL")]
-		public int ZonaWebID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ZonaWebID", DbType="Int")]
+		public System.Nullable<int> ZonaWebID
 		{
 			get
 			{

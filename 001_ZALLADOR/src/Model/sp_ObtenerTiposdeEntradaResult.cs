@@ -12,7 +12,7 @@ namespace ZALLADOR.Model
 		
 		private bool _Estandard;
 		
-		private System.Nullable<int> _EtapaID;
+		private int _EtapaID;
 		
 		private int _ID;
 		
@@ -42,8 +42,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_EtapaID", DbType="Int")]
-		public System.Nullable<int> EtapaID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_EtapaID", DbType="Int NOT NULL")]
+		public int EtapaID
 		{
 			get
 			{

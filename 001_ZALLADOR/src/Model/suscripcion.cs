@@ -23,7 +23,7 @@ namespace ZALLADOR.Model
 		
 		private string _TimeZoneID;
 		
-		private int _CantidadMaximaVender;
+		private System.Nullable<int> _CantidadMaximaVender;
 		
 		private int _CantidadTicketsDescuento;
 		
@@ -35,13 +35,15 @@ namespace ZALLADOR.Model
 		
 		private string _FantasyNameFechas;
 		
-		private System.DateTime _FechaDesde;
+		private System.Nullable<System.DateTime> _FechaDesde;
 		
-		private System.DateTime _FechaFin;
+		private System.Nullable<System.DateTime> _FechaFin;
 		
-		private System.Nullable<System.DateTime> _FechaFinVenta;
+		private System.DateTime _FechaFinVenta;
 		
 		private System.DateTime _FechaInicioVenta;
+		
+		private string _Items;
 		
 		private string _ItemsIngles;
 		
@@ -65,8 +67,6 @@ namespace ZALLADOR.Model
 		
 		private EntitySet<FacturaSuscripcion> _FacturaSuscripcions;
 		
-		private EntitySet<Item> _Items;
-		
 		private EntityRef<GrupoSuscripcion> _GrupoSuscripcion;
 		
 		private EntityRef<Status> _Status;
@@ -80,7 +80,6 @@ namespace ZALLADOR.Model
 			this._EventoSuscripcions = new EntitySet<EventoSuscripcion>(new Action<EventoSuscripcion>(this.attach_EventoSuscripcions), new Action<EventoSuscripcion>(this.detach_EventoSuscripcions));
 			this._DetalleRegistroSuscripcions = new EntitySet<DetalleRegistroSuscripcion>(new Action<DetalleRegistroSuscripcion>(this.attach_DetalleRegistroSuscripcions), new Action<DetalleRegistroSuscripcion>(this.detach_DetalleRegistroSuscripcions));
 			this._FacturaSuscripcions = new EntitySet<FacturaSuscripcion>(new Action<FacturaSuscripcion>(this.attach_FacturaSuscripcions), new Action<FacturaSuscripcion>(this.detach_FacturaSuscripcions));
-			this._Items = new EntitySet<Item>();
 			this._GrupoSuscripcion = default(EntityRef<GrupoSuscripcion>);
 			this._Status = default(EntityRef<Status>);
 			this._Comision = default(EntityRef<Comision>);
@@ -193,8 +192,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CantidadMaximaVender", DbType="Int NOT NULL")]
-		public int CantidadMaximaVender
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CantidadMaximaVender", DbType="Int")]
+		public System.Nullable<int> CantidadMaximaVender
 		{
 			get
 			{
@@ -301,8 +300,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaDesde", DbType="DateTime NOT NULL")]
-		public System.DateTime FechaDesde
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaDesde", DbType="DateTime")]
+		public System.Nullable<System.DateTime> FechaDesde
 		{
 			get
 			{
@@ -319,8 +318,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaFin", DbType="DateTime NOT NULL")]
-		public System.DateTime FechaFin
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaFin", DbType="DateTime")]
+		public System.Nullable<System.DateTime> FechaFin
 		{
 			get
 			{
@@ -337,8 +336,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaFinVenta", DbType="DateTime")]
-		public System.Nullable<System.DateTime> FechaFinVenta
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaFinVenta", DbType="DateTime NOT NULL")]
+		public System.DateTime FechaFinVenta
 		{
 			get
 			{
@@ -369,6 +368,24 @@ namespace ZALLADOR.Model
 					this.SendPropertyChanging();
 					this._FechaInicioVenta = value;
 					this.SendPropertyChanged("FechaInicioVenta");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Items", DbType="VarChar(MAX)")]
+		public string Items
+		{
+			get
+			{
+				return this._Items;
+			}
+			set
+			{
+				if ((this._Items != value))
+				{
+					this.SendPropertyChanging();
+					this._Items = value;
+					this.SendPropertyChanged("Items");
 				}
 			}
 		}
@@ -553,19 +570,6 @@ namespace ZALLADOR.Model
 			set
 			{
 				this._FacturaSuscripcions.Assign(value);
-			}
-		}
-		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="suscripcion_Item", Storage="_Items", ThisKey="ID", OtherKey="suscripcionID")]
-		public EntitySet<Item> Items
-		{
-			get
-			{
-				return this._Items;
-			}
-			set
-			{
-				this._Items.Assign(value);
 			}
 		}
 		

@@ -12,6 +12,8 @@ using TM.Resources;
 using System.Web.Services;
 
 using System.Dynamic;
+using Canal = ZALLADOR.Objetos.Canal;
+using TipoEntrada = ZALLADOR.Objetos.TipoEntrada;
 
 namespace ZALLADOR.Pages
 {

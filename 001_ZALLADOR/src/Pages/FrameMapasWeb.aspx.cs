@@ -15,6 +15,10 @@ using System.Text;
 using TM.Resources;
 using System.Web.Services;
 using System.Dynamic;
+using Canal = ZALLADOR.Objetos.Canal;
+using Evento = ZALLADOR.Objetos.Evento;
+using TipoEntrada = ZALLADOR.Objetos.TipoEntrada;
+using Zona = ZALLADOR.Objetos.Zona;
 
 namespace ZALLADOR.Pages
 {

@@ -12,6 +12,9 @@ using ZALLADOR.Servicios.Montaje;
 using Newtonsoft.Json;
 using TM.Resources;
 using Boleto = ZALLADOR.Objetos.Boleto;
+using Canal = ZALLADOR.Objetos.Canal;
+using TipoEntrada = ZALLADOR.Objetos.TipoEntrada;
+using Zona = ZALLADOR.Objetos.Zona;
 
 namespace ZALLADOR.Pages
 {

@@ -10,6 +10,7 @@ using System.Collections.Specialized;
 using System.Collections.Generic;
 using System.Globalization;
 using AuthorizeNet.Api.Contracts.V1;
+using DetalleRegistro = ZALLADOR.Model.DetalleRegistro;
 
 namespace ZALLADOR.Pages
 {

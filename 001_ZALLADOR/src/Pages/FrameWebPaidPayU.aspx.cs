@@ -13,6 +13,7 @@ using System.Web;
 using System.Web.Services;
 using System.Web.UI.HtmlControls;
 using TM.Resources;
+using DetalleRegistro = ZALLADOR.Model.DetalleRegistro;
 namespace ZALLADOR.Pages
 {
     public partial class FrameWebPaidPayU : System.Web.UI.Page

@@ -19,6 +19,10 @@ using ZALLADOR.Objetos;
 using ZALLADOR.Servicios.Montaje;
 using Evento = ZALLADOR.Objetos.Evento;
 using TipoEntrada = ZALLADOR.Objetos.TipoEntrada;
+using Canal = ZALLADOR.Objetos.Canal;
+using Comision = ZALLADOR.Objetos.Comision;
+using Seccion = ZALLADOR.Objetos.Seccion;
+using Zona = ZALLADOR.Objetos.Zona;
 
 namespace ZALLADOR.Pages
 {

@@ -10,6 +10,8 @@ using ZALLADOR.Objetos;
 using ZALLADOR.Servicios.Montaje;
 using Newtonsoft.Json;
 using Evento = ZALLADOR.Objetos.Evento;
+using Canal = ZALLADOR.Objetos.Canal;
+using TipoEntrada = ZALLADOR.Objetos.TipoEntrada;
 
 namespace ZALLADOR.Pages
 {

@@ -15,6 +15,8 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.Dynamic;
 using ZALLADOR.Model;
+using Canal = ZALLADOR.Objetos.Canal;
+using TipoEntrada = ZALLADOR.Objetos.TipoEntrada;
 
 namespace ZALLADOR.Pages
 {

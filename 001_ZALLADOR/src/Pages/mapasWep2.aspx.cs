@@ -9,6 +9,7 @@ using ZALLADOR.Objetos;
 using ZALLADOR.Servicios.Montaje;
 using Newtonsoft.Json;
 using TM.Resources;
+using Canal = ZALLADOR.Objetos.Canal;
 
 namespace ZALLADOR.Pages
 {

@@ -20,6 +20,8 @@ using System.ServiceModel.Activation;
 using System.Dynamic;
 using System.Collections;
 using Evento = ZALLADOR.Objetos.Evento;
+using Canal = ZALLADOR.Objetos.Canal;
+using TipoEntrada = ZALLADOR.Objetos.TipoEntrada;
 namespace ZALLADOR.Pages
 {
     [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]

@@ -14,6 +14,8 @@ using System.Dynamic;
 using System.Security.Cryptography;
 using System.Web.Configuration;
 using Evento = ZALLADOR.Objetos.Evento;
+using Canal = ZALLADOR.Objetos.Canal;
+using TipoEntrada = ZALLADOR.Objetos.TipoEntrada;
 
 namespace ZALLADOR.Pages
 {

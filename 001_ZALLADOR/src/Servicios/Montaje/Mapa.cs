@@ -19,6 +19,7 @@ using System.ServiceModel.Dispatcher;
 using System.Web;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
+using Puesto = ZALLADOR.Model.Puesto;
 
 namespace ZALLADOR.Servicios.Montaje
 {

@@ -11,6 +11,9 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using System.Threading.Tasks;
+using CiudadRecinto = ZALLADOR.Objetos.CiudadRecinto;
+using Estado = ZALLADOR.Objetos.Estado;
+using Pais = ZALLADOR.Objetos.Pais;
 
 namespace ZALLADOR.Servicios.Montaje
 {
@@ -156,7 +159,7 @@ namespace ZALLADOR.Servicios.Montaje
             var db = new DatabaseDataContext();
             db.Connection.Open();
             db.Transaction = db.Connection.BeginTransaction();
-            var ciudadRecinto = new CiudadRecinto();
+            var ciudadRecinto = new Model.CiudadRecinto();
             var ahora = DateTime.UtcNow;
             var containsImage = false;
             try
@@ -259,7 +262,7 @@ namespace ZALLADOR.Servicios.Montaje
             db.Connection.Open();
             db.Transaction = db.Connection.BeginTransaction();
 
-            CiudadRecinto cr = db.CiudadRecintos.Where(cr1 => cr1.ID == ciudad.ID).FirstOrDefault();
+            Model.CiudadRecinto cr = db.CiudadRecintos.Where(cr1 => cr1.ID == ciudad.ID).FirstOrDefault();
             if (cr == null) { return null; }
             else
             {

@@ -12,6 +12,8 @@ using System.Net;
 using System.Collections.Specialized;
 using SGB.CDN;
 using System.Data.Linq.SqlClient;
+using CiudadRecinto = ZALLADOR.Objetos.CiudadRecinto;
+using Empresa = ZALLADOR.Objetos.Empresa;
 
 namespace ZALLADOR.Servicios.Montaje
 {

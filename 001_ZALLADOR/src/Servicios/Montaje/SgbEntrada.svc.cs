@@ -7,6 +7,7 @@ using System.ServiceModel.Web;
 using System.ServiceModel.Activation;
 using ZALLADOR.Model;
 using System.Net;
+using HistorialDeCambio = ZALLADOR.Objetos.HistorialDeCambio;
 
 namespace ZALLADOR.Servicios.Montaje
 {

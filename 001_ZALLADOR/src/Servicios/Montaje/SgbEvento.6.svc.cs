@@ -12,6 +12,11 @@ using System.Web.Hosting;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
+using Categoria = ZALLADOR.Objetos.Categoria;
+using CiudadRecinto = ZALLADOR.Objetos.CiudadRecinto;
+using Evento = ZALLADOR.Objetos.Evento;
+using Funcion = ZALLADOR.Objetos.Funcion;
+using Genero = ZALLADOR.Objetos.Genero;
 namespace ZALLADOR.Servicios.Montaje
 {
     [ServiceContract, AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]

@@ -8,6 +8,7 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using System.Web.Hosting;
+using Genero = ZALLADOR.Objetos.Genero;
 
 namespace ZALLADOR.Servicios.Montaje
 {

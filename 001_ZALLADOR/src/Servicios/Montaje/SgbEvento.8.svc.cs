@@ -16,6 +16,7 @@ using System.Web;
 using Clifton.Payment.SipCommerce;
 using System.Data.Linq;
 using TM.Resources.Enums;
+using Funcion = ZALLADOR.Objetos.Funcion;
 
 namespace ZALLADOR.Servicios.Montaje
 {

@@ -19,6 +19,10 @@ using System.ServiceModel.Web;
 using Newtonsoft.Json.Linq;
 using static Newtonsoft.Json.JsonConvert;
 using System.Security.Principal;
+using Categoria = ZALLADOR.Objetos.Categoria;
+using Evento = ZALLADOR.Objetos.Evento;
+using Genero = ZALLADOR.Objetos.Genero;
+using Talento = ZALLADOR.Objetos.Talento;
 
 namespace ZALLADOR.Servicios.Montaje
 {

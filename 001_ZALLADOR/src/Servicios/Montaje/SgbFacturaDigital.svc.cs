@@ -18,6 +18,8 @@ using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using System.Web;
 using System.Web.Http;
+using Consumidor = ZALLADOR.Model.Consumidor;
+using Factura = ZALLADOR.Model.Factura;
 
 namespace ZALLADOR.Servicios.Montaje
 {

@@ -16,6 +16,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.ServiceModel;
 using System.ServiceModel.Web;
+using HistorialDeCambio = ZALLADOR.Objetos.HistorialDeCambio;
 
 namespace ZALLADOR.Servicios.Montaje
 {

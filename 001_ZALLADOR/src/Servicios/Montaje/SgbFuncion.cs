@@ -14,6 +14,7 @@ using System.Collections.Specialized;
 using System.Data.Linq.SqlClient;
 using System.Net;
 using System.Web.Configuration;
+using HistorialDeCambio = ZALLADOR.Objetos.HistorialDeCambio;
 
 namespace ZALLADOR.Servicios.Montaje
 {

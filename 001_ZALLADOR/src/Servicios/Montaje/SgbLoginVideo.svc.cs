@@ -13,6 +13,8 @@ using System.ServiceModel.Web;
 using Microsoft.WindowsAzure.Storage.Blob;
 using System.Threading.Tasks;
 using LoginVideo = ZALLADOR.Objetos.LoginVideo;
+using Persona = ZALLADOR.Model.Persona;
+using Usuario = ZALLADOR.Model.Usuario;
 
 namespace ZALLADOR.Servicios.Montaje
 {

@@ -15,6 +15,7 @@ using ZALLADOR.Model;
 using ZALLADOR.Objetos;
 using TM.Resources;
 using Clifton.Payment;
+using HistorialDeCambio = ZALLADOR.Objetos.HistorialDeCambio;
 
 namespace ZALLADOR.Servicios.Montaje
 {

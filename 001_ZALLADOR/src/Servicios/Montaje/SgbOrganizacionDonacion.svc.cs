@@ -10,6 +10,7 @@ using ZALLADOR.Model;
 using ZALLADOR.Objetos;
 using ZALLADOR.Seguridad;
 using Newtonsoft.Json;
+using Evento = ZALLADOR.Model.Evento;
 
 namespace ZALLADOR.Servicios.Montaje
 {

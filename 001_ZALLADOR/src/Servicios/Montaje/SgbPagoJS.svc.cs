@@ -18,6 +18,9 @@ using Newtonsoft.Json.Linq;
 using System.Linq;
 using System.Dynamic;
 using System.Web;
+using CiudadRecinto = ZALLADOR.Objetos.CiudadRecinto;
+using Direccion = ZALLADOR.Objetos.Direccion;
+using FacturaFuncion = ZALLADOR.Objetos.FacturaFuncion;
 
 namespace ZALLADOR.Servicios.Montaje
 {

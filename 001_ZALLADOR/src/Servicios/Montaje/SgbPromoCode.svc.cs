@@ -13,6 +13,7 @@ using Newtonsoft.Json;
 using System.Net;
 using System.Data;
 using System.Security.Cryptography;
+using HistorialDeCambio = ZALLADOR.Objetos.HistorialDeCambio;
 
 
 namespace ZALLADOR.Servicios.Montaje

@@ -11,6 +11,7 @@ using System.Net;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
+using Zona = ZALLADOR.Model.Zona;
 
 namespace ZALLADOR.Servicios.Montaje
 {

@@ -19,6 +19,8 @@ using ZALLADOR.Objetos;
 using ZALLADOR.Model;
 using System.ServiceModel;
 using System.ServiceModel.Web;
+using Reimpresion = ZALLADOR.Model.Reimpresion;
+using UsuarioRol = ZALLADOR.Model.UsuarioRol;
 namespace ZALLADOR.Servicios.Montaje
 {
     [ServiceContract]

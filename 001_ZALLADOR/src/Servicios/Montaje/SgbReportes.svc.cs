@@ -24,6 +24,8 @@ using System.Web.UI;
 using TM.Resources;
 using static ZALLADOR.Model.Clasificacion;
 using static ZALLADOR.Objetos.Enumeracion;
+using Configuracion = ZALLADOR.Objetos.Configuracion;
+using TipoEntrada = ZALLADOR.Objetos.TipoEntrada;
 
 namespace ZALLADOR.Servicios.Montaje 
 {

@@ -13,6 +13,7 @@ using System.Web;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Seccion = ZALLADOR.Objetos.Seccion;
+using HistorialDeCambio = ZALLADOR.Objetos.HistorialDeCambio;
 
 
 namespace ZALLADOR.Servicios.Montaje

@@ -6,6 +6,9 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Net;
 using System.ServiceModel.Web;
+using GrupoSuscripcion = ZALLADOR.Objetos.GrupoSuscripcion;
+using HistorialDeCambio = ZALLADOR.Model.HistorialDeCambio;
+using Productora = ZALLADOR.Objetos.Productora;
 namespace ZALLADOR.Servicios.Montaje
 {
     public partial class SgbSuscripcion

@@ -10,6 +10,8 @@ using ZALLADOR.Servicios.Montaje;
 using System.ServiceModel;
 using ZALLADOR.IntegracionMapasTM;
 using VELMERO.Interfaces.Helpers;
+using HistorialDeCambio = ZALLADOR.Objetos.HistorialDeCambio;
+using PromoCode = ZALLADOR.Model.PromoCode;
 
 namespace ZALLADOR.Servicios.Montaje
 {

@@ -13,6 +13,7 @@ using Factura = ZALLADOR.Objetos.Factura;
 using FormatoBoleto = ZALLADOR.Objetos.FormatoBoleto;
 using Pago = ZALLADOR.Objetos.Pago;
 using Ticket = ZALLADOR.Model.Ticket;
+using Path = System.IO.Path;
 
 namespace ZALLADOR.Servicios.Montaje
 {

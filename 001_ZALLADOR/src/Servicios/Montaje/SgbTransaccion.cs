@@ -14,6 +14,12 @@ using ZALLADOR.Http.Responses.Transaccion;
 using System.ServiceModel;
 using System.Security.Cryptography;
 using Newtonsoft.Json;
+using CiudadRecinto = ZALLADOR.Model.CiudadRecinto;
+using Cliente = ZALLADOR.Model.Cliente;
+using Estado = ZALLADOR.Model.Estado;
+using FacturaMembresia = ZALLADOR.Model.FacturaMembresia;
+using Ticket = ZALLADOR.Model.Ticket;
+using TipoEntrada = ZALLADOR.Model.TipoEntrada;
 
 namespace ZALLADOR.Servicios.Montaje
 {

@@ -14,6 +14,10 @@ using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using System.Threading.Tasks;
 using System.Web;
+using Factura = ZALLADOR.Model.Factura;
+using FacturaFuncion = ZALLADOR.Model.FacturaFuncion;
+using Pago = ZALLADOR.Model.Pago;
+using Transaccion = ZALLADOR.Model.Transaccion;
 
 namespace ZALLADOR.Servicios.Montaje
 {

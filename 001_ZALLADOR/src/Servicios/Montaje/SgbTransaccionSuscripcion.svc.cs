@@ -9,6 +9,8 @@ using System.Net;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
+using Factura = ZALLADOR.Model.Factura;
+using Pago = ZALLADOR.Model.Pago;
 
 namespace ZALLADOR.Servicios.Montaje
 {

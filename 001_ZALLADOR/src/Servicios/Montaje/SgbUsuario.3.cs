@@ -11,6 +11,9 @@ using System.Net;
 using ZALLADOR.Objetos;
 
 using ZALLADOR.Model;
+using Persona = ZALLADOR.Objetos.Persona;
+using Rol = ZALLADOR.Objetos.Rol;
+using Usuario = ZALLADOR.Objetos.Usuario;
 
 namespace ZALLADOR.Servicios.Montaje
 {

@@ -5,6 +5,7 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Net;
 using System.ServiceModel.Web;
+using Reporte = ZALLADOR.Objetos.Reporte;
 
 namespace ZALLADOR.Servicios.Montaje
 {

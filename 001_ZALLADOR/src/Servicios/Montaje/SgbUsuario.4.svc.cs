@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net;
 using System.Web;
 using System.ServiceModel.Web;
+using UsuarioRol = ZALLADOR.Model.UsuarioRol;
 
 namespace ZALLADOR.Servicios.Montaje
 {

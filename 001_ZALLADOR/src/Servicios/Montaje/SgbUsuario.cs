@@ -11,6 +11,8 @@ using System.Collections.Specialized;
 using System.Security.Principal;
 using System.Security.Cryptography;
 using ZALLADOR.Funciones;
+using Empresa = ZALLADOR.Model.Empresa;
+using Productora = ZALLADOR.Model.Productora;
 
 namespace ZALLADOR.Servicios.Montaje
 {

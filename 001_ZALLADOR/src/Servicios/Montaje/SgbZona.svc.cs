@@ -11,6 +11,9 @@ using ZALLADOR.Model;
 using ZALLADOR.Objetos;
 
 using Newtonsoft.Json;
+using HistorialDeCambio = ZALLADOR.Objetos.HistorialDeCambio;
+using Seccion = ZALLADOR.Objetos.Seccion;
+using Zona = ZALLADOR.Objetos.Zona;
 
 namespace ZALLADOR.Servicios.Montaje
 {
