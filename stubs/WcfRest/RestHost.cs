@@ -3,7 +3,8 @@
 // form posts of the WCF REST Starter Kit's WebServiceHost2:
 // - picks the [WebGet]/[WebInvoke] operation by HTTP method and UriTemplate: the path is matched
 //   with System.UriTemplate (its literal segments case-insensitively, as WCF does); the query is
-//   read here, since Mono's UriTemplate cuts values at an escaped '&' and ignores the case of no key;
+//   matched here, since Mono's UriTemplate cuts a value at an escaped '&', tells keys apart by
+//   case and lets any value pass for a literal one;
 // - binds template variables to the parameters of the same name, converted to their type; a
 //   NameValueCollection parameter takes the form-urlencoded body, any other the JSON body, bare
 //   or wrapped as BodyStyle says;
