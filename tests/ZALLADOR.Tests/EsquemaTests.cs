@@ -10,7 +10,7 @@ namespace ZALLADOR.Tests
 {
     /// <summary>
     /// The schema that ./start loads into PostgreSQL must hold every table and column that the
-    /// LINQ to SQL classes of the built site map, with the same null rule.
+    /// LINQ to SQL classes of the built site map, with the same null rule and identity.
     /// </summary>
     [Collection("Sitio")]
     public class EsquemaTests
@@ -20,12 +20,12 @@ namespace ZALLADOR.Tests
         [Fact]
         public void CadaTablaYColumnaMapeadaExisteEnElEsquema()
         {
-            var esquema = new Dictionary<string, Dictionary<string, bool>>(StringComparer.Ordinal);
-            foreach (var linea in Psql("SELECT table_name || '|' || column_name || '|' || is_nullable FROM information_schema.columns WHERE table_schema = 'dbo'"))
+            var esquema = new Dictionary<string, Dictionary<string, string>>(StringComparer.Ordinal);
+            foreach (var linea in Psql("SELECT table_name || '|' || column_name || '|' || is_nullable || '|' || is_identity FROM information_schema.columns WHERE table_schema = 'dbo'"))
             {
                 var p = linea.Split('|');
-                if (!esquema.ContainsKey(p[0])) esquema[p[0]] = new Dictionary<string, bool>(StringComparer.Ordinal);
-                esquema[p[0]][p[1]] = p[2] == "YES";
+                if (!esquema.ContainsKey(p[0])) esquema[p[0]] = new Dictionary<string, string>(StringComparer.Ordinal);
+                esquema[p[0]][p[1]] = p[2] + "|" + p[3];
             }
 
             var ensamblado = Assembly.LoadFrom(Path.Combine(Sitio.Raiz, "001_ZALLADOR", "bin", "ZALLADOR.dll"));
@@ -41,7 +41,7 @@ namespace ZALLADOR.Tests
                 if (tabla == null) continue;
                 tablas++;
                 string nombre = (Valor(tabla, "Name") ?? tipo.Name).Split('.').Last();
-                Dictionary<string, bool> columnas;
+                Dictionary<string, string> columnas;
                 if (!esquema.TryGetValue(nombre, out columnas)) { faltan.Add("tabla " + nombre + " (" + tipo.FullName + ")"); continue; }
                 foreach (var miembro in tipo.GetMembers(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
                 {
@@ -49,10 +49,12 @@ namespace ZALLADOR.Tests
                     if (columna == null) continue;
                     string col = Valor(columna, "Name") ?? miembro.Name;
                     string dbType = Valor(columna, "DbType") ?? "";
-                    bool nulo;
-                    if (!columnas.TryGetValue(col, out nulo)) faltan.Add("columna " + nombre + "." + col);
-                    else if (dbType.IndexOf("NOT NULL", StringComparison.OrdinalIgnoreCase) >= 0 && nulo)
+                    string reglas;
+                    if (!columnas.TryGetValue(col, out reglas)) faltan.Add("columna " + nombre + "." + col);
+                    else if (dbType.IndexOf("NOT NULL", StringComparison.OrdinalIgnoreCase) >= 0 && reglas.StartsWith("YES"))
                         faltan.Add("columna " + nombre + "." + col + " admite NULL, el mapeo dice NOT NULL");
+                    else if (dbType.IndexOf("IDENTITY", StringComparison.OrdinalIgnoreCase) >= 0 && !reglas.EndsWith("YES"))
+                        faltan.Add("columna " + nombre + "." + col + " no es identity, el mapeo dice IDENTITY");
                 }
             }
             Assert.True(tablas > 100, "solo " + tablas + " clases [Table] en ZALLADOR.dll");

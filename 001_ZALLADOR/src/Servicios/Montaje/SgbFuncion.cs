@@ -15,6 +15,7 @@ using System.Data.Linq.SqlClient;
 using System.Net;
 using System.Web.Configuration;
 using HistorialDeCambio = ZALLADOR.Objetos.HistorialDeCambio;
+using Status = ZALLADOR.Model.Status;
 
 namespace ZALLADOR.Servicios.Montaje
 {

@@ -21,6 +21,7 @@ using System.Web;
 using CiudadRecinto = ZALLADOR.Objetos.CiudadRecinto;
 using Direccion = ZALLADOR.Objetos.Direccion;
 using FacturaFuncion = ZALLADOR.Objetos.FacturaFuncion;
+using Status = ZALLADOR.Model.Status;
 
 namespace ZALLADOR.Servicios.Montaje
 {

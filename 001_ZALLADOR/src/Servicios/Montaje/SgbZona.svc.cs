@@ -14,6 +14,7 @@ using Newtonsoft.Json;
 using HistorialDeCambio = ZALLADOR.Objetos.HistorialDeCambio;
 using Seccion = ZALLADOR.Objetos.Seccion;
 using Zona = ZALLADOR.Objetos.Zona;
+using Status = ZALLADOR.Model.Status;
 
 namespace ZALLADOR.Servicios.Montaje
 {
