@@ -59,7 +59,7 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Condado1", Name="Condado", DbType="VarChar(MAX)")]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="Condado", Storage="_Condado1", DbType="VarChar(MAX)")]
 		public string Condado1
 		{
 			get

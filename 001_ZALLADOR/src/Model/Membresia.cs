@@ -357,7 +357,7 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Membresia1", DbType="VarChar(MAX)")]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="Membresia", Storage="_Membresia1", DbType="VarChar(MAX)")]
 		public string Membresia1
 		{
 			get

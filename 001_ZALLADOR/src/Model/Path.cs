@@ -66,7 +66,7 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Path1", DbType="VarChar(MAX)")]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="Path", Storage="_Path1", DbType="VarChar(MAX)")]
 		public string Path1
 		{
 			get

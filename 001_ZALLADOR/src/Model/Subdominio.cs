@@ -81,7 +81,7 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Subdominio1", DbType="VarChar(MAX)")]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="Subdominio", Storage="_Subdominio1", DbType="VarChar(MAX)")]
 		public string Subdominio1
 		{
 			get

@@ -526,7 +526,7 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_videotitle1", DbType="VarChar(MAX)")]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="videotitle", Storage="_videotitle1", DbType="VarChar(MAX)")]
 		public string videotitle1
 		{
 			get
