@@ -13,7 +13,7 @@ namespace ZALLADOR.Model
 		
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 		
-		private int _ZonaWebIDSVG;
+		private System.Nullable<int> _ZonaWebIDSVG;
 		
 		private int _ID;
 		
@@ -62,8 +62,8 @@ namespace ZALLADOR.Model
 			this._Distribucion = default(EntityRef<Distribucion>);
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ZonaWebIDSVG", DbType="Int NOT NULL")]
-		public int ZonaWebIDSVG
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ZonaWebIDSVG", DbType="Int")]
+		public System.Nullable<int> ZonaWebIDSVG
 		{
 			get
 			{
@@ -397,7 +397,7 @@ namespace ZALLADOR.Model
 					}
 					else
 					{
-						this._ZonaWebIDSVG = default(int);
+						this._ZonaWebIDSVG = default(Nullable<int>);
 					}
 					this.SendPropertyChanged("MapaSeccion");
 				}
