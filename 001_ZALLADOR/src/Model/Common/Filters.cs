@@ -2,6 +2,7 @@ using Microsoft.Web.Services3;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
 using ZALLADOR.Model.Security;
+using Webpay.Transbank.Library;
 using System.Security.Cryptography;
 
 namespace ZALLADOR.Model.Common
