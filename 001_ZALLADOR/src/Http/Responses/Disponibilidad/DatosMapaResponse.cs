@@ -1,4 +1,3 @@
-using APITM.Interfaces.Venta;
 using ZALLADOR.Objetos;
 
 namespace ZALLADOR.Http.Responses.Disponibilidad

@@ -1,4 +1,3 @@
-using APITM.Interfaces.Venta;
 
 namespace ZALLADOR.Http.Responses.Disponibilidad
 {
