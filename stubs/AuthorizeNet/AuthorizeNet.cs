@@ -220,11 +220,15 @@ namespace AuthorizeNet.Api.Controllers
         private static bool TryExpiry(string value, out DateTime firstDayAfter)
         {
             firstDayAfter = DateTime.MinValue;
-            string[] formats = { "MM/yy", "MMyy", "MM/yyyy", "yyyy-MM" };
-            DateTime d;
-            if (value == null || !DateTime.TryParseExact(value.Trim(), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out d))
-                return false;
-            firstDayAfter = d.AddMonths(1);
+            string v = (value ?? string.Empty).Trim();
+            string mes, anio;
+            if (v.Length == 7 && v[4] == '-') { anio = v.Substring(0, 4); mes = v.Substring(5); }
+            else { v = v.Replace("/", string.Empty); if (v.Length != 4 && v.Length != 6) return false; mes = v.Substring(0, 2); anio = v.Substring(2); }
+            int m, y;
+            if (!int.TryParse(mes, out m) || !int.TryParse(anio, out y) || m < 1 || m > 12 || y < 0) return false;
+            if (anio.Length == 2) y += 2000;
+            if (y < 1 || y > 9998) return false;
+            firstDayAfter = new DateTime(y, m, 1).AddMonths(1);
             return true;
         }
 
