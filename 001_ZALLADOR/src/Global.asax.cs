@@ -24,15 +24,15 @@ namespace ZALLADOR
             // The "api" prefix is the only one outside Montaje, IntegracionJs and Lorvarix. Each
             // prefix must stay unique, since a second route with the same URL would never be
             // reached.
-            // RouteTable.Routes.Add(new ServiceRoute("api", facory, typeof(Servicios.Montaje.SgbApi)));
+            RouteTable.Routes.Add(new ServiceRoute("api", facory, typeof(Servicios.Montaje.SgbApi)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Banner", facory, typeof(Servicios.Montaje.SgbBanner)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Bloqueo", facory, typeof(Servicios.Montaje.SgbBloqueo)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Campo", facory, typeof(Servicios.Montaje.SgbCampos)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Carrusel", facory, typeof(Servicios.Montaje.SgbCarrusel)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Categoria", facory, typeof(Servicios.Montaje.SgbCategoria)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Censura", facory, typeof(Servicios.Montaje.SgbCensura)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Censura", facory, typeof(Servicios.Montaje.SgbCensura)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Ciudad", facory, typeof(Servicios.Montaje.SgbCiudad)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Comision", facory, typeof(Servicios.Montaje.SgbComision)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Comision", facory, typeof(Servicios.Montaje.SgbComision)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Configuracion", facory, typeof(Servicios.Montaje.SgbConfiguracion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Consumidor", facory, typeof(Servicios.Montaje.SgbConsumidor)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/ControlAcceso", facory, typeof(Servicios.Montaje.SgbControlAcceso)));
@@ -56,7 +56,7 @@ namespace ZALLADOR
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Productora", facory, typeof(Servicios.Montaje.SgbProductora)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Promocode", facory, typeof(Servicios.Montaje.SgbPromoCode)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Puesto", facory, typeof(Servicios.Montaje.SgbPuesto)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Pais", facory, typeof(Servicios.Montaje.SgbPais)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Pais", facory, typeof(Servicios.Montaje.SgbPais)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Recinto", facory, typeof(Servicios.Montaje.SgbRecinto)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Reporte", facory, typeof(Servicios.Montaje.SgbReporte)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Reimpresion", facory, typeof(Servicios.Montaje.SgbReimpresion)));
@@ -71,13 +71,13 @@ namespace ZALLADOR
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Suscripcion", facory, typeof(Servicios.Montaje.SgbSuscripcion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/TaquillaWeb", facory, typeof(Servicios.Montaje.SgbTaquillaWeb)));
             // Clients use the Spanish "Estatus" path even though the type is SgbStatus.
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Estatus", facory, typeof(Servicios.Montaje.SgbStatus)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Estatus", facory, typeof(Servicios.Montaje.SgbStatus)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Talento", facory, typeof(Servicios.Montaje.SgbTalento)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/TipoEntrada", facory, typeof(Servicios.Montaje.SgbTipoEntrada)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/TipoPago", facory, typeof(Servicios.Montaje.SgbTipoPago)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Tour", facory, typeof(Servicios.Montaje.SgbTour)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Transaccion", facory, typeof(Servicios.Montaje.SgbTransaccion)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/TransaccionSuscripcion", facory, typeof(Servicios.Montaje.SgbTransaccionSuscripcion)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/TransaccionSuscripcion", facory, typeof(Servicios.Montaje.SgbTransaccionSuscripcion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/TransaccionSkin", facory, typeof(Servicios.Montaje.SgbTransaccionSkin)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Usuario", facory, typeof(Servicios.Montaje.SgbUsuario)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Venta", facory, typeof(Servicios.Montaje.SgbVenta)));

@@ -47,7 +47,7 @@ namespace ZALLADOR.Tests
                 {
                     var columna = Atributo(miembro.GetCustomAttributesData(), "ColumnAttribute");
                     if (columna == null) continue;
-                    string col = Valor(columna, "Name") ?? miembro.Name;
+                    string col = (Valor(columna, "Name") ?? miembro.Name).Trim('[', ']');
                     string dbType = Valor(columna, "DbType") ?? "";
                     string reglas;
                     if (!columnas.TryGetValue(col, out reglas)) faltan.Add("columna " + nombre + "." + col);
@@ -72,17 +72,21 @@ namespace ZALLADOR.Tests
             return arg.MemberName == null ? null : arg.TypedValue.Value as string;
         }
 
-        static string[] Psql(string sql)
+        /// <summary>Runs SQL in the database that ./start loaded and returns its rows, one line each.</summary>
+        internal static string[] Psql(string sql)
         {
             string puerto = Environment.GetEnvironmentVariable("ZALLADOR_PG_PORT") ?? "54329";
-            var psi = new ProcessStartInfo("psql", "-h 127.0.0.1 -p " + puerto + " -U postgres -d zallador -At -c \"" + sql + "\"")
+            var psi = new ProcessStartInfo("psql", "-h 127.0.0.1 -p " + puerto + " -U postgres -d zallador -At -v ON_ERROR_STOP=1 -f -")
             {
                 UseShellExecute = false,
+                RedirectStandardInput = true,
                 RedirectStandardOutput = true,
                 RedirectStandardError = true
             };
             using (var p = Process.Start(psi))
             {
+                p.StandardInput.Write(sql);
+                p.StandardInput.Close();
                 string salida = p.StandardOutput.ReadToEnd();
                 string error = p.StandardError.ReadToEnd();
                 p.WaitForExit();

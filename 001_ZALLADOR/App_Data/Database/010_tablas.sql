@@ -1037,7 +1037,7 @@ CREATE TABLE dbo."Pais" (
   "NombreEspañol" varchar(50),
   "PorDefecto" boolean NOT NULL,
   "MostrarDecimales" boolean NOT NULL,
-  "[Language-Region]" varchar(10),
+  "Language-Region" varchar(10),
   "Dominio" varchar(100),
   "UrlFuncion" text,
   PRIMARY KEY ("ID")
