@@ -8,8 +8,9 @@ using Xunit;
 namespace ZALLADOR.Tests
 {
     /// <summary>
-    /// The catalog services whose routes Global.asax.cs registers (Montaje/Censura, Comision, Pais,
-    /// Estatus and api), as their clients call them, over the LINQ to SQL model and its schema.
+    /// The catalog services whose routes Global.asax.cs registers (Montaje/Censura, Categoria,
+    /// Comision, Pais, Estatus and api), as their clients call them, over the LINQ to SQL model and
+    /// its schema.
     /// </summary>
     [Collection("Sitio")]
     public class CatalogosTests
@@ -47,6 +48,17 @@ namespace ZALLADOR.Tests
             string json = Get("/Montaje/Censura/ObtenerPorID?Censura=" + id);
             Assert.Contains("\"ID\":" + id + ",", json);
             Assert.Contains("\"Nombre\":\"Mayores de 14\",\"NombreIngles\":\"14 and over\"", json);
+        }
+
+        [Fact]
+        public void CategoriaAgregarConSuStatusYObtenerPorId()
+        {
+            string status = EsquemaTests.Psql("INSERT INTO dbo.\"Status\" (\"Descripcion\") VALUES ('Activo') RETURNING \"ID\"")[0];
+            string id = Id(Post("/Montaje/Categoria/Agregar", "categoria", "{\"Nombre\":\"Teatro\",\"NombreIngles\":\"Theatre\",\"StatusID\":" + status + "}"));
+            string json = Get("/Montaje/Categoria/ObtenerPorId?ID=" + id);
+            Assert.Contains("\"ID\":" + id + ",", json);
+            Assert.Contains("\"Nombre\":\"Teatro\"", json);
+            Assert.Contains("\"StatusID\":" + status, json);
         }
 
         [Fact]
