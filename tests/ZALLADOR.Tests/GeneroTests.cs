@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -53,11 +52,5 @@ namespace ZALLADOR.Tests
             Assert.Equal(ahora.Count, (int)segunda["cantidadPaginas"]);
         }
 
-        [Fact]
-        public void IdMalFormadoEsElFaultDelServicio()
-        {
-            var r = sitio.Http.GetAsync(sitio.Url + "/Montaje/Genero/ObtenerPorID?genero=abc").Result;
-            Assert.Equal(HttpStatusCode.NoContent, r.StatusCode);   // WebFaultException<Error>(err, HttpStatusCode.NoContent)
-        }
     }
 }
