@@ -51,6 +51,5 @@ namespace ZALLADOR.Tests
             Assert.Equal((int)ahora[1]["ID"], (int)Assert.Single((JArray)segunda["genero"])["ID"]);
             Assert.Equal(ahora.Count, (int)segunda["cantidadPaginas"]);
         }
-
     }
 }
