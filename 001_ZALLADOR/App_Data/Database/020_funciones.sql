@@ -30,3 +30,32 @@ RETURNS TABLE ("ID" integer) LANGUAGE sql STABLE AS $$
     AND (coalesce($4, 0) = 0 OR u."ProductoraID" = $4)
   ORDER BY u."ID"
 $$;
+
+-- ObtenerClave(password): the stored form of a password (Usuario.Password, UsuariosTour.Password are
+-- varbinary): its SHA-256. SgbUsuario.4.svc.cs and sgbUsuario.3.svc.cs store it, ValidarUsuario compares it.
+CREATE FUNCTION dbo."ObtenerClave"("password" varchar) RETURNS bytea LANGUAGE sql IMMUTABLE AS $$
+  SELECT sha256(convert_to($1, 'UTF8'))
+$$;
+
+-- ValidarUsuario(Usuario, Password): the user of that login (case-insensitive, as SQL Server compares)
+-- whose stored password is ObtenerClave(Password); no row when they do not match (SgbUsuario.4 takes First()).
+CREATE FUNCTION dbo."ValidarUsuario"("Usuario" varchar, "Password" varchar)
+RETURNS TABLE ("AdministradorReportesIntranet" boolean, "Cargo" text, "EmpresaID" integer, "ID" integer,
+               "Login" text, "PersonaID" integer, "ProductoraID" integer, "StatusID" integer)
+LANGUAGE sql STABLE AS $$
+  SELECT u."AdministradorReportesIntranet", u."Cargo", u."EmpresaID", u."ID", u."Login", u."PersonaID", u."ProductoraID", u."StatusID"
+  FROM dbo."Usuario" u
+  WHERE lower(u."Login") = lower($1) AND u."Password" = dbo."ObtenerClave"($2)
+$$;
+
+-- PaisesPorEmpresaIDOProductoraID(usuarioID): the countries where the functions of the user's company
+-- or of the user's producer take place (SgbUsuario.4.svc.cs: the user's PaisesConEventos).
+CREATE FUNCTION dbo."PaisesPorEmpresaIDOProductoraID"("usuarioID" integer)
+RETURNS TABLE ("ID" integer) LANGUAGE sql STABLE AS $$
+  SELECT DISTINCT fc."PaisID"
+  FROM dbo."Usuario" u
+    JOIN dbo."Funcion" f ON f."EmpresaID" = u."EmpresaID" OR f."ProductoraID" = u."ProductoraID"
+    JOIN dbo."FuncionCiudad" fc ON fc."FuncionID" = f."ID"
+  WHERE u."ID" = $1
+  ORDER BY 1
+$$;
