@@ -1,6 +1,5 @@
 using ZALLADOR.Model.Common;
 using ZALLADOR.Objetos;
-using Clifton.Payment.Gateway;
 using NLog;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using VELMERO.Interfaces.CreditCard;
 using ZALLADOR.Objetos;
 using System.Web;
 

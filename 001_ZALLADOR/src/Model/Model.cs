@@ -169,7 +169,7 @@ namespace ZALLADOR.Model
         public Confirmacion confirmacion { get; set; }
         public Confirmacion Confirmacion { get; set; }
         public EntradaDetallada[] EntradaDetalladas { get; set; }
-        public Entrada[] Entradas { get; set; }
+        public ZALLADOR.Pages.Entrada[] Entradas { get; set; }
         public string numeroorden { get; set; }
         public string Google { get; set; }
         public string TarjetaHabiente { get; set; }

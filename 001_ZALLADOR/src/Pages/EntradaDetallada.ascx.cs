@@ -1,5 +1,3 @@
-using TM.Resources;
-using TM.Resources.Utilitarios;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
