@@ -1,11 +1,5 @@
-using Encriptar_TM;
 using Newtonsoft.Json;
 using RestSharp;
-using SendGrid;
-using SendGrid.Helpers.Errors.Model;
-using SendGrid.Helpers.Mail;
-using SendGrid.Helpers.Mail.Model;
-using SGB.CDN;
 using System;
 using System.Configuration;
 using System.Net;

@@ -1,4 +1,3 @@
-using Encriptar_TM.EncriptarTM;
 using System;
 using System.Configuration;
 using System.Text;
@@ -6,7 +5,7 @@ using System.Web;
 
 namespace ZALLADOR.Model
 {
-    public class Correo
+    public partial class Correo
     {
         public string BodyWebSiteWelcomeNew(ZALLADOR.Objetos.Correo mail, string lang, string clave)
         {
@@ -14,8 +13,8 @@ namespace ZALLADOR.Model
             {
                 StringBuilder strBody = new StringBuilder();
 
-                Encriptacion encriptar = new Encriptacion();
-                String Link = String.Format("{0}/Login/OlvideMiClave?name={1}", ConfigurationManager.AppSettings["UrlWebTMInt"], HttpUtility.UrlEncode(encriptar.Encriptar(mail.EmailTo, Encriptacion.Algoritmo.TripleDES).Replace("%2f", "-2f").Replace("/", "-2f")));
+                Encriptar_TM.EncriptarTM.Encriptacion encriptar = new Encriptar_TM.EncriptarTM.Encriptacion();
+                String Link = String.Format("{0}/Login/OlvideMiClave?name={1}", ConfigurationManager.AppSettings["UrlWebTMInt"], HttpUtility.UrlEncode(encriptar.Encriptar(mail.EmailTo, Encriptar_TM.EncriptarTM.Encriptacion.Algoritmo.TripleDES).Replace("%2f", "-2f").Replace("/", "-2f")));
                 String hastagname = "@rennemex_usa";
                 String info1 = "SIGUENOS EN:";
                 String info2 = "1-800-555-0100";

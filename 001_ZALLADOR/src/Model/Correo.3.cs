@@ -2,11 +2,7 @@ using System;
 using System.Configuration;
 using System.Linq;
 using System.Text;
-using System.Web.Http;
-using Encriptar_TM.EncriptarTM;
 using RestSharp;
-using SendGrid;
-using SendGrid.Helpers.Mail;
 
 namespace ZALLADOR.Model
 {
@@ -19,9 +15,9 @@ namespace ZALLADOR.Model
             {
                 StringBuilder sbBody = new StringBuilder();
 
-                Encriptacion EncriptarTM = new Encriptacion();
+                Encriptar_TM.EncriptarTM.Encriptacion EncriptarTM = new Encriptar_TM.EncriptarTM.Encriptacion();
                 string urlBtn = String.Format("{0}/Login/OlvideMiClave?name={1}", ConfigurationManager.AppSettings["UrlWebTMInt"],
-                System.Web.HttpUtility.UrlEncode(EncriptarTM.Encriptar(mail.EmailTo, Encriptacion.Algoritmo.SHA512).Replace("%2f", "-2f").Replace("/", "-2f")));
+                System.Web.HttpUtility.UrlEncode(EncriptarTM.Encriptar(mail.EmailTo, Encriptar_TM.EncriptarTM.Encriptacion.Algoritmo.SHA512).Replace("%2f", "-2f").Replace("/", "-2f")));
 
                 DateTime date = DateTime.Now;
                 System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo("en-US");

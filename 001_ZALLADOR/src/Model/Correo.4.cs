@@ -8,13 +8,11 @@ using System.Net.Mime;
 using System.Text;
 using NLog;
 
-using TM.Resources.Resource;
 
 
 using ZALLADOR.Model;
 using Clifton.Payment;
 
-using TM.Resources.Enum;
 using System.IO.Compression;
 
 namespace ZALLADOR.Model
@@ -23,7 +21,7 @@ namespace ZALLADOR.Model
     /// Builds the HTML bodies for order confirmation and password recovery, and sends mail over
     /// authenticated SMTP with optional blind copies, an inline QR image and up to two PDF tickets.
     /// </summary>
-    public class Correo
+    public partial class Correo
     {        
         #region Cuerpos de Correo
 

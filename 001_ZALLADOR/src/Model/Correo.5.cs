@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Net;
 using System.Text;
 using ZALLADOR.Objetos;
-using TM.Resources.Resource;
 
 
 

@@ -1,7 +1,5 @@
 using ZALLADOR.Objetos;
 using ZALLADOR.Pages;
-using Gma.QrCodeNet.Encoding;
-using Gma.QrCodeNet.Encoding.Windows.Render;
 using Microsoft.WindowsAzure.Storage;
 using Microsoft.WindowsAzure.Storage.Blob;
 using Newtonsoft.Json;
@@ -26,7 +24,7 @@ using System.Web;
 
 namespace ZALLADOR.Model
 {
-    public class Correo
+    public partial class Correo
     {
         /// <summary>
         /// Builds the full HTML confirmation body as one string. Only "ES" (any case) switches the
@@ -190,7 +188,7 @@ namespace ZALLADOR.Model
 
                 // One row per ticket line. An empty list leaves only the header and the dashed
                 // rules.
-                foreach (Entrada ticket in correo.Entradas)
+                foreach (ZALLADOR.Pages.Entrada ticket in correo.Entradas)
                 {
                     body.AppendLine("<TR><TD style='font-size:14px;'><FONT  face=Helvetica color=#808284> " + ticket.Tipo + " </FONT></TD>");
                     body.AppendLine("<TD style='text-align:center;font-size:14px;'><FONT face=Helvetica  color=#808284> " + ticket.Cantidad.ToString() + " </FONT></TD>");

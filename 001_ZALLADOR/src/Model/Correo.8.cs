@@ -2,9 +2,6 @@ using System;
 using System.Linq;
 using System.Web;
 using ZALLADOR.Objetos;
-using TM.BaseDatos;
-using SendGrid;
-using Clifton.Payment.Processing;
 using Clifton.Payment;
 using System.Runtime.Serialization.Json;
 using System.Text;
@@ -15,7 +12,7 @@ using ZALLADOR.Pages;
 using System.Globalization;
 namespace ZALLADOR.Model
 {
-    public class Correo
+    public partial class Correo
     {
         /// <summary>
         /// Builds the confirmation email as one HTML string. lang picks the text: "ES" in any case
@@ -166,7 +163,7 @@ namespace ZALLADOR.Model
                 builder.AppendLine("</tr>");
                 // One row is written per ticket line. e.Tipo is HTML-encoded; Cantidad and
                 // PrecioFinal are written as they are.
-                foreach (Entrada e in correo.Entradas)
+                foreach (ZALLADOR.Pages.Entrada e in correo.Entradas)
                 {
                     builder.AppendLine("<TR><TD style='font-size:14px;'><FONT face=Helvetica color=#808284> " + HttpUtility.HtmlEncode(e.Tipo) + " </FONT></TD>");
                     builder.AppendLine("<TD style='text-align:center;font-size:14px;'><FONT face=Helvetica color=#808284> " + e.Cantidad.ToString() + " </FONT></TD>");

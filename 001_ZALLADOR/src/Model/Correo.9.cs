@@ -1,4 +1,3 @@
-using APITM.LogTm;
 using System;
 using System.Configuration;
 using System.Net.Mail;
@@ -6,8 +5,6 @@ using System.Text;
 using System.Web;
 using ZALLADOR.Objetos;
 using ZALLADOR.Pages;
-using TM.Resources.CDN;
-using TM.Resources.Helpers;
 
 namespace ZALLADOR.Model
 {

@@ -2,7 +2,7 @@ using System;
 
 namespace ZALLADOR.Model
 {
-    public class Correo
+    public partial class Correo
     {
         public string BodySendContactForm(Objetos.Correo mail)
         {

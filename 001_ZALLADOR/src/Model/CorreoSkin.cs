@@ -1,6 +1,5 @@
 using ZALLADOR.Objetos;
 using ZALLADOR.Pages;
-using SendGrid;
 using System;
 using System.Configuration;
 using System.Globalization;
@@ -311,7 +310,7 @@ namespace ZALLADOR.Model
         /// writes a send log. Exceptions are passed on to the caller, except when fetching the QR
         /// image.
         /// </summary>
-        public void EnviarMail(Correo correo)
+        public void EnviarMail(ZALLADOR.Objetos.Correo correo)
         {
             try
             {

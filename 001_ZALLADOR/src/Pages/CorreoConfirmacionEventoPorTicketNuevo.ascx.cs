@@ -1,7 +1,4 @@
-using APITM;
-using ZALLADOR.Clases;
 using ZALLADOR.Objetos;
-using ZALLADOR.TNAPI;
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;

@@ -1,5 +1,4 @@
 using ZALLADOR.Objetos;
-using ZALLADOR.TNAPI;
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
