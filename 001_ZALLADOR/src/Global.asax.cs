@@ -28,7 +28,7 @@ namespace ZALLADOR
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Banner", facory, typeof(Servicios.Montaje.SgbBanner)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Bloqueo", facory, typeof(Servicios.Montaje.SgbBloqueo)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Campo", facory, typeof(Servicios.Montaje.SgbCampos)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Carrusel", facory, typeof(Servicios.Montaje.SgbCarrusel)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Carrusel", facory, typeof(Servicios.Montaje.SgbCarrusel)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Categoria", facory, typeof(Servicios.Montaje.SgbCategoria)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Censura", facory, typeof(Servicios.Montaje.SgbCensura)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Ciudad", facory, typeof(Servicios.Montaje.SgbCiudad)));
@@ -60,7 +60,7 @@ namespace ZALLADOR
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Recinto", facory, typeof(Servicios.Montaje.SgbRecinto)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Reporte", facory, typeof(Servicios.Montaje.SgbReporte)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Reimpresion", facory, typeof(Servicios.Montaje.SgbReimpresion)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Reservacion", facory, typeof(Servicios.Montaje.SgbReservacion)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Reservacion", facory, typeof(Servicios.Montaje.SgbReservacion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Retiro", facory, typeof(Servicios.Montaje.SgbRetiro)));
             // The URL segment differs from the type name, so clients call "SincronizadorMapa", not
             // the class name.

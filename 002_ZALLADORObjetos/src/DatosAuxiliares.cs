@@ -51,6 +51,8 @@ namespace ZALLADOR.Objetos
 
         public string NombreCliente;
         public string EmailCliente;
+        public string PuestoFila;
+        public string PuestoNumero;
 
         #endregion
     }

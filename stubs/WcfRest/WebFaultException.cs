@@ -21,6 +21,21 @@ namespace System.ServiceModel.Web
         object IWebFault.DetailObject { get { return Detail; } }
     }
 
+    /// <summary>
+    /// The non-generic WebFaultException (a fault with a status code and no detail); the code
+    /// only tests an exception's type against it.
+    /// </summary>
+    public class WebFaultException : FaultException
+    {
+        public WebFaultException(HttpStatusCode statusCode)
+            : base(new FaultReason(HttpWorkerRequest.GetStatusDescription((int)statusCode)))
+        {
+            StatusCode = statusCode;
+        }
+
+        public HttpStatusCode StatusCode { get; private set; }
+    }
+
     /// <summary>What RestHost reads from a WebFaultException&lt;T&gt; of any T.</summary>
     internal interface IWebFault
     {

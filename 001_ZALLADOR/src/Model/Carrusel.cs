@@ -15,7 +15,7 @@ namespace ZALLADOR.Model
 		
 		private int _StatusID;
 		
-		private int _CiudadID;
+		private System.Nullable<int> _CiudadID;
 		
 		private int _PaisID;
 		
@@ -44,6 +44,7 @@ namespace ZALLADOR.Model
 		private EntityRef<Region> _Region;
 		
 		private EntityRef<TimeZone> _TimeZone;
+		private EntityRef<Evento> _Evento;
 		
 		public Carrusel()
 		{
@@ -75,8 +76,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CiudadID", DbType="Int NOT NULL")]
-		public int CiudadID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CiudadID", DbType="Int")]
+		public System.Nullable<int> CiudadID
 		{
 			get
 			{
@@ -346,7 +347,7 @@ namespace ZALLADOR.Model
 					}
 					else
 					{
-						this._CiudadID = default(int);
+						this._CiudadID = default(Nullable<int>);
 					}
 					this.SendPropertyChanged("CiudadRecinto");
 				}
@@ -417,6 +418,25 @@ namespace ZALLADOR.Model
 						this._TimeZoneID = default(string);
 					}
 					this.SendPropertyChanged("TimeZone");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Evento_Carrusel_Evento", Storage="_Evento", ThisKey="EventoID", OtherKey="ID", IsForeignKey=true)]
+		public Evento Evento
+		{
+			get
+			{
+				return this._Evento.Entity;
+			}
+			set
+			{
+				if ((this._Evento.Entity != value) || (this._Evento.HasLoadedOrAssignedValue == false))
+				{
+					this.SendPropertyChanging();
+					this._Evento.Entity = value;
+					this._EventoID = (value != null) ? value.ID : default(int);
+					this.SendPropertyChanged("Evento");
 				}
 			}
 		}

@@ -17,7 +17,7 @@ namespace ZALLADOR.Model
 		
 		private bool _AutorizacionTaquilla;
 		
-		private int _CierreID;
+		private System.Nullable<int> _CierreID;
 		
 		private string _Descripcion;
 		
@@ -25,7 +25,7 @@ namespace ZALLADOR.Model
 		
 		private System.DateTime _Fecha;
 		
-		private System.DateTime _FechaImpresion;
+		private System.Nullable<System.DateTime> _FechaImpresion;
 		
 		private int _ID;
 		
@@ -85,8 +85,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CierreID", DbType="Int NOT NULL")]
-		public int CierreID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CierreID", DbType="Int")]
+		public System.Nullable<int> CierreID
 		{
 			get
 			{
@@ -161,8 +161,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaImpresion", DbType="DateTime NOT NULL")]
-		public System.DateTime FechaImpresion
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaImpresion", DbType="DateTime")]
+		public System.Nullable<System.DateTime> FechaImpresion
 		{
 			get
 			{

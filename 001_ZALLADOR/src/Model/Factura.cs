@@ -45,7 +45,7 @@ namespace ZALLADOR.Model
 		
 		private string _NombreCliente;
 		
-		private int _UsuarioID;
+		private System.Nullable<int> _UsuarioID;
 		
 		private EntitySet<FacturaFuncion> _FacturaFuncions;
 		
@@ -357,8 +357,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UsuarioID", DbType="Int NOT NULL")]
-		public int UsuarioID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_UsuarioID", DbType="Int")]
+		public System.Nullable<int> UsuarioID
 		{
 			get
 			{

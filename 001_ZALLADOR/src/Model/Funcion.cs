@@ -35,7 +35,7 @@ namespace ZALLADOR.Model
 		
 		private System.DateTime _Fecha;
 		
-		private System.DateTime _FechaFinVentaCanales;
+		private System.Nullable<System.DateTime> _FechaFinVentaCanales;
 		
 		private System.DateTime _FechaFinVentaDisponibilidad;
 		
@@ -80,6 +80,13 @@ namespace ZALLADOR.Model
 		private EntityRef<Comision> _Comision;
 		
 		private EntityRef<TimeZone> _TimeZone;
+		private decimal _PorcentajeImpuestoMunicipal;
+		private System.Nullable<int> _EmpresaID;
+		private EntityRef<Empresa> _Empresa;
+		private EntityRef<Evento> _Evento;
+		private string _Extra;
+		private string _NombreOpcional;
+		private bool _VentaPorTaquilla;
 		
 		public Funcion()
 		{
@@ -316,8 +323,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaFinVentaCanales", DbType="DateTime NOT NULL")]
-		public System.DateTime FechaFinVentaCanales
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaFinVentaCanales", DbType="DateTime")]
+		public System.Nullable<System.DateTime> FechaFinVentaCanales
 		{
 			get
 			{
@@ -725,6 +732,134 @@ namespace ZALLADOR.Model
 						this._TimeZoneID = default(string);
 					}
 					this.SendPropertyChanged("TimeZone");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PorcentajeImpuestoMunicipal", DbType="Decimal(18,2) NOT NULL")]
+		public decimal PorcentajeImpuestoMunicipal
+		{
+			get
+			{
+				return this._PorcentajeImpuestoMunicipal;
+			}
+			set
+			{
+				if ((this._PorcentajeImpuestoMunicipal != value))
+				{
+					this.SendPropertyChanging();
+					this._PorcentajeImpuestoMunicipal = value;
+					this.SendPropertyChanged("PorcentajeImpuestoMunicipal");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_EmpresaID", DbType="Int")]
+		public System.Nullable<int> EmpresaID
+		{
+			get
+			{
+				return this._EmpresaID;
+			}
+			set
+			{
+				if ((this._EmpresaID != value))
+				{
+					this.SendPropertyChanging();
+					this._EmpresaID = value;
+					this.SendPropertyChanged("EmpresaID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Empresa_Funcion_Empresa", Storage="_Empresa", ThisKey="EmpresaID", OtherKey="ID", IsForeignKey=true)]
+		public Empresa Empresa
+		{
+			get
+			{
+				return this._Empresa.Entity;
+			}
+			set
+			{
+				if ((this._Empresa.Entity != value) || (this._Empresa.HasLoadedOrAssignedValue == false))
+				{
+					this.SendPropertyChanging();
+					this._Empresa.Entity = value;
+					this._EmpresaID = (value != null) ? value.ID : default(Nullable<int>);
+					this.SendPropertyChanged("Empresa");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Evento_Funcion_Evento", Storage="_Evento", ThisKey="EventoID", OtherKey="ID", IsForeignKey=true)]
+		public Evento Evento
+		{
+			get
+			{
+				return this._Evento.Entity;
+			}
+			set
+			{
+				if ((this._Evento.Entity != value) || (this._Evento.HasLoadedOrAssignedValue == false))
+				{
+					this.SendPropertyChanging();
+					this._Evento.Entity = value;
+					this._EventoID = (value != null) ? value.ID : default(int);
+					this.SendPropertyChanged("Evento");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Extra", DbType="VarChar(MAX)")]
+		public string Extra
+		{
+			get
+			{
+				return this._Extra;
+			}
+			set
+			{
+				if ((this._Extra != value))
+				{
+					this.SendPropertyChanging();
+					this._Extra = value;
+					this.SendPropertyChanged("Extra");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_NombreOpcional", DbType="VarChar(MAX)")]
+		public string NombreOpcional
+		{
+			get
+			{
+				return this._NombreOpcional;
+			}
+			set
+			{
+				if ((this._NombreOpcional != value))
+				{
+					this.SendPropertyChanging();
+					this._NombreOpcional = value;
+					this.SendPropertyChanged("NombreOpcional");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_VentaPorTaquilla", DbType="Bit NOT NULL")]
+		public bool VentaPorTaquilla
+		{
+			get
+			{
+				return this._VentaPorTaquilla;
+			}
+			set
+			{
+				if ((this._VentaPorTaquilla != value))
+				{
+					this.SendPropertyChanging();
+					this._VentaPorTaquilla = value;
+					this.SendPropertyChanged("VentaPorTaquilla");
 				}
 			}
 		}

@@ -16,6 +16,7 @@ namespace ZALLADOR.Model
 		private int _FuncionID;
 		
 		private int _PaisID;
+		private int _CiudadRecintoID;
 		
 		public FuncionCiudad()
 		{
@@ -53,6 +54,24 @@ namespace ZALLADOR.Model
 					this.SendPropertyChanging();
 					this._PaisID = value;
 					this.SendPropertyChanged("PaisID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CiudadRecintoID", DbType="Int NOT NULL")]
+		public int CiudadRecintoID
+		{
+			get
+			{
+				return this._CiudadRecintoID;
+			}
+			set
+			{
+				if ((this._CiudadRecintoID != value))
+				{
+					this.SendPropertyChanging();
+					this._CiudadRecintoID = value;
+					this.SendPropertyChanged("CiudadRecintoID");
 				}
 			}
 		}

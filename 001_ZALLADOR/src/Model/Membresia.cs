@@ -27,7 +27,6 @@ namespace ZALLADOR.Model
 		
 		private int _CantidadVender;
 		
-		private decimal _Comision1;
 		
 		private int _ComisionWebID;
 		
@@ -66,6 +65,7 @@ namespace ZALLADOR.Model
 		private EntityRef<Comision> _Comision;
 		
 		private EntityRef<TimeZone> _TimeZone;
+		private EntityRef<Comision> _Comision1;
 		
 		public Membresia()
 		{
@@ -222,24 +222,6 @@ namespace ZALLADOR.Model
 					this.SendPropertyChanging();
 					this._CantidadVender = value;
 					this.SendPropertyChanged("CantidadVender");
-				}
-			}
-		}
-		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Comision1", DbType="Decimal(18,2) NOT NULL")]
-		public decimal Comision1
-		{
-			get
-			{
-				return this._Comision1;
-			}
-			set
-			{
-				if ((this._Comision1 != value))
-				{
-					this.SendPropertyChanging();
-					this._Comision1 = value;
-					this.SendPropertyChanged("Comision1");
 				}
 			}
 		}
@@ -642,6 +624,25 @@ namespace ZALLADOR.Model
 						this._TimeZoneID = default(string);
 					}
 					this.SendPropertyChanged("TimeZone");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Comision_Membresia_Comision1", Storage="_Comision1", ThisKey="ComisionWebID", OtherKey="ID", IsForeignKey=true)]
+		public Comision Comision1
+		{
+			get
+			{
+				return this._Comision1.Entity;
+			}
+			set
+			{
+				if ((this._Comision1.Entity != value) || (this._Comision1.HasLoadedOrAssignedValue == false))
+				{
+					this.SendPropertyChanging();
+					this._Comision1.Entity = value;
+					this._ComisionWebID = (value != null) ? value.ID : default(int);
+					this.SendPropertyChanged("Comision1");
 				}
 			}
 		}

@@ -15,6 +15,9 @@ namespace ZALLADOR.Model {
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.Status")]
 	public class Status : INotifyPropertyChanging, INotifyPropertyChanged
 	{
+		// Estatus activo de un registro y de un evento (StatusID 1).
+		public const int Activo = 1;
+		public const int Evento_Activo = 1;
 		
 		/// <summary>
 		/// One shared instance with an empty property name is reused for every PropertyChanging

@@ -13,9 +13,9 @@ namespace ZALLADOR.Model
 		
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 		
-		private int _FacturaFuncionID;
+		private System.Nullable<int> _FacturaFuncionID;
 		
-		private int _PuestoID;
+		private System.Nullable<int> _PuestoID;
 		
 		private int _StatusID;
 		
@@ -25,7 +25,7 @@ namespace ZALLADOR.Model
 		
 		private int _CantidadAccesos;
 		
-		private int _CierreID;
+		private System.Nullable<int> _CierreID;
 		
 		private string _CodigoBarra;
 		
@@ -78,8 +78,8 @@ namespace ZALLADOR.Model
 			this._TipoEntrada = default(EntityRef<TipoEntrada>);
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FacturaFuncionID", DbType="Int NOT NULL")]
-		public int FacturaFuncionID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FacturaFuncionID", DbType="Int")]
+		public System.Nullable<int> FacturaFuncionID
 		{
 			get
 			{
@@ -100,8 +100,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PuestoID", DbType="Int NOT NULL")]
-		public int PuestoID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PuestoID", DbType="Int")]
+		public System.Nullable<int> PuestoID
 		{
 			get
 			{
@@ -198,8 +198,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CierreID", DbType="Int NOT NULL")]
-		public int CierreID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CierreID", DbType="Int")]
+		public System.Nullable<int> CierreID
 		{
 			get
 			{
@@ -520,7 +520,7 @@ namespace ZALLADOR.Model
 					}
 					else
 					{
-						this._FacturaFuncionID = default(int);
+						this._FacturaFuncionID = default(Nullable<int>);
 					}
 					this.SendPropertyChanged("FacturaFuncion");
 				}
@@ -554,7 +554,7 @@ namespace ZALLADOR.Model
 					}
 					else
 					{
-						this._PuestoID = default(int);
+						this._PuestoID = default(Nullable<int>);
 					}
 					this.SendPropertyChanged("Puesto");
 				}

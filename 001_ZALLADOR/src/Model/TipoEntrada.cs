@@ -68,6 +68,7 @@ namespace ZALLADOR.Model
 		private EntityRef<Etapa> _Etapa;
 		
 		private EntityRef<Comision> _Comision;
+		private EntityRef<Comision> _Comision1;
 		
 		public TipoEntrada()
 		{
@@ -632,6 +633,25 @@ namespace ZALLADOR.Model
 						this._ComisionID = default(int);
 					}
 					this.SendPropertyChanged("Comision");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Comision_TipoEntrada_Comision1", Storage="_Comision1", ThisKey="ComisionWebID", OtherKey="ID", IsForeignKey=true)]
+		public Comision Comision1
+		{
+			get
+			{
+				return this._Comision1.Entity;
+			}
+			set
+			{
+				if ((this._Comision1.Entity != value) || (this._Comision1.HasLoadedOrAssignedValue == false))
+				{
+					this.SendPropertyChanging();
+					this._Comision1.Entity = value;
+					this._ComisionWebID = (value != null) ? value.ID : default(int);
+					this.SendPropertyChanged("Comision1");
 				}
 			}
 		}

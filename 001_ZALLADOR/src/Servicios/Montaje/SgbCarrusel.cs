@@ -10,7 +10,6 @@ using C = ZALLADOR.Objetos;
 using M = ZALLADOR.Model;
 using System.Collections.Generic;
 using System.ServiceModel.Activation;
-using Clifton.Payment.Models;
 using Microsoft.WindowsAzure.Storage.Blob;
 
 namespace ZALLADOR.Servicios.Montaje

@@ -10,6 +10,7 @@ using System.ServiceModel.Web;
 using System.Collections.Specialized;
 using Newtonsoft.Json;
 using System.Net;
+using Canal = ZALLADOR.Objetos.Canal;
 
 namespace ZALLADOR.Servicios.Montaje
 {
