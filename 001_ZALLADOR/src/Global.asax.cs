@@ -72,7 +72,7 @@ namespace ZALLADOR
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/TaquillaWeb", facory, typeof(Servicios.Montaje.SgbTaquillaWeb)));
             // Clients use the Spanish "Estatus" path even though the type is SgbStatus.
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Estatus", facory, typeof(Servicios.Montaje.SgbStatus)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Talento", facory, typeof(Servicios.Montaje.SgbTalento)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Talento", facory, typeof(Servicios.Montaje.SgbTalento)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/TipoEntrada", facory, typeof(Servicios.Montaje.SgbTipoEntrada)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/TipoPago", facory, typeof(Servicios.Montaje.SgbTipoPago)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Tour", facory, typeof(Servicios.Montaje.SgbTour)));

@@ -98,7 +98,8 @@ INSERT INTO dbo.""Canal"" (""ID"", ""StatusID"", ""Ente"", ""Usuario"", ""Passwo
             Assert.Equal("0", Sql("SELECT count(*) FROM dbo.\"Ticket\" WHERE \"PuestoID\" = 9102"));
         }
 
-        static string Sql(string sql)
+        /// <summary>Runs SQL on the site's database (psql) and returns what it prints.</summary>
+        internal static string Sql(string sql)
         {
             string puerto = Environment.GetEnvironmentVariable("ZALLADOR_PG_PORT") ?? "54329";
             var psi = new ProcessStartInfo("psql", "-h 127.0.0.1 -p " + puerto + " -U postgres -d zallador -q -At -v ON_ERROR_STOP=1 -f -")
