@@ -25,7 +25,7 @@ namespace ZALLADOR
             // prefix must stay unique, since a second route with the same URL would never be
             // reached.
             // RouteTable.Routes.Add(new ServiceRoute("api", facory, typeof(Servicios.Montaje.SgbApi)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Banner", facory, typeof(Servicios.Montaje.SgbBanner)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Banner", facory, typeof(Servicios.Montaje.SgbBanner)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Bloqueo", facory, typeof(Servicios.Montaje.SgbBloqueo)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Campo", facory, typeof(Servicios.Montaje.SgbCampos)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Carrusel", facory, typeof(Servicios.Montaje.SgbCarrusel)));

@@ -13,9 +13,9 @@ namespace ZALLADOR.Model
 		
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 		
-		private System.DateTime _FechaFin;
+		private System.Nullable<System.DateTime> _FechaFin;
 		
-		private System.DateTime _FechaInicio;
+		private System.Nullable<System.DateTime> _FechaInicio;
 		
 		private int _ID;
 		
@@ -25,8 +25,8 @@ namespace ZALLADOR.Model
 		{
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaFin", DbType="DateTime NOT NULL")]
-		public System.DateTime FechaFin
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaFin", DbType="DateTime")]
+		public System.Nullable<System.DateTime> FechaFin
 		{
 			get
 			{
@@ -43,8 +43,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaInicio", DbType="DateTime NOT NULL")]
-		public System.DateTime FechaInicio
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FechaInicio", DbType="DateTime")]
+		public System.Nullable<System.DateTime> FechaInicio
 		{
 			get
 			{
