@@ -19,10 +19,18 @@ namespace ZALLADOR.Tests
         public SgbReservacionTests(Sitio sitio)
         {
             this.sitio = sitio;
-            // A show (9101) with one section (9101) of seats A1 and A2, a stage on sale now with 2
-            // tickets, a ticket type of 100.00 whose web commission is 10 %, and a channel. Only
-            // these rows: the foreign keys to the rest of the venue are not checked here. Times in
-            // whole seconds, as SqlClient sends them back in LINQ to SQL's update checks.
+            Datos();
+        }
+
+        /// <summary>
+        /// A show (9101) with a section (9101) of seats A1 and A2, a stage on sale now with 2
+        /// tickets, a ticket type of 100.00 whose web commission is 10 %, and a channel; a second
+        /// section (9102) with seat A3 and its own stage and ticket type. Only these rows: the
+        /// foreign keys to the rest of the venue are not checked here. Times in whole seconds, as
+        /// SqlClient sends them back in LINQ to SQL's update checks.
+        /// </summary>
+        internal static void Datos()
+        {
             Sql(@"SET session_replication_role = replica;
 INSERT INTO dbo.""Comision"" (""ID"", ""Valor"", ""EsPorcentual"") VALUES (9101, 5, false), (9102, 10, true) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Productora"" (""ID"", ""Nombre"", ""StatusID"") VALUES (9101, 'Productora', 1) ON CONFLICT DO NOTHING;
@@ -30,19 +38,23 @@ INSERT INTO dbo.""Funcion"" (""ID"", ""StatusID"", ""ProductoraID"", ""ComisionM
   VALUES (9101, 1, 9101, 9101, 1, 1, now() + interval '30 days', now() + interval '29 days', now() + interval '29 days', false, now(), true, true, 2) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Distribucion"" (""ID"", ""StatusID"", ""ConMapaHTML"", ""IsListBestSeat"", ""IsMap"", ""MapaSVGID"", ""SalaID"") VALUES (9101, 1, false, false, true, 1, 1) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Zona"" (""ID"", ""ZonaWebIDSVG"", ""StatusID"", ""DistribucionID"", ""Nombre"", ""Orden"", ""Peso"", ""ZonaWebID"") VALUES (9101, 9101, 1, 9101, 'Platea', 1, 1, 1) ON CONFLICT DO NOTHING;
-INSERT INTO dbo.""Seccion"" (""ID"", ""StatusID"", ""Capacidad"", ""MostrarInvertido"", ""Nombre"", ""Peso"", ""ZonaID"") VALUES (9101, 1, 2, false, 'Platea', 1, 9101) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Seccion"" (""ID"", ""StatusID"", ""Capacidad"", ""MostrarInvertido"", ""Nombre"", ""Peso"", ""ZonaID"") VALUES (9101, 1, 2, false, 'Platea', 1, 9101), (9102, 1, 1, false, 'Palco', 1, 9101) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Puesto"" (""ID"", ""Fila"", ""Numero"", ""Peso"", ""Color"", ""SeccionID"", ""StatusID"", ""IDPuestoWeb"", ""Ponderacion"", ""Numeracion"")
-  VALUES (9101, 'A', '1', 1, '000000', 9101, 1, 'A1', 1, 1), (9102, 'A', '2', 1, '000000', 9101, 1, 'A2', 1, 2) ON CONFLICT DO NOTHING;
+  VALUES (9101, 'A', '1', 1, '000000', 9101, 1, 'A1', 1, 1), (9102, 'A', '2', 1, '000000', 9101, 1, 'A2', 1, 2),
+         (9103, 'A', '3', 1, '000000', 9102, 1, 'A3', 1, 3) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Disponibilidad"" (""ID"", ""Nombre"", ""CantidadDisponible"", ""CantidadAsignada"", ""InicioFechaVenta"", ""FinFechaVenta"", ""SeccionID"", ""FuncionID"", ""CantidadParaDescuento"")
-  VALUES (9101, 'Preventa', 2, 2, date_trunc('second', timezone('UTC', now())) - interval '1 day', date_trunc('second', timezone('UTC', now())) + interval '20 days', 9101, 9101, 0) ON CONFLICT DO NOTHING;
+  VALUES (9101, 'Preventa', 2, 2, date_trunc('second', timezone('UTC', now())) - interval '1 day', date_trunc('second', timezone('UTC', now())) + interval '20 days', 9101, 9101, 0),
+         (9102, 'Preventa', 1, 1, date_trunc('second', timezone('UTC', now())) - interval '1 day', date_trunc('second', timezone('UTC', now())) + interval '20 days', 9102, 9101, 0) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Etapa"" (""ID"", ""InicioFechaVenta"", ""FinFechaVenta"", ""Nombre"", ""CantidadMaxima"", ""Numeracion"", ""DisponibilidadID"", ""Hereda"")
-  VALUES (9101, now() - interval '1 day', now() + interval '20 days', 'Preventa', 2, 1, 9101, false) ON CONFLICT DO NOTHING;
+  VALUES (9101, now() - interval '1 day', now() + interval '20 days', 'Preventa', 2, 1, 9101, false),
+         (9102, now() - interval '1 day', now() + interval '20 days', 'Preventa', 1, 1, 9102, false) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""ComisionID"", ""CantidadCuponeras"", ""ComisionWebID"", ""EsCortesia"", ""EsEspecial"", ""Estandard"", ""ExcentoIVA"", ""FechaInicioVenta"", ""FormatoBoletoID"", ""ImprimirPorFiscal"", ""Nombre"", ""Precio"", ""PrecioDolares"", ""VentaCuponera"", ""VentaPorCanales"", ""VentaPorTaquilla"")
-  VALUES (9101, 1, 9101, 9101, 0, 9102, false, false, true, false, now() - interval '1 day', 1, false, 'General', 100, 0, false, true, true) ON CONFLICT DO NOTHING;
+  VALUES (9101, 1, 9101, 9101, 0, 9102, false, false, true, false, now() - interval '1 day', 1, false, 'General', 100, 0, false, true, true),
+         (9102, 1, 9102, 9101, 0, 9102, false, false, true, false, now() - interval '1 day', 1, false, 'Palco', 100, 0, false, true, true) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Canal"" (""ID"", ""StatusID"", ""Ente"", ""Usuario"", ""Password"") VALUES (9101, 1, 'Web', 'web9101', 'clave9101') ON CONFLICT DO NOTHING;");
         }
 
-        const string Canal = "{\"Usuario\":\"web9101\",\"Password\":\"clave9101\"}";
+        internal const string Canal = "{\"Usuario\":\"web9101\",\"Password\":\"clave9101\"}";
 
         static string Boletos(string numero)
         {

@@ -2,7 +2,6 @@ using ZALLADOR.Model;
 using ZALLADOR.Objetos;
 using ZALLADOR.Servicios.Montaje;
 using NLog;
-using SendGrid;
 using System;
 using System.Collections.Generic;
 using System.Linq;
