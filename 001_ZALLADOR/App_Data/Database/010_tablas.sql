@@ -660,6 +660,7 @@ CREATE TABLE dbo."FormatoBoleto" (
   PRIMARY KEY ("ID")
 );
 CREATE TABLE dbo."Funcion" (
+  "TipoDesglose" integer,
   "VentaPorTaquilla" boolean NOT NULL,
   "NombreOpcional" text,
   "Extra" text,

@@ -410,6 +410,58 @@ namespace ZALLADOR.Model
         }
 
         /// <summary>
+        /// Las zonas dadas con sus secciones y, en cada sección, su disponibilidad vigente en la
+        /// función (la de Disponibilidad(funcionID, seccionID)).
+        /// </summary>
+        public ZALLADOR.Objetos.Zona[] Disponibilidad(int funcionID, int[] zonasID, ZALLADOR.Objetos.Canal canal)
+        {
+            DatabaseDataContext dbc = new DatabaseDataContext();
+            try
+            {
+                if (!CanalValido(dbc, canal))
+                    throw new System.ArgumentException("CANAL NO REGISTRADO EN SISTEMA");
+
+                ZALLADOR.Objetos.Zona[] zonas = dbc.Zonas.Where(z => zonasID.Contains(z.ID)).OrderBy(z => z.Orden)
+                    .Select(z => new ZALLADOR.Objetos.Zona
+                    {
+                        ID = z.ID,
+                        Nombre = z.Nombre,
+                        Color = z.Color,
+                        Orden = z.Orden,
+                        Peso = z.Peso,
+                        Puerta = z.Puerta,
+                        Numerada = z.Numerada,
+                        ZonaWebID = z.ZonaWebID,
+                        DistribucionID = z.DistribucionID,
+                        StatusID = z.StatusID
+                    }).ToArray();
+                foreach (ZALLADOR.Objetos.Zona zona in zonas)
+                {
+                    zona.Secciones = dbc.Seccions.Where(s => s.ZonaID == zona.ID).OrderBy(s => s.Peso)
+                        .Select(s => new ZALLADOR.Objetos.Seccion
+                        {
+                            ID = s.ID,
+                            ZonaID = s.ZonaID,
+                            Nombre = s.Nombre,
+                            Capacidad = s.Capacidad,
+                            Color = s.Color,
+                            Peso = s.Peso,
+                            Puerta = s.Puerta,
+                            SeccionWebID = s.SeccionWebID,
+                            StatusID = s.StatusID
+                        }).ToArray();
+                    foreach (ZALLADOR.Objetos.Seccion seccion in zona.Secciones)
+                        seccion.Disponibilidad = new[] { Disponibilidad(funcionID, seccion.ID) };
+                }
+                return zonas;
+            }
+            finally
+            {
+                dbc.Dispose();
+            }
+        }
+
+        /// <summary>
         /// Cuántas entradas quedan en la etapa vigente de la sección.
         /// </summary>
         public int CantidadPuestos(int funcionID, int seccionID, ZALLADOR.Objetos.Canal canal)

@@ -87,6 +87,7 @@ namespace ZALLADOR.Model
 		private string _Extra;
 		private string _NombreOpcional;
 		private bool _VentaPorTaquilla;
+		private System.Nullable<int> _TipoDesglose;
 		
 		public Funcion()
 		{
@@ -860,6 +861,24 @@ namespace ZALLADOR.Model
 					this.SendPropertyChanging();
 					this._VentaPorTaquilla = value;
 					this.SendPropertyChanged("VentaPorTaquilla");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TipoDesglose", DbType="Int")]
+		public System.Nullable<int> TipoDesglose
+		{
+			get
+			{
+				return this._TipoDesglose;
+			}
+			set
+			{
+				if ((this._TipoDesglose != value))
+				{
+					this.SendPropertyChanging();
+					this._TipoDesglose = value;
+					this.SendPropertyChanged("TipoDesglose");
 				}
 			}
 		}
