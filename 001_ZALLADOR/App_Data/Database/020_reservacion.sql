@@ -4,6 +4,7 @@ INSERT INTO dbo."Status" ("ID", "Descripcion") VALUES
   (1, 'Activo'), (4, 'Vendido'), (7, 'Protegido'), (8, 'Reservado'), (10, 'Devuelto'), (13, 'Retiro'),
   (20, 'Eliminado')
 ON CONFLICT ("ID") DO NOTHING;
+SELECT setval(pg_get_serial_sequence('dbo."Status"', 'ID'), (SELECT max("ID") FROM dbo."Status"));
 
 -- The active sales channels with this user and password.
 CREATE OR REPLACE FUNCTION dbo."ValidarCanal"("Usuario" text, "Password" text)

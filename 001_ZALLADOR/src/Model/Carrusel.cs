@@ -44,6 +44,7 @@ namespace ZALLADOR.Model
 		private EntityRef<Region> _Region;
 		
 		private EntityRef<TimeZone> _TimeZone;
+		
 		private EntityRef<Evento> _Evento;
 		
 		public Carrusel()
@@ -52,6 +53,7 @@ namespace ZALLADOR.Model
 			this._CiudadRecinto = default(EntityRef<CiudadRecinto>);
 			this._Region = default(EntityRef<Region>);
 			this._TimeZone = default(EntityRef<TimeZone>);
+			this._Evento = default(EntityRef<Evento>);
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_StatusID", DbType="Int NOT NULL")]
@@ -171,6 +173,10 @@ namespace ZALLADOR.Model
 			{
 				if ((this._EventoID != value))
 				{
+					if (this._Evento.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._EventoID = value;
 					this.SendPropertyChanged("EventoID");
@@ -422,7 +428,7 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Evento_Carrusel_Evento", Storage="_Evento", ThisKey="EventoID", OtherKey="ID", IsForeignKey=true)]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="Evento_Carrusel", Storage="_Evento", ThisKey="EventoID", OtherKey="ID", IsForeignKey=true)]
 		public Evento Evento
 		{
 			get
@@ -431,11 +437,20 @@ namespace ZALLADOR.Model
 			}
 			set
 			{
-				if ((this._Evento.Entity != value) || (this._Evento.HasLoadedOrAssignedValue == false))
+				Evento previousValue = this._Evento.Entity;
+				if (((previousValue != value) 
+							|| (this._Evento.HasLoadedOrAssignedValue == false)))
 				{
 					this.SendPropertyChanging();
 					this._Evento.Entity = value;
-					this._EventoID = (value != null) ? value.ID : default(int);
+					if ((value != null))
+					{
+						this._EventoID = value.ID;
+					}
+					else
+					{
+						this._EventoID = default(int);
+					}
 					this.SendPropertyChanged("Evento");
 				}
 			}

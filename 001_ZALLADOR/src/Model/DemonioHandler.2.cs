@@ -431,7 +431,7 @@ namespace ZALLADOR.Model
                         Peso = z.Peso,
                         Puerta = z.Puerta,
                         Numerada = z.Numerada,
-                        ZonaWebID = z.ZonaWebID,
+                        ZonaWebID = z.ZonaWebID ?? 0,
                         DistribucionID = z.DistribucionID,
                         StatusID = z.StatusID
                     }).ToArray();
@@ -710,7 +710,7 @@ namespace ZALLADOR.Model
                     foreach (Ticket t in devueltos)
                     {
                         t.StatusID = TicketDevuelto;
-                        monto += t.Precio + t.Comision + t.ComisionIVA + (t.MontoIVA ?? 0) + t.MontoImpuestoMunicipal;
+                        monto += t.Precio + t.Comision + t.ComisionIVA + t.MontoIVA + t.MontoImpuestoMunicipal;
                         FacturaFuncion fc = dbc.FacturaFuncions.Where(f => f.ID == t.FacturaFuncionID).First();
                         int seccionID = t.PuestoID != null
                             ? dbc.Puestos.Where(p => p.ID == t.PuestoID).Select(p => p.SeccionID).First()

@@ -11,6 +11,10 @@ using ZALLADOR.Model;
 using ZALLADOR.Objetos;
 
 using Newtonsoft.Json;
+using HistorialDeCambio = ZALLADOR.Objetos.HistorialDeCambio;
+using Seccion = ZALLADOR.Objetos.Seccion;
+using Zona = ZALLADOR.Objetos.Zona;
+using Status = ZALLADOR.Model.Status;
 
 namespace ZALLADOR.Servicios.Montaje
 {
