@@ -25,10 +25,10 @@ namespace ZALLADOR
             // prefix must stay unique, since a second route with the same URL would never be
             // reached.
             RouteTable.Routes.Add(new ServiceRoute("api", facory, typeof(Servicios.Montaje.SgbApi)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Banner", facory, typeof(Servicios.Montaje.SgbBanner)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Bloqueo", facory, typeof(Servicios.Montaje.SgbBloqueo)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Banner", facory, typeof(Servicios.Montaje.SgbBanner)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Bloqueo", facory, typeof(Servicios.Montaje.SgbBloqueo)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Campo", facory, typeof(Servicios.Montaje.SgbCampos)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Carrusel", facory, typeof(Servicios.Montaje.SgbCarrusel)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Carrusel", facory, typeof(Servicios.Montaje.SgbCarrusel)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Categoria", facory, typeof(Servicios.Montaje.SgbCategoria)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Censura", facory, typeof(Servicios.Montaje.SgbCensura)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Ciudad", facory, typeof(Servicios.Montaje.SgbCiudad)));
@@ -36,7 +36,7 @@ namespace ZALLADOR
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Configuracion", facory, typeof(Servicios.Montaje.SgbConfiguracion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Consumidor", facory, typeof(Servicios.Montaje.SgbConsumidor)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/ControlAcceso", facory, typeof(Servicios.Montaje.SgbControlAcceso)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Disponibilidad", facory, typeof(Servicios.Montaje.SgbDisponibilidad)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Disponibilidad", facory, typeof(Servicios.Montaje.SgbDisponibilidad)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Distribucion", facory, typeof(Servicios.Montaje.SgbDistribucion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Empresa", facory, typeof(Servicios.Montaje.SgbEmpresa)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Entrada", facory, typeof(Servicios.Montaje.SgbEntrada)));
@@ -60,7 +60,7 @@ namespace ZALLADOR
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Recinto", facory, typeof(Servicios.Montaje.SgbRecinto)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Reporte", facory, typeof(Servicios.Montaje.SgbReporte)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Reimpresion", facory, typeof(Servicios.Montaje.SgbReimpresion)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Reservacion", facory, typeof(Servicios.Montaje.SgbReservacion)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Reservacion", facory, typeof(Servicios.Montaje.SgbReservacion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Retiro", facory, typeof(Servicios.Montaje.SgbRetiro)));
             // The URL segment differs from the type name, so clients call "SincronizadorMapa", not
             // the class name.
@@ -72,7 +72,7 @@ namespace ZALLADOR
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/TaquillaWeb", facory, typeof(Servicios.Montaje.SgbTaquillaWeb)));
             // Clients use the Spanish "Estatus" path even though the type is SgbStatus.
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Estatus", facory, typeof(Servicios.Montaje.SgbStatus)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Talento", facory, typeof(Servicios.Montaje.SgbTalento)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Talento", facory, typeof(Servicios.Montaje.SgbTalento)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/TipoEntrada", facory, typeof(Servicios.Montaje.SgbTipoEntrada)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/TipoPago", facory, typeof(Servicios.Montaje.SgbTipoPago)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Tour", facory, typeof(Servicios.Montaje.SgbTour)));

@@ -13,7 +13,7 @@ namespace ZALLADOR.Model
 		
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 		
-		private int _FacturaFuncionID;
+		private System.Nullable<int> _FacturaFuncionID;
 		
 		private System.Nullable<int> _PuestoID;
 		
@@ -78,8 +78,8 @@ namespace ZALLADOR.Model
 			this._TipoEntrada = default(EntityRef<TipoEntrada>);
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FacturaFuncionID", DbType="Int NOT NULL")]
-		public int FacturaFuncionID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FacturaFuncionID", DbType="Int")]
+		public System.Nullable<int> FacturaFuncionID
 		{
 			get
 			{
@@ -520,7 +520,7 @@ namespace ZALLADOR.Model
 					}
 					else
 					{
-						this._FacturaFuncionID = default(int);
+						this._FacturaFuncionID = default(Nullable<int>);
 					}
 					this.SendPropertyChanged("FacturaFuncion");
 				}
