@@ -19,7 +19,9 @@ namespace ZALLADOR.Tests
 
         public Sitio()
         {
-            string[] lineas = Ejecutar("start").Trim().Split('\n');
+            string[] lineas;
+            try { lineas = Ejecutar("start").Trim().Split('\n'); }
+            catch { Ejecutar("stop"); throw; }
             Url = lineas[lineas.Length - 1].Trim().TrimEnd('/');
         }
 
