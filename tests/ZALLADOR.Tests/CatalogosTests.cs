@@ -89,6 +89,15 @@ namespace ZALLADOR.Tests
         }
 
         [Fact]
+        public void PaisIDMalFormadoEsWebFaultBadRequestConSuError()
+        {
+            // WebFaultException<Error>(…, BadRequest): the status code, and the Error as JSON.
+            HttpResponseMessage r = sitio.Http.GetAsync(sitio.Url + "/Montaje/Pais/ObtenerCiudadesPorID?ID=x1").Result;
+            Assert.Equal(HttpStatusCode.BadRequest, r.StatusCode);
+            Assert.Contains("\"Code\":2002", r.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
         public void EstatusObtenerDaLaTablaStatus()
         {
             EsquemaTests.Psql("INSERT INTO dbo.\"Status\" (\"Descripcion\") VALUES ('Suspendido')");

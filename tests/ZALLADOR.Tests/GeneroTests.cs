@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -50,6 +51,14 @@ namespace ZALLADOR.Tests
             var segunda = JObject.Parse(Post("buscadorPaginado", "ID", "0", "cantidad", "1", "pagina", "2").Content.ReadAsStringAsync().Result);
             Assert.Equal((int)ahora[1]["ID"], (int)Assert.Single((JArray)segunda["genero"])["ID"]);
             Assert.Equal(ahora.Count, (int)segunda["cantidadPaginas"]);
+        }
+
+        [Fact]
+        public void IDNoNumericoEsWebFaultNoContent()
+        {
+            // ObtenerPorID answers any failure with WebFaultException<Error>(…, HttpStatusCode.NoContent).
+            HttpResponseMessage r = sitio.Http.GetAsync(sitio.Url + "/Montaje/Genero/ObtenerPorID?genero=abc").Result;
+            Assert.Equal(HttpStatusCode.NoContent, r.StatusCode);
         }
     }
 }
