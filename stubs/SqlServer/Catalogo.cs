@@ -67,6 +67,9 @@ namespace SqlServerStandIn
                     if (f.Argumentos.Length == 0) f.Argumentos = new string[f.Modos.Length];
                     c.Funciones[f.Nombre] = f;
                     c.Agregar(f.Nombre);
+                    // the columns of a table-valued function, found like a table's when a statement names it
+                    var salida = f.Argumentos.Where((a, i) => f.Modos[i] == 't').ToList();
+                    if (salida.Count > 0 && !c.columnas.ContainsKey(f.Nombre)) c.columnas[f.Nombre] = salida;
                 }
             return c;
         }
