@@ -37,7 +37,7 @@ namespace ZALLADOR
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Consumidor", facory, typeof(Servicios.Montaje.SgbConsumidor)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/ControlAcceso", facory, typeof(Servicios.Montaje.SgbControlAcceso)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Disponibilidad", facory, typeof(Servicios.Montaje.SgbDisponibilidad)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Distribucion", facory, typeof(Servicios.Montaje.SgbDistribucion)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Distribucion", facory, typeof(Servicios.Montaje.SgbDistribucion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Empresa", facory, typeof(Servicios.Montaje.SgbEmpresa)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Entrada", facory, typeof(Servicios.Montaje.SgbEntrada)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Evento", facory, typeof(Servicios.Montaje.SgbEvento)));
@@ -65,8 +65,8 @@ namespace ZALLADOR
             // The URL segment differs from the type name, so clients call "SincronizadorMapa", not
             // the class name.
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/SincronizadorMapa", facory, typeof(Servicios.Montaje.SgbSincronizadorMapasComplejos)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Sala", facory, typeof(Servicios.Montaje.SgbSala)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Seccion", facory, typeof(Servicios.Montaje.SgbSeccion)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Sala", facory, typeof(Servicios.Montaje.SgbSala)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Seccion", facory, typeof(Servicios.Montaje.SgbSeccion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Subdominio", facory, typeof(Servicios.Montaje.SgbSubdominio)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Suscripcion", facory, typeof(Servicios.Montaje.SgbSuscripcion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/TaquillaWeb", facory, typeof(Servicios.Montaje.SgbTaquillaWeb)));
@@ -83,7 +83,7 @@ namespace ZALLADOR
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Venta", facory, typeof(Servicios.Montaje.SgbVenta)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/VentasPlay", facory, typeof(Servicios.Montaje.SgbVentasPlay)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Video", facory, typeof(Servicios.Montaje.SgbVideo)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Zona", facory, typeof(Servicios.Montaje.SgbZona)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Zona", facory, typeof(Servicios.Montaje.SgbZona)));
             // This route sits under IntegracionJs rather than Montaje, so its URL does not share
             // the Montaje prefix.
             // RouteTable.Routes.Add(new ServiceRoute("IntegracionJs/PagoJs", facory, typeof(Servicios.Montaje.SgbPagoJS)));

@@ -351,7 +351,7 @@ namespace ZALLADOR.Servicios.Montaje
                 if (!string.IsNullOrEmpty(distribucion.Imagen))
                 {
                     var newimageconv = Convert.FromBase64String(distribucion.Imagen);
-                    if (dRow.Imagen == null || !dRow.Imagen.ToArray().SequenceEqual(newimageconv))
+                    if (dRow.Imagen == null || !Enumerable.SequenceEqual(dRow.Imagen.ToArray(), newimageconv))
                     {
                         var path = System.Web.HttpContext.Current.Server.MapPath("../");
                         dRow.Imagen = newimageconv;
