@@ -1272,7 +1272,7 @@ CREATE TABLE dbo."Sala" (
   "Mapa" bytea,
   "Nombre" text,
   "TipoNumeracion" text,
-  "LastModified" timestamp NOT NULL,
+  "LastModified" timestamp,
   PRIMARY KEY ("ID")
 );
 CREATE TABLE dbo."Seccion" (

@@ -27,7 +27,7 @@ namespace ZALLADOR.Model
 		
 		private string _TipoNumeracion;
 		
-		private System.DateTime _LastModified;
+		private System.Nullable<System.DateTime> _LastModified;
 		
 		private EntityRef<Status> _Status;
 		
@@ -173,8 +173,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LastModified", DbType="DateTime NOT NULL")]
-		public System.DateTime LastModified
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LastModified", DbType="DateTime")]
+		public System.Nullable<System.DateTime> LastModified
 		{
 			get
 			{
