@@ -27,7 +27,7 @@ namespace ZALLADOR
             RouteTable.Routes.Add(new ServiceRoute("api", facory, typeof(Servicios.Montaje.SgbApi)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Banner", facory, typeof(Servicios.Montaje.SgbBanner)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Bloqueo", facory, typeof(Servicios.Montaje.SgbBloqueo)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Campo", facory, typeof(Servicios.Montaje.SgbCampos)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Campo", facory, typeof(Servicios.Montaje.SgbCampos)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Carrusel", facory, typeof(Servicios.Montaje.SgbCarrusel)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Categoria", facory, typeof(Servicios.Montaje.SgbCategoria)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Censura", facory, typeof(Servicios.Montaje.SgbCensura)));

@@ -248,6 +248,9 @@ namespace System.ServiceModel.Activation
         {
             HttpResponse response = context.Response;
             response.StatusCode = status;
+            // A 401 fault (the services' failed logins) stays a 401: Mono's default forms
+            // authentication would turn it into a redirect to login.aspx.
+            response.SuppressFormsAuthenticationRedirect = true;
             if (contentType != null)
             {
                 response.ContentType = contentType;

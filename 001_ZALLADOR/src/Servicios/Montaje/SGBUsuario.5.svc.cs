@@ -1,4 +1,3 @@
-using Clases;
 using Microsoft.WindowsAzure.Storage;
 using System;
 using System.ServiceModel;
@@ -8,7 +7,6 @@ using System.Web;
 using System.Collections.Specialized;
 using System.Net;
 using System.Net.Mail;
-using System.Web.Http;
 using RestSharp;
 using System.Web.Security;
 using System.Linq;
@@ -18,7 +16,6 @@ using System.Data.Linq;
 using Newtonsoft.Json;
 using System.Data.SqlClient;
 using Newtonsoft.Json.Linq;
-using Vredeburg;
 using ZALLADOR.Objetos;
 
 namespace ZALLADOR.Servicios.Montaje

@@ -1,5 +1,3 @@
-using APITM.Interfaces;
-using ZALLADOR.IntegracionMapasTM.Mapas;
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
 using iTextSharp.text;
@@ -7,8 +5,6 @@ using Microsoft.WindowsAzure.Storage.Blob;
 using Microsoft.WindowsAzure.Storage.RetryPolicies;
 using Newtonsoft.Json;
 using Org.BouncyCastle.Security;
-using SGB.CDN;
-using SGB.CDN.Enums;
 using System;
 using System.IO;
 using System.Linq;
@@ -17,8 +13,6 @@ using System.Security.Cryptography;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using System.Text;
-using TM.Resources.Resources;
-using TM.Resources.Resources.Compras.Taquilla;
 
 namespace ZALLADOR.Servicios.Montaje
 {

@@ -6,8 +6,6 @@ using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using ZALLADOR.Model;
 using System.Net;
-using SendGrid.Helpers.Mail;
-using SendGrid;
 
 namespace ZALLADOR.Servicios.Montaje
 {

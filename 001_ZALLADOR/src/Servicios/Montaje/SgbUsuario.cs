@@ -6,11 +6,9 @@ using System.Net;
 using System.ServiceModel.Web;
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
-using ZALLADOR.Seguridad;
 using System.Collections.Specialized;
 using System.Security.Principal;
 using System.Security.Cryptography;
-using ZALLADOR.Funciones;
 using Empresa = ZALLADOR.Model.Empresa;
 using Productora = ZALLADOR.Model.Productora;
 

@@ -4,10 +4,7 @@ using System.Security;
 
 using System.ServiceModel.Activation;
 
-using ZALLADOR.Servicios.Seguridad;
 using ZALLADOR.Objetos;
-using ZALLADOR.Interfaces.Montaje;
-using ZALLADOR.ModBaseDatos;
 using DatabaseDataContext = ZALLADOR.Model.DatabaseDataContext;
 
 namespace ZALLADOR.Servicios.Montaje
