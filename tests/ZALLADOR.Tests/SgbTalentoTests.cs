@@ -42,7 +42,7 @@ namespace ZALLADOR.Tests
                 SgbReservacionTests.Sql("SELECT \"Metodo\" || '|' || \"EmailTo\" || '|' || \"AmazonUser\" FROM dbo.\"EmailLogs\""));
         }
 
-        static string QuotedPrintable(string texto)
+        internal static string QuotedPrintable(string texto)
         {
             texto = Regex.Replace(texto, "=\r?\n", "");
             var bytes = new List<byte>();
