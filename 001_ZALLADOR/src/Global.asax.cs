@@ -33,7 +33,7 @@ namespace ZALLADOR
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Censura", facory, typeof(Servicios.Montaje.SgbCensura)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Ciudad", facory, typeof(Servicios.Montaje.SgbCiudad)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Comision", facory, typeof(Servicios.Montaje.SgbComision)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Configuracion", facory, typeof(Servicios.Montaje.SgbConfiguracion)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Configuracion", facory, typeof(Servicios.Montaje.SgbConfiguracion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Consumidor", facory, typeof(Servicios.Montaje.SgbConsumidor)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/ControlAcceso", facory, typeof(Servicios.Montaje.SgbControlAcceso)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Disponibilidad", facory, typeof(Servicios.Montaje.SgbDisponibilidad)));
@@ -42,7 +42,7 @@ namespace ZALLADOR
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Entrada", facory, typeof(Servicios.Montaje.SgbEntrada)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Evento", facory, typeof(Servicios.Montaje.SgbEvento)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Facturacion", facory, typeof(Servicios.Montaje.SgbFacturacion)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/FormatoBoleto", facory, typeof(Servicios.Montaje.SgbFormatoBoleto)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/FormatoBoleto", facory, typeof(Servicios.Montaje.SgbFormatoBoleto)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Funcion", facory, typeof(Servicios.Montaje.SgbFuncion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Genero", facory, typeof(Servicios.Montaje.SgbGenero)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Info", facory, typeof(Servicios.Montaje.SgbInfo)));
@@ -54,7 +54,7 @@ namespace ZALLADOR
             // renaming either one does not change the other.
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/OrganizacionDonar", facory, typeof(Servicios.Montaje.SgbOrganizacionDonacion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Productora", facory, typeof(Servicios.Montaje.SgbProductora)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Promocode", facory, typeof(Servicios.Montaje.SgbPromoCode)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Promocode", facory, typeof(Servicios.Montaje.SgbPromoCode)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Puesto", facory, typeof(Servicios.Montaje.SgbPuesto)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Pais", facory, typeof(Servicios.Montaje.SgbPais)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Recinto", facory, typeof(Servicios.Montaje.SgbRecinto)));
@@ -73,7 +73,7 @@ namespace ZALLADOR
             // Clients use the Spanish "Estatus" path even though the type is SgbStatus.
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Estatus", facory, typeof(Servicios.Montaje.SgbStatus)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Talento", facory, typeof(Servicios.Montaje.SgbTalento)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/TipoEntrada", facory, typeof(Servicios.Montaje.SgbTipoEntrada)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/TipoEntrada", facory, typeof(Servicios.Montaje.SgbTipoEntrada)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/TipoPago", facory, typeof(Servicios.Montaje.SgbTipoPago)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Tour", facory, typeof(Servicios.Montaje.SgbTour)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Transaccion", facory, typeof(Servicios.Montaje.SgbTransaccion)));

@@ -175,7 +175,7 @@ namespace ZALLADOR.Servicios.Montaje
             }
         }
 
-        [WebGet(UriTemplate = "ConfiguracionSGB?PaisID={pid}", ResponseFormat = WebMessageFormat.Json)]
+        [WebGet(UriTemplate = "ConfiguracionSGBWithParameters?PaisID={pid}", ResponseFormat = WebMessageFormat.Json)]
         public ZALLADOR.Objetos.ConfiguracionSGB ConfiguracionSGBWithParameters(String pid)
         {
             var database = new DatabaseDataContext();
