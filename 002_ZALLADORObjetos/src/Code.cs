@@ -4,10 +4,9 @@ using System.Runtime.Serialization;
 namespace ZALLADOR.Objetos
 {
     /// <summary>
-    /// Promo code and the functions it applies to. Data contract, so only members marked DataMember
-    /// are serialized.
+    /// Promo code and the functions it applies to. Not a data contract: its base Base is a plain
+    /// class, which a data contract cannot derive from.
     /// </summary>
-    [DataContract]
     public class Code : Base
     {
         #region PROPIEDADES
@@ -23,7 +22,6 @@ namespace ZALLADOR.Objetos
     /// <summary>
     /// Promo code limits for one function.
     /// </summary>
-    [DataContract]
     public class CodeFuncion : Base
     {
         #region PROPIEDADES

@@ -31,7 +31,7 @@ namespace ZALLADOR.Model
 		
 		public ConfiguracionComercio()
 		{
-			this._ConfiguracionComercioPais = new EntitySet<ConfiguracionComercioPai>();
+			this._ConfiguracionComercioPais = new EntitySet<ConfiguracionComercioPai>(new Action<ConfiguracionComercioPai>(this.attach_ConfiguracionComercioPais), new Action<ConfiguracionComercioPai>(this.detach_ConfiguracionComercioPais));
 			this._Status = default(EntityRef<Status>);
 		}
 		
@@ -212,6 +212,18 @@ namespace ZALLADOR.Model
 			{
 				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
 			}
+		}
+	
+		private void attach_ConfiguracionComercioPais(ConfiguracionComercioPai entity)
+		{
+			this.SendPropertyChanging();
+			entity.ConfiguracionComercio = this;
+		}
+		
+		private void detach_ConfiguracionComercioPais(ConfiguracionComercioPai entity)
+		{
+			this.SendPropertyChanging();
+			entity.ConfiguracionComercio = null;
 		}
 	}
 }

@@ -25,10 +25,13 @@ namespace ZALLADOR.Model
 		
 		private EntityRef<Pais> _Pais;
 		
+		private EntityRef<ConfiguracionComercio> _ConfiguracionComercio;
+		
 		public ConfiguracionComercioPai()
 		{
 			this._Status = default(EntityRef<Status>);
 			this._Pais = default(EntityRef<Pais>);
+			this._ConfiguracionComercio = default(EntityRef<ConfiguracionComercio>);
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
@@ -175,6 +178,40 @@ namespace ZALLADOR.Model
 						this._PaisID = default(int);
 					}
 					this.SendPropertyChanged("Pais");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="ConfiguracionComercio_ConfiguracionComercioPai", Storage="_ConfiguracionComercio", ThisKey="ConfiguracionComercioID", OtherKey="ID", IsForeignKey=true)]
+		public ConfiguracionComercio ConfiguracionComercio
+		{
+			get
+			{
+				return this._ConfiguracionComercio.Entity;
+			}
+			set
+			{
+				ConfiguracionComercio previousValue = this._ConfiguracionComercio.Entity;
+				if (((previousValue != value) 
+							|| (this._ConfiguracionComercio.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					if ((previousValue != null))
+					{
+						this._ConfiguracionComercio.Entity = null;
+						previousValue.ConfiguracionComercioPais.Remove(this);
+					}
+					this._ConfiguracionComercio.Entity = value;
+					if ((value != null))
+					{
+						value.ConfiguracionComercioPais.Add(this);
+						this._ConfiguracionComercioID = value.ID;
+					}
+					else
+					{
+						this._ConfiguracionComercioID = default(int);
+					}
+					this.SendPropertyChanged("ConfiguracionComercio");
 				}
 			}
 		}

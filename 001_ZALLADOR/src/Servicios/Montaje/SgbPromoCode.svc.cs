@@ -255,6 +255,7 @@ namespace ZALLADOR.Servicios.Montaje
                 pushProm.Valor = promo.Valor;
                 pushProm.TimeZoneID = promo.TimeZoneID;
                 pushProm.EsPorcentual = promo.Porcentaje;
+                pushProm.FechaRegistro = fechamodificacion;
 
                 dc.PromoCodes.InsertOnSubmit(pushProm);
                 dc.SubmitChanges();
@@ -441,6 +442,7 @@ namespace ZALLADOR.Servicios.Montaje
                 pushProm.Valor = promo.Valor;
                 pushProm.TimeZoneID = promo.TimeZoneID;
                 pushProm.EsPorcentual = promo.Porcentaje;
+                pushProm.FechaRegistro = fechamodificacion;
                 dc.PromoCodes.InsertOnSubmit(pushProm);
 
                 dc.SubmitChanges();
