@@ -79,7 +79,8 @@ namespace ZALLADOR.Tests
         [Fact]
         public void PromocodeAgregarObtenerActualizarYReemplazar()
         {
-            EsquemaTests.Psql("INSERT INTO dbo.\"TimeZone\" VALUES ('CCS9301', 'America/Caracas', '-04:00', NULL) ON CONFLICT DO NOTHING");
+            EsquemaTests.Psql("SET session_replication_role = replica; INSERT INTO dbo.\"TimeZone\" VALUES ('CCS9301', 'America/Caracas', '-04:00', NULL) ON CONFLICT DO NOTHING;"
+                + "INSERT INTO dbo.\"Usuario\" (\"ID\", \"StatusID\", \"AdministradorReportesIntranet\", \"Login\") VALUES (9301, 1, false, 'promo9301') ON CONFLICT DO NOTHING;");
             string n = Guid.NewGuid().ToString("N").Substring(0, 8);
             Assert.Equal("true", Texto(Post("Promocode/Agregar", "Promocode", "{\"Descripcion\":\"Verano" + n + "\",\"PorFecha\":true,\"FechaInicio\":\"2026-01-01T10:00:00\",\"FechaFin\":\"2026-02-01T10:00:00\","
                 + "\"CantidadMaxima\":50,\"MontoAplicar\":100,\"Valor\":10,\"Porcentaje\":true,\"TimeZoneID\":\"CCS9301\",\"Codigos\":[{\"Codigo\":\"V" + n + "\",\"CodigosFuncion\":[]}]}")));
@@ -94,13 +95,17 @@ namespace ZALLADOR.Tests
             Assert.True((bool)promo["Porcentaje"]);
             Assert.Equal("V" + n, (string)Assert.Single((JArray)promo["Codigos"])["Codigo"]);
 
-            Assert.Equal("true", Texto(Post("Promocode/ActualizarPromocode", "Promocode", "{\"ID\":" + id + ",\"PorFecha\":false,\"FechaInicio\":\"2026-01-01T10:00:00\",\"FechaFin\":\"2026-03-01T10:00:00\","
+            Assert.Equal("true", Texto(Post("Promocode/ActualizarPromocode", "Promocode", "{\"ID\":" + id + ",\"UsuarioID\":9301,\"PorFecha\":false,\"FechaInicio\":\"2026-01-01T10:00:00\",\"FechaFin\":\"2026-03-01T10:00:00\","
                 + "\"FechaInicioTaquilla\":\"2026-01-05T09:00:00\",\"FechaFinTaquilla\":\"2026-01-20T09:00:00\",\"Taquilla\":true,\"Web\":true}")));
             promo = JObject.Parse(Get("Promocode/ObtenerPorID?id=" + id));
             Assert.False((bool)promo["PorFecha"]);
             Assert.Equal(new DateTime(2026, 3, 1, 10, 0, 0), Fecha(promo["FechaFin"]));
             Assert.Equal(new DateTime(2026, 1, 20, 9, 0, 0), Fecha(promo["FechaFinTaquilla"]));
             Assert.True((bool)promo["Taquilla"] && (bool)promo["Web"]);
+            // Each changed field goes to the change history with its old and new value.
+            Assert.Equal(new[] { "FechaFin", "FechaFinTaquilla", "FechaInicioTaquilla", "PorFecha|True|False", "Taquilla", "Web" },
+                EsquemaTests.Psql("SELECT \"Campo\" || CASE WHEN \"Campo\" = 'PorFecha' THEN '|' || \"DatoAnterior\" || '|' || \"DatoNuevo\" ELSE '' END FROM dbo.\"HistorialDeCambios\""
+                    + " WHERE \"Tabla\" = 'Promocode' AND \"TablaRegistrioID\" = " + id + " AND \"UsuarioID\" = 9301 AND \"StatusID\" = 19 ORDER BY 1"));
 
             // Actualizar closes the promotion and opens a new one with its codes.
             Assert.Equal("true", Texto(Post("Promocode/Actualizar", "Promocode", "{\"ID\":" + id + ",\"Descripcion\":\"Otono" + n + "\",\"PorFecha\":true,\"FechaInicio\":\"2026-04-01T10:00:00\",\"FechaFin\":\"2026-05-01T10:00:00\","
@@ -119,6 +124,17 @@ namespace ZALLADOR.Tests
             HttpResponseMessage r = Post("Promocode/Agregar", "otro", "x");
             Assert.Equal(HttpStatusCode.BadRequest, r.StatusCode);
             Assert.Equal(2001, (int)JObject.Parse(r.Content.ReadAsStringAsync().Result)["Code"]);
+        }
+
+        [Fact]
+        public void PromocodePrueba2GuardaCodigosDeTicketDistintos()
+        {
+            int antes = int.Parse(EsquemaTests.Psql("SELECT count(*) FROM dbo.\"CodigoTicket\"")[0]);
+            Assert.Equal("\"3\"", Get("Promocode/prueba2?num=3"));
+            var codigos = EsquemaTests.Psql("SELECT \"Codigo\" FROM dbo.\"CodigoTicket\" ORDER BY \"ID\" DESC LIMIT 3");
+            Assert.Equal(antes + 3, int.Parse(EsquemaTests.Psql("SELECT count(*) FROM dbo.\"CodigoTicket\"")[0]));
+            Assert.Equal(3, codigos.Distinct().Count());
+            Assert.All(codigos, c => Assert.Matches("^[A-Z0-9]{6}$", c));
         }
 
         /// <summary>
@@ -186,6 +202,11 @@ INSERT INTO dbo.""AgrupacionPaisesPorRegion"" (""PaisID"", ""RegionID"") VALUES 
             Assert.Contains(JArray.Parse(Get("Configuracion/ObtenerTimeZones")), t => (string)t["ID"] == "LIS9301");
             Assert.Contains(JArray.Parse(Get("Configuracion/ObtenerPaisesConTimeZone")), p => (int)p["ID"] == 9301);
             Assert.Equal("MAD9301", (string)Assert.Single(JArray.Parse(Get("Configuracion/ObtenerTimeZoneRegion?RegionID=9301")))["ID"]);
+
+            EsquemaTests.Psql(@"INSERT INTO dbo.""CiudadRecinto"" (""Ciudad"", ""PaisID"", ""ContieneImagen"", ""PorDefecto"") VALUES ('Madrid', 9301, false, false), ('Sevilla', 9301, false, false);");
+            var paises = JArray.Parse(Get("Configuracion/ObtenerPaises"));
+            Assert.Single(paises, p => (int)p["ID"] == 9301);
+            Assert.DoesNotContain(paises, p => (int)p["ID"] == 9302);
 
             var inicio = JObject.Parse(Get("Configuracion/Inicio?PaisID=9301"));
             Assert.Equal("EUR", (string)inicio["ISO"]);
