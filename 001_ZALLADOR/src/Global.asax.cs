@@ -31,14 +31,14 @@ namespace ZALLADOR
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Carrusel", facory, typeof(Servicios.Montaje.SgbCarrusel)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Categoria", facory, typeof(Servicios.Montaje.SgbCategoria)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Censura", facory, typeof(Servicios.Montaje.SgbCensura)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Ciudad", facory, typeof(Servicios.Montaje.SgbCiudad)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Ciudad", facory, typeof(Servicios.Montaje.SgbCiudad)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Comision", facory, typeof(Servicios.Montaje.SgbComision)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Configuracion", facory, typeof(Servicios.Montaje.SgbConfiguracion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Consumidor", facory, typeof(Servicios.Montaje.SgbConsumidor)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/ControlAcceso", facory, typeof(Servicios.Montaje.SgbControlAcceso)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Disponibilidad", facory, typeof(Servicios.Montaje.SgbDisponibilidad)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Distribucion", facory, typeof(Servicios.Montaje.SgbDistribucion)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Empresa", facory, typeof(Servicios.Montaje.SgbEmpresa)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Empresa", facory, typeof(Servicios.Montaje.SgbEmpresa)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Entrada", facory, typeof(Servicios.Montaje.SgbEntrada)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Evento", facory, typeof(Servicios.Montaje.SgbEvento)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Facturacion", facory, typeof(Servicios.Montaje.SgbFacturacion)));
@@ -53,7 +53,7 @@ namespace ZALLADOR
             // The route says "OrganizacionDonar" while the type is SgbOrganizacionDonacion;
             // renaming either one does not change the other.
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/OrganizacionDonar", facory, typeof(Servicios.Montaje.SgbOrganizacionDonacion)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Productora", facory, typeof(Servicios.Montaje.SgbProductora)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Productora", facory, typeof(Servicios.Montaje.SgbProductora)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Promocode", facory, typeof(Servicios.Montaje.SgbPromoCode)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Puesto", facory, typeof(Servicios.Montaje.SgbPuesto)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Pais", facory, typeof(Servicios.Montaje.SgbPais)));
@@ -67,7 +67,7 @@ namespace ZALLADOR
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/SincronizadorMapa", facory, typeof(Servicios.Montaje.SgbSincronizadorMapasComplejos)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Sala", facory, typeof(Servicios.Montaje.SgbSala)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Seccion", facory, typeof(Servicios.Montaje.SgbSeccion)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Subdominio", facory, typeof(Servicios.Montaje.SgbSubdominio)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Subdominio", facory, typeof(Servicios.Montaje.SgbSubdominio)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Suscripcion", facory, typeof(Servicios.Montaje.SgbSuscripcion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/TaquillaWeb", facory, typeof(Servicios.Montaje.SgbTaquillaWeb)));
             // Clients use the Spanish "Estatus" path even though the type is SgbStatus.

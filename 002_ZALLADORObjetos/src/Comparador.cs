@@ -331,6 +331,22 @@ namespace ZALLADOR.Objetos
         }
     }
 
+    public class ComparadorEstado : IEqualityComparer<Estado>
+    {
+        public bool Equals(Estado x, Estado y)
+        {
+            if (x.ID == y.ID)
+                return true;
+            else
+                return false;
+        }
+
+        public int GetHashCode(Estado obj)
+        {
+            return obj.ID.GetHashCode();
+        }
+    }
+
     public class ComparadorbusquedaTalento : IEqualityComparer<busquedaTalento>
     {
         public bool Equals(busquedaTalento x, busquedaTalento y)

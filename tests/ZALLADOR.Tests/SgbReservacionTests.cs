@@ -51,7 +51,7 @@ INSERT INTO dbo.""Etapa"" (""ID"", ""InicioFechaVenta"", ""FinFechaVenta"", ""No
 INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""ComisionID"", ""CantidadCuponeras"", ""ComisionWebID"", ""EsCortesia"", ""EsEspecial"", ""Estandard"", ""ExcentoIVA"", ""FechaInicioVenta"", ""FormatoBoletoID"", ""ImprimirPorFiscal"", ""Nombre"", ""Precio"", ""PrecioDolares"", ""VentaCuponera"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""AjustarPrecioAutomatico"")
   VALUES (9101, 1, 9101, 9101, 0, 9102, false, false, true, false, now() - interval '1 day', 1, false, 'General', 100, 0, false, true, true, false),
          (9102, 1, 9102, 9101, 0, 9102, false, false, true, false, now() - interval '1 day', 1, false, 'Palco', 100, 0, false, true, true, false) ON CONFLICT DO NOTHING;
-INSERT INTO dbo.""Canal"" (""ID"", ""StatusID"", ""Ente"", ""Usuario"", ""Password"") VALUES (9101, 1, 'Web', 'web9101', 'clave9101') ON CONFLICT DO NOTHING;");
+INSERT INTO dbo.""Canal"" (""ID"", ""StatusID"", ""Ente"", ""Usuario"", ""Password"") VALUES (9101, 1, 'Web', 'web9101', dbo.""ObtenerClave""('clave9101')) ON CONFLICT DO NOTHING;");
         }
 
         internal const string Canal = "{\"Usuario\":\"web9101\",\"Password\":\"clave9101\"}";

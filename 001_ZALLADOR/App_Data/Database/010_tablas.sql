@@ -81,7 +81,7 @@ CREATE TABLE dbo."Canal" (
   "StatusID" integer NOT NULL,
   "Ente" text,
   "EnteEspañol" text,
-  "Password" text,
+  "Password" bytea,
   "Usuario" text,
   PRIMARY KEY ("ID")
 );

@@ -6,10 +6,11 @@ INSERT INTO dbo."Status" ("ID", "Descripcion") VALUES
 ON CONFLICT ("ID") DO NOTHING;
 SELECT setval(pg_get_serial_sequence('dbo."Status"', 'ID'), (SELECT max("ID") FROM dbo."Status"));
 
--- The active sales channels with this user and password.
+-- The active sales channels with this user and password (stored as ObtenerClave gives it, as
+-- SgbSubdominio.svc.cs stores a new channel's).
 CREATE OR REPLACE FUNCTION dbo."ValidarCanal"("Usuario" text, "Password" text)
 RETURNS TABLE ("ID" integer) LANGUAGE sql STABLE AS $$
-  SELECT c."ID" FROM dbo."Canal" c WHERE c."Usuario" = $1 AND c."Password" = $2 AND c."StatusID" = 1
+  SELECT c."ID" FROM dbo."Canal" c WHERE c."Usuario" = $1 AND c."Password" = dbo."ObtenerClave"($2) AND c."StatusID" = 1
 $$;
 
 -- The availability (stage) of the section in the show whose sale window holds the present UTC time.

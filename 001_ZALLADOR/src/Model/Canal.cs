@@ -21,7 +21,7 @@ namespace ZALLADOR.Model
 		
 		private string _EnteEspañol;
 		
-		private string _Password;
+		private System.Data.Linq.Binary _Password;
 		
 		private string _Usuario;
 		
@@ -114,8 +114,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Password", DbType="VarChar(MAX)")]
-		public string Password
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Password", DbType="VarBinary(MAX)")]
+		public System.Data.Linq.Binary Password
 		{
 			get
 			{

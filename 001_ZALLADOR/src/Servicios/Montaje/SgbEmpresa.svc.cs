@@ -10,7 +10,6 @@ using System.ServiceModel.Web;
 using ZALLADOR.Objetos;
 using System.Net;
 using System.Collections.Specialized;
-using SGB.CDN;
 using System.Data.Linq.SqlClient;
 using CiudadRecinto = ZALLADOR.Objetos.CiudadRecinto;
 using Empresa = ZALLADOR.Objetos.Empresa;
