@@ -119,7 +119,7 @@ namespace ZALLADOR.Servicios.Montaje
                                                 where cg.CiudadRecintoID == c.ID && cg.AgrupaciondeCiudad != c.ID
                                                 select new CiudadRecinto()
                                                 {
-                                                    ID = cg.CiudadRecintoID,
+                                                    ID = cg.AgrupaciondeCiudad,
                                                     ciudad = cr.Ciudad
                                                 }).ToList().FirstOrDefault()
                               });
