@@ -172,6 +172,14 @@ INSERT INTO dbo.""Productora"" (""ID"", ""Nombre"", ""Telefonos"", ""Website"", 
             var leido = Get("Subdominio/ObtenerSubdominio?ID=" + (int)landing["ID"]);
             Assert.Equal("oferta" + n, (string)leido["nombre"]);
             Assert.Equal(canal, (int)leido["CanalID"]);
+            // A channel without a skin gets one when a subdomain is moved to it (blob storage outlives
+            // the database between starts, so the channel's ID is new each run).
+            int sinSkin = new Random().Next(100000, 1000000);
+            SgbReservacionTests.Sql("INSERT INTO dbo.\"Canal\" (\"ID\", \"StatusID\", \"Ente\") VALUES (" + sinSkin + ", 1, 'Sin skin')");
+            PostJson("Subdominio/ActualizarSubdominio", "subdominio", "{\"ID\":" + id + ",\"nombre\":\"andes" + n + "\",\"url\":\"https://andes" + n + ".example/\",\"CanalID\":" + sinSkin + "}");
+            Assert.Equal(sinSkin, (int)JObject.Parse(sitio.Http.GetStringAsync(blobs + "skin-css/skintest-" + sinSkin + ".json").Result)["canalid"]);
+            Assert.Contains(JArray.Parse(sitio.Http.GetStringAsync(blobs + "skin-id/SubdominiosSkin.json").Result),
+                x => (string)x["dominio"] == "andes" + n + ".example" && (int)x["SkinID"] == sinSkin);
             var pagina = Get("Subdominio/ObtenerSubdominioPaginado?cantidad=5&pagina=1&query=" + n.ToUpper());
             Assert.Equal(new[] { (int)landing["ID"], id }, pagina["Subdominios"].Select(x => (int)x["ID"]));
             Assert.Equal(1, (int)pagina["CantidadPaginas"]);
