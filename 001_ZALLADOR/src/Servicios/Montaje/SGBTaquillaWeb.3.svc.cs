@@ -13,15 +13,11 @@ using ZALLADOR.Objetos;
 using ZALLADOR.Model;
 using System.ServiceModel.Web;
 using System.Text;
-using System.Web.Http;
 using System.Web.Hosting;
 using ZALLADOR.IntegracionMapasTM;
 using Newtonsoft.Json;
 namespace ZALLADOR.Servicios.Montaje
 {
-    [ServiceContract]
-    [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
 
     public partial class SgbTaquillaWeb
     {

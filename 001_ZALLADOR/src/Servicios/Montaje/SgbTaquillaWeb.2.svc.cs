@@ -12,9 +12,6 @@ using ZALLADOR.Objetos;
 
 namespace ZALLADOR.Servicios.Montaje
 {
-    [ServiceContract]
-    [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
     public partial class SgbTaquillaWeb
     {
 

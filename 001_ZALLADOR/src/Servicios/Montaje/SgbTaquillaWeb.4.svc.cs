@@ -1,5 +1,4 @@
 using ZALLADOR.Objetos;
-using ZALLADOR.Servicios.Clases;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using ZALLADOR.BI;
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
 using Newtonsoft.Json;
