@@ -1,0 +1,123 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace ZALLADOR.Tests
+{
+    /// <summary>
+    /// The box office, Montaje/TaquillaWeb: a clerk opens the cash box, sells, and reads the summary of the
+    /// sales since the last closing and of a closing (048_taquilla.sql), over rows inserted here: a show in
+    /// Venezuela, a closing with one invoice paid in cash, and an open invoice of two tickets paid in cash,
+    /// in dollar cash and by credit card, beside a returned ticket (Status 8).
+    /// </summary>
+    [Collection("Sitio")]
+    public class TaquillaTests
+    {
+        readonly Sitio sitio;
+        public TaquillaTests(Sitio sitio)
+        {
+            this.sitio = sitio;
+            SgbReservacionTests.Sql(@"SET session_replication_role = replica;
+INSERT INTO dbo.""Pais"" (""ID"", ""Nombre"", ""Moneda"", ""ISO"", ""PorDefecto"", ""MostrarDecimales"") VALUES (9901, 'Venezuela', 'Bolivar', 'VES', false, true) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""TimeZone"" (""ID"", ""Nombre"", ""Tiempo"", ""PaisID"") VALUES ('VE9901', 'America/Caracas', '-04:00', 9901) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Evento"" (""ID"", ""StatusID"", ""Ano"", ""CategoriaID"", ""CensuraID"", ""GeneroID"", ""LastModified"", ""Nombre"", ""PrincipalElrodex"", ""Rating"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""esCancha"", ""esElroDex"", ""esTour"")
+  VALUES (9901, 1, 2026, 1, 1, 1, now(), 'Concierto 9901', false, 0, true, true, false, false, false) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Funcion"" (""ID"", ""StatusID"", ""ProductoraID"", ""ComisionMaxima"", ""TimeZoneID"", ""DistribucionID"", ""EventoID"", ""Fecha"", ""FechaFinVentaDisponibilidad"", ""Gratuito"", ""LastModified"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""PorcentajeImpuestoMunicipal"", ""CantidadMaximaEntradas"", ""Numero"")
+  VALUES (9901, 1, 1, 1, 'VE9901', 1, 9901, '2026-03-01 20:00', '2026-03-01', false, now(), true, true, 0, 10, 1) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""FuncionCiudad"" (""ID"", ""FuncionID"", ""PaisID"", ""CiudadRecintoID"") VALUES (9901, 9901, 9901, 1) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""AjustarPrecioAutomatico"", ""CantidadCuponeras"", ""EsCortesia"", ""EsEspecial"", ""Estandard"", ""ExcentoIVA"", ""FechaInicioVenta"", ""FormatoBoletoID"", ""ImprimirPorFiscal"", ""Nombre"", ""Precio"", ""PrecioDolares"", ""VentaCuponera"", ""VentaPorCanales"", ""VentaPorTaquilla"")
+  VALUES (9901, 1, 1, false, 0, false, false, true, false, '2026-01-01', 1, false, 'General', 100, 10, false, true, true),
+         (9902, 1, 1, false, 0, false, false, true, false, '2026-01-01', 1, false, 'VIP', 300, 30, false, true, true) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""TipoPago"" (""ID"", ""StatusID"", ""Nombre"") VALUES (9901, 1, 'Efectivo'), (9902, 1, 'Crédito') ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Usuario"" (""ID"", ""StatusID"", ""AdministradorReportesIntranet"", ""Login"") VALUES (9901, 1, false, 'taquilla9901'), (9902, 1, false, 'taquilla9902') ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Apertura"" (""ID"", ""Fecha"", ""MontoEfectivo"", ""UsuarioID"", ""PaisID"") VALUES (9901, '2026-02-01 09:00', 50, 9901, 9901) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Cierre"" (""ID"", ""AperturaID"", ""StatusID"", ""UsuarioID"", ""CantidadTickets"", ""Fecha"", ""MontoTotal"") VALUES (9901, 9901, 1, 9901, 1, '2026-02-01 18:00', 100) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Factura"" (""ID"", ""UsuarioID"", ""AplicaUSD"", ""Impresa"", ""MontoIGTFComision"", ""MontoIGTFTickets"", ""MontoIGTFTotalFactura"", ""MontoIVATotal"", ""MontoImpuestoMunicipal"", ""MontoTotal"", ""MontoTotalUSD"")
+  VALUES (9901, 9901, false, true, 0, 0, 0, 0, 0, 100, 0), (9902, 9901, false, true, 0, 0, 0, 0, 0, 400, 0) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""FacturaFuncion"" (""ID"", ""Fecha"", ""Monto"", ""EsCortesia"", ""FuncionID"", ""StatusID"", ""FacturaID"", ""Localizador"")
+  VALUES (9901, '2026-02-01 10:00', 100, false, 9901, 4, 9901, 'LOC9901'), (9902, '2026-02-02 10:00', 400, false, 9901, 4, 9902, NULL) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Ticket"" (""ID"", ""FacturaFuncionID"", ""StatusID"", ""Acceso"", ""CantidadAccesos"", ""Comision"", ""ComisionIVA"", ""Correlativo"", ""FechaVenta"", ""MaximaCantidadAccesos"", ""MontoIVA"", ""MontoImpuestoMunicipal"", ""Precio"", ""TipoEntradaID"", ""CierreID"")
+  VALUES (9901, 9901, 4, false, 0, 0, 0, 1, '2026-02-01 10:00', 1, 0, 0, 100, 9901, 9901),
+         (9902, 9902, 4, false, 0, 0, 0, 2, '2026-02-02 10:00', 1, 0, 0, 100, 9901, NULL),
+         (9903, 9902, 4, false, 0, 0, 0, 3, '2026-02-02 10:00', 1, 0, 0, 300, 9902, NULL),
+         (9904, 9902, 8, false, 0, 0, 0, 4, '2026-02-02 10:00', 1, 0, 0, 300, 9902, NULL) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Pago"" (""ID"", ""Monto"", ""Fecha"", ""EsAnticipo"", ""TipoPagoID"", ""MontoUSD"")
+  VALUES (9901, 100, '2026-02-01 10:00', false, 9901, NULL), (9902, 150, '2026-02-02 10:00', false, 9901, NULL),
+         (9903, 200, '2026-02-02 10:00', false, 9902, NULL), (9904, 50, '2026-02-02 10:00', false, 9901, 5) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""FacturaPago"" (""FacturaID"", ""PagoID"") VALUES (9901, 9901), (9902, 9902), (9902, 9903), (9902, 9904) ON CONFLICT DO NOTHING;");
+        }
+
+        HttpResponseMessage Post(string operacion, params string[] campos)
+        {
+            var form = new FormUrlEncodedContent(Enumerable.Range(0, campos.Length / 2).Select(i => new KeyValuePair<string, string>(campos[2 * i], campos[2 * i + 1])));
+            return sitio.Http.PostAsync(sitio.Url + "/Montaje/TaquillaWeb/" + operacion, form).Result;
+        }
+
+        string Get(string operacion) => sitio.Http.GetStringAsync(sitio.Url + "/Montaje/TaquillaWeb/" + operacion).Result;
+
+        [Fact]
+        public void ResumenDeVentaYCierre()
+        {
+            var r = Post("ResumenDeVenta", "UsuarioID", "9901", "PaisID", "9901");
+            string json = r.Content.ReadAsStringAsync().Result;
+            Assert.True(r.StatusCode == HttpStatusCode.OK, json);
+            // Only the open invoice: not the closed one, nor the returned ticket.
+            var venta = (JObject)Assert.Single(JArray.Parse(json));
+            Assert.Equal(9902, (int)venta["FacturaId"]);
+            Assert.Equal(2, (int)venta["Cantidad"]);
+            Assert.Equal(400m, (decimal)venta["Total"]);
+            Assert.Equal("General, VIP", (string)venta["TipoEntradaNombre"]);
+            Assert.Equal("Concierto 9901", (string)venta["Evento"]);
+            Assert.Equal("9902", (string)venta["Orden"]);   // no locator: the invoice number
+            Assert.Equal(150m, (decimal)venta["Efectivo"]);
+            Assert.Equal(5m, (decimal)venta["EfectivoUsd"]);
+            Assert.Equal(200m, (decimal)venta["Credito"]);
+            Assert.Equal(0m, (decimal)venta["Debito"]);
+
+            r = Post("ResumenDeVentaCierre", "UsuarioID", "9901", "PaisID", "9901", "CierreID", "9901");
+            json = r.Content.ReadAsStringAsync().Result;
+            Assert.True(r.StatusCode == HttpStatusCode.OK, json);
+            var cerrada = (JObject)Assert.Single(JArray.Parse(json));
+            Assert.Equal(9901, (int)cerrada["FacturaId"]);
+            Assert.Equal("LOC9901", (string)cerrada["Orden"]);
+            Assert.Equal(100m, (decimal)cerrada["Efectivo"]);
+
+            var cierre = (JObject)Assert.Single(JArray.Parse(Get("HistorialCierre?usuarioID=9901&pais=9901")));
+            Assert.Equal(9901, (int)cierre["ID"]);
+            Assert.Equal(1, (int)cierre["CantidadTickets"]);
+            Assert.Equal(100m, (decimal)cierre["MontoCaja"]);
+        }
+
+        [Fact]
+        public void AperturaDeCaja()
+        {
+            SgbReservacionTests.Sql(@"DELETE FROM dbo.""Cierre"" WHERE ""UsuarioID"" = 9902; DELETE FROM dbo.""Apertura"" WHERE ""UsuarioID"" = 9902;");
+            Assert.Equal("true", Get("RealizarApertura?usuarioID=9902&pais=9901"));   // never opened
+
+            var r = Post("EjecutarApertura", "apertura", "{\"UsuarioID\":9902,\"MontoEfectivo\":75}", "pais", "9901");
+            var apertura = JObject.Parse(r.Content.ReadAsStringAsync().Result);
+            int id = (int)apertura["ID"];
+            Assert.True(id > 0);
+            Assert.Equal("75|9901", SgbReservacionTests.Sql(@"SELECT ""MontoEfectivo""::integer || '|' || ""PaisID"" FROM dbo.""Apertura"" WHERE ""ID"" = " + id));
+            Assert.Equal(id, (int)JObject.Parse(Get("ConsultarApertura?usuarioID=9902&pais=9901"))["ID"]);
+
+            // Open and not closed: no new opening until a closing of it.
+            Assert.Equal("false", Get("RealizarApertura?usuarioID=9902&pais=9901"));
+            SgbReservacionTests.Sql(@"INSERT INTO dbo.""Cierre"" (""AperturaID"", ""StatusID"", ""UsuarioID"", ""CantidadTickets"", ""Fecha"", ""MontoTotal"") VALUES (" + id + ", 1, 9902, 0, now(), 0);");
+            Assert.Equal("true", Get("RealizarApertura?usuarioID=9902&pais=9901"));
+        }
+
+        [Fact]
+        public void CierreSinIdentificador()
+        {
+            var r = Post("ResumenDeVentaCierre", "UsuarioID", "9901", "PaisID", "9901");
+            Assert.Equal(HttpStatusCode.BadRequest, r.StatusCode);
+            var error = JObject.Parse(r.Content.ReadAsStringAsync().Result);
+            Assert.Equal(2001, (int)error["Code"]);
+            Assert.Contains("(CierreID)", (string)error["Message"]);
+        }
+    }
+}
