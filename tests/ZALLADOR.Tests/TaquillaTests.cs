@@ -8,10 +8,11 @@ using Xunit;
 namespace ZALLADOR.Tests
 {
     /// <summary>
-    /// The box office, Montaje/TaquillaWeb: a clerk opens the cash box, sells, and reads the summary of the
-    /// sales since the last closing and of a closing (048_taquilla.sql), over rows inserted here: a show in
-    /// Venezuela, a closing with one invoice paid in cash, and an open invoice of two tickets paid in cash,
-    /// in dollar cash and by credit card, beside a returned ticket (Status 8).
+    /// The box office, Montaje/TaquillaWeb: a clerk opens the cash box, chooses the event and show to sell,
+    /// reads the summary of the sales since the last closing and of a closing, and the reprints assigned to him
+    /// (048_taquilla.sql), over rows inserted here: a show in Venezuela sold at the box office, a closing with one
+    /// invoice paid in cash, and an open invoice of two tickets paid in cash, in dollar cash and by credit card,
+    /// beside a returned ticket (Status 8); both invoices are to be reprinted.
     /// </summary>
     [Collection("Sitio")]
     public class TaquillaTests
@@ -26,8 +27,8 @@ INSERT INTO dbo.""TimeZone"" (""ID"", ""Nombre"", ""Tiempo"", ""PaisID"") VALUES
 INSERT INTO dbo.""Evento"" (""ID"", ""StatusID"", ""Ano"", ""CategoriaID"", ""CensuraID"", ""GeneroID"", ""LastModified"", ""Nombre"", ""PrincipalElrodex"", ""Rating"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""esCancha"", ""esElroDex"", ""esTour"")
   VALUES (9901, 1, 2026, 1, 1, 1, now(), 'Concierto 9901', false, 0, true, true, false, false, false) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Funcion"" (""ID"", ""StatusID"", ""ProductoraID"", ""ComisionMaxima"", ""TimeZoneID"", ""DistribucionID"", ""EventoID"", ""Fecha"", ""FechaFinVentaDisponibilidad"", ""Gratuito"", ""LastModified"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""PorcentajeImpuestoMunicipal"", ""CantidadMaximaEntradas"", ""Numero"")
-  VALUES (9901, 1, 1, 1, 'VE9901', 1, 9901, '2026-03-01 20:00', '2026-03-01', false, now(), true, true, 0, 10, 1) ON CONFLICT DO NOTHING;
-INSERT INTO dbo.""FuncionCiudad"" (""ID"", ""FuncionID"", ""PaisID"", ""CiudadRecintoID"") VALUES (9901, 9901, 9901, 1) ON CONFLICT DO NOTHING;
+  VALUES (9901, 1, 1, 1, 'VE9901', 9901, 9901, '2030-03-01 20:00', '2030-03-01', false, now(), true, true, 0, 10, 1) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""FuncionCiudad"" (""ID"", ""FuncionID"", ""PaisID"", ""CiudadRecintoID"") VALUES (9901, 9901, 9901, 9901) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""AjustarPrecioAutomatico"", ""CantidadCuponeras"", ""EsCortesia"", ""EsEspecial"", ""Estandard"", ""ExcentoIVA"", ""FechaInicioVenta"", ""FormatoBoletoID"", ""ImprimirPorFiscal"", ""Nombre"", ""Precio"", ""PrecioDolares"", ""VentaCuponera"", ""VentaPorCanales"", ""VentaPorTaquilla"")
   VALUES (9901, 1, 1, false, 0, false, false, true, false, '2026-01-01', 1, false, 'General', 100, 10, false, true, true),
          (9902, 1, 1, false, 0, false, false, true, false, '2026-01-01', 1, false, 'VIP', 300, 30, false, true, true) ON CONFLICT DO NOTHING;
@@ -47,7 +48,16 @@ INSERT INTO dbo.""Ticket"" (""ID"", ""FacturaFuncionID"", ""StatusID"", ""Acceso
 INSERT INTO dbo.""Pago"" (""ID"", ""Monto"", ""Fecha"", ""EsAnticipo"", ""TipoPagoID"", ""MontoUSD"")
   VALUES (9901, 100, '2026-02-01 10:00', false, 9901, NULL), (9902, 150, '2026-02-02 10:00', false, 9901, NULL),
          (9903, 200, '2026-02-02 10:00', false, 9902, NULL), (9904, 50, '2026-02-02 10:00', false, 9901, 5) ON CONFLICT DO NOTHING;
-INSERT INTO dbo.""FacturaPago"" (""FacturaID"", ""PagoID"") VALUES (9901, 9901), (9902, 9902), (9902, 9903), (9902, 9904) ON CONFLICT DO NOTHING;");
+INSERT INTO dbo.""FacturaPago"" (""FacturaID"", ""PagoID"") VALUES (9901, 9901), (9902, 9902), (9902, 9903), (9902, 9904) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Recinto"" (""ID"", ""Nombre"", ""NumeroSalas"", ""StatusID"") VALUES (9901, 'Teatro 9901', 1, 1) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Sala"" (""ID"", ""StatusID"", ""RecintoID"", ""Capacidad"") VALUES (9901, 1, 9901, 10) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Distribucion"" (""ID"", ""StatusID"", ""ConMapaHTML"", ""IsListBestSeat"", ""IsMap"", ""LastModified"", ""SalaID"", ""MapaWebID"") VALUES (9901, 1, false, false, false, now(), 9901, 77) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""CiudadRecinto"" (""ID"", ""Ciudad"", ""PaisID"", ""ContieneImagen"", ""PorDefecto"") VALUES (9901, 'Caracas', 9901, false, false) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Zona"" (""ID"", ""StatusID"", ""DistribucionID"", ""Nombre"", ""Orden"", ""Peso"") VALUES (9901, 1, 9901, 'Platea', 1, 1) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Seccion"" (""ID"", ""StatusID"", ""Capacidad"", ""LastModified"", ""Nombre"", ""Peso"", ""ZonaID"", ""MostrarInvertido"") VALUES (9901, 1, 10, now(), 'Centro', 1, 9901, false) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Puesto"" (""ID"", ""Fila"", ""Numero"", ""Peso"", ""Color"", ""SeccionID"", ""StatusID"", ""Ponderacion"", ""Numeracion"") VALUES (9901, 'A', '7', 1, 'FF0000', 9901, 1, 1, 1) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Reimpresion"" (""ID"", ""FacturaID"", ""AsignadoUsuarioID"", ""Fecha"", ""UsuarioID"") VALUES (9901, 9901, 9901, '2026-02-03', 9902), (9902, 9902, 9901, '2026-02-04', 9902) ON CONFLICT DO NOTHING;
+UPDATE dbo.""Ticket"" SET ""PuestoID"" = 9901 WHERE ""ID"" = 9901;");
         }
 
         HttpResponseMessage Post(string operacion, params string[] campos)
@@ -108,6 +118,36 @@ INSERT INTO dbo.""FacturaPago"" (""FacturaID"", ""PagoID"") VALUES (9901, 9901),
             Assert.Equal("false", Get("RealizarApertura?usuarioID=9902&pais=9901"));
             SgbReservacionTests.Sql(@"INSERT INTO dbo.""Cierre"" (""AperturaID"", ""StatusID"", ""UsuarioID"", ""CantidadTickets"", ""Fecha"", ""MontoTotal"") VALUES (" + id + ", 1, 9902, 0, now(), 0);");
             Assert.Equal("true", Get("RealizarApertura?usuarioID=9902&pais=9901"));
+        }
+
+        [Fact]
+        public void EventosYFuncionesDeTaquilla()
+        {
+            var evento = (JObject)Assert.Single(JArray.Parse(Get("EventosTaquillaPorPais?usuarioID=9901&pais=9901")), e => (int)e["ID"] == 9901);
+            Assert.Equal("Concierto 9901", (string)evento["Nombre"]);
+            Assert.DoesNotContain(JArray.Parse(Get("EventosTaquillaPorPais?usuarioID=9901&pais=9701")), e => (int)e["ID"] == 9901);   // not held there
+
+            var funcion = (JObject)Assert.Single(JArray.Parse(Get("FuncionesNueva?eventoID=9901&usuarioID=9901&PaisID=9901")));
+            Assert.Equal(9901, (int)funcion["ID"]);
+            Assert.Equal("Caracas", (string)funcion["CiudadNombre"]);
+            Assert.Equal("Teatro 9901", (string)funcion["RecintoNombre"]);
+            Assert.Equal(77, (int)funcion["distribucion"]["MapaWebID"]);
+            Assert.Equal("VES", (string)funcion["configuration"]["ISO"]);
+            Assert.False((bool)funcion["Agotado"]);
+        }
+
+        [Fact]
+        public void ReimpresionesAsignadas()
+        {
+            var reimpresiones = JArray.Parse(Get("ReimpresionPorUsuarioID?usuarioID=9901&pais=9901"));
+            Assert.Equal(new[] { 9901, 9902 }, reimpresiones.Select(r => (int)r["FacturaID"]));
+            var primera = reimpresiones[0];
+            Assert.Equal(9901, (int)primera["PagoID"]);
+            var boleto = (JObject)Assert.Single(primera["Tickets"]);
+            Assert.Equal("A|7|Platea|Centro", (string)boleto["PuestoFila"] + "|" + (string)boleto["PuestoNumero"] + "|"
+                + (string)boleto["DatosAuxiliares"]["ZonaNombre"] + "|" + (string)boleto["DatosAuxiliares"]["SeccionNombre"]);
+            Assert.Equal(2, (int)reimpresiones[1]["CantidadEntradas"]);   // the returned ticket is not reprinted
+            Assert.Empty(JArray.Parse(Get("ReimpresionPorUsuarioID?usuarioID=9902")));
         }
 
         [Fact]

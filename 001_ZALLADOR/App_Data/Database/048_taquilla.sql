@@ -74,3 +74,122 @@ RETURNS TABLE ("C2P" numeric, "Cantidad" integer, "Credito" numeric, "CreditoUsd
 LANGUAGE sql STABLE AS $$
   SELECT * FROM dbo."TaquillaVentas"($1, $2, $3)
 $$;
+
+-- The reprints a clerk has to make: the reprint requests assigned to usuarioID (Reimpresion.AsignadoUsuarioID)
+-- not yet printed (FechaImpresion null), as SgbTaquillaWeb.PuedeCerrarCaja counts them, with the invoice's
+-- client, the request's date and the invoice's first payment (FacturaPago) and its transaction (0: none);
+-- with pais (not null), only those of invoices for shows in that country. The schema records no redemption
+-- (CanjeFecha null). cierreID: the closing of the invoice's tickets.
+CREATE FUNCTION dbo."TaquillaReimpresiones"(usuario integer, pais integer)
+RETURNS TABLE ("FacturaID" integer, "NombreCliente" text, "EmailCLiente" text, "CanjeFecha" timestamp,
+  "Fecha" timestamp, "TransaccionID" integer, "PagoID" integer, "cierreID" integer)
+LANGUAGE sql STABLE AS $$
+  SELECT r."FacturaID", coalesce(fa."NombreCliente", ''), coalesce(fa."EmailCliente", ''), NULL::timestamp, r."Fecha",
+         coalesce(pg."TransaccionID", 0), coalesce(pg."ID", 0),
+         (SELECT max(t."CierreID") FROM dbo."Ticket" t JOIN dbo."FacturaFuncion" ff ON ff."ID" = t."FacturaFuncionID"
+           WHERE ff."FacturaID" = r."FacturaID")
+  FROM dbo."Reimpresion" r
+    JOIN dbo."Factura" fa ON fa."ID" = r."FacturaID"
+    LEFT JOIN LATERAL (SELECT p."ID", p."TransaccionID" FROM dbo."FacturaPago" fp JOIN dbo."Pago" p ON p."ID" = fp."PagoID"
+                        WHERE fp."FacturaID" = r."FacturaID" ORDER BY p."ID" LIMIT 1) pg ON true
+  WHERE r."AsignadoUsuarioID" = $1 AND r."FechaImpresion" IS NULL
+    AND ($2 IS NULL OR EXISTS (SELECT 1 FROM dbo."FacturaFuncion" ff JOIN dbo."FuncionCiudad" fc ON fc."FuncionID" = ff."FuncionID"
+                               WHERE ff."FacturaID" = r."FacturaID" AND fc."PaisID" = $2))
+  ORDER BY r."Fecha", r."ID"
+$$;
+
+-- ConsultaFacturasReimpresion(usuarioID), ConsultaFacturasReimpresionPorPais(usuarioID, paisID): those reprints
+-- (SgbTaquillaWeb.ReimpresionPorUsuarioID).
+CREATE FUNCTION dbo."ConsultaFacturasReimpresion"("usuarioID" integer)
+RETURNS TABLE ("FacturaID" integer, "NombreCliente" text, "EmailCLiente" text, "CanjeFecha" timestamp,
+  "Fecha" timestamp, "TransaccionID" integer, "PagoID" integer)
+LANGUAGE sql STABLE AS $$
+  SELECT "FacturaID", "NombreCliente", "EmailCLiente", "CanjeFecha", "Fecha", "TransaccionID", "PagoID"
+  FROM dbo."TaquillaReimpresiones"($1, NULL)
+$$;
+
+CREATE FUNCTION dbo."ConsultaFacturasReimpresionPorPais"("usuarioID" integer, "paisID" integer)
+RETURNS TABLE ("FacturaID" integer, "NombreCliente" text, "EmailCLiente" text, "CanjeFecha" timestamp,
+  "Fecha" timestamp, "TransaccionID" integer, "PagoID" integer, "cierreID" integer)
+LANGUAGE sql STABLE AS $$
+  SELECT * FROM dbo."TaquillaReimpresiones"($1, $2)
+$$;
+
+-- ConsultaTicketReimpresionPorFacturas(facturas): the sold tickets (Status 4) of the invoices in facturas
+-- ('1,2,3') with their seat (row, number), section and zone.
+CREATE FUNCTION dbo."ConsultaTicketReimpresionPorFacturas"("facturas" varchar)
+RETURNS TABLE ("TicketID" integer, "FacturaID" integer, "Fila" text, "Numero" text, "Zona" text, "Seccion" text)
+LANGUAGE sql STABLE AS $$
+  SELECT t."ID", ff."FacturaID", pu."Fila"::text, pu."Numero"::text, z."Nombre", s."Nombre"
+  FROM dbo."Ticket" t
+    JOIN dbo."FacturaFuncion" ff ON ff."ID" = t."FacturaFuncionID"
+    LEFT JOIN dbo."Puesto" pu ON pu."ID" = t."PuestoID"
+    LEFT JOIN dbo."Seccion" s ON s."ID" = pu."SeccionID"
+    LEFT JOIN dbo."Zona" z ON z."ID" = s."ZonaID"
+  WHERE t."StatusID" = 4 AND ff."FacturaID" = ANY (string_to_array(replace($1, ' ', ''), ',')::integer[])
+  ORDER BY ff."FacturaID", t."ID"
+$$;
+
+-- EventosTaquillaPorPais(usuarioID, paisID): the events a clerk sells at the box office in that country: the
+-- active (Status 1) shows of events sold at the box office (Evento and Funcion VentaPorTaquilla) held in that
+-- country (FuncionCiudad) from today on, of the clerk's producer or company where the user has one; one row
+-- per show (its date in fecha) that SgbTaquillaWeb.EventosTaquillaPorPais orders by date and reduces to events.
+CREATE FUNCTION dbo."EventosTaquillaPorPais"("usuarioID" integer, "paisID" integer)
+RETURNS TABLE ("fecha" timestamp, "ID" integer, "Nombre" text)
+LANGUAGE sql STABLE AS $$
+  SELECT f."Fecha", e."ID", e."Nombre"
+  FROM dbo."Funcion" f
+    JOIN dbo."Evento" e ON e."ID" = f."EventoID"
+    JOIN dbo."Usuario" u ON u."ID" = $1
+  WHERE f."StatusID" = 1 AND e."StatusID" = 1 AND f."VentaPorTaquilla" AND e."VentaPorTaquilla"
+    AND f."Fecha" >= current_date
+    AND (u."ProductoraID" IS NULL OR f."ProductoraID" = u."ProductoraID")
+    AND (u."EmpresaID" IS NULL OR f."EmpresaID" = u."EmpresaID")
+    AND EXISTS (SELECT 1 FROM dbo."FuncionCiudad" fc WHERE fc."FuncionID" = f."ID" AND fc."PaisID" = $2)
+  ORDER BY f."Fecha", f."ID"
+$$;
+
+-- EventosTaquillaChile(usuarioID): those of Chile (SgbTaquillaWeb.EventosChile).
+CREATE FUNCTION dbo."EventosTaquillaChile"("usuarioID" integer)
+RETURNS TABLE ("fecha" timestamp, "ID" integer, "Nombre" text)
+LANGUAGE sql STABLE AS $$
+  SELECT v.* FROM dbo."Pais" p, dbo."EventosTaquillaPorPais"($1, p."ID") v WHERE p."Nombre" = 'Chile'
+$$;
+
+-- SP_ObtenerFuncionesDeTaquillaWeb(usuarioID, eventoID, paisID): the event's shows that the clerk sells at the
+-- box office in that country, as EventosTaquillaPorPais chooses them, with their seat maps (Distribucion), city
+-- (CiudadRecinto), venue (through the hall, Sala), time zone name (Nombre, TimeZone.Nombre) and Agotado 1 when
+-- their availabilities have no seat left (SgbTaquillaWeb.FuncionesNueva). The schema keeps no printed messages,
+-- internal message, venue's optional name, parent show or IGTF flag of a show: those columns are null.
+CREATE FUNCTION dbo."SP_ObtenerFuncionesDeTaquillaWeb"("usuarioID" integer, "eventoID" integer, "paisID" integer)
+RETURNS TABLE ("ID" integer, "Fecha" timestamp, "Numero" integer, "CantidadMaximaEntradas" integer,
+  "CantidadMaximaEntradasTaquilla" integer, "DistribucionID" integer, "MapaWebID" integer, "EmpresaID" integer,
+  "FuncionAbonada" boolean, "mensajeSuperiorEspanol" varchar, "mensajeInferiorEspanol" varchar,
+  "mensajeSuperiorIngles" varchar, "mensajeInferiorIngles" varchar, "MensajeInterno" varchar,
+  "NombreOpcionalRecinto" text, "PaisID" integer, "Ciudad" varchar, "Nombre" varchar, "Agotado" integer,
+  "RecintoNombre" varchar, "MerchantID" integer, "RecintoID" integer, "MapaSVGID" integer, "NombreOpcional" text,
+  "Extra" text, "PorcentajeImpuestoMunicipal" numeric, "FuncionPadreId" integer, "AplicaIGTF" boolean)
+LANGUAGE sql STABLE AS $$
+  SELECT f."ID", f."Fecha", f."Numero", f."CantidadMaximaEntradas", f."CantidadMaximaEntradasTaquilla", f."DistribucionID",
+         d."MapaWebID", coalesce(f."EmpresaID", 0), coalesce(f."FuncionAbonada", false), NULL::varchar, NULL::varchar,
+         NULL::varchar, NULL::varchar, NULL::varchar, NULL::text, fc."PaisID", cr."Ciudad", tz."Nombre",
+         CASE WHEN EXISTS (SELECT 1 FROM dbo."Disponibilidad" di WHERE di."FuncionID" = f."ID")
+               AND NOT EXISTS (SELECT 1 FROM dbo."Disponibilidad" di WHERE di."FuncionID" = f."ID" AND di."CantidadDisponible" > 0)
+              THEN 1 ELSE 0 END,
+         r."Nombre", f."MerchantID", r."ID", d."MapaSVGID", f."NombreOpcional", f."Extra", f."PorcentajeImpuestoMunicipal",
+         NULL::integer, NULL::boolean
+  FROM dbo."Funcion" f
+    JOIN dbo."Evento" e ON e."ID" = f."EventoID"
+    JOIN dbo."Usuario" u ON u."ID" = $1
+    JOIN LATERAL (SELECT * FROM dbo."FuncionCiudad" x WHERE x."FuncionID" = f."ID" AND x."PaisID" = $3 ORDER BY x."ID" LIMIT 1) fc ON true
+    JOIN dbo."CiudadRecinto" cr ON cr."ID" = fc."CiudadRecintoID"
+    JOIN dbo."Distribucion" d ON d."ID" = f."DistribucionID"
+    JOIN dbo."Sala" s ON s."ID" = d."SalaID"
+    JOIN dbo."Recinto" r ON r."ID" = s."RecintoID"
+    LEFT JOIN dbo."TimeZone" tz ON tz."ID" = f."TimeZoneID"
+  WHERE f."EventoID" = $2 AND f."StatusID" = 1 AND e."StatusID" = 1 AND f."VentaPorTaquilla" AND e."VentaPorTaquilla"
+    AND f."Fecha" >= current_date
+    AND (u."ProductoraID" IS NULL OR f."ProductoraID" = u."ProductoraID")
+    AND (u."EmpresaID" IS NULL OR f."EmpresaID" = u."EmpresaID")
+  ORDER BY f."Fecha", f."ID"
+$$;
