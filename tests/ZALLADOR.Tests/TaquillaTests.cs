@@ -8,11 +8,11 @@ using Xunit;
 namespace ZALLADOR.Tests
 {
     /// <summary>
-    /// The box office, Montaje/TaquillaWeb: a clerk opens the cash box, chooses the event and show to sell,
-    /// reads the summary of the sales since the last closing and of a closing, and the reprints assigned to him
+    /// The box office, Montaje/TaquillaWeb: a clerk opens the cash box, chooses the event, show and payment type,
+    /// reads the summary of the sales since the last closing and of a closing, and asks for reprints
     /// (048_taquilla.sql), over rows inserted here: a show in Venezuela sold at the box office, a closing with one
     /// invoice paid in cash, and an open invoice of two tickets paid in cash, in dollar cash and by credit card,
-    /// beside a returned ticket (Status 8); both invoices are to be reprinted.
+    /// beside a returned ticket (Status 8).
     /// </summary>
     [Collection("Sitio")]
     public class TaquillaTests
@@ -33,6 +33,7 @@ INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""AjustarPre
   VALUES (9901, 1, 1, false, 0, false, false, true, false, '2026-01-01', 1, false, 'General', 100, 10, false, true, true),
          (9902, 1, 1, false, 0, false, false, true, false, '2026-01-01', 1, false, 'VIP', 300, 30, false, true, true) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""TipoPago"" (""ID"", ""StatusID"", ""Nombre"") VALUES (9901, 1, 'Efectivo'), (9902, 1, 'Crédito') ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""TipoPagoPais"" (""TipoPagoID"", ""PaisID"") VALUES (9901, 9901), (9902, 9901) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Usuario"" (""ID"", ""StatusID"", ""AdministradorReportesIntranet"", ""Login"") VALUES (9901, 1, false, 'taquilla9901'), (9902, 1, false, 'taquilla9902') ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Apertura"" (""ID"", ""Fecha"", ""MontoEfectivo"", ""UsuarioID"", ""PaisID"") VALUES (9901, '2026-02-01 09:00', 50, 9901, 9901) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Cierre"" (""ID"", ""AperturaID"", ""StatusID"", ""UsuarioID"", ""CantidadTickets"", ""Fecha"", ""MontoTotal"") VALUES (9901, 9901, 1, 9901, 1, '2026-02-01 18:00', 100) ON CONFLICT DO NOTHING;
@@ -56,7 +57,6 @@ INSERT INTO dbo.""CiudadRecinto"" (""ID"", ""Ciudad"", ""PaisID"", ""ContieneIma
 INSERT INTO dbo.""Zona"" (""ID"", ""StatusID"", ""DistribucionID"", ""Nombre"", ""Orden"", ""Peso"") VALUES (9901, 1, 9901, 'Platea', 1, 1) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Seccion"" (""ID"", ""StatusID"", ""Capacidad"", ""LastModified"", ""Nombre"", ""Peso"", ""ZonaID"", ""MostrarInvertido"") VALUES (9901, 1, 10, now(), 'Centro', 1, 9901, false) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Puesto"" (""ID"", ""Fila"", ""Numero"", ""Peso"", ""Color"", ""SeccionID"", ""StatusID"", ""Ponderacion"", ""Numeracion"") VALUES (9901, 'A', '7', 1, 'FF0000', 9901, 1, 1, 1) ON CONFLICT DO NOTHING;
-INSERT INTO dbo.""Reimpresion"" (""ID"", ""FacturaID"", ""AsignadoUsuarioID"", ""Fecha"", ""UsuarioID"") VALUES (9901, 9901, 9901, '2026-02-03', 9902), (9902, 9902, 9901, '2026-02-04', 9902) ON CONFLICT DO NOTHING;
 UPDATE dbo.""Ticket"" SET ""PuestoID"" = 9901 WHERE ""ID"" = 9901;");
         }
 
@@ -134,20 +134,34 @@ UPDATE dbo.""Ticket"" SET ""PuestoID"" = 9901 WHERE ""ID"" = 9901;");
             Assert.Equal(77, (int)funcion["distribucion"]["MapaWebID"]);
             Assert.Equal("VES", (string)funcion["configuration"]["ISO"]);
             Assert.False((bool)funcion["Agotado"]);
+
+            // The payment types of the show's country, for the sale.
+            Assert.Equal(new[] { "Crédito", "Efectivo" }, JArray.Parse(Get("ObtenerTiposPagosPorFuncion?FuncionID=9901")).Select(t => (string)t["Nombre"]).OrderBy(n => n));
         }
 
         [Fact]
-        public void ReimpresionesAsignadas()
+        public void SolicitudYReimpresion()
         {
-            var reimpresiones = JArray.Parse(Get("ReimpresionPorUsuarioID?usuarioID=9901&pais=9901"));
-            Assert.Equal(new[] { 9901, 9902 }, reimpresiones.Select(r => (int)r["FacturaID"]));
-            var primera = reimpresiones[0];
-            Assert.Equal(9901, (int)primera["PagoID"]);
-            var boleto = (JObject)Assert.Single(primera["Tickets"]);
-            Assert.Equal("A|7|Platea|Centro", (string)boleto["PuestoFila"] + "|" + (string)boleto["PuestoNumero"] + "|"
+            SgbReservacionTests.Sql(@"DELETE FROM dbo.""TicketReimpreso"" WHERE ""TicketID"" IN (9901, 9902); DELETE FROM dbo.""Reimpresion"" WHERE ""FacturaID"" IN (9901, 9902);
+DELETE FROM dbo.""TicketSolicitudReimpreso"" WHERE ""TicketID"" IN (9901, 9902); DELETE FROM dbo.""ReimpresionSolicitud"" WHERE ""FacturaID"" IN (9901, 9902);");
+            // The clerk asks to reprint a ticket of each sale; the first request is authorized, the second refused.
+            foreach (var venta in new[] { "9901", "9902" })
+                Assert.Equal("true", Post("SolicitarReimpresionTickets", "reimpresion",
+                    "{\"FacturaID\":" + venta + ",\"UsuarioID\":9901,\"Observacion\":\"Atasco\",\"Fecha\":\"2026-02-03T10:00:00\",\"Tickets\":[{\"ID\":" + venta + "}]}").Content.ReadAsStringAsync().Result);
+            string[] solicitudes = SgbReservacionTests.Sql(@"SELECT ""ID"" FROM dbo.""ReimpresionSolicitud"" WHERE ""FacturaID"" IN (9901, 9902) ORDER BY ""FacturaID""").Split('\n');
+            Assert.Equal("true", Post("CambiarEstatusSolicitudReimpresion", "reimpresion",
+                "{\"ID\":" + solicitudes[0] + ",\"AutorizadoUsuarioID\":9902,\"StatusID\":16,\"Tickets\":[{\"ID\":9901}]}").Content.ReadAsStringAsync().Result);
+            Assert.Equal("true", Post("CambiarEstatusSolicitudReimpresion", "reimpresion",
+                "{\"ID\":" + solicitudes[1] + ",\"AutorizadoUsuarioID\":9902,\"StatusID\":20,\"Tickets\":[{\"ID\":9902}]}").Content.ReadAsStringAsync().Result);
+
+            var reimpresion = (JObject)Assert.Single(JArray.Parse(Get("ReimpresionPorUsuarioID?usuarioID=9901&pais=9901")));
+            Assert.Equal(9901, (int)reimpresion["FacturaID"]);
+            Assert.Equal(9901, (int)reimpresion["PagoID"]);
+            var boleto = (JObject)Assert.Single(reimpresion["Tickets"]);
+            Assert.Equal("9901|A|7|Platea|Centro", (string)boleto["TicketID"] + "|" + (string)boleto["PuestoFila"] + "|" + (string)boleto["PuestoNumero"] + "|"
                 + (string)boleto["DatosAuxiliares"]["ZonaNombre"] + "|" + (string)boleto["DatosAuxiliares"]["SeccionNombre"]);
-            Assert.Equal(2, (int)reimpresiones[1]["CantidadEntradas"]);   // the returned ticket is not reprinted
-            Assert.Empty(JArray.Parse(Get("ReimpresionPorUsuarioID?usuarioID=9902")));
+            Assert.Single(JArray.Parse(Get("ReimpresionPorUsuarioID?usuarioID=9901")));
+            Assert.Empty(JArray.Parse(Get("ReimpresionPorUsuarioID?usuarioID=9902")));   // assigned to the clerk who asked
         }
 
         [Fact]

@@ -3,6 +3,11 @@
 -- the convention at the head of 020_funciones.sql.
 SET check_function_bodies = off;
 
+-- The status of an authorized reprint request (SgbTaquillaWeb.CambiarEstatusSolicitudReimpresion).
+INSERT INTO dbo."Status" ("ID", "Descripcion") VALUES (16, 'Reimpresion')
+ON CONFLICT ("ID") DO NOTHING;
+SELECT setval(pg_get_serial_sequence('dbo."Status"', 'ID'), (SELECT max("ID") FROM dbo."Status"));
+
 -- The box-office sales of a clerk: the sold tickets (Status 4) of the invoices the user usuarioID made
 -- (Factura.UsuarioID), of shows held in country paisID (FuncionCiudad; 0 or null: any), not yet closed
 -- (Ticket.CierreID null) when cierreID is null, else those of that closing. One row per invoice and show:
@@ -75,26 +80,26 @@ LANGUAGE sql STABLE AS $$
   SELECT * FROM dbo."TaquillaVentas"($1, $2, $3)
 $$;
 
--- The reprints a clerk has to make: the reprint requests assigned to usuarioID (Reimpresion.AsignadoUsuarioID)
--- not yet printed (FechaImpresion null), as SgbTaquillaWeb.PuedeCerrarCaja counts them, with the invoice's
--- client, the request's date and the invoice's first payment (FacturaPago) and its transaction (0: none);
--- with pais (not null), only those of invoices for shows in that country. The schema records no redemption
--- (CanjeFecha null). cierreID: the closing of the invoice's tickets.
+-- The reprints a clerk has to make: the reprints assigned to usuarioID (Reimpresion.AsignadoUsuarioID: the clerk
+-- who asked for it, when SgbTaquillaWeb.CambiarEstatusSolicitudReimpresion authorizes the request) not yet printed
+-- (FechaImpresion null), as SgbTaquillaWeb.PuedeCerrarCaja counts them. Reimpresion.FacturaID is the sale of a
+-- show (FacturaFuncion, as the model's association says): with its invoice's client, the request's date and the
+-- invoice's first payment (FacturaPago) and its transaction (0: none); with pais (not null), only those of shows
+-- in that country. The schema records no redemption (CanjeFecha null). cierreID: the closing of its tickets.
 CREATE FUNCTION dbo."TaquillaReimpresiones"(usuario integer, pais integer)
 RETURNS TABLE ("FacturaID" integer, "NombreCliente" text, "EmailCLiente" text, "CanjeFecha" timestamp,
   "Fecha" timestamp, "TransaccionID" integer, "PagoID" integer, "cierreID" integer)
 LANGUAGE sql STABLE AS $$
   SELECT r."FacturaID", coalesce(fa."NombreCliente", ''), coalesce(fa."EmailCliente", ''), NULL::timestamp, r."Fecha",
          coalesce(pg."TransaccionID", 0), coalesce(pg."ID", 0),
-         (SELECT max(t."CierreID") FROM dbo."Ticket" t JOIN dbo."FacturaFuncion" ff ON ff."ID" = t."FacturaFuncionID"
-           WHERE ff."FacturaID" = r."FacturaID")
+         (SELECT max(t."CierreID") FROM dbo."Ticket" t WHERE t."FacturaFuncionID" = ff."ID")
   FROM dbo."Reimpresion" r
-    JOIN dbo."Factura" fa ON fa."ID" = r."FacturaID"
+    JOIN dbo."FacturaFuncion" ff ON ff."ID" = r."FacturaID"
+    JOIN dbo."Factura" fa ON fa."ID" = ff."FacturaID"
     LEFT JOIN LATERAL (SELECT p."ID", p."TransaccionID" FROM dbo."FacturaPago" fp JOIN dbo."Pago" p ON p."ID" = fp."PagoID"
-                        WHERE fp."FacturaID" = r."FacturaID" ORDER BY p."ID" LIMIT 1) pg ON true
+                        WHERE fp."FacturaID" = fa."ID" ORDER BY p."ID" LIMIT 1) pg ON true
   WHERE r."AsignadoUsuarioID" = $1 AND r."FechaImpresion" IS NULL
-    AND ($2 IS NULL OR EXISTS (SELECT 1 FROM dbo."FacturaFuncion" ff JOIN dbo."FuncionCiudad" fc ON fc."FuncionID" = ff."FuncionID"
-                               WHERE ff."FacturaID" = r."FacturaID" AND fc."PaisID" = $2))
+    AND ($2 IS NULL OR EXISTS (SELECT 1 FROM dbo."FuncionCiudad" fc WHERE fc."FuncionID" = ff."FuncionID" AND fc."PaisID" = $2))
   ORDER BY r."Fecha", r."ID"
 $$;
 
@@ -115,19 +120,20 @@ LANGUAGE sql STABLE AS $$
   SELECT * FROM dbo."TaquillaReimpresiones"($1, $2)
 $$;
 
--- ConsultaTicketReimpresionPorFacturas(facturas): the sold tickets (Status 4) of the invoices in facturas
--- ('1,2,3') with their seat (row, number), section and zone.
+-- ConsultaTicketReimpresionPorFacturas(facturas): the tickets to reprint (TicketReimpreso) of the reprints not yet
+-- printed of those sales ('1,2,3', Reimpresion.FacturaID), with their seat (row, number), section and zone.
 CREATE FUNCTION dbo."ConsultaTicketReimpresionPorFacturas"("facturas" varchar)
 RETURNS TABLE ("TicketID" integer, "FacturaID" integer, "Fila" text, "Numero" text, "Zona" text, "Seccion" text)
 LANGUAGE sql STABLE AS $$
-  SELECT t."ID", ff."FacturaID", pu."Fila"::text, pu."Numero"::text, z."Nombre", s."Nombre"
-  FROM dbo."Ticket" t
-    JOIN dbo."FacturaFuncion" ff ON ff."ID" = t."FacturaFuncionID"
+  SELECT DISTINCT t."ID", r."FacturaID", pu."Fila"::text, pu."Numero"::text, z."Nombre", s."Nombre"
+  FROM dbo."Reimpresion" r
+    JOIN dbo."TicketReimpreso" tr ON tr."ReimpresionID" = r."ID"
+    JOIN dbo."Ticket" t ON t."ID" = tr."TicketID"
     LEFT JOIN dbo."Puesto" pu ON pu."ID" = t."PuestoID"
     LEFT JOIN dbo."Seccion" s ON s."ID" = pu."SeccionID"
     LEFT JOIN dbo."Zona" z ON z."ID" = s."ZonaID"
-  WHERE t."StatusID" = 4 AND ff."FacturaID" = ANY (string_to_array(replace($1, ' ', ''), ',')::integer[])
-  ORDER BY ff."FacturaID", t."ID"
+  WHERE r."FechaImpresion" IS NULL AND r."FacturaID" = ANY (string_to_array(replace($1, ' ', ''), ',')::integer[])
+  ORDER BY r."FacturaID", t."ID"
 $$;
 
 -- EventosTaquillaPorPais(usuarioID, paisID): the events a clerk sells at the box office in that country: the
