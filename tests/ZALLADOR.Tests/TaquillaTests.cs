@@ -1,14 +1,17 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using Microsoft.WindowsAzure.Storage;
+using Microsoft.WindowsAzure.Storage.Blob;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace ZALLADOR.Tests
 {
     /// <summary>
-    /// The box office, Montaje/TaquillaWeb: a clerk opens the cash box, chooses the event, show and payment type,
+    /// The box office, Montaje/TaquillaWeb: a clerk opens the cash box, prints a test ticket, chooses the event, show and payment type,
     /// reads the summary of the sales since the last closing and of a closing, and asks for reprints
     /// (048_taquilla.sql), over rows inserted here: a show in Venezuela sold at the box office, a closing with one
     /// invoice paid in cash, and an open invoice of two tickets paid in cash, in dollar cash and by credit card,
@@ -30,7 +33,7 @@ INSERT INTO dbo.""Funcion"" (""ID"", ""StatusID"", ""ProductoraID"", ""ComisionM
   VALUES (9901, 1, 1, 1, 'VE9901', 9901, 9901, '2030-03-01 20:00', '2030-03-01', false, now(), true, true, 0, 10, 1) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""FuncionCiudad"" (""ID"", ""FuncionID"", ""PaisID"", ""CiudadRecintoID"") VALUES (9901, 9901, 9901, 9901) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""AjustarPrecioAutomatico"", ""CantidadCuponeras"", ""EsCortesia"", ""EsEspecial"", ""Estandard"", ""ExcentoIVA"", ""FechaInicioVenta"", ""FormatoBoletoID"", ""ImprimirPorFiscal"", ""Nombre"", ""Precio"", ""PrecioDolares"", ""VentaCuponera"", ""VentaPorCanales"", ""VentaPorTaquilla"")
-  VALUES (9901, 1, 1, false, 0, false, false, true, false, '2026-01-01', 1, false, 'General', 100, 10, false, true, true),
+  VALUES (9901, 1, 1, false, 0, false, false, true, false, '2026-01-01', 9901, false, 'General', 100, 10, false, true, true),
          (9902, 1, 1, false, 0, false, false, true, false, '2026-01-01', 1, false, 'VIP', 300, 30, false, true, true) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""TipoPago"" (""ID"", ""StatusID"", ""Nombre"") VALUES (9901, 1, 'Efectivo'), (9902, 1, 'Crédito') ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""TipoPagoPais"" (""TipoPagoID"", ""PaisID"") VALUES (9901, 9901), (9902, 9901) ON CONFLICT DO NOTHING;
@@ -57,7 +60,8 @@ INSERT INTO dbo.""CiudadRecinto"" (""ID"", ""Ciudad"", ""PaisID"", ""ContieneIma
 INSERT INTO dbo.""Zona"" (""ID"", ""StatusID"", ""DistribucionID"", ""Nombre"", ""Orden"", ""Peso"") VALUES (9901, 1, 9901, 'Platea', 1, 1) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Seccion"" (""ID"", ""StatusID"", ""Capacidad"", ""LastModified"", ""Nombre"", ""Peso"", ""ZonaID"", ""MostrarInvertido"") VALUES (9901, 1, 10, now(), 'Centro', 1, 9901, false) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Puesto"" (""ID"", ""Fila"", ""Numero"", ""Peso"", ""Color"", ""SeccionID"", ""StatusID"", ""Ponderacion"", ""Numeracion"") VALUES (9901, 'A', '7', 1, 'FF0000', 9901, 1, 1, 1) ON CONFLICT DO NOTHING;
-UPDATE dbo.""Ticket"" SET ""PuestoID"" = 9901 WHERE ""ID"" = 9901;");
+UPDATE dbo.""Ticket"" SET ""PuestoID"" = 9901 WHERE ""ID"" = 9901;
+INSERT INTO dbo.""FormatoBoleto"" (""ID"", ""Nombre"", ""Boca"") VALUES (9901, 'Boca 9901', '<STX>$@EVENTO<CR>$@ZONA<CR>') ON CONFLICT DO NOTHING;");
         }
 
         HttpResponseMessage Post(string operacion, params string[] campos)
@@ -162,6 +166,25 @@ DELETE FROM dbo.""TicketSolicitudReimpreso"" WHERE ""TicketID"" IN (9901, 9902);
                 + (string)boleto["DatosAuxiliares"]["ZonaNombre"] + "|" + (string)boleto["DatosAuxiliares"]["SeccionNombre"]);
             Assert.Single(JArray.Parse(Get("ReimpresionPorUsuarioID?usuarioID=9901")));
             Assert.Empty(JArray.Parse(Get("ReimpresionPorUsuarioID?usuarioID=9902")));   // assigned to the clerk who asked
+        }
+
+        [Fact]
+        public void ImprimirTicketDePrueba()
+        {
+            string puerto = Environment.GetEnvironmentVariable("ZALLADOR_BLOB_PORT") ?? "10000";
+            var cuenta = CloudStorageAccount.Parse("DefaultEndpointsProtocol=http;AccountName=devstoreaccount1;AccountKey=Eby8vdM02xNOcqFlqUwJPLlmEtlCDXJ1OUzFT50uSRZ6IFsuFq2UVErCz4I6tq/K1SZFPTOtr/KBHBeksoGMGw==;BlobEndpoint=http://127.0.0.1:" + puerto + "/devstoreaccount1;");
+            var etickets = cuenta.CreateCloudBlobClient().GetContainerReference("etickets");
+            Func<CloudBlockBlob[]> archivos = () => etickets.ListBlobs("0-", true).OfType<CloudBlockBlob>().Where(b => b.Name.EndsWith("_9901.txt")).ToArray();
+            foreach (var viejo in archivos()) viejo.Delete();
+
+            // A test print (invoice 0) of the General ticket type's layout goes to the printer's file.
+            var r = Post("ImprimirTicketPrueba", "impresora", "Boca1",
+                "boleto", "{\"TicketID\":0,\"TipoentradaID\":9901,\"DatosAuxiliares\":{\"EventoNombre\":\"Concierto 9901\",\"ZonaNombre\":\"Platea\"}}",
+                "factura", "{\"ID\":0,\"UsuarioID\":9901,\"CanjeFecha\":\"2026-02-01T10:00:00\"}");
+            Assert.Equal("true", r.Content.ReadAsStringAsync().Result);
+            string texto = Assert.Single(archivos()).DownloadText();
+            Assert.Contains("TICKET DE PRUEBA", texto);
+            Assert.Contains("\u0002CONCIERTO 9901Platea", texto);
         }
 
         [Fact]
