@@ -37,7 +37,8 @@ INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""AjustarPre
          (9902, 1, 1, false, 0, false, false, true, false, '2026-01-01', 1, false, 'VIP', 300, 30, false, true, true) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""TipoPago"" (""ID"", ""StatusID"", ""Nombre"") VALUES (9901, 1, 'Efectivo'), (9902, 1, 'Crédito') ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""TipoPagoPais"" (""TipoPagoID"", ""PaisID"") VALUES (9901, 9901), (9902, 9901) ON CONFLICT DO NOTHING;
-INSERT INTO dbo.""Usuario"" (""ID"", ""StatusID"", ""AdministradorReportesIntranet"", ""Login"") VALUES (9901, 1, false, 'taquilla9901'), (9902, 1, false, 'taquilla9902') ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Persona"" (""ID"", ""Nombre"", ""Apellido"") VALUES (9902, 'Ana', 'Rojas') ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Usuario"" (""ID"", ""StatusID"", ""AdministradorReportesIntranet"", ""Login"", ""PersonaID"") VALUES (9901, 1, false, 'taquilla9901', NULL), (9902, 1, false, 'taquilla9902', 9902) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Apertura"" (""ID"", ""Fecha"", ""MontoEfectivo"", ""UsuarioID"", ""PaisID"") VALUES (9901, '2026-02-01 09:00', 50, 9901, 9901) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Cierre"" (""ID"", ""AperturaID"", ""StatusID"", ""UsuarioID"", ""CantidadTickets"", ""Fecha"", ""MontoTotal"") VALUES (9901, 9901, 1, 9901, 1, '2026-02-01 18:00', 100) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Factura"" (""ID"", ""UsuarioID"", ""AplicaUSD"", ""Impresa"", ""MontoIGTFComision"", ""MontoIGTFTickets"", ""MontoIGTFTotalFactura"", ""MontoIVATotal"", ""MontoImpuestoMunicipal"", ""MontoTotal"", ""MontoTotalUSD"")
@@ -166,6 +167,10 @@ DELETE FROM dbo.""TicketSolicitudReimpreso"" WHERE ""TicketID"" IN (9901, 9902);
                 + (string)boleto["DatosAuxiliares"]["ZonaNombre"] + "|" + (string)boleto["DatosAuxiliares"]["SeccionNombre"]);
             Assert.Single(JArray.Parse(Get("ReimpresionPorUsuarioID?usuarioID=9901")));
             Assert.Empty(JArray.Parse(Get("ReimpresionPorUsuarioID?usuarioID=9902")));   // assigned to the clerk who asked
+
+            // A pending reprint keeps the clerk from closing the cash box, naming who authorized it.
+            Assert.StartsWith("- Reimpresion | Ana Rojas |", JToken.Parse(Get("PuedeCerrarCaja?usuarioID=9901")).ToString());
+            Assert.Equal("", JToken.Parse(Get("PuedeCerrarCaja?usuarioID=9902")).ToString());
         }
 
         [Fact]
