@@ -39,14 +39,14 @@ namespace ZALLADOR
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Disponibilidad", facory, typeof(Servicios.Montaje.SgbDisponibilidad)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Distribucion", facory, typeof(Servicios.Montaje.SgbDistribucion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Empresa", facory, typeof(Servicios.Montaje.SgbEmpresa)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Entrada", facory, typeof(Servicios.Montaje.SgbEntrada)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Entrada", facory, typeof(Servicios.Montaje.SgbEntrada)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Evento", facory, typeof(Servicios.Montaje.SgbEvento)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Facturacion", facory, typeof(Servicios.Montaje.SgbFacturacion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/FormatoBoleto", facory, typeof(Servicios.Montaje.SgbFormatoBoleto)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Funcion", facory, typeof(Servicios.Montaje.SgbFuncion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Genero", facory, typeof(Servicios.Montaje.SgbGenero)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Info", facory, typeof(Servicios.Montaje.SgbInfo)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/LoginVideo", facory, typeof(Servicios.Montaje.SgbLoginVideo)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/LoginVideo", facory, typeof(Servicios.Montaje.SgbLoginVideo)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Mapa", facory, typeof(Servicios.Montaje.SgbMapa)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/MixAndMatch", facory, typeof(Servicios.Montaje.SgbMixAndMatch)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Mudanza", facory, typeof(Servicios.Montaje.SgbMudanza)));
@@ -82,7 +82,7 @@ namespace ZALLADOR
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Usuario", facory, typeof(Servicios.Montaje.SgbUsuario)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Venta", facory, typeof(Servicios.Montaje.SgbVenta)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/VentasPlay", facory, typeof(Servicios.Montaje.SgbVentasPlay)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Video", facory, typeof(Servicios.Montaje.SgbVideo)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Video", facory, typeof(Servicios.Montaje.SgbVideo)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Zona", facory, typeof(Servicios.Montaje.SgbZona)));
             // This route sits under IntegracionJs rather than Montaje, so its URL does not share
             // the Montaje prefix.

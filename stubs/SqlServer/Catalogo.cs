@@ -81,11 +81,12 @@ namespace SqlServerStandIn
             return porMinuscula.TryGetValue(nombre, out var e) ? e : null;
         }
 
-        /// <summary>The exact name of a column of one of the tables that a statement names; else as Exacto.</summary>
+        /// <summary>The exact name of a column of one of the tables that a statement names, or of a table so named; else as Exacto.</summary>
         public string Exacto(string nombre, IEnumerable<string> tablas)
         {
             var cols = tablas.Where(columnas.ContainsKey).SelectMany(t => columnas[t]).ToList();
             return cols.FirstOrDefault(x => x == nombre)
+                ?? (columnas.ContainsKey(nombre) ? nombre : null)
                 ?? cols.FirstOrDefault(x => string.Equals(x, nombre, StringComparison.OrdinalIgnoreCase))
                 ?? Exacto(nombre);
         }
