@@ -43,7 +43,7 @@ namespace ZALLADOR
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Evento", facory, typeof(Servicios.Montaje.SgbEvento)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Facturacion", facory, typeof(Servicios.Montaje.SgbFacturacion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/FormatoBoleto", facory, typeof(Servicios.Montaje.SgbFormatoBoleto)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Funcion", facory, typeof(Servicios.Montaje.SgbFuncion)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Funcion", facory, typeof(Servicios.Montaje.SgbFuncion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Genero", facory, typeof(Servicios.Montaje.SgbGenero)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Info", facory, typeof(Servicios.Montaje.SgbInfo)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/LoginVideo", facory, typeof(Servicios.Montaje.SgbLoginVideo)));
