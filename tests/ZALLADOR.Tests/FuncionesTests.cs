@@ -91,6 +91,15 @@ namespace ZALLADOR.Tests
         }
 
         [Fact]
+        public void LasFuncionesPorVenirDeUnaDistribucionSinLasAbonadas()
+        {
+            const int b = 9760;
+            Evento(b);
+            EsquemaTests.Psql("UPDATE dbo.\"Funcion\" SET \"FuncionAbonada\" = (\"ID\" = " + (b + 2) + ") WHERE \"EventoID\" = " + b);
+            Assert.Equal(new[] { b + 1 }, Ids(Post("Funcion/ObtenerFuncionesPorDistribucion", "eventoID", b.ToString(), "distribucionID", b.ToString())));
+        }
+
+        [Fact]
         public void ElListadoDelSitioDeVentaConAgotadasYPrecioDesde()
         {
             const int b = 9720;
