@@ -151,6 +151,23 @@ namespace ZALLADOR.Tests
             Assert.Equal(new[] { id }, Ids(Get("Funcion/ObtenerFuncionesGratuitasPorEventoIDSGB?ID=" + b)));
         }
 
+        [Fact]
+        public void ObtenerUrlAcortaConElAcortadorDeTinyUrl()
+        {
+            string larga = sitio.Url + "/Montaje/Funcion/DetallesGratuita?ID=1&origen=correo";
+            string corta = JsonConvertString(Get("Funcion/ObtenerUrl?url=" + System.Uri.EscapeDataString(larga)));
+            Assert.NotEqual(larga, corta);
+            Assert.Equal(corta, JsonConvertString(Get("Funcion/ObtenerUrl?url=" + System.Uri.EscapeDataString(larga))));
+            using (var http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }))
+            {
+                HttpResponseMessage r = http.GetAsync(corta).Result;
+                Assert.Equal(HttpStatusCode.Found, r.StatusCode);
+                Assert.Equal(larga, r.Headers.Location.ToString());
+            }
+        }
+
+        static string JsonConvertString(string json) => (string)JToken.Parse(json);
+
         string Entrada(int etapa, string json) => Post("Entrada/Agregar", "etapaID", etapa.ToString(), "entrada", json);
 
         const string Fechas = ",\"FechaInicioVentaDisponibilidad\":\"2030-01-01T00:00:00\",\"FechaFinVentaDisponibilidad\":\"2030-02-01T00:00:00\"";
