@@ -8,9 +8,7 @@ using System.Data;
 using System.Data.Linq.SqlClient;
 using System.ServiceModel.Activation;
 using ZALLADOR.Model;
-using ZALLADOR.Servicios.DAL;
 using ZALLADOR.Objetos;
-using ZALLADOR.Objetos.Util;
 using Newtonsoft.Json.Linq;
 using Evento = ZALLADOR.Objetos.Evento;
 using Categoria = ZALLADOR.Objetos.Categoria;
@@ -18,10 +16,7 @@ using Genero = ZALLADOR.Objetos.Genero;
 
 namespace ZALLADOR.Servicios.Montaje
 {
-    [ServiceContract]
-    [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
 
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
     public partial class SgbEvento
     {
         /// <summary>

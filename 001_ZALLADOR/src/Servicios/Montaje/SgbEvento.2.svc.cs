@@ -1,7 +1,6 @@
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
 using ZALLADOR.Objetos.Carrito.Interfaces.Response;
-using AuthorizeNet;
 using Clifton.Payment;
 using Microsoft.WindowsAzure.Storage;
 using Microsoft.WindowsAzure.Storage.Auth;
@@ -22,9 +21,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.Web;
-using Transbank.Webpay.Configuration;
-using Transbank.Webpay.Wswebpay;
-using Encode = TM.Resources.Resource;
 
 namespace ZALLADOR.Servicios.Montaje
 {

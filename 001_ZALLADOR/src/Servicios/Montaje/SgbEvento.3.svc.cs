@@ -7,7 +7,6 @@ using System.ServiceModel.Web;
 using System.Net;
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
-using APITM.Interfaces;
 using System.Data.Linq;
 using System.Data.OleDb;
 
@@ -16,7 +15,6 @@ using System.Web.Configuration;
 using Newtonsoft.Json;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using System.Net.Http.Formatting;
 using RestSharp;
 
 using System.Data;

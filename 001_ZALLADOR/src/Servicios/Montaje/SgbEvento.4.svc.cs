@@ -1,6 +1,5 @@
 using ZALLADOR.Objetos;
 using ZALLADOR.Model;
-using ZALLADOR.Servicios.Administracion;
 using System;
 using System.Linq;
 using System.Web;
@@ -12,10 +11,7 @@ using System.ServiceModel.Activation;
 
 namespace ZALLADOR.Servicios.Montaje
 {
-        [ServiceContract]
-        [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-        [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
-        public class SgbEvento
+        public partial class SgbEvento
         {
             [WebGet(UriTemplate = "ObtenerEventoPorProductoraEmpresa?ProductoraID={pID}&EmpresaID={eID}", ResponseFormat = WebMessageFormat.Json)]
             public ZALLADOR.Objetos.Evento[] ObtenerEventoPorProductoraEmpresa(string pID, string eID)

@@ -19,9 +19,7 @@ using Funcion = ZALLADOR.Objetos.Funcion;
 using Genero = ZALLADOR.Objetos.Genero;
 namespace ZALLADOR.Servicios.Montaje
 {
-    [ServiceContract, AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
-    public class SgbEvento
+    public partial class SgbEvento
     {
         [WebGet(UriTemplate = "DetalleConFunciones?funcionID={fnID}&ConsumidorID={cID}", ResponseFormat = WebMessageFormat.Json)]
         public Funcion DetalleConFunciones(string fnID, string cID)

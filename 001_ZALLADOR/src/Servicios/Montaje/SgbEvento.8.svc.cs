@@ -1,7 +1,5 @@
-using VELMERO.Interfaces;
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
-using ZALLADOR.Servicios.Montaje.Objetos;
 using System;
 using System.Collections.Specialized;
 using System.Linq;
@@ -9,13 +7,10 @@ using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.Data.SqlClient;
 using System.Net;
-using VELMERO.Resources;
 using System.ServiceModel.Activation;
 using System.Net.Http.Headers;
 using System.Web;
-using Clifton.Payment.SipCommerce;
 using System.Data.Linq;
-using TM.Resources.Enums;
 using Funcion = ZALLADOR.Objetos.Funcion;
 
 namespace ZALLADOR.Servicios.Montaje

@@ -10,8 +10,6 @@ using System.Threading.Tasks;
 using System.Web;
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
-using ZALLADOR.Archivo;
-using ZALLADOR.Utilerias;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System.Net;
@@ -23,7 +21,6 @@ namespace ZALLADOR.Servicios.Montaje
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
     public partial class SgbEvento
     {
-        DemonioHandler manejador = null;
 
         [WebInvoke(UriTemplate = "Agregar", Method = "POST", ResponseFormat = WebMessageFormat.Json)]
         public int? AgregarEvento(NameValueCollection nvc)
@@ -260,7 +257,7 @@ namespace ZALLADOR.Servicios.Montaje
                 if (!String.IsNullOrEmpty(evento.ImagenSecundaria))
                 {
                     imagenCandyMallSecundario = Convert.FromBase64String(evento.ImagenSecundaria);
-                    if (eRow.ImagenSecundaria == null || !eRow.ImagenSecundaria.ToArray().SequenceEqual(Convert.FromBase64String(evento.ImagenSecundaria)))
+                    if (eRow.ImagenSecundaria == null || !Enumerable.SequenceEqual(eRow.ImagenSecundaria.ToArray(), Convert.FromBase64String(evento.ImagenSecundaria)))
                     {
                         eRow.ImagenSecundaria = Convert.FromBase64String(evento.ImagenSecundaria);
                         CdnImages.UploadToCdn(System.Web.HttpContext.Current.Server.MapPath("../"), "Poster_Evento", eRow.ImagenSecundaria.ToArray(), eRow.LastModified.ToString("dd-MM-yyyy hh:mm:ss"), eRow.ID, 324, 262);
@@ -269,7 +266,7 @@ namespace ZALLADOR.Servicios.Montaje
 
                 if (!String.IsNullOrEmpty(evento.Imagen))
                 {
-                    if (eRow.Imagen == null || !eRow.Imagen.ToArray().SequenceEqual(Convert.FromBase64String(evento.Imagen)))
+                    if (eRow.Imagen == null || !Enumerable.SequenceEqual(eRow.Imagen.ToArray(), Convert.FromBase64String(evento.Imagen)))
                     {
                         eRow.Imagen = Convert.FromBase64String(evento.Imagen);
                         var path = System.Web.HttpContext.Current.Server.MapPath("../");
