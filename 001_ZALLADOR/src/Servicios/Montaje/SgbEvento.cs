@@ -26,7 +26,6 @@ namespace ZALLADOR.Servicios.Montaje
         public int? AgregarEvento(NameValueCollection nvc)
         {
             var strEvento = nvc == null || !nvc.HasKeys() ? string.Empty : nvc["evento"];
-            var evento = JsonConvert.DeserializeObject<ZALLADOR.Objetos.Evento>(strEvento);
             if (string.IsNullOrEmpty(strEvento))
             {
                 var error = new ZALLADOR.Objetos.Error();
@@ -34,6 +33,7 @@ namespace ZALLADOR.Servicios.Montaje
                 error.Message = "Faltó definir el parametro" + '\u00A0' + "(evento).";
                 throw new WebFaultException<ZALLADOR.Objetos.Error>(error, HttpStatusCode.BadRequest);
             }
+            var evento = JsonConvert.DeserializeObject<ZALLADOR.Objetos.Evento>(strEvento);
             DatabaseDataContext dbcontext = new DatabaseDataContext();
             dbcontext.Connection.Open();
             dbcontext.Transaction = dbcontext.Connection.BeginTransaction();
@@ -148,7 +148,6 @@ namespace ZALLADOR.Servicios.Montaje
         public bool ActualizarEvento(NameValueCollection nvc)
         {
             var strEvento = nvc == null || !nvc.HasKeys() ? string.Empty : nvc["evento"];
-            var evento = JsonConvert.DeserializeObject<ZALLADOR.Objetos.Evento>(strEvento);
 
             if (string.IsNullOrEmpty(strEvento))
             {
@@ -157,6 +156,7 @@ namespace ZALLADOR.Servicios.Montaje
                 error.Message = "Faltó definir el parametro" + '\u00A0' + "(evento).";
                 throw new WebFaultException<ZALLADOR.Objetos.Error>(error, HttpStatusCode.BadRequest);
             }
+            var evento = JsonConvert.DeserializeObject<ZALLADOR.Objetos.Evento>(strEvento);
             DatabaseDataContext dbcontext = new DatabaseDataContext();
             dbcontext.Connection.Open();
             dbcontext.Transaction = dbcontext.Connection.BeginTransaction();
