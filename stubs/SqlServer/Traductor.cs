@@ -357,6 +357,12 @@ namespace SqlServerStandIn
                                         bool outer = k.Es("outer");
                                         int a = Sig(t, Sig(t, i + 1, fin) + 1, fin);
                                         int c = t[a].T == TT.Abre ? Cierre(t, a, fin) : a;
+                                        if (t[a].T != TT.Abre)
+                                        {   // a table-valued function: [dbo].[X](...)
+                                            while (c + 2 < fin && t[c + 1].T == TT.Punto && (t[c + 2].T == TT.Ident || t[c + 2].T == TT.IdentQ)) c += 2;
+                                            int p = Sig(t, c + 1, fin);
+                                            if (p < fin && t[p].T == TT.Abre) c = Cierre(t, p, fin);
+                                        }
                                         int al = Sig(t, c + 1, fin);
                                         if (al < fin && t[al].Es("as")) al = Sig(t, al + 1, fin);
                                         sb.Append(outer ? "LEFT JOIN LATERAL " : "CROSS JOIN LATERAL ").Append(Texto(t, a, c + 1)).Append(" AS ").Append(Nombre(t[al]));

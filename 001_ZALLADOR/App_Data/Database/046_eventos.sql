@@ -95,3 +95,90 @@ LANGUAGE sql STABLE AS $$
     LEFT JOIN dbo."Genero" g ON g."ID" = e."GeneroID"
   WHERE e."ID" = $1
 $$;
+
+-- FuncionPorEventoConAgotados(eventoID): the event's functions on sale, the sold-out ones too, with their venue
+-- (through the distribution's hall), city and country (FuncionCiudad), the country's currency display, the
+-- venue's address, and the tickets left in all of the function's sections (SgbEvento.2.svc.cs ObtenerEuropa
+-- marks a function with none left as Agotado). No table holds ReservacionGratuito or the season-ticket
+-- descriptions: they come back null. Its bit columns are integers 0/1: ObtenerEuropa reads them as "x ?? false",
+-- which LINQ to SQL sends as COALESCE(x, @p) with an int @p, and PostgreSQL's COALESCE takes no boolean with it.
+CREATE FUNCTION dbo."FuncionPorEventoConAgotados"("eventoID" integer)
+RETURNS TABLE ("funcionID" integer, "mapawebid" integer, "eventoid" integer, "extra" text, "fecha" timestamp,
+               "ciudadID" integer, "cidudadNombre" text, "recintoNombre" text, "recintoID" integer, "timezonenombre" text,
+               "Gratuito" integer, "ReservacionGratuito" integer, "iso" text, "mostrardecimal" integer,
+               "PaisNombreEspanol" text, "PaisNombreIngles" text, "paisID" integer, "calle1" text, "calle2" text,
+               "zipcode" text, "googleMaps" text, "CantidadMaximaEntradas" integer, "CantidadDisponible" integer,
+               "DescripcionAbonadoEspanol" varchar(100), "DescripcionAbonadoIngles" varchar(100), "FuncionAbonada" integer,
+               "MapaWebNew" integer, "eventoNombre" text)
+LANGUAGE sql STABLE AS $$
+  SELECT f."ID", d."MapaWebID", f."EventoID", f."Extra", f."Fecha", fc."CiudadRecintoID", fc."Ciudad", r."Nombre", r."ID",
+         tz."Nombre", f."Gratuito"::integer, NULL::integer, p."ISO", p."MostrarDecimales"::integer, p."NombreEspañol", p."Nombre", fc."PaisID",
+         di."Calle1", di."Calle2", di."Zipcode", r."GoogleMaps", f."CantidadMaximaEntradas",
+         (SELECT coalesce(sum(ds."CantidadDisponible"), 0)::integer FROM dbo."Disponibilidad" ds WHERE ds."FuncionID" = f."ID"),
+         NULL::varchar(100), NULL::varchar(100), f."FuncionAbonada"::integer, d."MapaWebIDNew", e."Nombre"
+  FROM dbo."Funcion" f
+    JOIN dbo."Evento" e ON e."ID" = f."EventoID"
+    LEFT JOIN dbo."FuncionCiudad" fc ON fc."FuncionID" = f."ID"
+    LEFT JOIN dbo."Pais" p ON p."ID" = fc."PaisID"
+    LEFT JOIN dbo."TimeZone" tz ON tz."ID" = f."TimeZoneID"
+    LEFT JOIN dbo."Distribucion" d ON d."ID" = f."DistribucionID"
+    LEFT JOIN dbo."Sala" s ON s."ID" = d."SalaID"
+    LEFT JOIN dbo."Recinto" r ON r."ID" = s."RecintoID"
+    LEFT JOIN dbo."Direccion" di ON di."ID" = r."DireccionID"
+  WHERE f."EventoID" = $1 AND f."VentaPorCanales" AND f."FechaFinVentaCanales" > timezone('UTC', now())
+  ORDER BY f."Fecha", f."ID"
+$$;
+
+-- FuncionPorEventoConAgotadosSkin(eventoID): the rows of FuncionPorEventoConAgotados with the map, the hall and
+-- the lowest price of the function's ticket types (SgbEvento.8.svc.cs prueba2); no table holds the short
+-- description.
+CREATE FUNCTION dbo."FuncionPorEventoConAgotadosSkin"("eventoID" integer)
+RETURNS TABLE ("funcionID" integer, "mapawebid" integer, "eventoid" integer, "extra" text, "fecha" timestamp,
+               "cidudadNombre" text, "recintoNombre" text, "timezonenombre" text, "Gratuito" integer,
+               "ReservacionGratuito" integer, "iso" text, "mostrardecimal" integer, "calle1" text, "calle2" text,
+               "zipcode" text, "googleMaps" text, "CantidadMaximaEntradas" integer, "CantidadDisponible" integer,
+               "DescripcionAbonadoEspanol" varchar(100), "DescripcionAbonadoIngles" varchar(100), "FuncionAbonada" integer,
+               "MapaWebNew" integer, "eventoNombre" text, "mapasvgid" integer, "recintoid" integer, "paisNombre" varchar(50),
+               "precio" numeric(19,4), "descripcionCorta" varchar(200), "SalaNombre" varchar(100))
+LANGUAGE sql STABLE AS $$
+  SELECT a."funcionID", a."mapawebid", a."eventoid", a."extra", a."fecha", a."cidudadNombre", a."recintoNombre",
+         a."timezonenombre", a."Gratuito", a."ReservacionGratuito", a."iso", a."mostrardecimal", a."calle1", a."calle2",
+         a."zipcode", a."googleMaps", a."CantidadMaximaEntradas", a."CantidadDisponible", a."DescripcionAbonadoEspanol",
+         a."DescripcionAbonadoIngles", a."FuncionAbonada", a."MapaWebNew", a."eventoNombre", d."MapaSVGID", a."recintoID",
+         a."PaisNombreIngles"::varchar(50),
+         (SELECT min(te."Precio") FROM dbo."Disponibilidad" ds JOIN dbo."Etapa" et ON et."DisponibilidadID" = ds."ID"
+            JOIN dbo."TipoEntrada" te ON te."EtapaID" = et."ID" WHERE ds."FuncionID" = a."funcionID")::numeric(19,4),
+         NULL::varchar(200), s."Nombre"::varchar(100)
+  FROM dbo."FuncionPorEventoConAgotados"($1) a
+    JOIN dbo."Funcion" f ON f."ID" = a."funcionID"
+    LEFT JOIN dbo."Distribucion" d ON d."ID" = f."DistribucionID"
+    LEFT JOIN dbo."Sala" s ON s."ID" = d."SalaID"
+$$;
+
+-- FuncionEventoconAgotadosPorRecintoParaCine(recintoid, fecha): one row per ticket type of each function held
+-- in that venue from the day before fecha on (VELMERO.asmx.cs ObtenerEventoCineFunciones keeps those of the
+-- asked day in the venue's time zone, and marks sold out what is off sale by any of these dates or has no
+-- tickets left), with the event's English description and rating; no table holds a duration.
+CREATE FUNCTION dbo."FuncionEventoconAgotadosPorRecintoParaCine"("recintoid" integer, "fecha" timestamp)
+RETURNS TABLE ("funcionID" integer, "mapawebid" integer, "eventoid" integer, "fecha" timestamp, "timezonenombre" text,
+               "CantidadDisponible" integer, "MapaWebNew" integer, "censura" varchar(50), "duracion" integer,
+               "url" varchar(100), "descripcion" text, "nombre" text, "teinicioventa" timestamp, "tefinventa" timestamp,
+               "fnfechafinventacanales" timestamp, "disInicioFechaVenta" timestamp, "etFinFechaVenta" timestamp,
+               "etInicioFechaVenta" timestamp)
+LANGUAGE sql STABLE AS $$
+  SELECT f."ID", d."MapaWebID", f."EventoID", f."Fecha", tz."Nombre", ds."CantidadDisponible", d."MapaWebIDNew",
+         ce."NombreIngles"::varchar(50), NULL::integer, e."VideoUrl"::varchar(100), e."DescripcionIngles", e."Nombre",
+         te."FechaInicioVenta", te."FechaFinVenta", f."FechaFinVentaCanales", ds."InicioFechaVenta", et."FinFechaVenta",
+         et."InicioFechaVenta"
+  FROM dbo."Funcion" f
+    JOIN dbo."Evento" e ON e."ID" = f."EventoID"
+    JOIN dbo."Distribucion" d ON d."ID" = f."DistribucionID"
+    JOIN dbo."Sala" s ON s."ID" = d."SalaID"
+    JOIN dbo."Disponibilidad" ds ON ds."FuncionID" = f."ID"
+    JOIN dbo."Etapa" et ON et."DisponibilidadID" = ds."ID"
+    JOIN dbo."TipoEntrada" te ON te."EtapaID" = et."ID"
+    LEFT JOIN dbo."Censura" ce ON ce."ID" = e."CensuraID"
+    LEFT JOIN dbo."TimeZone" tz ON tz."ID" = f."TimeZoneID"
+  WHERE s."RecintoID" = $1 AND f."Fecha" >= $2 - interval '1 day' AND f."VentaPorCanales"
+  ORDER BY f."Fecha", f."ID"
+$$;
