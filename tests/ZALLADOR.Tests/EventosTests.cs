@@ -98,6 +98,55 @@ INSERT INTO dbo.""FuncionCiudad"" (""FuncionID"", ""PaisID"", ""CiudadRecintoID"
         }
 
         [Fact]
+        public void FuncionesConAgotadasPorEventoYPorRecinto()
+        {
+            string n = "Eur" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int id = int.Parse(Post("Agregar", "evento", Evento(0, n, 2026, 9401)).Content.ReadAsStringAsync().Result);
+            int eeuu = int.Parse(Post("Agregar", "evento", Evento(0, n + "u", 2026, 9401)).Content.ReadAsStringAsync().Result);
+            // A venue (9411) with its address and hall; two functions of the event there, 9411 with 4 tickets
+            // left and 9412 with none; the event is held in Chile, the other one in the United States.
+            EsquemaTests.Psql(@"SET session_replication_role = replica;
+INSERT INTO dbo.""Pais"" (""ID"", ""Nombre"", ""Moneda"", ""ISO"", ""NombreEspañol"", ""PorDefecto"", ""MostrarDecimales"") VALUES (19, 'Chile', 'Peso', 'CLP', 'Chile', false, false) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Direccion"" VALUES (9411, 9401, 'Av. Uno 1', 'Piso 2', '8320000');
+INSERT INTO dbo.""Recinto"" (""ID"", ""Nombre"", ""NumeroSalas"", ""LastModified"", ""StatusID"", ""DireccionID"", ""GoogleMaps"") VALUES (9411, 'Teatro Uno', 1, now(), 1, 9411, '-33.4,-70.6');
+INSERT INTO dbo.""Sala"" (""StatusID"", ""RecintoID"", ""Capacidad"", ""ID"", ""Nombre"", ""TipoNumeracion"", ""LastModified"") VALUES (1, 9411, 100, 9411, 'Sala A', 1, now());
+INSERT INTO dbo.""Distribucion"" (""ID"", ""StatusID"", ""ConMapaHTML"", ""IsListBestSeat"", ""IsMap"", ""MapaSVGID"", ""SalaID"", ""LastModified"", ""MapaWebID"") VALUES (9411, 1, false, false, true, 7, 9411, now(), 5);
+INSERT INTO dbo.""EventoCiudad"" VALUES (" + id + @", 'Santiago', 'Chile', 9401, 19, 9411), (" + eeuu + @", 'Miami', 'USA', 9402, 106, 9411);
+INSERT INTO dbo.""Funcion"" (""ID"", ""StatusID"", ""ProductoraID"", ""ComisionMaxima"", ""TimeZoneID"", ""DistribucionID"", ""EventoID"", ""Fecha"", ""FechaFinVentaCanales"", ""FechaFinVentaDisponibilidad"", ""Gratuito"", ""LastModified"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""PorcentajeImpuestoMunicipal"", ""CantidadMaximaEntradas"", ""Numero"")
+  VALUES (9411, 1, 1, 1, 'SCL9401', 9411, " + id + @", now() + interval '30 days', now() + interval '29 days', now() + interval '29 days', false, now(), true, true, 0, 10, 1),
+         (9412, 1, 1, 1, 'SCL9401', 9411, " + id + @", now() + interval '32 days', now() + interval '31 days', now() + interval '31 days', false, now(), true, true, 0, 10, 2);
+INSERT INTO dbo.""FuncionCiudad"" (""FuncionID"", ""PaisID"", ""CiudadRecintoID"", ""Ciudad"", ""NombrePais"") VALUES (9411, 19, 9401, 'Santiago', 'Chile'), (9412, 19, 9401, 'Santiago', 'Chile');
+INSERT INTO dbo.""Disponibilidad"" (""ID"", ""Nombre"", ""CantidadDisponible"", ""CantidadAsignada"", ""InicioFechaVenta"", ""FinFechaVenta"", ""SeccionID"", ""FuncionID"", ""CantidadParaDescuento"")
+  VALUES (9411, 'General', 4, 4, now() - interval '1 day', now() + interval '20 days', 1, 9411, 0), (9412, 'General', 0, 4, now() - interval '1 day', now() + interval '20 days', 1, 9412, 0);
+INSERT INTO dbo.""Etapa"" (""ID"", ""InicioFechaVenta"", ""FinFechaVenta"", ""Nombre"", ""CantidadMaxima"", ""Numeracion"", ""DisponibilidadID"", ""Hereda"")
+  VALUES (9411, now() - interval '1 day', now() + interval '20 days', 'Preventa', 4, 1, 9411, false), (9412, now() - interval '1 day', now() + interval '20 days', 'Preventa', 4, 1, 9412, false);
+INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""ComisionID"", ""CantidadCuponeras"", ""ComisionWebID"", ""EsCortesia"", ""EsEspecial"", ""Estandard"", ""ExcentoIVA"", ""FechaInicioVenta"", ""FechaFinVenta"", ""FormatoBoletoID"", ""ImprimirPorFiscal"", ""Nombre"", ""Precio"", ""PrecioDolares"", ""VentaCuponera"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""AjustarPrecioAutomatico"")
+  VALUES (9411, 1, 9411, 1, 0, 1, false, false, true, false, now() - interval '1 day', now() + interval '20 days', 1, false, 'General', 100, 0, false, true, true, false),
+         (9412, 1, 9412, 1, 0, 1, false, false, true, false, now() - interval '1 day', now() + interval '20 days', 1, false, 'General', 100, 0, false, true, true, false);");
+
+            // ObtenerEuropa: the events held outside the United States and Mexico, each function with its venue and what is left.
+            var europa = (JArray)JObject.Parse(Get("ObtenerEuropa?cantidad=1000&pagina=1"))["Eventos"];
+            Assert.DoesNotContain(europa, e => (int)e["ID"] == eeuu);
+            var funciones = ((JArray)Assert.Single(europa, e => (int)e["ID"] == id)["Funcion"]).OrderBy(f => (int)f["ID"]).ToArray();
+            Assert.Equal(new[] { 9411, 9412 }, funciones.Select(f => (int)f["ID"]));
+            Assert.Equal("Teatro Uno", (string)funciones[0]["RecintoNombre"]);
+            Assert.Equal("Av. Uno 1", (string)funciones[0]["direccion"]["calle1"]);
+            Assert.Equal("CLP", (string)funciones[0]["configuration"]["ISO"]);
+            Assert.Equal(4, (int)funciones[0]["CantidadMaximaTickets"]);
+            Assert.False((bool)funciones[0]["Agotado"]);
+            Assert.True((bool)funciones[1]["Agotado"]);
+
+            // ObtenerEventoCineFunciones: the venue's functions on the day asked, in the venue's time zone.
+            string dia = EsquemaTests.Psql("SELECT to_char(timezone('America/Santiago', \"Fecha\" AT TIME ZONE current_setting('TimeZone')), 'DD-MM-YYYY') FROM dbo.\"Funcion\" WHERE \"ID\" = 9411")[0];
+            var cine = JArray.Parse(Get("ObtenerEventoCineFunciones?ID=9411&fecha=" + dia));
+            var enCartelera = Assert.Single(cine);
+            Assert.Equal("All ages", (string)enCartelera["Censura"]["NombreIngles"]);
+            var funcion = Assert.Single((JArray)enCartelera["Funcion"]);
+            Assert.Equal(9411, (int)funcion["ID"]);
+            Assert.False((bool)funcion["Agotado"]);
+        }
+
+        [Fact]
         public void SinEventoEsFalta2001()
         {
             // Agregar and Actualizar answer a form without "evento" with WebFaultException<Error>(2001, BadRequest).
