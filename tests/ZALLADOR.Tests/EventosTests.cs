@@ -77,15 +77,15 @@ INSERT INTO dbo.""TimeZone"" VALUES ('SCL9401', 'America/Santiago', '-03:00', NU
         }
 
         [Fact]
-        public void ProximosSoloLosEnVentaEnLaCiudad()
+        public void ProximosYGratuitosEnVentaEnLaCiudad()
         {
             string n = "Prox" + Guid.NewGuid().ToString("N").Substring(0, 8);
             int id = int.Parse(Post("Agregar", "evento", Evento(0, n, 2026, 9401)).Content.ReadAsStringAsync().Result);
             int otro = int.Parse(Post("Agregar", "evento", Evento(0, n + "x", 2026, 9401)).Content.ReadAsStringAsync().Result);
-            // The first event's function is on sale in city 9401; the second's channel sale has ended.
+            // The first event's free function is on sale in city 9401; the second's channel sale has ended.
             EsquemaTests.Psql(@"SET session_replication_role = replica;
 INSERT INTO dbo.""Funcion"" (""ID"", ""StatusID"", ""ProductoraID"", ""ComisionMaxima"", ""TimeZoneID"", ""DistribucionID"", ""EventoID"", ""Fecha"", ""FechaFinVentaCanales"", ""FechaFinVentaDisponibilidad"", ""Gratuito"", ""LastModified"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""PorcentajeImpuestoMunicipal"", ""CantidadMaximaEntradas"", ""Numero"")
-  VALUES (94000 + " + id + @", 1, 1, 1, 'SCL9401', 1, " + id + @", now() + interval '30 days', now() + interval '29 days', now() + interval '29 days', false, now(), true, true, 0, 10, 1),
+  VALUES (94000 + " + id + @", 1, 1, 1, 'SCL9401', 1, " + id + @", now() + interval '30 days', now() + interval '29 days', now() + interval '29 days', true, now(), true, true, 0, 10, 1),
          (94000 + " + otro + @", 1, 1, 1, 'SCL9401', 1, " + otro + @", now() + interval '30 days', now() - interval '1 day', now() - interval '1 day', false, now(), true, true, 0, 10, 1);
 INSERT INTO dbo.""FuncionCiudad"" (""FuncionID"", ""PaisID"", ""CiudadRecintoID"", ""Ciudad"", ""NombrePais"")
   VALUES (94000 + " + id + @", 19, 9401, 'Santiago', 'Chile'), (94000 + " + otro + @", 19, 9401, 'Santiago', 'Chile');");
@@ -95,6 +95,11 @@ INSERT INTO dbo.""FuncionCiudad"" (""FuncionID"", ""PaisID"", ""CiudadRecintoID"
             Assert.Equal("Comedia", (string)evento["Genero"]["Nombre"]);
             Assert.DoesNotContain(proximos, e => (int)e["ID"] == otro);
             Assert.Empty(JArray.Parse(Get("ObtenerProximos?Ciudad=9402&cantidad=50")));
+
+            var gratuitos = JArray.Parse(Get("ObtenerGratuitos?Ciudad=9401&Cantidad=50"));
+            Assert.True((bool)Assert.Single(gratuitos, e => (int)e["ID"] == id)["Gratuito"]);
+            Assert.DoesNotContain(gratuitos, e => (int)e["ID"] == otro);
+            Assert.Contains(JArray.Parse(Get("Categoriaporciudad?ID=9401&ciudadID=9401&paisID=0")), e => (int)e["ID"] == id);
         }
 
         [Fact]
@@ -136,6 +141,12 @@ INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""ComisionID
             Assert.False((bool)funciones[0]["Agotado"]);
             Assert.True((bool)funciones[1]["Agotado"]);
 
+            // Obtener pages the events held in a country; ObtenerEventoPorProductora finds them by their functions' producer.
+            var chile = (JArray)JObject.Parse(Get("Obtener?Pais=19&cantidad=1000&pagina=1"))["Eventos"];
+            Assert.Contains(chile, e => (int)e["ID"] == id);
+            Assert.DoesNotContain(chile, e => (int)e["ID"] == eeuu);
+            Assert.Contains(JArray.Parse(Get("ObtenerEventoPorProductora?ProductoraID=1")), e => (int)e["ID"] == id);
+
             // ObtenerEventoCineFunciones: the venue's functions on the day asked, in the venue's time zone.
             string dia = EsquemaTests.Psql("SELECT to_char(timezone('America/Santiago', \"Fecha\" AT TIME ZONE current_setting('TimeZone')), 'DD-MM-YYYY') FROM dbo.\"Funcion\" WHERE \"ID\" = 9411")[0];
             var cine = JArray.Parse(Get("ObtenerEventoCineFunciones?ID=9411&fecha=" + dia));
@@ -144,6 +155,14 @@ INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""ComisionID
             var funcion = Assert.Single((JArray)enCartelera["Funcion"]);
             Assert.Equal(9411, (int)funcion["ID"]);
             Assert.False((bool)funcion["Agotado"]);
+        }
+
+        [Fact]
+        public void AgregarGratuito()
+        {
+            string n = "Gratis" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string id = Post("AgregarGratuitos", "evento", "{\"Nombre\":\"" + n + "\",\"Descripcion\":\"Al aire libre\",\"DescripcionIngles\":\"Open air\"}").Content.ReadAsStringAsync().Result;
+            Assert.Equal(new[] { n + "|Al aire libre|Open air" }, EsquemaTests.Psql("SELECT \"Nombre\" || '|' || \"Descripcion\" || '|' || \"DescripcionIngles\" FROM dbo.\"EventosGratuitos\" WHERE \"ID\" = " + int.Parse(id)));
         }
 
         [Fact]

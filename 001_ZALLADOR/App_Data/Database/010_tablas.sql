@@ -592,7 +592,7 @@ CREATE TABLE dbo."EventoTalento" (
   PRIMARY KEY ("EventoID", "TalentoID")
 );
 CREATE TABLE dbo."EventosGratuitos" (
-  "CiudadRecintoID" integer NOT NULL,
+  "CiudadRecintoID" integer,
   "TimeZoneID" varchar(10),
   "Descripcion" text,
   "DescripcionIngles" text,

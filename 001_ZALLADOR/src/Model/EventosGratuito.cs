@@ -13,7 +13,7 @@ namespace ZALLADOR.Model
 		
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 		
-		private int _CiudadRecintoID;
+		private System.Nullable<int> _CiudadRecintoID;
 		
 		private string _TimeZoneID;
 		
@@ -37,8 +37,8 @@ namespace ZALLADOR.Model
 			this._TimeZone = default(EntityRef<TimeZone>);
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CiudadRecintoID", DbType="Int NOT NULL")]
-		public int CiudadRecintoID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CiudadRecintoID", DbType="Int")]
+		public System.Nullable<int> CiudadRecintoID
 		{
 			get
 			{
@@ -198,7 +198,7 @@ namespace ZALLADOR.Model
 					}
 					else
 					{
-						this._CiudadRecintoID = default(int);
+						this._CiudadRecintoID = default(Nullable<int>);
 					}
 					this.SendPropertyChanged("CiudadRecinto");
 				}
