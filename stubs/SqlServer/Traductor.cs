@@ -449,6 +449,7 @@ namespace SqlServerStandIn
                 switch (n0.ToUpperInvariant())
                 {
                     case "ISNULL": return "COALESCE(" + Todos() + ")";
+                    case "COALESCE": if (args.Count == 2) return "tsql.coalesce(" + Todos() + ")"; break;
                     case "LEN": return "length(rtrim(CAST(" + A(0) + " AS text)))";
                     case "DATALENGTH": return "tsql.datalength(" + A(0) + ")";
                     case "SUM": case "AVG": return "tsql." + n0.ToLowerInvariant() + "(" + Todos() + ")";

@@ -18,6 +18,10 @@ EXCEPTION WHEN duplicate_function OR duplicate_object THEN NULL;
 END $$;
 UPDATE pg_cast SET castcontext = 'a'
  WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype AND castcontext = 'e';
+-- COALESCE(bit column, @p), where LINQ to SQL sends the default (false) as an int parameter: an int, as
+-- T-SQL's type precedence gives it and as LINQ to SQL reads it back.
+CREATE OR REPLACE FUNCTION tsql.coalesce(anycompatible, anycompatible) RETURNS anycompatible LANGUAGE sql IMMUTABLE AS 'SELECT COALESCE($1, $2)';
+CREATE OR REPLACE FUNCTION tsql.coalesce(boolean, integer) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT COALESCE($1::integer, $2)';
 
 -- GETDATE(): the local time in whole 1/300 s, as SQL Server's datetime keeps it, so that the value comes
 -- back equal when SqlClient sends it again as a datetime (LINQ to SQL's update checks compare it).

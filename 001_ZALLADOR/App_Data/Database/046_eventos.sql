@@ -100,22 +100,21 @@ $$;
 -- (through the distribution's hall), city and country (FuncionCiudad), the country's currency display, the
 -- venue's address, and the tickets left in all of the function's sections (SgbEvento.2.svc.cs ObtenerEuropa
 -- marks a function with none left as Agotado). No table holds ReservacionGratuito or the season-ticket
--- descriptions: they come back null. Its bit columns are integers 0/1: ObtenerEuropa reads them as "x ?? false",
--- which LINQ to SQL sends as COALESCE(x, @p) with an int @p, and PostgreSQL's COALESCE takes no boolean with it.
+-- descriptions: they come back null.
 CREATE FUNCTION dbo."FuncionPorEventoConAgotados"("eventoID" integer)
 RETURNS TABLE ("funcionID" integer, "mapawebid" integer, "eventoid" integer, "extra" text, "fecha" timestamp,
                "ciudadID" integer, "cidudadNombre" text, "recintoNombre" text, "recintoID" integer, "timezonenombre" text,
-               "Gratuito" integer, "ReservacionGratuito" integer, "iso" text, "mostrardecimal" integer,
+               "Gratuito" boolean, "ReservacionGratuito" boolean, "iso" text, "mostrardecimal" boolean,
                "PaisNombreEspanol" text, "PaisNombreIngles" text, "paisID" integer, "calle1" text, "calle2" text,
                "zipcode" text, "googleMaps" text, "CantidadMaximaEntradas" integer, "CantidadDisponible" integer,
-               "DescripcionAbonadoEspanol" varchar(100), "DescripcionAbonadoIngles" varchar(100), "FuncionAbonada" integer,
+               "DescripcionAbonadoEspanol" varchar(100), "DescripcionAbonadoIngles" varchar(100), "FuncionAbonada" boolean,
                "MapaWebNew" integer, "eventoNombre" text)
 LANGUAGE sql STABLE AS $$
   SELECT f."ID", d."MapaWebID", f."EventoID", f."Extra", f."Fecha", fc."CiudadRecintoID", fc."Ciudad", r."Nombre", r."ID",
-         tz."Nombre", f."Gratuito"::integer, NULL::integer, p."ISO", p."MostrarDecimales"::integer, p."NombreEspañol", p."Nombre", fc."PaisID",
+         tz."Nombre", f."Gratuito", NULL::boolean, p."ISO", p."MostrarDecimales", p."NombreEspañol", p."Nombre", fc."PaisID",
          di."Calle1", di."Calle2", di."Zipcode", r."GoogleMaps", f."CantidadMaximaEntradas",
          (SELECT coalesce(sum(ds."CantidadDisponible"), 0)::integer FROM dbo."Disponibilidad" ds WHERE ds."FuncionID" = f."ID"),
-         NULL::varchar(100), NULL::varchar(100), f."FuncionAbonada"::integer, d."MapaWebIDNew", e."Nombre"
+         NULL::varchar(100), NULL::varchar(100), f."FuncionAbonada", d."MapaWebIDNew", e."Nombre"
   FROM dbo."Funcion" f
     JOIN dbo."Evento" e ON e."ID" = f."EventoID"
     LEFT JOIN dbo."FuncionCiudad" fc ON fc."FuncionID" = f."ID"
@@ -134,10 +133,10 @@ $$;
 -- description.
 CREATE FUNCTION dbo."FuncionPorEventoConAgotadosSkin"("eventoID" integer)
 RETURNS TABLE ("funcionID" integer, "mapawebid" integer, "eventoid" integer, "extra" text, "fecha" timestamp,
-               "cidudadNombre" text, "recintoNombre" text, "timezonenombre" text, "Gratuito" integer,
-               "ReservacionGratuito" integer, "iso" text, "mostrardecimal" integer, "calle1" text, "calle2" text,
+               "cidudadNombre" text, "recintoNombre" text, "timezonenombre" text, "Gratuito" boolean,
+               "ReservacionGratuito" boolean, "iso" text, "mostrardecimal" boolean, "calle1" text, "calle2" text,
                "zipcode" text, "googleMaps" text, "CantidadMaximaEntradas" integer, "CantidadDisponible" integer,
-               "DescripcionAbonadoEspanol" varchar(100), "DescripcionAbonadoIngles" varchar(100), "FuncionAbonada" integer,
+               "DescripcionAbonadoEspanol" varchar(100), "DescripcionAbonadoIngles" varchar(100), "FuncionAbonada" boolean,
                "MapaWebNew" integer, "eventoNombre" text, "mapasvgid" integer, "recintoid" integer, "paisNombre" varchar(50),
                "precio" numeric(19,4), "descripcionCorta" varchar(200), "SalaNombre" varchar(100))
 LANGUAGE sql STABLE AS $$
