@@ -69,8 +69,9 @@ INSERT INTO dbo.""TimeZone"" VALUES ('SCL9401', 'America/Santiago', '-03:00', NU
             Assert.Equal("A play", (string)skin["Descripcion"]);
             Assert.Equal("Luis", (string)skin["TalentoNombre"]);
 
-            // ObtenerFiltroSGBLight pages the events that sp_BuscarEventosFiltrosSGBLight finds and that are held in a city.
-            EsquemaTests.Psql("INSERT INTO dbo.\"EventoCiudad\" VALUES (" + id + ", 'Santiago', 'Chile', 9401, 19, 1);");
+            // ObtenerFiltroSGBLight pages the events that sp_BuscarEventosFiltrosSGBLight finds and that are held in a city
+            // (one in the United States, which ObtenerEuropa leaves out).
+            EsquemaTests.Psql("INSERT INTO dbo.\"EventoCiudad\" VALUES (" + id + ", 'Miami', 'USA', 9402, 106, 1);");
             var pagina = JObject.Parse(Get("ObtenerFiltroSGBLight?cantidad=10&pagina=1&id=0&nombre=" + n + "&status=1&empresa=0&productora=0"));
             Assert.Equal(id, (int)Assert.Single((JArray)pagina["Eventos"])["ID"]);
             Assert.Equal(1, (int)pagina["CantidadPaginas"]);
@@ -105,12 +106,13 @@ INSERT INTO dbo.""FuncionCiudad"" (""FuncionID"", ""PaisID"", ""CiudadRecintoID"
         [Fact]
         public void FuncionesConAgotadasPorEventoYPorRecinto()
         {
-            string n = "Eur" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            int id = int.Parse(Post("Agregar", "evento", Evento(0, n, 2026, 9401)).Content.ReadAsStringAsync().Result);
-            int eeuu = int.Parse(Post("Agregar", "evento", Evento(0, n + "u", 2026, 9401)).Content.ReadAsStringAsync().Result);
-            // A venue (9411) with its address and hall; two functions of the event there, 9411 with 4 tickets
-            // left and 9412 with none; the event is held in Chile, the other one in the United States.
+            // Two events of their own IDs (ObtenerEuropa lists every event held outside the United States and
+            // Mexico, with all its functions): 9411 held in Chile, 9412 in the United States. A venue (9411) with
+            // its address and hall; two functions of 9411 there, 9411 with 4 tickets left and 9412 with none.
+            const int id = 9411, eeuu = 9412;
             EsquemaTests.Psql(@"SET session_replication_role = replica;
+INSERT INTO dbo.""Evento"" (""ID"", ""StatusID"", ""Ano"", ""CategoriaID"", ""CensuraID"", ""GeneroID"", ""LastModified"", ""Nombre"", ""PrincipalElrodex"", ""Rating"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""esCancha"", ""esElroDex"", ""esTour"", ""DescripcionIngles"")
+  VALUES (9411, 1, 2026, 9401, 9401, 9401, now(), 'Obra', false, 0, true, true, false, false, false, 'A play'), (9412, 1, 2026, 9401, 9401, 9401, now(), 'Obra', false, 0, true, true, false, false, false, 'A play');
 INSERT INTO dbo.""Pais"" (""ID"", ""Nombre"", ""Moneda"", ""ISO"", ""NombreEspañol"", ""PorDefecto"", ""MostrarDecimales"") VALUES (19, 'Chile', 'Peso', 'CLP', 'Chile', false, false) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Direccion"" VALUES (9411, 9401, 'Av. Uno 1', 'Piso 2', '8320000');
 INSERT INTO dbo.""Recinto"" (""ID"", ""Nombre"", ""NumeroSalas"", ""LastModified"", ""StatusID"", ""DireccionID"", ""GoogleMaps"") VALUES (9411, 'Teatro Uno', 1, now(), 1, 9411, '-33.4,-70.6');
