@@ -119,9 +119,9 @@ INSERT INTO dbo.""Recinto"" (""ID"", ""Nombre"", ""NumeroSalas"", ""LastModified
 INSERT INTO dbo.""Sala"" (""StatusID"", ""RecintoID"", ""Capacidad"", ""ID"", ""Nombre"", ""TipoNumeracion"", ""LastModified"") VALUES (1, 9411, 100, 9411, 'Sala A', 1, now());
 INSERT INTO dbo.""Distribucion"" (""ID"", ""StatusID"", ""ConMapaHTML"", ""IsListBestSeat"", ""IsMap"", ""MapaSVGID"", ""SalaID"", ""LastModified"", ""MapaWebID"") VALUES (9411, 1, false, false, true, 7, 9411, now(), 5);
 INSERT INTO dbo.""EventoCiudad"" VALUES (" + id + @", 'Santiago', 'Chile', 9401, 19, 9411), (" + eeuu + @", 'Miami', 'USA', 9402, 106, 9411);
-INSERT INTO dbo.""Funcion"" (""ID"", ""StatusID"", ""ProductoraID"", ""ComisionMaxima"", ""TimeZoneID"", ""DistribucionID"", ""EventoID"", ""Fecha"", ""FechaFinVentaCanales"", ""FechaFinVentaDisponibilidad"", ""Gratuito"", ""LastModified"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""PorcentajeImpuestoMunicipal"", ""CantidadMaximaEntradas"", ""Numero"")
-  VALUES (9411, 1, 1, 1, 'SCL9401', 9411, " + id + @", now() + interval '30 days', now() + interval '29 days', now() + interval '29 days', false, now(), true, true, 0, 10, 1),
-         (9412, 1, 1, 1, 'SCL9401', 9411, " + id + @", now() + interval '32 days', now() + interval '31 days', now() + interval '31 days', false, now(), true, true, 0, 10, 2);
+INSERT INTO dbo.""Funcion"" (""ID"", ""StatusID"", ""ProductoraID"", ""ComisionMaxima"", ""TimeZoneID"", ""DistribucionID"", ""EventoID"", ""Fecha"", ""FechaFinVentaCanales"", ""FechaFinVentaDisponibilidad"", ""Gratuito"", ""LastModified"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""PorcentajeImpuestoMunicipal"", ""CantidadMaximaEntradas"", ""Numero"", ""EmpresaID"")
+  VALUES (9411, 1, 1, 1, 'SCL9401', 9411, " + id + @", now() + interval '30 days', now() + interval '29 days', now() + interval '29 days', false, now(), true, true, 0, 10, 1, 9411),
+         (9412, 1, 1, 1, 'SCL9401', 9411, " + id + @", now() + interval '32 days', now() + interval '31 days', now() + interval '31 days', false, now(), true, true, 0, 10, 2, 9411);
 INSERT INTO dbo.""FuncionCiudad"" (""FuncionID"", ""PaisID"", ""CiudadRecintoID"", ""Ciudad"", ""NombrePais"") VALUES (9411, 19, 9401, 'Santiago', 'Chile'), (9412, 19, 9401, 'Santiago', 'Chile');
 INSERT INTO dbo.""Disponibilidad"" (""ID"", ""Nombre"", ""CantidadDisponible"", ""CantidadAsignada"", ""InicioFechaVenta"", ""FinFechaVenta"", ""SeccionID"", ""FuncionID"", ""CantidadParaDescuento"")
   VALUES (9411, 'General', 4, 4, now() - interval '1 day', now() + interval '20 days', 1, 9411, 0), (9412, 'General', 0, 4, now() - interval '1 day', now() + interval '20 days', 1, 9412, 0);
@@ -143,11 +143,13 @@ INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""ComisionID
             Assert.False((bool)funciones[0]["Agotado"]);
             Assert.True((bool)funciones[1]["Agotado"]);
 
-            // Obtener pages the events held in a country; ObtenerEventoPorProductora finds them by their functions' producer.
+            // Obtener pages the events held in a country; ObtenerEventoPorProductora(Empresa) finds them by their functions'
+            // producer or company.
             var chile = (JArray)JObject.Parse(Get("Obtener?Pais=19&cantidad=1000&pagina=1"))["Eventos"];
             Assert.Contains(chile, e => (int)e["ID"] == id);
             Assert.DoesNotContain(chile, e => (int)e["ID"] == eeuu);
             Assert.Contains(JArray.Parse(Get("ObtenerEventoPorProductora?ProductoraID=1")), e => (int)e["ID"] == id);
+            Assert.Equal(id, (int)Assert.Single(JArray.Parse(Get("ObtenerEventoPorProductoraEmpresa?ProductoraID=0&EmpresaID=9411")))["ID"]);
 
             // ObtenerEventoCineFunciones: the venue's functions on the day asked, in the venue's time zone.
             string dia = EsquemaTests.Psql("SELECT to_char(timezone('America/Santiago', \"Fecha\" AT TIME ZONE current_setting('TimeZone')), 'DD-MM-YYYY') FROM dbo.\"Funcion\" WHERE \"ID\" = 9411")[0];
