@@ -17,7 +17,7 @@ namespace ZALLADOR.Model
 		
 		private int _StatusID;
 		
-		private int _PaisID;
+		private System.Nullable<int> _PaisID;
 		
 		private bool _Acreditado;
 		
@@ -125,8 +125,8 @@ namespace ZALLADOR.Model
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PaisID", DbType="Int NOT NULL")]
-		public int PaisID
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_PaisID", DbType="Int")]
+		public System.Nullable<int> PaisID
 		{
 			get
 			{
@@ -675,7 +675,7 @@ namespace ZALLADOR.Model
 					}
 					else
 					{
-						this._PaisID = default(int);
+						this._PaisID = default(Nullable<int>);
 					}
 					this.SendPropertyChanged("Pais");
 				}

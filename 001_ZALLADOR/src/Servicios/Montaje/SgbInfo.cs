@@ -3,9 +3,7 @@ using System.Runtime.Serialization.Json;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.ServiceModel.Activation;
-using APITM.Model.Resources;
 using System.Dynamic;
-using static Clifton.Payment.Enums;
 
 using Newtonsoft.Json;
 using System.ServiceModel.Channels;

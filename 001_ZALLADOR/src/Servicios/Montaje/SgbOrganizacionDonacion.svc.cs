@@ -8,7 +8,6 @@ using System.ServiceModel.Web;
 using System.Web;
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
-using ZALLADOR.Seguridad;
 using Newtonsoft.Json;
 using Evento = ZALLADOR.Model.Evento;
 
