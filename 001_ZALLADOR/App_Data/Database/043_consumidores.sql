@@ -3,6 +3,12 @@
 -- extra), tied to its Factura (client, channel) and to the TicketMembresia rows it sold (their Membresia).
 SET check_function_bodies = off;
 
+-- Status 2 (Inactivo, as TM.Resources.SGB.SGBEstatuses names it): a membership group starts inactive
+-- (SgbMembresia.AgregarAgrupacion), a consumer is blocked with it (SgbConsumidor.Actualizar).
+INSERT INTO dbo."Status" ("ID", "Descripcion") VALUES (2, 'Inactivo')
+ON CONFLICT ("ID") DO NOTHING;
+SELECT setval(pg_get_serial_sequence('dbo."Status"', 'ID'), (SELECT max("ID") FROM dbo."Status"));
+
 -- SP_ObtenerFacturasMembresia(canalID, statusID, nombrecliente, Emailcliente): the membership invoices of
 -- channel canalID and status statusID whose client's name and e-mail contain the texts given; a null or 0
 -- id and a null or empty text filter nothing. One row an invoice: its membership, ticket count and extra.

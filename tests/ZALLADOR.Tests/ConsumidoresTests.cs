@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace ZALLADOR.Tests
+{
+    /// <summary>
+    /// Montaje/Consumidor over HTTP as the web site calls it: a buyer registers, logs in, is found and
+    /// updated; a box office client is registered with its address (and gets a guest buyer); the
+    /// newsletter and next-show sign-ups; the faults of a missing parameter and a wrong password.
+    /// </summary>
+    [Collection("Sitio")]
+    public class ConsumidoresTests
+    {
+        readonly Sitio sitio;
+        public ConsumidoresTests(Sitio sitio) { this.sitio = sitio; }
+
+        HttpResponseMessage Post(string operacion, params string[] campos)
+        {
+            var form = new List<KeyValuePair<string, string>>();
+            for (int i = 0; i < campos.Length; i += 2) form.Add(new KeyValuePair<string, string>(campos[i], campos[i + 1]));
+            return sitio.Http.PostAsync(sitio.Url + "/Montaje/Consumidor/" + operacion, new FormUrlEncodedContent(form)).Result;
+        }
+
+        JToken PostJson(string operacion, params string[] campos)
+        {
+            HttpResponseMessage r = Post(operacion, campos);
+            string cuerpo = r.Content.ReadAsStringAsync().Result;
+            Assert.True(r.StatusCode == HttpStatusCode.OK, operacion + ": " + r.StatusCode + " " + cuerpo);
+            return JToken.Parse(cuerpo);
+        }
+
+        static string Correo(string nombre) => nombre + Guid.NewGuid().ToString("N").Substring(0, 8) + "@correo.example";
+
+        [Fact]
+        public void RegistrarIniciarSesionBuscarYActualizar()
+        {
+            string email = Correo("ana");
+            var nuevo = PostJson("Registrar", "consumidor", "{\"Nombre\":\"Ana\",\"Apellido\":\"Paz\",\"Email\":\"" + email + "\",\"Password\":\"clave1\",\"RecibeBoletin\":true,\"Sexo\":\"F\",\"TelefonoCelular\":\"555\",\"FechaNacimiento\":\"1990-05-04T00:00:00\"}");
+            int id = (int)nuevo["ID"];
+            Assert.True(id > 0);
+            Assert.Equal(1, (int)nuevo["StatusID"]);
+
+            var sesion = PostJson("Login", "email", email, "password", "clave1");
+            Assert.Equal(id, (int)sesion["ID"]);
+            Assert.Equal("Ana", (string)sesion["Nombre"]);
+            Assert.True((bool)sesion["RecibeBoletin"]);
+            // The password is stored as MySQL's PASSWORD() gives it: '*' and the hex of SHA1(SHA1(clave)).
+            Assert.Equal("*3BEC02CD20AFCF95CDE894CE103A572075A15D6B", (string)sesion["Password"]);
+            Assert.False((bool)sesion["Guest"]);
+
+            // The same e-mail again is refused with StatusID 2 and its reason, and no second row.
+            var repetido = PostJson("Registrar", "consumidor", "{\"Nombre\":\"Otra\",\"Apellido\":\"Ana\",\"Email\":\"" + email + "\",\"Password\":\"x\"}");
+            Assert.Equal(2, (int)repetido["StatusID"]);
+            Assert.Equal("El E-mail utilizado ya est&aacute; registrado.", (string)repetido["RazonBloqueo"]);
+            Assert.Equal("1", EsquemaTests.Psql("SELECT count(*) FROM dbo.\"Consumidor\" WHERE \"Email\" = '" + email + "'")[0]);
+
+            // OlvidoEmail gives the e-mail back only with the right birth date.
+            Assert.Equal(email, (string)PostJson("OlvidoEmail", "correo", email, "fechaNacimiento", "1990-05-04")["Email"]);
+            Assert.Equal(JTokenType.Null, PostJson("OlvidoEmail", "correo", email, "fechaNacimiento", "1990-05-05").Type);
+
+            Assert.True((bool)PostJson("Actualizar", "consumidor", "{\"ID\":" + id + ",\"Nombre\":\"Ana Maria\",\"Apellido\":\"Paz\",\"Email\":\"" + email + "\",\"Password\":\"clave2\",\"StatusID\":1,\"TelefonoCelular\":\"777\"}"));
+            Assert.Equal(HttpStatusCode.NoContent, Post("Login", "email", email, "password", "clave1").StatusCode);
+            Assert.Equal("Ana Maria", (string)PostJson("Login", "email", email, "password", "clave2")["Nombre"]);
+
+            Assert.True((bool)PostJson("ActualizarDireccion", "consumidor", "{\"ID\":" + id + ",\"DireccionConsumidor\":{\"Calle\":\"Av. Bolivar 2\",\"Ciudad\":\"Valencia\",\"Estado\":\"Carabobo\",\"ZipCode\":\"2001\",\"Pais\":\"Venezuela\"}}"));
+            var encontrado = PostJson("Buscar", "email", email);
+            Assert.Equal("777", (string)encontrado["TelefonoCelular"]);
+            int direccion = (int)encontrado["DireccionConsumidorID"];
+            Assert.Equal(new[] { "Av. Bolivar 2|Valencia|Carabobo|2001|Venezuela" }, EsquemaTests.Psql(
+                "SELECT \"Calle\" || '|' || \"Ciudad\" || '|' || \"Estado\" || '|' || \"ZipCode\" || '|' || \"Pais\" FROM dbo.\"DireccionConsumidor\" WHERE \"ID\" = " + direccion));
+        }
+
+        [Fact]
+        public void ClienteRegistrarBuscarYActualizarConSuConsumidorInvitado()
+        {
+            string email = Correo("luis"), identificador = "V" + new Random().Next(1000000, 9999999);
+            var cliente = PostJson("RegistrarCliente", "Cliente", "{\"Nombre\":\"Luis Gil\",\"Email\":\"" + email + "\",\"Identificador\":\"" + identificador + "\",\"Direccion\":{\"Calle\":\"Calle 1\",\"Ciudad\":\"Caracas\",\"Estado\":\"DC\",\"ZipCode\":\"1010\",\"Pais\":\"Venezuela\"}}");
+            int id = (int)cliente["ID"];
+            Assert.Equal(1, (int)cliente["StatusID"]);
+
+            // BuscarCliente finds it by its identifier too, with its address.
+            var buscado = PostJson("BuscarCliente", "email", identificador);
+            Assert.Equal(id, (int)buscado["ID"]);
+            Assert.Equal(email, (string)buscado["Email"]);
+            Assert.Equal("Caracas", (string)buscado["Direccion"]["Ciudad"]);
+
+            // The client gets a guest buyer, its name split in first and last.
+            var invitado = PostJson("Buscar", "email", email);
+            Assert.True((bool)invitado["Guest"]);
+            Assert.Equal("Luis", (string)invitado["Nombre"]);
+            Assert.Equal("Gil", (string)invitado["Apellido"]);
+
+            Assert.Equal(2, (int)PostJson("RegistrarCliente", "Cliente", "{\"Nombre\":\"Luis\",\"Email\":\"" + email + "\"}")["StatusID"]);
+
+            string otro = Correo("lgil");
+            Assert.True((bool)PostJson("ActualizarCliente", "Cliente", "{\"ID\":" + id + ",\"Nombre\":\"Luis Alberto Gil\",\"Email\":\"" + otro + "\",\"Identificador\":\"" + identificador + "\"}"));
+            Assert.Equal("Luis Alberto Gil", (string)PostJson("BuscarCliente", "email", otro)["Nombre"]);
+            Assert.True((bool)PostJson("Buscar", "email", otro)["Guest"]);
+        }
+
+        [Fact]
+        public void SuscripcionYAvisoDeProximasFunciones()
+        {
+            string email = Correo("boletin");
+            Assert.Equal("true", sitio.Http.GetStringAsync(sitio.Url + "/Montaje/Consumidor/Suscripcion?email=" + email).Result);
+            Assert.Equal("false", sitio.Http.GetStringAsync(sitio.Url + "/Montaje/Consumidor/Suscripcion?email=" + email).Result);
+
+            string otro = Correo("aviso");
+            Assert.Equal("true", sitio.Http.GetStringAsync(sitio.Url + "/Montaje/Consumidor/ProximosEventos?email=" + otro + "&eventoid=7&boletin=true").Result);
+            Assert.Equal(new[] { "7|1" }, EsquemaTests.Psql("SELECT \"EventoID\" || '|' || \"StatusID\" FROM dbo.\"InformarProximaFuncion\" WHERE \"Email\" = '" + otro + "'"));
+            Assert.Equal("1", EsquemaTests.Psql("SELECT count(*) FROM dbo.\"SuscripcionBoletin\" WHERE \"CorreoElectronico\" = '" + otro + "'")[0]);
+        }
+
+        [Fact]
+        public void LoginSinClaveEsBadRequestYConClaveErradaNoContent()
+        {
+            HttpResponseMessage r = Post("Login", "email", Correo("nadie"));
+            Assert.Equal(HttpStatusCode.BadRequest, r.StatusCode);
+            var error = JObject.Parse(r.Content.ReadAsStringAsync().Result);
+            Assert.Equal(2001, (int)error["Code"]);
+            Assert.Equal("Faltó definir el parametro\u00A0(password).", (string)error["Message"]);
+
+            Assert.Equal(HttpStatusCode.NoContent, Post("Login", "email", Correo("nadie"), "password", "x").StatusCode);
+        }
+    }
+}
