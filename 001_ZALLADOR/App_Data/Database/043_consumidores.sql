@@ -4,7 +4,7 @@
 SET check_function_bodies = off;
 
 -- Status 2 (Inactivo, as TM.Resources.SGB.SGBEstatuses names it): a membership group starts inactive
--- (SgbMembresia.AgregarAgrupacion), a consumer is blocked with it (SgbConsumidor.Actualizar).
+-- (SgbMembresia.AgregarAgrupacion); SgbConsumidor.Registrar refuses the password of a consumer with it.
 INSERT INTO dbo."Status" ("ID", "Descripcion") VALUES (2, 'Inactivo')
 ON CONFLICT ("ID") DO NOTHING;
 SELECT setval(pg_get_serial_sequence('dbo."Status"', 'ID'), (SELECT max("ID") FROM dbo."Status"));
