@@ -8,9 +8,10 @@ using Xunit;
 namespace ZALLADOR.Tests
 {
     /// <summary>
-    /// Montaje/Consumidor over HTTP as the web site calls it: a buyer registers, logs in, is found and
-    /// updated; a box office client is registered with its address (and gets a guest buyer); the
-    /// newsletter and next-show sign-ups; the faults of a missing parameter and a wrong password.
+    /// Montaje/Consumidor over HTTP as the web site calls it: a buyer registers, logs in, is found (also
+    /// from a purchase record) and updated; a box office client is registered with its address (and gets
+    /// a guest buyer); the newsletter and next-show sign-ups; the faults of a missing parameter and a
+    /// wrong password.
     /// </summary>
     [Collection("Sitio")]
     public class ConsumidoresTests
@@ -70,6 +71,13 @@ namespace ZALLADOR.Tests
             var encontrado = PostJson("Buscar", "email", email);
             Assert.Equal("777", (string)encontrado["TelefonoCelular"]);
             int direccion = (int)encontrado["DireccionConsumidorID"];
+            // The payment page finds the buyer of a purchase record by its e-mail.
+            string registro = EsquemaTests.Psql("INSERT INTO dbo.\"DetalleRegistro\" (\"Aprobado\", \"CantidadTickets\", \"Fecha\", \"Monto\", \"Email\", \"MontoDonacion\", \"MontoTickets\", \"MontoDescuentoPromoCode\") " +
+                "VALUES (true, 2, now(), 50, '" + email + "', 0, 50, 0) RETURNING \"ID\"")[0];
+            var comprador = PostJson("BuscarConsumidorPorDetalleRegistro", "detalleregistroid", registro);
+            Assert.Equal(id, (int)comprador["ID"]);
+            Assert.Equal("Ana Maria", (string)comprador["Nombre"]);
+
             Assert.Equal(new[] { "Av. Bolivar 2|Valencia|Carabobo|2001|Venezuela" }, EsquemaTests.Psql(
                 "SELECT \"Calle\" || '|' || \"Ciudad\" || '|' || \"Estado\" || '|' || \"ZipCode\" || '|' || \"Pais\" FROM dbo.\"DireccionConsumidor\" WHERE \"ID\" = " + direccion));
         }
