@@ -83,6 +83,28 @@ namespace ZALLADOR.Tests
         }
 
         [Fact]
+        public void RegistrarConDireccionCreaSuCiudadUnaSolaVez()
+        {
+            // The country is found by name, the state by its abbreviation; the first buyer of a new city
+            // creates it (grouped with itself), the next one reuses it.
+            string pais = "Pais" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string paisID = EsquemaTests.Psql("INSERT INTO dbo.\"Pais\" (\"Nombre\", \"Moneda\", \"ISO\", \"PorDefecto\", \"MostrarDecimales\") VALUES ('" + pais + "', 'CLP', 'CHL', false, false) RETURNING \"ID\"")[0];
+            string estado = EsquemaTests.Psql("INSERT INTO dbo.\"Estado\" (\"Nombre\", \"Abreviacion\", \"PaisID\") VALUES ('Region Metropolitana', 'RM', " + paisID + ") RETURNING \"ID\"")[0];
+            string direccion = ",\"Direccion\":{\"calle1\":\"Alameda 1\",\"calle2\":\"Depto 2\",\"ZipCode\":\"8320000\",\"ciudadRecinto\":{\"ciudad\":\"Santiago\",\"Estado\":\"RM\",\"Pais\":{\"Nombre\":\"" + pais + "\"}}}";
+            var correos = new[] { Correo("rosa"), Correo("raul") };
+            foreach (string email in correos)
+                Assert.Equal(1, (int)PostJson("Registrar", "consumidor", "{\"Nombre\":\"Rosa\",\"Apellido\":\"Diaz\",\"Email\":\"" + email + "\",\"Password\":\"abc\"" + direccion + "}")["StatusID"]);
+
+            string[] filas = EsquemaTests.Psql("SELECT d.\"Calle1\" || '|' || d.\"Zipcode\" || '|' || cr.\"ID\" || '|' || cr.\"EstadoID\" || '|' || " +
+                "(SELECT string_agg(a.\"AgrupaciondeCiudad\"::text, ',') FROM dbo.\"AgruparCiudades\" a WHERE a.\"CiudadRecintoID\" = cr.\"ID\") " +
+                "FROM dbo.\"Consumidor\" c JOIN dbo.\"Direccion\" d ON d.\"ID\" = c.\"DireccionID\" JOIN dbo.\"CiudadRecinto\" cr ON cr.\"ID\" = d.\"CiudadRecintoID\" " +
+                "WHERE c.\"Email\" IN ('" + correos[0] + "', '" + correos[1] + "') AND cr.\"PaisID\" = " + paisID);
+            Assert.Equal(2, filas.Length);
+            string ciudad = filas[0].Split('|')[2];
+            Assert.All(filas, f => Assert.Equal("Alameda 1|8320000|" + ciudad + "|" + estado + "|" + ciudad, f));
+        }
+
+        [Fact]
         public void ClienteRegistrarBuscarYActualizarConSuConsumidorInvitado()
         {
             string email = Correo("luis"), identificador = "V" + new Random().Next(1000000, 9999999);
