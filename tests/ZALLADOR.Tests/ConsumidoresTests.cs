@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -102,6 +105,24 @@ namespace ZALLADOR.Tests
             Assert.Equal(2, filas.Length);
             string ciudad = filas[0].Split('|')[2];
             Assert.All(filas, f => Assert.Equal("Alameda 1|8320000|" + ciudad + "|" + estado + "|" + ciudad, f));
+        }
+
+        [Fact]
+        public void RegistrarConClaveAutomaticaEnviaLaClaveConLaQueInicia()
+        {
+            // The site makes a 6-character password, stores its hash and mails it in the welcome (over the
+            // SMTP receiver that ./start runs, as SgbTalentoTests shows); the buyer logs in with it.
+            string buzon = Path.Combine(Environment.GetEnvironmentVariable("ZALLADOR_RUN") ?? Path.Combine(Sitio.Raiz, ".run"), "correo", "new");
+            var antes = new HashSet<string>(Directory.Exists(buzon) ? Directory.GetFiles(buzon) : new string[0]);
+            string email = Correo("auto");
+            var nuevo = PostJson("RegistrarConClaveAutomatica", "lenguaje", "es", "consumidor", "{\"Nombre\":\"Juan\",\"Apellido\":\"Rey\",\"Email\":\"" + email + "\"}");
+            Assert.Equal(1, (int)nuevo["StatusID"]);
+
+            string mensaje = Directory.GetFiles(buzon).Where(f => !antes.Contains(f)).Select(File.ReadAllText).Single(m => m.Contains("X-RcptTo: " + email));
+            Assert.Contains("Subject: Bienvenida", mensaje);
+            string clave = Regex.Match(Regex.Replace(mensaje, "=\r?\n", ""), "Helvetica'> ([A-Z0-9]{6})").Groups[1].Value;
+            Assert.Equal((string)nuevo["Password"], clave);
+            Assert.Equal((int)nuevo["ID"], (int)PostJson("Login", "email", email, "password", clave)["ID"]);
         }
 
         [Fact]
