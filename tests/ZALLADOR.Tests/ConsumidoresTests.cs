@@ -39,6 +39,13 @@ namespace ZALLADOR.Tests
 
         static string Correo(string nombre) => nombre + Guid.NewGuid().ToString("N").Substring(0, 8) + "@correo.example";
 
+        // The one mail to that address in the receiver's Maildir, its quoted-printable soft breaks joined.
+        static string Recibido(string email)
+        {
+            string buzon = Path.Combine(Environment.GetEnvironmentVariable("ZALLADOR_RUN") ?? Path.Combine(Sitio.Raiz, ".run"), "correo", "new");
+            return Regex.Replace(Directory.GetFiles(buzon).Select(File.ReadAllText).Single(m => m.Contains("X-RcptTo: " + email)), "=\r?\n", "");
+        }
+
         [Fact]
         public void RegistrarIniciarSesionBuscarYActualizar()
         {
@@ -112,17 +119,29 @@ namespace ZALLADOR.Tests
         {
             // The site makes a 6-character password, stores its hash and mails it in the welcome (over the
             // SMTP receiver that ./start runs, as SgbTalentoTests shows); the buyer logs in with it.
-            string buzon = Path.Combine(Environment.GetEnvironmentVariable("ZALLADOR_RUN") ?? Path.Combine(Sitio.Raiz, ".run"), "correo", "new");
-            var antes = new HashSet<string>(Directory.Exists(buzon) ? Directory.GetFiles(buzon) : new string[0]);
             string email = Correo("auto");
             var nuevo = PostJson("RegistrarConClaveAutomatica", "lenguaje", "es", "consumidor", "{\"Nombre\":\"Juan\",\"Apellido\":\"Rey\",\"Email\":\"" + email + "\"}");
             Assert.Equal(1, (int)nuevo["StatusID"]);
 
-            string mensaje = Directory.GetFiles(buzon).Where(f => !antes.Contains(f)).Select(File.ReadAllText).Single(m => m.Contains("X-RcptTo: " + email));
+            string mensaje = Recibido(email);
             Assert.Contains("Subject: Bienvenida", mensaje);
-            string clave = Regex.Match(Regex.Replace(mensaje, "=\r?\n", ""), "Helvetica'> ([A-Z0-9]{6})").Groups[1].Value;
+            string clave = Regex.Match(mensaje, "Helvetica'> ([A-Z0-9]{6})").Groups[1].Value;
             Assert.Equal((string)nuevo["Password"], clave);
             Assert.Equal((int)nuevo["ID"], (int)PostJson("Login", "email", email, "password", clave)["ID"]);
+        }
+
+        [Fact]
+        public void GenerarClaveAutomaticaCambiaLaClaveYLaEnvia()
+        {
+            string email = Correo("olvido");
+            int id = (int)PostJson("Registrar", "consumidor", "{\"Nombre\":\"Eva\",\"Apellido\":\"Luz\",\"Email\":\"" + email + "\",\"Password\":\"vieja1\"}")["ID"];
+            Assert.True((bool)PostJson("GenerarClaveAutomatica", "lenguaje", "es", "consumidor", "{\"ID\":" + id + ",\"Nombre\":\"Eva\",\"Apellido\":\"Luz\",\"Email\":\"" + email + "\",\"StatusID\":1}"));
+
+            string mensaje = Recibido(email);
+            Assert.Contains("Subject: RENNEMEX, Cuenta", mensaje);
+            string clave = Regex.Match(mensaje, "Su nueva clave es: ([A-Z0-9]{6})").Groups[1].Value;
+            Assert.Equal(HttpStatusCode.NoContent, Post("Login", "email", email, "password", "vieja1").StatusCode);
+            Assert.Equal(id, (int)PostJson("Login", "email", email, "password", clave)["ID"]);
         }
 
         [Fact]
