@@ -145,6 +145,20 @@ namespace ZALLADOR.Tests
         }
 
         [Fact]
+        public void EmailContactoEnviaElFormularioCodificado()
+        {
+            string destino = Correo("contacto");
+            Assert.True((bool)PostJson("EmailContacto", "correo", "{\"Nombre\":\"Ana\",\"Apellido\":\"<Paz>\",\"Telefono\":\"555-1234\",\"Email\":\"ana@correo.example\"," +
+                "\"EmailTo\":\"" + destino + "\",\"EmailFrom\":\"noreply@zallador.local\",\"Razon\":\"Contacto\",\"Mensaje\":\"Quiero <b>dos</b> entradas\"}"));
+
+            string mensaje = Recibido(destino);
+            Assert.Contains("Subject: Contacto", mensaje);
+            Assert.Contains("Ana &lt;Paz&gt;.", mensaje);
+            Assert.Contains("555-1234", mensaje);
+            Assert.Contains("Quiero &lt;b&gt;dos&lt;/b&gt; entradas", mensaje);
+        }
+
+        [Fact]
         public void ClienteRegistrarBuscarYActualizarConSuConsumidorInvitado()
         {
             string email = Correo("luis"), identificador = "V" + new Random().Next(1000000, 9999999);
