@@ -159,6 +159,18 @@ namespace ZALLADOR.Tests
         }
 
         [Fact]
+        public void EmailRecoveryPasswordEnviaElEnlaceDelSitioQueLoPide()
+        {
+            string email = Correo("recupera");
+            Assert.True((bool)PostJson("EmailRecoveryPassword", "idioma", "es", "url", "https://tienda.example", "correo",
+                "{\"Nombre\":\"Eva\",\"EmailTo\":\"" + email + "\",\"EmailFrom\":\"noreply@zallador.local\",\"Razon\":\"Recuperar clave\"}"));
+
+            string mensaje = Recibido(email).Replace("=3D", "=");
+            Assert.Contains("Subject: Recuperar clave", mensaje);
+            Assert.Matches("https://tienda\\.example/Login/OlvideMiClave\\?name=[^'\" ]+", mensaje);
+        }
+
+        [Fact]
         public void ClienteRegistrarBuscarYActualizarConSuConsumidorInvitado()
         {
             string email = Correo("luis"), identificador = "V" + new Random().Next(1000000, 9999999);
