@@ -11,10 +11,11 @@ using Xunit;
 namespace ZALLADOR.Tests
 {
     /// <summary>
-    /// Montaje/Consumidor over HTTP as the web site calls it: a buyer registers, logs in, is found (also
-    /// from a purchase record) and updated; a box office client is registered with its address (and gets
-    /// a guest buyer); the newsletter and next-show sign-ups; the faults of a missing parameter and a
-    /// wrong password.
+    /// Montaje/Consumidor over HTTP as the web site calls it: a buyer registers (with an address, with an
+    /// automatic password), logs in, is found (also from a purchase record) and updated; a new password,
+    /// the recovery link and the contact form by mail; a box office client registered with its address
+    /// (and a guest buyer); the newsletter and next-show sign-ups; the faults of a missing parameter and
+    /// a wrong password.
     /// </summary>
     [Collection("Sitio")]
     public class ConsumidoresTests
@@ -99,8 +100,9 @@ namespace ZALLADOR.Tests
             // creates it (grouped with itself), the next one reuses it.
             string pais = "Pais" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string paisID = EsquemaTests.Psql("INSERT INTO dbo.\"Pais\" (\"Nombre\", \"Moneda\", \"ISO\", \"PorDefecto\", \"MostrarDecimales\") VALUES ('" + pais + "', 'CLP', 'CHL', false, false) RETURNING \"ID\"")[0];
-            string estado = EsquemaTests.Psql("INSERT INTO dbo.\"Estado\" (\"Nombre\", \"Abreviacion\", \"PaisID\") VALUES ('Region Metropolitana', 'RM', " + paisID + ") RETURNING \"ID\"")[0];
-            string direccion = ",\"Direccion\":{\"calle1\":\"Alameda 1\",\"calle2\":\"Depto 2\",\"ZipCode\":\"8320000\",\"ciudadRecinto\":{\"ciudad\":\"Santiago\",\"Estado\":\"RM\",\"Pais\":{\"Nombre\":\"" + pais + "\"}}}";
+            string abreviacion = "R" + pais.Substring(4, 5);
+            string estado = EsquemaTests.Psql("INSERT INTO dbo.\"Estado\" (\"Nombre\", \"Abreviacion\", \"PaisID\") VALUES ('Region Metropolitana', '" + abreviacion + "', " + paisID + ") RETURNING \"ID\"")[0];
+            string direccion = ",\"Direccion\":{\"calle1\":\"Alameda 1\",\"calle2\":\"Depto 2\",\"ZipCode\":\"8320000\",\"ciudadRecinto\":{\"ciudad\":\"Santiago\",\"Estado\":\"" + abreviacion + "\",\"Pais\":{\"Nombre\":\"" + pais + "\"}}}";
             var correos = new[] { Correo("rosa"), Correo("raul") };
             foreach (string email in correos)
                 Assert.Equal(1, (int)PostJson("Registrar", "consumidor", "{\"Nombre\":\"Rosa\",\"Apellido\":\"Diaz\",\"Email\":\"" + email + "\",\"Password\":\"abc\"" + direccion + "}")["StatusID"]);
