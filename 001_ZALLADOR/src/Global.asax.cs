@@ -68,7 +68,7 @@ namespace ZALLADOR
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Sala", facory, typeof(Servicios.Montaje.SgbSala)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Seccion", facory, typeof(Servicios.Montaje.SgbSeccion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Subdominio", facory, typeof(Servicios.Montaje.SgbSubdominio)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Suscripcion", facory, typeof(Servicios.Montaje.SgbSuscripcion)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Suscripcion", facory, typeof(Servicios.Montaje.SgbSuscripcion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/TaquillaWeb", facory, typeof(Servicios.Montaje.SgbTaquillaWeb)));
             // Clients use the Spanish "Estatus" path even though the type is SgbStatus.
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Estatus", facory, typeof(Servicios.Montaje.SgbStatus)));

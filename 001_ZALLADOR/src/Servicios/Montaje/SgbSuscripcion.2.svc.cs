@@ -9,10 +9,7 @@ using System.ServiceModel.Web;
 
 namespace ZALLADOR.Servicios.Montaje
 {
-    [ServiceContract]
-    [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
-    public class SgbSuscripcion
+    public partial class SgbSuscripcion
     {
         [WebGet(UriTemplate = "ObtenerPorGruposuscripcionID?ID={ID}", ResponseFormat = WebMessageFormat.Json)]
         public ZALLADOR.Objetos.Suscripcion[] ObtenerPorGruposuscripcionID(string ID)

@@ -1,6 +1,5 @@
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
-using ZALLADOR.Servicios.Montaje.Models;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -9,7 +8,6 @@ using System.Web;
 using ZALLADOR.Servicios.Montaje;
 using System.ServiceModel;
 using ZALLADOR.IntegracionMapasTM;
-using VELMERO.Interfaces.Helpers;
 using HistorialDeCambio = ZALLADOR.Objetos.HistorialDeCambio;
 using PromoCode = ZALLADOR.Model.PromoCode;
 

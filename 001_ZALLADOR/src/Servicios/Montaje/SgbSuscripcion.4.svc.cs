@@ -4,7 +4,6 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using System.Net;
-using VELMERO.Servicios;
 using System.Xml.XPath;
 using System.Web;
 using System.Net.Http;

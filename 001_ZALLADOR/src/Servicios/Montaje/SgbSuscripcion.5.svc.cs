@@ -1,9 +1,5 @@
-using VELMERO.Resources.Resources;
-using ZALLADOR.Application.Class;
 using ZALLADOR.Model;
-using ZALLADOR.Model.CompraEntradas;
 using ZALLADOR.Objetos;
-using MP.Comun.Objetos;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
