@@ -41,7 +41,7 @@ namespace ZALLADOR
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Empresa", facory, typeof(Servicios.Montaje.SgbEmpresa)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Entrada", facory, typeof(Servicios.Montaje.SgbEntrada)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Evento", facory, typeof(Servicios.Montaje.SgbEvento)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Facturacion", facory, typeof(Servicios.Montaje.SgbFacturacion)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Facturacion", facory, typeof(Servicios.Montaje.SgbFacturacion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/FormatoBoleto", facory, typeof(Servicios.Montaje.SgbFormatoBoleto)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Funcion", facory, typeof(Servicios.Montaje.SgbFuncion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Genero", facory, typeof(Servicios.Montaje.SgbGenero)));
@@ -89,8 +89,8 @@ namespace ZALLADOR
             // RouteTable.Routes.Add(new ServiceRoute("IntegracionJs/PagoJs", facory, typeof(Servicios.Montaje.SgbPagoJS)));
             // RouteTable.Routes.Add(new ServiceRoute("Lorvarix/Integracion", facory, typeof(Servicios.Montaje.SgbIntegracion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Membresia", facory, typeof(Servicios.Montaje.SgbMembresia)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Factura", facory, typeof(Servicios.Montaje.SgbFactura)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/FacturaDigital", facory, typeof(Servicios.Montaje.SgbFacturaDigital)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Factura", facory, typeof(Servicios.Montaje.SgbFactura)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/FacturaDigital", facory, typeof(Servicios.Montaje.SgbFacturaDigital)));
 
         }
 

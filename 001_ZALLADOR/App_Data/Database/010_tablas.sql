@@ -618,6 +618,8 @@ CREATE TABLE dbo."Factura" (
   "MontoTotalComisionIVA" numeric(18,2),
   "MontoTotalUSD" numeric(18,2) NOT NULL,
   "NombreCliente" text,
+  "NumeroDocumento" text,
+  "Taquilla" text,
   "UsuarioID" integer,
   PRIMARY KEY ("ID")
 );

@@ -1,9 +1,6 @@
 using ZALLADOR.Http.Requests.Factura;
-using SendGrid;
-using SendGrid.Helpers.Mail;
 using ZALLADOR.Model;
 using ZALLADOR.Utilities;
-using VELMERO.Web.Request.Models;
 using Newtonsoft.Json;
 using System;
 using System.Linq;

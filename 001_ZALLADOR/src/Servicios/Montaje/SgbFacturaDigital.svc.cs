@@ -1,12 +1,8 @@
-using VELMERO.Web.Request.Models;
 using ZALLADOR.Http.Responses.FacturacionDigital;
 using ZALLADOR.Model;
-using ZALLADOR.Model.Responses;
 using ZALLADOR.Objetos;
-using ZALLADOR.Procesos;
 using ZALLADOR.Utilities;
 using Newtonsoft.Json;
-using SendGrid.Helpers.Mail;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -17,7 +13,6 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using System.Web;
-using System.Web.Http;
 using Consumidor = ZALLADOR.Model.Consumidor;
 using Factura = ZALLADOR.Model.Factura;
 
