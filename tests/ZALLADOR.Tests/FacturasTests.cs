@@ -116,6 +116,47 @@ INSERT INTO dbo.""TicketPersonalizado"" (""ID"", ""Dato"", ""Nombre"", ""Persona
             Assert.Contains("factura_not_found", r.Content.ReadAsStringAsync().Result);
         }
 
+        /// <summary>A document created and approved at the digital-invoicing stand-in (setting Url), as the site's invoicing does.</summary>
+        string CrearDocumento(string nombre)
+        {
+            string url = System.Text.RegularExpressions.Regex.Match(System.IO.File.ReadAllText(System.IO.Path.Combine(Sitio.Raiz, "001_ZALLADOR", "web.config")),
+                "key=\"Url\" value=\"([^\"]*)\"").Groups[1].Value.TrimEnd('/');
+            // The site's credentials: UserName, and the later "password" key of web.config (appSettings ignore case).
+            var login = JObject.Parse(sitio.Http.PostAsync(url + "/user/login", new StringContent("{\"username\":\"zallador\",\"password\":\"\"}")).Result.Content.ReadAsStringAsync().Result);
+            var pedido = new HttpRequestMessage(HttpMethod.Post, url + "/documents/createandapprove");
+            pedido.Headers.Add("Authorization", "Bearer " + (string)login["accessToken"]);
+            pedido.Content = new StringContent(new JObject {
+                ["SerieStrongId"] = "A", ["DocumentType"] = "FA", ["Name"] = nombre, ["FiscalRegistry"] = "V12345678",
+                ["TaxBase"] = 10m, ["TaxAmount"] = 1.6m, ["Total"] = 11.6m, ["EmissionDateAndTime"] = System.DateTime.UtcNow,
+                ["Details"] = new JArray(new JObject { ["Description"] = "Comisión", ["Quantity"] = 1, ["Amount"] = 10m, ["OperationCode"] = 4901 }) }.ToString());
+            return (string)JObject.Parse(sitio.Http.SendAsync(pedido).Result.Content.ReadAsStringAsync().Result)["result"];
+        }
+
+        [Fact]
+        public void DocumentoDigital()
+        {
+            string strongId = CrearDocumento("Cliente 4901");
+            var info = JObject.Parse(sitio.Http.GetStringAsync(sitio.Url + "/Montaje/FacturaDigital/Infodocumento?strongId=" + strongId).Result);
+            Assert.Equal(strongId, (string)info["result"]["strongId"]);
+            Assert.Equal("Cliente 4901", (string)info["result"]["name"]);
+            Assert.Equal(11.6m, (decimal)info["result"]["total"]);
+            int numero = (int)info["result"]["number"];
+
+            var desde = System.DateTime.UtcNow.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss");
+            var hasta = System.DateTime.UtcNow.AddHours(1).ToString("yyyy-MM-dd HH:mm:ss");
+            var r = sitio.Http.PostAsync(sitio.Url + "/Montaje/FacturaDigital/documentList?page=1&fechaIni=" + WebUtility.UrlEncode(desde) + "&fechaFin=" + WebUtility.UrlEncode(hasta), new StringContent("")).Result;
+            var lista = JObject.Parse(r.Content.ReadAsStringAsync().Result);
+            Assert.Contains(strongId, lista["result"]["data"].Select(d => (string)d["strongId"]));
+
+            // The digital invoice's number reaches the successful transaction of that strongId.
+            SgbReservacionTests.Sql(@"DELETE FROM dbo.""TransaccionFacturaDigital"" WHERE ""FacturaID"" = 4901;
+INSERT INTO dbo.""TransaccionFacturaDigital"" (""Exitoso"", ""StrongId"", ""FacturaID"", ""MontoFacturaBase"", ""MontoFacturaIGTF"", ""FechaCreacion"", ""TipoTransaccion"")
+  VALUES (true, '" + strongId + @"', 4901, 10, 11.6, '2026-02-01 10:00', 'FA'), (false, '" + strongId + @"', 4901, 10, 11.6, '2026-02-01 10:00', 'FA');");
+            r = sitio.Http.PostAsync(sitio.Url + "/Montaje/FacturaDigital/actualizarUnidigital", new StringContent("")).Result;
+            Assert.Equal("true", r.Content.ReadAsStringAsync().Result);
+            Assert.Equal("t:" + numero + ",f:", SgbReservacionTests.Sql(@"SELECT string_agg(CASE WHEN ""Exitoso"" THEN 't' ELSE 'f' END || ':' || coalesce(""FacturaUnidigitalID""::text, ''), ',' ORDER BY ""Exitoso"" DESC) FROM dbo.""TransaccionFacturaDigital"" WHERE ""FacturaID"" = 4901"));
+        }
+
         [Fact]
         public void InfoDocumentoSinStrongId()
         {
