@@ -35,7 +35,7 @@ namespace ZALLADOR
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Comision", facory, typeof(Servicios.Montaje.SgbComision)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Configuracion", facory, typeof(Servicios.Montaje.SgbConfiguracion)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Consumidor", facory, typeof(Servicios.Montaje.SgbConsumidor)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/ControlAcceso", facory, typeof(Servicios.Montaje.SgbControlAcceso)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/ControlAcceso", facory, typeof(Servicios.Montaje.SgbControlAcceso)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Disponibilidad", facory, typeof(Servicios.Montaje.SgbDisponibilidad)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Distribucion", facory, typeof(Servicios.Montaje.SgbDistribucion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Empresa", facory, typeof(Servicios.Montaje.SgbEmpresa)));

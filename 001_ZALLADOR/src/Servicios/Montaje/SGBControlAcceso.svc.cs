@@ -1,7 +1,4 @@
-using APITM.Interfaces;
 using ZALLADOR.Objetos;
-using ZALLADOR.Http.Responses.AccesoMultiple;
-using ZALLADOR.Http.Responses.Funciones;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -19,8 +16,6 @@ using System.Security.Cryptography;
 using Org.BouncyCastle.Security;
 using System.Web;
 using System.Collections.Specialized;
-using ZALLADOR.IntegracionMapasTM;
-using ZALLADOR.Servicios.Integracion;
 using ZALLADOR.Model;
 
 namespace ZALLADOR.Servicios.Montaje
@@ -124,26 +119,26 @@ namespace ZALLADOR.Servicios.Montaje
                 ZALLADOR.Objetos.ControlAcceso ca = new ZALLADOR.Objetos.ControlAcceso();
                 Model.Comun.LogGeneral("controlacceso ", "borrado ticket y actualizacion de disponibilidad", "orden: " + oID + "; funcion " + fnID);
                 
-                if (oID.ToUpper().Contains(ZALLADOR.Objetos.OrdenType.orden.ToString()))
+                if (oID.ToUpper().Contains(ZALLADOR.Objetos.OrdenType.TR.ToString()))
                 {
-                    ordenId = Int32.Parse(oID.Split(new string[] { ZALLADOR.Objetos.OrdenType.orden.ToString() }, StringSplitOptions.RemoveEmptyEntries)[0]);
+                    ordenId = Int32.Parse(oID.Split(new string[] { ZALLADOR.Objetos.OrdenType.TR.ToString() }, StringSplitOptions.RemoveEmptyEntries)[0]);
                     ca = AccesoOrdenWeb(ordenId.ToString(), funcionId.ToString(), cantidad.ToString());
                     if (!ca.acceso)
                         ca = AccesoPago(ordenId.ToString(), funcionId.ToString(), cantidad.ToString());
                 }
-                else if (oID.ToUpper().Contains(ZALLADOR.Objetos.OrdenType.pago.ToString()))
+                else if (oID.ToUpper().Contains(ZALLADOR.Objetos.OrdenType.PA.ToString()))
                 {
-                    ordenId = Int32.Parse(oID.Split(new string[] { ZALLADOR.Objetos.OrdenType.pago.ToString() }, StringSplitOptions.RemoveEmptyEntries)[0]);
+                    ordenId = Int32.Parse(oID.Split(new string[] { ZALLADOR.Objetos.OrdenType.PA.ToString() }, StringSplitOptions.RemoveEmptyEntries)[0]);
                     ca = AccesoPago(ordenId.ToString(), funcionId.ToString(), cantidad.ToString());
                 }
-                else if (oID.ToUpper().Contains(ZALLADOR.Objetos.OrdenType.factura.ToString()))
+                else if (oID.ToUpper().Contains(ZALLADOR.Objetos.OrdenType.FF.ToString()))
                 {
-                    ordenId = Int32.Parse(oID.Split(new string[] { ZALLADOR.Objetos.OrdenType.factura.ToString() }, StringSplitOptions.RemoveEmptyEntries)[0]);
+                    ordenId = Int32.Parse(oID.Split(new string[] { ZALLADOR.Objetos.OrdenType.FF.ToString() }, StringSplitOptions.RemoveEmptyEntries)[0]);
                     ca = AccesoFacturaFuncion(ordenId.ToString(), funcionId.ToString(), cantidad.ToString());
                 }
-                else if (oID.ToUpper().Contains(ZALLADOR.Objetos.OrdenType.ticket.ToString()))
+                else if (oID.ToUpper().Contains(ZALLADOR.Objetos.OrdenType.AM.ToString()))
                 {
-                    string ordenIdP = oID.Split(new string[] { ZALLADOR.Objetos.OrdenType.ticket.ToString() }, StringSplitOptions.RemoveEmptyEntries)[0];
+                    string ordenIdP = oID.Split(new string[] { ZALLADOR.Objetos.OrdenType.AM.ToString() }, StringSplitOptions.RemoveEmptyEntries)[0];
                     TicketPorCliente ticket = BusquedaClienteAccesoMultiples(ordenIdP.ToString(), funcionId.ToString());
                     if (ticket.valido)
                     {
@@ -818,17 +813,17 @@ namespace ZALLADOR.Servicios.Montaje
 
                 if (oID.ToUpper().Contains("RENNEMEX: TR"))
                 {
-                    ordenId = Int32.Parse(oID.Split(new string[] { OrdenType.orden.ToString() }, StringSplitOptions.RemoveEmptyEntries)[1]);
+                    ordenId = Int32.Parse(oID.Split(new string[] { OrdenType.TR.ToString() }, StringSplitOptions.RemoveEmptyEntries)[1]);
                     tpc = BusquedaClienteOrdenWeb(ordenId.ToString(), funcionID.ToString());
                 }
                 else if (oID.ToUpper().Contains("RENNEMEX: PA"))
                 {
-                    ordenId = Int32.Parse(oID.Split(new string[] { OrdenType.pago.ToString() }, StringSplitOptions.RemoveEmptyEntries)[1]);
+                    ordenId = Int32.Parse(oID.Split(new string[] { OrdenType.PA.ToString() }, StringSplitOptions.RemoveEmptyEntries)[1]);
                     tpc = BusquedaClienteAccesoPago(ordenId.ToString(), funcionID.ToString());
                 }
                 else if (oID.ToUpper().Contains("RENNEMEX: FF"))
                 {
-                    ordenId = Int32.Parse(oID.Split(new string[] { OrdenType.factura.ToString() }, StringSplitOptions.RemoveEmptyEntries)[1]);                    
+                    ordenId = Int32.Parse(oID.Split(new string[] { OrdenType.FF.ToString() }, StringSplitOptions.RemoveEmptyEntries)[1]);                    
                     tpc = BusquedaClienteAccesoFacturaFuncion(ordenId.ToString(), funcionID.ToString());
                 }
                 else if (oID.ToUpper().Contains("RENNEMEX: TI"))
@@ -1190,6 +1185,172 @@ namespace ZALLADOR.Servicios.Montaje
             finally
             {
                 db.Dispose();
+            }
+        }
+
+        //Acceso por orden: TR (orden web, la transaccion del pago), PA (pago) y FF (factura funcion)
+        private ControlAcceso AccesoOrdenWeb(string oID, string fnID, string qty)
+        {
+            int transaccionId = Int32.Parse(oID), funcionId = Int32.Parse(fnID);
+            using (ZALLADOR.Model.DatabaseDataContext db = new ZALLADOR.Model.DatabaseDataContext())
+            {
+                return AccesoTickets(db, (from t in db.Tickets
+                                          where t.FacturaFuncion.FuncionID == funcionId
+                                          && t.FacturaFuncion.Factura.FacturaPagos.Any(fp => fp.Pago.TransaccionID == transaccionId)
+                                          orderby t.ID
+                                          select t).ToList(), Int32.Parse(qty));
+            }
+        }
+
+        private ControlAcceso AccesoPago(string oID, string fnID, string qty)
+        {
+            int pagoId = Int32.Parse(oID), funcionId = Int32.Parse(fnID);
+            using (ZALLADOR.Model.DatabaseDataContext db = new ZALLADOR.Model.DatabaseDataContext())
+            {
+                return AccesoTickets(db, (from t in db.Tickets
+                                          where t.FacturaFuncion.FuncionID == funcionId
+                                          && t.FacturaFuncion.Factura.FacturaPagos.Any(fp => fp.PagoID == pagoId)
+                                          orderby t.ID
+                                          select t).ToList(), Int32.Parse(qty));
+            }
+        }
+
+        private ControlAcceso AccesoFacturaFuncion(string oID, string fnID, string qty)
+        {
+            int facturaFuncionId = Int32.Parse(oID), funcionId = Int32.Parse(fnID);
+            using (ZALLADOR.Model.DatabaseDataContext db = new ZALLADOR.Model.DatabaseDataContext())
+            {
+                return AccesoTickets(db, (from t in db.Tickets
+                                          where t.FacturaFuncionID == facturaFuncionId && t.FacturaFuncion.FuncionID == funcionId
+                                          orderby t.ID
+                                          select t).ToList(), Int32.Parse(qty));
+            }
+        }
+
+        //Da acceso a (cantidad) tickets de la orden que aun no lo tienen
+        private ControlAcceso AccesoTickets(ZALLADOR.Model.DatabaseDataContext db, List<ZALLADOR.Model.Ticket> tickets, int cantidad)
+        {
+            if (tickets.Count == 0)
+                return new ControlAcceso { acceso = false, mensaje = "Orden no existe" };
+
+            List<ZALLADOR.Model.Ticket> pendientes = tickets.Where(t => !t.Acceso).ToList();
+            if (pendientes.Count == 0)
+                return new ControlAcceso { acceso = false, mensaje = "Ya se le dio acceso a los tickets de esta orden", ultimoAcceso = tickets.Max(t => t.FechaAcceso) ?? new DateTime() };
+            if (cantidad > pendientes.Count)
+                return new ControlAcceso { acceso = false, mensaje = "La orden solo tiene " + pendientes.Count + " tickets sin acceso" };
+
+            pendientes = pendientes.Take(cantidad > 0 ? cantidad : pendientes.Count).ToList();
+            pendientes.ForEach(ticket =>
+            {
+                if (ticket.CantidadAccesos < ticket.MaximaCantidadAccesos &&
+                    ticket.CantidadAccesos != null && ticket.MaximaCantidadAccesos != null)
+                {
+                    ticket.CantidadAccesos = ticket.CantidadAccesos + 1;
+                }
+                else
+                {
+                    ticket.Acceso = true;
+                    ticket.FechaAcceso = DateTime.UtcNow;
+                }
+            });
+            db.SubmitChanges();
+
+            ZALLADOR.Model.Factura factura = pendientes.First().FacturaFuncion.Factura;
+            return new ControlAcceso
+            {
+                acceso = true,
+                mensaje = "",
+                cantidadTickets = pendientes.Count,
+                nombre = factura.NombreCliente,
+                emailCliente = factura.EmailCliente,
+                fila = String.Join(", ", pendientes.Select(t => t.PuestoID == null ? "S/N" : t.Puesto.Fila)),
+                silla = String.Join(", ", pendientes.Select(t => t.PuestoID == null ? "S/N" : t.Puesto.Numero)),
+                seccion = String.Join(", ", pendientes.Select(t => t.TipoEntrada.Etapa.Disponibilidad.Seccion.Nombre)),
+                puerta = String.Join(", ", pendientes.Select(t => t.TipoEntrada.Etapa.Disponibilidad.Seccion.Puerta))
+            };
+        }
+
+        //Busqueda del cliente y sus tickets por orden: TR, PA, FF y AM (codigo de acceso multiple)
+        private TicketPorCliente BusquedaClienteOrdenWeb(string oID, string fnID)
+        {
+            int transaccionId = Int32.Parse(oID), funcionId = Int32.Parse(fnID);
+            using (ZALLADOR.Model.DatabaseDataContext db = new ZALLADOR.Model.DatabaseDataContext())
+            {
+                return BusquedaClienteTickets(oID, (from t in db.Tickets
+                                                    where t.FacturaFuncion.FuncionID == funcionId
+                                                    && t.FacturaFuncion.Factura.FacturaPagos.Any(fp => fp.Pago.TransaccionID == transaccionId)
+                                                    orderby t.ID
+                                                    select t).ToList());
+            }
+        }
+
+        private TicketPorCliente BusquedaClienteAccesoPago(string oID, string fnID)
+        {
+            int pagoId = Int32.Parse(oID), funcionId = Int32.Parse(fnID);
+            using (ZALLADOR.Model.DatabaseDataContext db = new ZALLADOR.Model.DatabaseDataContext())
+            {
+                return BusquedaClienteTickets(oID, (from t in db.Tickets
+                                                    where t.FacturaFuncion.FuncionID == funcionId
+                                                    && t.FacturaFuncion.Factura.FacturaPagos.Any(fp => fp.PagoID == pagoId)
+                                                    orderby t.ID
+                                                    select t).ToList());
+            }
+        }
+
+        private TicketPorCliente BusquedaClienteAccesoFacturaFuncion(string oID, string fnID)
+        {
+            int facturaFuncionId = Int32.Parse(oID), funcionId = Int32.Parse(fnID);
+            using (ZALLADOR.Model.DatabaseDataContext db = new ZALLADOR.Model.DatabaseDataContext())
+            {
+                return BusquedaClienteTickets(oID, (from t in db.Tickets
+                                                    where t.FacturaFuncionID == facturaFuncionId && t.FacturaFuncion.FuncionID == funcionId
+                                                    orderby t.ID
+                                                    select t).ToList());
+            }
+        }
+
+        private TicketPorCliente BusquedaClienteTickets(string oID, List<ZALLADOR.Model.Ticket> tickets)
+        {
+            if (tickets.Count == 0)
+                return new TicketPorCliente { orden = oID, valido = false, mensaje = "1)Orden no existe" };
+
+            ZALLADOR.Model.Factura factura = tickets.First().FacturaFuncion.Factura;
+            return new TicketPorCliente
+            {
+                orden = oID,
+                valido = true,
+                mensaje = "",
+                cliente = new ZALLADOR.Objetos.Cliente { Nombre = factura.NombreCliente, Email = factura.EmailCliente },
+                ultimoAcceso = tickets.Max(t => t.FechaAcceso) ?? new DateTime(),
+                ticket = tickets.Select(t => new ZALLADOR.Objetos.Ticket
+                {
+                    ID = t.ID,
+                    Fila = t.PuestoID == null ? "S/N" : t.Puesto.Fila,
+                    Asiento = t.PuestoID == null ? "S/N" : t.Puesto.Numero,
+                    Zona = t.TipoEntrada.Etapa.Disponibilidad.Seccion.Zona.Nombre,
+                    acceso = t.Acceso,
+                    FechaAcceso = t.FechaAcceso ?? new DateTime(),
+                    FechaVenta = t.FechaVenta,
+                    Puerta = t.TipoEntrada.Etapa.Disponibilidad.Seccion.Puerta
+                }).ToArray()
+            };
+        }
+
+        private TicketPorCliente BusquedaClienteAccesoMultiples(string oID, string fnID)
+        {
+            int codigoId;
+            using (ZALLADOR.Model.DatabaseDataContext db = new ZALLADOR.Model.DatabaseDataContext())
+            {
+                if (!Int32.TryParse(oID.Trim(), out codigoId) || !db.CodigoAccesoMultiples.Any(cam => cam.ID == codigoId))
+                    return new TicketPorCliente { orden = oID, valido = false, mensaje = "1)Orden no existe" };
+
+                return new TicketPorCliente
+                {
+                    orden = oID,
+                    valido = true,
+                    mensaje = "",
+                    ticket = new ZALLADOR.Objetos.Ticket[] { new ZALLADOR.Objetos.Ticket { ID = codigoId, acceso = false } }
+                };
             }
         }
     }
