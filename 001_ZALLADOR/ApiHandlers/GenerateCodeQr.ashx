@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="GenerateCodeQr.ashx.cs" Class="ZALLADOR.ApiHandlers.GenerateCodeQr" %>
