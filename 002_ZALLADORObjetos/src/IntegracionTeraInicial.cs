@@ -293,8 +293,22 @@ namespace ZALLADOR.Objetos
 	/// Compares ticket groups by name only, so two groups with the same name but different IDs
 	/// count as one.
 	/// </summary>
-	public class ComparadorTicketTypes : System.Collections.Generic.IEqualityComparer<ZALLADOR.Objetos.TicketTypesNew>
+	public class ComparadorTicketTypes : System.Collections.Generic.IEqualityComparer<ZALLADOR.Objetos.TicketTypesNew>, System.Collections.Generic.IEqualityComparer<ZALLADOR.Objetos.TicketTypes>
 	{
+		/// <summary>
+		/// A ticket type, though, is the same one when its ID is: the rows a show's ticket types come in
+		/// repeat a type once for each of its rows.
+		/// </summary>
+		public bool Equals(TicketTypes x, TicketTypes y)
+		{
+			return x.id == y.id;
+		}
+
+		public int GetHashCode(TicketTypes obj)
+		{
+			return obj.id.GetHashCode();
+		}
+
 		public bool Equals(TicketTypesNew x, TicketTypesNew y)
 		{
 			if (x.name == y.name)

@@ -10,8 +10,6 @@ using System.Net;
 using System.Net.Mail;
 using System.Net.Sockets;
 using System.ServiceModel;
-using Gma.QrCodeNet.Encoding;
-using ZALLADOR.Exceptions;
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
 using System.Net.Http;
@@ -20,8 +18,6 @@ using System.Security.Policy;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using Array = System.Array;
-using Captcha = ZALLADOR.Model.Captcha;
-using ZALLADOR.Model.SGB.Integracion;
 
 namespace ZALLADOR.Servicios.Montaje
 {
