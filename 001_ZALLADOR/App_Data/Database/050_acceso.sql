@@ -71,3 +71,43 @@ RETURNS TABLE ("Acceso" boolean, "CedulaCliente" text, "Comprador" text, "Descri
   SELECT r.* FROM (SELECT p."ID" FROM dbo."Pago" p WHERE p."TransaccionID" = $1 ORDER BY p."ID" LIMIT 1) p,
     LATERAL dbo."SP_AccesoTicketSeguridadPA"(p."ID") r
 $$;
+
+-- The seat map's integration (Servicios/Montaje/SgbIntegracion.cs, route Lorvarix/Integracion):
+
+-- Sp_ObtenerPuestosBloqueados(funcionID): the map IDs (Puesto.IDPuestoWeb) of the seats blocked for show funcionID
+-- (Bloqueados), whatever their lock code.
+CREATE FUNCTION dbo."Sp_ObtenerPuestosBloqueados"("funcionID" integer)
+RETURNS TABLE ("IDPuestoWeb" varchar) LANGUAGE sql STABLE AS $$
+  SELECT DISTINCT trim(p."IDPuestoWeb")::varchar FROM dbo."Bloqueados" b JOIN dbo."Puesto" p ON p."ID" = b."PuestoID"
+  WHERE b."FuncionID" = $1 AND p."IDPuestoWeb" IS NOT NULL
+$$;
+
+-- SP_ObtenerPuestosConCandadoMapas(funcionid, codigo): the map IDs of the seats of show funcionid blocked under the
+-- lock code named codigo (CodigoBloqueo.Nombre), which that code opens.
+CREATE FUNCTION dbo."SP_ObtenerPuestosConCandadoMapas"("funcionid" integer, "codigo" varchar)
+RETURNS TABLE ("IDPuestoWeb" char(10)) LANGUAGE sql STABLE AS $$
+  SELECT p."IDPuestoWeb" FROM dbo."Bloqueados" b
+    JOIN dbo."CodigoBloqueo" cb ON cb."ID" = b."CodigoBloqueoID"
+    JOIN dbo."Puesto" p ON p."ID" = b."PuestoID"
+  WHERE b."FuncionID" = $1 AND cb."Nombre" = $2 AND p."IDPuestoWeb" IS NOT NULL
+  ORDER BY p."ID"
+$$;
+
+-- Sp_ValidarPromocode(promocode, funcionid, utcnow): the promotional code promocode (Codes.Code) as given to show
+-- funcionid (CodeFuncion): Estatus when the code is unused, the show's code active (Status 1) and not used up
+-- (Contador under MaximaPorFuncion, unless its promotion omits the count); its promotion's discount (per invoice,
+-- percentage, value); Web and Taq when it is for the web or the box office and utcnow is inside the sale dates of
+-- that channel (the box office's own dates, else the web's).
+CREATE FUNCTION dbo."Sp_ValidarPromocode"("promocode" varchar, "funcionid" integer, "utcnow" timestamp)
+RETURNS TABLE ("Estatus" boolean, "PorFactura" boolean, "Esporcentual" boolean, "Valor" numeric(19,4),
+  "CodeFuncionID" integer, "Web" boolean, "Taq" boolean) LANGUAGE sql STABLE AS $$
+  SELECT NOT c."Utilizado" AND cf."StatusID" = 1 AND (pc."OmitirCantidad" OR cf."Contador" < cf."MaximaPorFuncion"),
+    pc."TotalFactura", pc."EsPorcentual", pc."Valor", cf."ID",
+    pc."Web" AND $3 BETWEEN pc."FechaInicio" AND pc."FechaFin",
+    pc."Taquilla" AND $3 BETWEEN coalesce(pc."FechaInicioTaquilla", pc."FechaInicio") AND coalesce(pc."FechaFinTaquilla", pc."FechaFin")
+  FROM dbo."Codes" c
+    JOIN dbo."PromoCode" pc ON pc."ID" = c."PromoCodeID"
+    JOIN dbo."CodeFuncion" cf ON cf."CodesID" = c."ID"
+  WHERE c."Code" = $1 AND cf."FuncionID" = $2
+  ORDER BY cf."ID"
+$$;
