@@ -111,3 +111,40 @@ RETURNS TABLE ("Estatus" boolean, "PorFactura" boolean, "Esporcentual" boolean, 
   WHERE c."Code" = $1 AND cf."FuncionID" = $2
   ORDER BY cf."ID"
 $$;
+
+-- Sp_ConfiguracionFuncionTeravision(funcionid): the map's settings of show funcionid: its event's name, the currency
+-- (Pais.ISO) and decimals of the country where it is held (FuncionCiudad), its web and box-office seat limits.
+CREATE FUNCTION dbo."Sp_ConfiguracionFuncionTeravision"("funcionid" integer)
+RETURNS TABLE ("CantidadMaximaEntradas" integer, "CantidadMaximaEntradasTaquilla" integer, "ISO" text,
+  "MostrarDecimales" boolean, "Nombre" text) LANGUAGE sql STABLE AS $$
+  SELECT f."CantidadMaximaEntradas", f."CantidadMaximaEntradasTaquilla", pa."ISO"::text, pa."MostrarDecimales", e."Nombre"
+  FROM dbo."Funcion" f
+    JOIN dbo."Evento" e ON e."ID" = f."EventoID"
+    JOIN LATERAL (SELECT fc."PaisID" FROM dbo."FuncionCiudad" fc WHERE fc."FuncionID" = f."ID" ORDER BY fc."ID" LIMIT 1) fc ON true
+    JOIN dbo."Pais" pa ON pa."ID" = fc."PaisID"
+  WHERE f."ID" = $1
+$$;
+
+-- sp_ObtenerTiposdeEntrada(funcionid, now, taquilla): the active (Status 1) ticket types of show funcionid on sale at
+-- now (their stage's sale dates and their own) for the box office (taquilla) or the web, with their stage and section.
+CREATE FUNCTION dbo."sp_ObtenerTiposdeEntrada"("funcionid" integer, "now" timestamp, "taquilla" boolean)
+RETURNS TABLE ("Estandard" boolean, "EtapaID" integer, "ID" integer, "Nombre" text, "Precio" numeric(18,2),
+  "SeccionID" integer) LANGUAGE sql STABLE AS $$
+  SELECT te."Estandard", te."EtapaID", te."ID", te."Nombre", te."Precio", d."SeccionID"
+  FROM dbo."TipoEntrada" te
+    JOIN dbo."Etapa" et ON et."ID" = te."EtapaID"
+    JOIN dbo."Disponibilidad" d ON d."ID" = et."DisponibilidadID"
+  WHERE d."FuncionID" = $1 AND te."StatusID" = 1
+    AND $2 BETWEEN et."InicioFechaVenta" AND et."FinFechaVenta"
+    AND te."FechaInicioVenta" <= $2 AND (te."FechaFinVenta" IS NULL OR te."FechaFinVenta" >= $2)
+    AND CASE WHEN $3 THEN te."VentaPorTaquilla" ELSE te."VentaPorCanales" END
+  ORDER BY d."SeccionID", te."ID"
+$$;
+
+-- SP_ObtenerPuestosConCandado(funcionID): the map IDs of the seats locked for show funcionID (PuestosCandado).
+CREATE FUNCTION dbo."SP_ObtenerPuestosConCandado"("funcionID" integer)
+RETURNS TABLE ("IDPuestoWeb" varchar) LANGUAGE sql STABLE AS $$
+  SELECT trim(p."IDPuestoWeb")::varchar FROM dbo."PuestosCandado" pc JOIN dbo."Puesto" p ON p."ID" = pc."PuestoID"
+  WHERE pc."FuncionID" = $1 AND p."IDPuestoWeb" IS NOT NULL
+  ORDER BY p."ID"
+$$;
