@@ -44,7 +44,14 @@ INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""AjustarPre
   VALUES (8701, 1, 8701, false, 0, false, false, true, false, '2020-01-01', 1, false, 'General', 50, 50, false, true, false),
          (8702, 1, 8702, false, 0, false, false, true, false, '2020-01-01', 1, false, 'General', 60, 60, false, true, true),
          (8703, 1, 8701, false, 0, false, false, false, false, '2020-01-01', 1, false, 'VIP', 90, 90, false, true, false),
-         (8704, 2, 8701, false, 0, false, false, false, false, '2020-01-01', 1, false, 'Inactiva', 10, 10, false, true, true) ON CONFLICT DO NOTHING;");
+         (8704, 2, 8701, false, 0, false, false, false, false, '2020-01-01', 1, false, 'Inactiva', 10, 10, false, true, true) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Distribucion"" (""ID"", ""StatusID"", ""ConMapaHTML"", ""IsListBestSeat"", ""IsMap"", ""LastModified"", ""SalaID"", ""MapaWebIDNew"") VALUES (8702, 1, false, false, true, now(), 1, 8702) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Zona"" (""ID"", ""StatusID"", ""DistribucionID"", ""Nombre"", ""Orden"", ""Peso"", ""ZonaWebID"") VALUES (8701, 1, 8702, 'Platea', 1, 1, 11) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Seccion"" (""ID"", ""StatusID"", ""Capacidad"", ""LastModified"", ""Nombre"", ""Peso"", ""ZonaID"", ""MostrarInvertido"", ""SeccionWebID"")
+  VALUES (8701, 1, 10, now(), 'Pista', 1, 8701, false, 'S1'), (8702, 1, 10, now(), 'Butacas', 1, 8701, false, 'S2') ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Puesto"" (""ID"", ""Fila"", ""Numero"", ""Peso"", ""Color"", ""SeccionID"", ""StatusID"", ""Ponderacion"", ""Numeracion"", ""IDPuestoWeb"") VALUES (8704, 'A', '1', 1, 'FF0000', 8702, 1, 1, 1, '401') ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""TipoEntradaPorPuesto"" (""PuestoID"", ""TipoentradaID"") VALUES (8704, 8702) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""PuestosCandado"" (""ID"", ""FuncionID"", ""PuestoID"") VALUES (8701, 8701, 8704) ON CONFLICT DO NOTHING;");
         }
 
         JToken Get(string operacion) => JToken.Parse(sitio.Http.GetStringAsync(sitio.Url + "/Lorvarix/Integracion/" + operacion).Result);
@@ -92,6 +99,17 @@ INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""AjustarPre
             var taquilla = Get("ObtenerDatosIniciales?funcion=8701&web=0&mapa=8701")["eventSettings"];
             Assert.Equal(4, (int)taquilla["totalSeatsAllowed"]);
             Assert.Equal(new[] { 8702 }, taquilla["ticketTypes"].Select(t => (int)t["id"]));
+
+            // on a map: the zone and section sold by quantity, the seat sold by seat, locked
+            var mapa = Get("ObtenerDatosIniciales?funcion=8701&web=1&mapa=8702");
+            Assert.Equal(11, (int)mapa["zones"].Single()["id"]);
+            Assert.Equal(new[] { 8701, 8703, 8702 }, mapa["zones"].Single()["ticketTypeId"].Select(t => (int)t));
+            Assert.Equal("S1", (string)mapa["sections"].Single()["id"]);
+            var asiento = mapa["seats"].Single();
+            Assert.Equal(401, (int)asiento["id"]);
+            Assert.Equal("S2", (string)asiento["sectionId"]);
+            Assert.Equal(new[] { 8702 }, asiento["ticketTypeId"].Select(t => (int)t));
+            Assert.Equal(new[] { 401 }, mapa["lockedSeats"].Select(t => (int)t));
 
             var r = sitio.Http.GetAsync(sitio.Url + "/Lorvarix/Integracion/ObtenerDatosIniciales?funcion=8701&web=1&mapa=8799").Result;
             Assert.Equal(HttpStatusCode.BadRequest, r.StatusCode);

@@ -148,3 +148,21 @@ RETURNS TABLE ("IDPuestoWeb" varchar) LANGUAGE sql STABLE AS $$
   WHERE pc."FuncionID" = $1 AND p."IDPuestoWeb" IS NOT NULL
   ORDER BY p."ID"
 $$;
+
+-- Sp_ObtenerZonasySecciones(mapawebnewid, funcionid): one row a section of show funcionid and active (Status 1)
+-- ticket type of it, on the map mapawebnewid (the zone's Distribucion.MapaWebIDNew): the section's map ID, its zone's,
+-- the stage's limit and the availability's counts, and whether the type is sold by seat (TipoEntradaPorPuesto).
+CREATE FUNCTION dbo."Sp_ObtenerZonasySecciones"("mapawebnewid" integer, "funcionid" integer)
+RETURNS TABLE ("sID" integer, "SeccionWebID" text, "ZonaWebID" integer, "TeID" integer, "CantidadDisponible" integer,
+  "CantidadMaxima" integer, "CantidadAsignada" integer, "Estandard" boolean, "PorPuesto" boolean) LANGUAGE sql STABLE AS $$
+  SELECT s."ID", s."SeccionWebID", z."ZonaWebID", te."ID", d."CantidadDisponible", et."CantidadMaxima", d."CantidadAsignada",
+    te."Estandard", EXISTS (SELECT 1 FROM dbo."TipoEntradaPorPuesto" tp WHERE tp."TipoentradaID" = te."ID")
+  FROM dbo."Disponibilidad" d
+    JOIN dbo."Seccion" s ON s."ID" = d."SeccionID"
+    JOIN dbo."Zona" z ON z."ID" = s."ZonaID"
+    JOIN dbo."Distribucion" di ON di."ID" = z."DistribucionID"
+    JOIN dbo."Etapa" et ON et."DisponibilidadID" = d."ID"
+    JOIN dbo."TipoEntrada" te ON te."EtapaID" = et."ID"
+  WHERE di."MapaWebIDNew" = $1 AND d."FuncionID" = $2 AND te."StatusID" = 1
+  ORDER BY z."ID", s."ID", te."ID"
+$$;
