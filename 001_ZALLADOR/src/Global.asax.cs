@@ -35,7 +35,7 @@ namespace ZALLADOR
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Comision", facory, typeof(Servicios.Montaje.SgbComision)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Configuracion", facory, typeof(Servicios.Montaje.SgbConfiguracion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Consumidor", facory, typeof(Servicios.Montaje.SgbConsumidor)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/ControlAcceso", facory, typeof(Servicios.Montaje.SgbControlAcceso)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/ControlAcceso", facory, typeof(Servicios.Montaje.SgbControlAcceso)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Disponibilidad", facory, typeof(Servicios.Montaje.SgbDisponibilidad)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Distribucion", facory, typeof(Servicios.Montaje.SgbDistribucion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Empresa", facory, typeof(Servicios.Montaje.SgbEmpresa)));
@@ -87,7 +87,7 @@ namespace ZALLADOR
             // This route sits under IntegracionJs rather than Montaje, so its URL does not share
             // the Montaje prefix.
             // RouteTable.Routes.Add(new ServiceRoute("IntegracionJs/PagoJs", facory, typeof(Servicios.Montaje.SgbPagoJS)));
-            // RouteTable.Routes.Add(new ServiceRoute("Lorvarix/Integracion", facory, typeof(Servicios.Montaje.SgbIntegracion)));
+            RouteTable.Routes.Add(new ServiceRoute("Lorvarix/Integracion", facory, typeof(Servicios.Montaje.SgbIntegracion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Membresia", facory, typeof(Servicios.Montaje.SgbMembresia)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Factura", facory, typeof(Servicios.Montaje.SgbFactura)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/FacturaDigital", facory, typeof(Servicios.Montaje.SgbFacturaDigital)));
