@@ -47,7 +47,7 @@ namespace ZALLADOR
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Genero", facory, typeof(Servicios.Montaje.SgbGenero)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Info", facory, typeof(Servicios.Montaje.SgbInfo)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/LoginVideo", facory, typeof(Servicios.Montaje.SgbLoginVideo)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Mapa", facory, typeof(Servicios.Montaje.SgbMapa)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Mapa", facory, typeof(Servicios.Montaje.SgbMapa)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/MixAndMatch", facory, typeof(Servicios.Montaje.SgbMixAndMatch)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Mudanza", facory, typeof(Servicios.Montaje.SgbMudanza)));
             // The route says "OrganizacionDonar" while the type is SgbOrganizacionDonacion;
@@ -55,9 +55,9 @@ namespace ZALLADOR
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/OrganizacionDonar", facory, typeof(Servicios.Montaje.SgbOrganizacionDonacion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Productora", facory, typeof(Servicios.Montaje.SgbProductora)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Promocode", facory, typeof(Servicios.Montaje.SgbPromoCode)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Puesto", facory, typeof(Servicios.Montaje.SgbPuesto)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Puesto", facory, typeof(Servicios.Montaje.SgbPuesto)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Pais", facory, typeof(Servicios.Montaje.SgbPais)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Recinto", facory, typeof(Servicios.Montaje.SgbRecinto)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Recinto", facory, typeof(Servicios.Montaje.SgbRecinto)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Reporte", facory, typeof(Servicios.Montaje.SgbReporte)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Reimpresion", facory, typeof(Servicios.Montaje.SgbReimpresion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Reservacion", facory, typeof(Servicios.Montaje.SgbReservacion)));

@@ -1,4 +1,3 @@
-using VELMERO.Resources;
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
 using Newtonsoft.Json;
@@ -12,7 +11,6 @@ using System.Data.Linq;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
-using TM.Resources.Enum;
 using Webpay.Transbank.Library;
 using System.ServiceModel.Web;
 using System.ServiceModel.Dispatcher;
