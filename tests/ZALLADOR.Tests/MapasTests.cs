@@ -1,0 +1,110 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace ZALLADOR.Tests
+{
+    /// <summary>
+    /// Venues and seats over HTTP: Montaje/Recinto (the venues with their address, city, state and
+    /// country, and the lookup of a venue by its seat-map web ID or name), Montaje/Puesto (the
+    /// seats of a section) and Montaje/Mapa (seats ordered into rows and columns by position).
+    /// </summary>
+    [Collection("Sitio")]
+    public class MapasTests
+    {
+        readonly Sitio sitio;
+        public MapasTests(Sitio sitio) { this.sitio = sitio; }
+
+        static string Insertar(string sql) => EsquemaTests.Psql(sql + " RETURNING \"ID\"")[0];
+
+        string Get(string ruta) => sitio.Http.GetStringAsync(sitio.Url + "/Montaje/" + ruta).Result;
+
+        [Fact]
+        public void RecintoObtenerDetallesYExisteRecintoWebID()
+        {
+            string pais = Insertar("INSERT INTO dbo.\"Pais\" (\"Nombre\", \"Moneda\", \"ISO\", \"NombreEspañol\", \"PorDefecto\", \"MostrarDecimales\") VALUES ('Peru', 'PEN', 'PE', 'Perú', false, true)");
+            string estado = Insertar("INSERT INTO dbo.\"Estado\" (\"PaisID\", \"Nombre\") VALUES (" + pais + ", 'Lima')");
+            string ciudad = Insertar("INSERT INTO dbo.\"CiudadRecinto\" (\"Ciudad\", \"PaisID\", \"EstadoID\", \"ContieneImagen\", \"PorDefecto\") VALUES ('Miraflores', " + pais + ", " + estado + ", false, false)");
+            string direccion = Insertar("INSERT INTO dbo.\"Direccion\" (\"CiudadRecintoID\", \"Calle1\", \"Calle2\", \"Zipcode\") VALUES (" + ciudad + ", 'Av. Larco 100', 'Piso 2', '15074')");
+            string recinto = Insertar("INSERT INTO dbo.\"Recinto\" (\"Nombre\", \"NumeroSalas\", \"StatusID\", \"DireccionID\", \"RecintoWebID\", \"GoogleMaps\") VALUES ('Teatro Larco', 2, 1, " + direccion + ", 77123, '-12.1,-77.0')");
+            string inactivo = Insertar("INSERT INTO dbo.\"Recinto\" (\"Nombre\", \"NumeroSalas\", \"StatusID\", \"DireccionID\") VALUES ('Teatro Cerrado', 1, 20, " + direccion + ")");
+
+            var todos = JArray.Parse(Get("Recinto/Obtener"));
+            var r = (JObject)todos.Single(x => (string)x["ID"] == recinto);
+            Assert.Equal("Teatro Larco", (string)r["Nombre"]);
+            Assert.Equal("Av. Larco 100", (string)r["Direccion"]["calle1"]);
+            Assert.Equal("Miraflores", (string)r["Direccion"]["ciudadRecinto"]["ciudad"]);
+            Assert.Equal("Lima", (string)r["Direccion"]["ciudadRecinto"]["Estado"]);
+            Assert.Contains(todos, x => (string)x["ID"] == inactivo);
+
+            // Only active venues are listed by ObtenerSoloRecintos.
+            var activos = JArray.Parse(Get("Recinto/ObtenerSoloRecintos"));
+            Assert.Equal("Teatro Larco", (string)activos.Single(x => (string)x["ID"] == recinto)["Nombre"]);
+            Assert.DoesNotContain(activos, x => (string)x["ID"] == inactivo);
+
+            var d = JObject.Parse(Get("Recinto/Detalles?ID=" + recinto));
+            Assert.Equal(2, (int)d["NumeroSalas"]);
+            Assert.Equal("-12.1,-77.0", (string)d["coordenadasGoogleMaps"]);
+            Assert.Equal("15074", (string)d["Direccion"]["ZipCode"]);
+            Assert.Equal("Perú", (string)d["Direccion"]["ciudadRecinto"]["Pais"]["NombreEspanol"]);
+            Assert.Equal("PEN", (string)d["Direccion"]["ciudadRecinto"]["Pais"]["Moneda"]);
+
+            // A venue is found by its web ID, or by its name (any case) when it has a web ID.
+            Assert.Equal(recinto, (string)JObject.Parse(Get("Recinto/ExisteRecintoWebID?ID=77123&Nombre="))["ID"]);
+            Assert.Equal(recinto, (string)JObject.Parse(Get("Recinto/ExisteRecintoWebID?ID=1&Nombre=TEATRO%20LARCO"))["ID"]);
+            Assert.Equal("null", Get("Recinto/ExisteRecintoWebID?ID=1&Nombre=Teatro%20Cerrado"));
+        }
+
+        [Fact]
+        public void RecintoDetallesSinIDEsFaltaDeParametro()
+        {
+            HttpResponseMessage r = sitio.Http.GetAsync(sitio.Url + "/Montaje/Recinto/Detalles").Result;
+            Assert.Equal(HttpStatusCode.BadRequest, r.StatusCode);
+            var error = JObject.Parse(r.Content.ReadAsStringAsync().Result);
+            Assert.Equal(2001, (int)error["Code"]);
+            Assert.Equal("Faltó definir el parametro (ID).", (string)error["Message"]);
+        }
+
+        [Fact]
+        public void PuestoObtenerDaLosPuestosDeLaSeccion()
+        {
+            string recinto = Insertar("INSERT INTO dbo.\"Recinto\" (\"Nombre\", \"NumeroSalas\", \"StatusID\") VALUES ('Coliseo', 1, 1)");
+            string sala = Insertar("INSERT INTO dbo.\"Sala\" (\"Nombre\", \"Capacidad\", \"RecintoID\", \"StatusID\") VALUES ('Sala', 10, " + recinto + ", 1)");
+            string distribucion = Insertar("INSERT INTO dbo.\"Distribucion\" (\"Nombre\", \"SalaID\", \"StatusID\", \"ConMapaHTML\", \"IsListBestSeat\", \"IsMap\", \"LastModified\") VALUES ('General', " + sala + ", 1, true, false, true, now())");
+            string zona = Insertar("INSERT INTO dbo.\"Zona\" (\"Nombre\", \"DistribucionID\", \"StatusID\", \"Orden\", \"Peso\") VALUES ('Platea', " + distribucion + ", 1, 1, 1)");
+            string seccion = Insertar("INSERT INTO dbo.\"Seccion\" (\"Nombre\", \"ZonaID\", \"StatusID\", \"Capacidad\", \"LastModified\", \"MostrarInvertido\", \"Peso\") VALUES ('A', " + zona + ", 1, 2, now(), false, 1)");
+            string otra = Insertar("INSERT INTO dbo.\"Seccion\" (\"Nombre\", \"ZonaID\", \"StatusID\", \"Capacidad\", \"LastModified\", \"MostrarInvertido\", \"Peso\") VALUES ('B', " + zona + ", 1, 2, now(), false, 1)");
+            string columnas = "(\"Fila\", \"Numero\", \"Peso\", \"Imagen\", \"Color\", \"SeccionID\", \"StatusID\", \"Ponderacion\", \"Numeracion\")";
+            string p1 = Insertar("INSERT INTO dbo.\"Puesto\" " + columnas + " VALUES ('A', '1', 0, '\\x0102'::bytea, '#FF0000', " + seccion + ", 1, 0, 1)");
+            string p2 = Insertar("INSERT INTO dbo.\"Puesto\" " + columnas + " VALUES ('A', '2', 0, NULL, '#FFFFFF', " + seccion + ", 20, 0, 2)");
+            Insertar("INSERT INTO dbo.\"Puesto\" " + columnas + " VALUES ('B', '1', 0, NULL, '#FFFFFF', " + otra + ", 1, 0, 1)");
+
+            var puestos = JArray.Parse(Get("Puesto/Obtener?seccionID=" + seccion)).OrderBy(p => (int)p["ID"]).ToArray();
+            Assert.Equal(new[] { p1, p2 }, puestos.Select(p => (string)p["ID"]));
+            Assert.Equal("AQI=", (string)puestos[0]["Imagen"]);
+            Assert.Equal("#FF0000", (string)puestos[0]["Color"]);
+            Assert.Equal("Activo", (string)puestos[0]["Status"]);
+            Assert.Equal(JTokenType.Null, puestos[1]["Imagen"].Type);
+            Assert.Equal("2", (string)puestos[1]["Numero"]);
+            Assert.Equal("Eliminado", (string)puestos[1]["Status"]);
+            Assert.Equal(int.Parse(seccion), (int)puestos[1]["SeccionID"]);
+        }
+
+        [Fact]
+        public void MapaOrdenarAgrupaLosPuestosEnFilasYColumnas()
+        {
+            string puestos = "[{\"x\":20,\"y\":5,\"ID\":\"b\"},{\"x\":10,\"y\":5,\"ID\":\"a\"},{\"x\":10,\"y\":9,\"ID\":\"c\"},{\"x\":20,\"y\":9,\"ID\":\"d\"},{\"x\":30,\"y\":9,\"ID\":\"e\"}]";
+            HttpResponseMessage r = sitio.Http.PostAsync(sitio.Url + "/Montaje/Mapa/ordenar",
+                new FormUrlEncodedContent(new Dictionary<string, string> { { "puestos", puestos } })).Result;
+            string cuerpo = r.Content.ReadAsStringAsync().Result;
+            Assert.True(r.StatusCode == HttpStatusCode.OK, cuerpo);
+            var c = JObject.Parse(cuerpo);
+            // Rows by y, each ordered by x; columns by x, each ordered by y.
+            Assert.Equal(new[] { "a,b", "c,d,e" }, c["filas"].Select(f => string.Join(",", f["row_id"].Select(i => (string)i["ID"]))));
+            Assert.Equal(new[] { "a,c", "b,d", "e" }, c["columnas"].Select(f => string.Join(",", f["column_id"].Select(i => (string)i["ID"]))));
+        }
+    }
+}
