@@ -94,6 +94,39 @@ namespace ZALLADOR.Tests
         }
 
         [Fact]
+        public void PuestoAgregarPuestoWebTraeLosPuestosDelSectorDelMapa()
+        {
+            // The seats come from the seat-map service (stubs/MapasTM, map 501): sector Izquierda
+            // of the zone whose web ID is the section's zone's ZonaWebID.
+            string recinto = Insertar("INSERT INTO dbo.\"Recinto\" (\"Nombre\", \"NumeroSalas\", \"StatusID\") VALUES ('Auditorio', 1, 1)");
+            string sala = Insertar("INSERT INTO dbo.\"Sala\" (\"Nombre\", \"Capacidad\", \"RecintoID\", \"StatusID\") VALUES ('Sala', 10, " + recinto + ", 1)");
+            string distribucion = Insertar("INSERT INTO dbo.\"Distribucion\" (\"Nombre\", \"SalaID\", \"StatusID\", \"ConMapaHTML\", \"IsListBestSeat\", \"IsMap\", \"LastModified\") VALUES ('Web', " + sala + ", 1, true, false, true, now())");
+            string zona = Insertar("INSERT INTO dbo.\"Zona\" (\"Nombre\", \"DistribucionID\", \"StatusID\", \"Orden\", \"Peso\", \"ZonaWebID\") VALUES ('Platea', " + distribucion + ", 1, 1, 1, 9101)");
+            string seccion = Insertar("INSERT INTO dbo.\"Seccion\" (\"Nombre\", \"ZonaID\", \"StatusID\", \"Capacidad\", \"LastModified\", \"MostrarInvertido\", \"Peso\") VALUES ('Izquierda', " + zona + ", 1, 3, now(), false, 1)");
+            var campos = new Dictionary<string, string> { { "mapid", "501" }, { "namesection", "\"Izquierda\"" }, { "idsection", seccion } };
+            string Importar() => sitio.Http.PostAsync(sitio.Url + "/Montaje/Puesto/AgregarPuestoWeb", new FormUrlEncodedContent(campos)).Result.Content.ReadAsStringAsync().Result;
+            string[] Puestos() => EsquemaTests.Psql("SELECT trim(\"IDPuestoWeb\") || '|' || \"Fila\" || '|' || \"Numero\" || '|' || \"Numeracion\" || '|' || \"Ponderacion\" || '|' || \"Color\" || '|' || \"StatusID\" FROM dbo.\"Puesto\" WHERE \"SeccionID\" = " + seccion + " ORDER BY \"IDPuestoWeb\"");
+            var esperados = new[] { "800001|A|1|1|1|#FFFFFF|1", "800002|A|3|2|2|#FFFFFF|1", "800003|B|1|1|3|#FFFFFF|1" };
+
+            Assert.Equal("true", Importar());
+            Assert.Equal(esperados, Puestos());
+            // A second import adds only the seats not stored yet: none.
+            Assert.Equal("true", Importar());
+            Assert.Equal(esperados, Puestos());
+        }
+
+        [Fact]
+        public void PuestoAgregarPuestoWebSinMapaEsFaltaDeParametro()
+        {
+            HttpResponseMessage r = sitio.Http.PostAsync(sitio.Url + "/Montaje/Puesto/AgregarPuestoWeb",
+                new FormUrlEncodedContent(new Dictionary<string, string> { { "namesection", "\"A\"" }, { "idsection", "1" } })).Result;
+            Assert.Equal(HttpStatusCode.BadRequest, r.StatusCode);
+            var error = JObject.Parse(r.Content.ReadAsStringAsync().Result);
+            Assert.Equal(2001, (int)error["Code"]);
+            Assert.Equal("Faltó definir el parametro\u00A0(Mapa).", (string)error["Message"]);
+        }
+
+        [Fact]
         public void MapaOrdenarAgrupaLosPuestosEnFilasYColumnas()
         {
             string puestos = "[{\"x\":20,\"y\":5,\"ID\":\"b\"},{\"x\":10,\"y\":5,\"ID\":\"a\"},{\"x\":10,\"y\":9,\"ID\":\"c\"},{\"x\":20,\"y\":9,\"ID\":\"d\"},{\"x\":30,\"y\":9,\"ID\":\"e\"}]";
