@@ -127,6 +127,37 @@ namespace ZALLADOR.Tests
         }
 
         [Fact]
+        public void RecintoSincronizadoresCreanElRecintoDelMapaYSusPuestos()
+        {
+            // Map 502 of the seat-map service (stubs/MapasTM): Teatro Sur, Bahia Blanca (BA),
+            // Argentina; zone Balcon (9201) with sectors s502a (2 seats) and s502b (1 seat, no
+            // name), and the free-allocation zone Pista (9202).
+            string pais = Insertar("INSERT INTO dbo.\"Pais\" (\"Nombre\", \"Moneda\", \"ISO\", \"PorDefecto\", \"MostrarDecimales\") VALUES ('Argentina', 'ARS', 'AR', false, true)");
+            HttpResponseMessage r = sitio.Http.PostAsync(sitio.Url + "/Montaje/Recinto/SincronizadorServicio1",
+                new FormUrlEncodedContent(new Dictionary<string, string> { { "ID", "502" } })).Result;
+            string cuerpo = r.Content.ReadAsStringAsync().Result;
+            Assert.True(r.StatusCode == HttpStatusCode.OK, cuerpo);
+            var zonas = JArray.Parse(cuerpo);
+            Assert.Equal(new[] { "Balcon|9201|Balcon Norte:s502a:2,Balcon:s502b:1", "Pista|9202|Pista::0" }, zonas.Select(z =>
+                (string)z["Nombre"] + "|" + (string)z["ZonaWebID"] + "|" + string.Join(",", z["Secciones"].Select(x => (string)x["Nombre"] + ":" + (string)x["SeccionWebID"] + ":" + (string)x["Capacidad"]))));
+
+            // The venue, its address in a new city of the country, its room and the map's layout.
+            Assert.Equal(new[] { "Teatro Sur|Av. Costanera 500|8000|Bahia Blanca|BA|" + pais + "|Sala Sur|Mapa Sur|true|true" }, EsquemaTests.Psql(
+                "SELECT r.\"Nombre\" || '|' || d.\"Calle1\" || '|' || d.\"Zipcode\" || '|' || c.\"Ciudad\" || '|' || e.\"Abreviacion\" || '|' || c.\"PaisID\" || '|' || s.\"Nombre\" || '|' || di.\"Nombre\" || '|' || di.\"IsMap\" || '|' || di.\"IsListBestSeat\" " +
+                "FROM dbo.\"Recinto\" r JOIN dbo.\"Direccion\" d ON d.\"ID\" = r.\"DireccionID\" JOIN dbo.\"CiudadRecinto\" c ON c.\"ID\" = d.\"CiudadRecintoID\" JOIN dbo.\"Estado\" e ON e.\"ID\" = c.\"EstadoID\" " +
+                "JOIN dbo.\"Sala\" s ON s.\"RecintoID\" = r.\"ID\" JOIN dbo.\"Distribucion\" di ON di.\"SalaID\" = s.\"ID\" WHERE r.\"RecintoWebIDNew\" = 7002 AND di.\"MapaWebIDNew\" = 502"));
+
+            // The second step brings the seats of the zone's sectors into their sections.
+            string balcon = (string)zonas[0]["ID"];
+            r = sitio.Http.PostAsync(sitio.Url + "/Montaje/Recinto/SincronizadorServicio2",
+                new FormUrlEncodedContent(new Dictionary<string, string> { { "ZonaID", balcon } })).Result;
+            Assert.Equal("true", r.Content.ReadAsStringAsync().Result);
+            Assert.Equal(new[] { "s502a|810001|1|1", "s502a|810002|1|2", "s502b|810003|2|1" }, EsquemaTests.Psql(
+                "SELECT s.\"SeccionWebID\" || '|' || trim(p.\"IDPuestoWeb\") || '|' || p.\"Fila\" || '|' || p.\"Numero\" FROM dbo.\"Puesto\" p " +
+                "JOIN dbo.\"Seccion\" s ON s.\"ID\" = p.\"SeccionID\" WHERE s.\"ZonaID\" = " + balcon + " ORDER BY 1"));
+        }
+
+        [Fact]
         public void MapaOrdenarAgrupaLosPuestosEnFilasYColumnas()
         {
             string puestos = "[{\"x\":20,\"y\":5,\"ID\":\"b\"},{\"x\":10,\"y\":5,\"ID\":\"a\"},{\"x\":10,\"y\":9,\"ID\":\"c\"},{\"x\":20,\"y\":9,\"ID\":\"d\"},{\"x\":30,\"y\":9,\"ID\":\"e\"}]";
