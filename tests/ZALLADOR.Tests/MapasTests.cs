@@ -15,6 +15,9 @@ namespace ZALLADOR.Tests
     [Collection("Sitio")]
     public class MapasTests
     {
+        // A valid 2x2 PNG, for the map image the services resize and upload.
+        const string Png = "iVBORw0KGgoAAAANSUhEUgAAAAIAAAACCAIAAAD91JpzAAAAEElEQVR4nGM4IScHRAwQCgAfJgQRoo8irwAAAABJRU5ErkJggg==";
+
         readonly Sitio sitio;
         public MapasTests(Sitio sitio) { this.sitio = sitio; }
 
@@ -155,6 +158,54 @@ namespace ZALLADOR.Tests
             Assert.Equal(new[] { "s502a|810001|1|1", "s502a|810002|1|2", "s502b|810003|2|1" }, EsquemaTests.Psql(
                 "SELECT s.\"SeccionWebID\" || '|' || trim(p.\"IDPuestoWeb\") || '|' || p.\"Fila\" || '|' || p.\"Numero\" FROM dbo.\"Puesto\" p " +
                 "JOIN dbo.\"Seccion\" s ON s.\"ID\" = p.\"SeccionID\" WHERE s.\"ZonaID\" = " + balcon + " ORDER BY 1"));
+        }
+
+        string Post(string ruta, Dictionary<string, string> campos)
+        {
+            HttpResponseMessage r = sitio.Http.PostAsync(sitio.Url + "/Montaje/" + ruta, new FormUrlEncodedContent(campos)).Result;
+            string cuerpo = r.Content.ReadAsStringAsync().Result;
+            Assert.True(r.StatusCode == HttpStatusCode.OK, ruta + ": " + r.StatusCode + " " + cuerpo);
+            return cuerpo;
+        }
+
+        [Fact]
+        public void RecintoAgregarZonaSeccionSGBLightAgregaLaZonaConSuSeccion()
+        {
+            string recinto = Insertar("INSERT INTO dbo.\"Recinto\" (\"Nombre\", \"NumeroSalas\", \"StatusID\") VALUES ('Estadio', 1, 1)");
+            string sala = Insertar("INSERT INTO dbo.\"Sala\" (\"Nombre\", \"Capacidad\", \"RecintoID\", \"StatusID\") VALUES ('Cancha', 10, " + recinto + ", 1)");
+            string distribucion = Insertar("INSERT INTO dbo.\"Distribucion\" (\"Nombre\", \"SalaID\", \"StatusID\", \"ConMapaHTML\", \"IsListBestSeat\", \"IsMap\", \"LastModified\") VALUES ('Light', " + sala + ", 1, false, false, false, now())");
+            string zona = Post("Recinto/AgregarZonaSeccionSGBLight", new Dictionary<string, string>
+            {
+                { "zona", "{\"Nombre\":\"General\",\"Numerada\":\"N\",\"Peso\":3,\"Orden\":2,\"Color\":\"#123456\",\"Puerta\":\"B\",\"DistribucionID\":" + distribucion + ",\"StatusID\":1}" },
+                { "seccion", "{\"Nombre\":\"General\",\"Capacidad\":500,\"Peso\":1,\"Color\":\"#654321\",\"Puerta\":\"B\",\"MostrarMapaInvertido\":true,\"StatusID\":1}" }
+            });
+            Assert.True(int.Parse(zona) > 0, zona);
+            Assert.Equal(new[] { "General|N|3|2|#123456|" + distribucion + "|General|500|#654321|true" }, EsquemaTests.Psql(
+                "SELECT z.\"Nombre\" || '|' || z.\"Numerada\" || '|' || z.\"Peso\" || '|' || z.\"Orden\" || '|' || z.\"Color\" || '|' || z.\"DistribucionID\" || '|' || s.\"Nombre\" || '|' || s.\"Capacidad\" || '|' || s.\"Color\" || '|' || s.\"MostrarInvertido\" " +
+                "FROM dbo.\"Zona\" z JOIN dbo.\"Seccion\" s ON s.\"ZonaID\" = z.\"ID\" WHERE z.\"ID\" = " + zona));
+        }
+
+        [Fact]
+        public void RecintoAgregarRecintoWebCreaElRecintoConSuMapa()
+        {
+            Insertar("INSERT INTO dbo.\"Pais\" (\"Nombre\", \"Moneda\", \"ISO\", \"NombreEspañol\", \"PorDefecto\", \"MostrarDecimales\") VALUES ('Ecuador', 'USD', 'EC', 'Ecuador', false, true)");
+            string recinto = "{\"Nombre\":\"Coliseo Norte\",\"NumeroSalas\":1,\"StatusID\":1,\"RecintoWebID\":66001,\"coordenadasGoogleMaps\":\"-0.2,-78.5\"," +
+                "\"Direccion\":{\"calle1\":\"Av. Amazonas 10\",\"calle2\":\"\",\"ZipCode\":\"170135\",\"ciudadRecinto\":{\"ciudad\":\"Cuenca\",\"Estado\":\"Azuay\",\"Pais\":{\"Nombre\":\"Ecuador\"}}}}";
+            string mapa = "{\"ID\":66101,\"ImageByte\":\"" + Png + "\",\"DescriptionMap\":\"Mapa Norte\",\"AuditoriumName\":\"Sala Norte\",\"Zones\":[{\"ID\":66201,\"Description\":\"Tribuna\",\"color\":\"#ABCDEF\",\"Sectors\":[{\"ID\":\"t1\",\"Name\":\"Tribuna A\",\"color\":\"#ABCDEF\",\"SeatsQuantity\":40}]}]}";
+            var secciones = JArray.Parse(Post("Recinto/AgregarRecintoWeb", new Dictionary<string, string> { { "recinto", recinto }, { "MapWeb", mapa } }));
+            var seccion = (JObject)Assert.Single(secciones);
+            Assert.Equal("Tribuna A", (string)seccion["Nombre"]);
+
+            // The venue in a new city (its own big city) with a new state of the country, its room,
+            // the map's layout, the zone and its section with the seats the map counts.
+            Assert.Equal(new[] { "Coliseo Norte|-0.2,-78.5|Av. Amazonas 10|Cuenca|Azuay|Ecuador|Sala Norte|Mapa Norte|Tribuna|#ABCDEF|Tribuna A|40|true" }, EsquemaTests.Psql(
+                "SELECT r.\"Nombre\" || '|' || r.\"GoogleMaps\" || '|' || d.\"Calle1\" || '|' || c.\"Ciudad\" || '|' || e.\"Nombre\" || '|' || p.\"Nombre\" || '|' || sa.\"Nombre\" || '|' || di.\"Nombre\" || '|' || " +
+                "z.\"Nombre\" || '|' || z.\"Color\" || '|' || s.\"Nombre\" || '|' || s.\"Capacidad\" || '|' || (ag.\"AgrupaciondeCiudad\" = c.\"ID\") " +
+                "FROM dbo.\"Recinto\" r JOIN dbo.\"Direccion\" d ON d.\"ID\" = r.\"DireccionID\" JOIN dbo.\"CiudadRecinto\" c ON c.\"ID\" = d.\"CiudadRecintoID\" " +
+                "JOIN dbo.\"Estado\" e ON e.\"ID\" = c.\"EstadoID\" JOIN dbo.\"Pais\" p ON p.\"ID\" = e.\"PaisID\" AND p.\"ID\" = c.\"PaisID\" JOIN dbo.\"AgruparCiudades\" ag ON ag.\"CiudadRecintoID\" = c.\"ID\" " +
+                "JOIN dbo.\"Sala\" sa ON sa.\"RecintoID\" = r.\"ID\" JOIN dbo.\"Distribucion\" di ON di.\"SalaID\" = sa.\"ID\" AND di.\"MapaWebID\" = 66101 " +
+                "JOIN dbo.\"Zona\" z ON z.\"DistribucionID\" = di.\"ID\" AND z.\"ZonaWebID\" = 66201 JOIN dbo.\"Seccion\" s ON s.\"ZonaID\" = z.\"ID\" WHERE r.\"RecintoWebID\" = 66001"));
+            Assert.Equal((string)seccion["ID"], EsquemaTests.Psql("SELECT s.\"ID\" FROM dbo.\"Seccion\" s JOIN dbo.\"Zona\" z ON z.\"ID\" = s.\"ZonaID\" WHERE z.\"ZonaWebID\" = 66201")[0]);
         }
 
         [Fact]
