@@ -158,6 +158,11 @@ namespace ZALLADOR.Tests
             Assert.Equal(new[] { "s502a|810001|1|1", "s502a|810002|1|2", "s502b|810003|2|1" }, EsquemaTests.Psql(
                 "SELECT s.\"SeccionWebID\" || '|' || trim(p.\"IDPuestoWeb\") || '|' || p.\"Fila\" || '|' || p.\"Numero\" FROM dbo.\"Puesto\" p " +
                 "JOIN dbo.\"Seccion\" s ON s.\"ID\" = p.\"SeccionID\" WHERE s.\"ZonaID\" = " + balcon + " ORDER BY 1"));
+
+            // The third gives the free-allocation zone's section its capacity.
+            string pista = (string)zonas[1]["ID"];
+            Assert.Equal("true", Post("Recinto/SincronizadorServicio3", new Dictionary<string, string> { { "ZonaID", pista }, { "Capacidad", "250" } }));
+            Assert.Equal(new[] { "Pista|250" }, EsquemaTests.Psql("SELECT \"Nombre\" || '|' || \"Capacidad\" FROM dbo.\"Seccion\" WHERE \"ZonaID\" = " + pista));
         }
 
         string Post(string ruta, Dictionary<string, string> campos)
@@ -206,6 +211,20 @@ namespace ZALLADOR.Tests
                 "JOIN dbo.\"Sala\" sa ON sa.\"RecintoID\" = r.\"ID\" JOIN dbo.\"Distribucion\" di ON di.\"SalaID\" = sa.\"ID\" AND di.\"MapaWebID\" = 66101 " +
                 "JOIN dbo.\"Zona\" z ON z.\"DistribucionID\" = di.\"ID\" AND z.\"ZonaWebID\" = 66201 JOIN dbo.\"Seccion\" s ON s.\"ZonaID\" = z.\"ID\" WHERE r.\"RecintoWebID\" = 66001"));
             Assert.Equal((string)seccion["ID"], EsquemaTests.Psql("SELECT s.\"ID\" FROM dbo.\"Seccion\" s JOIN dbo.\"Zona\" z ON z.\"ID\" = s.\"ZonaID\" WHERE z.\"ZonaWebID\" = 66201")[0]);
+        }
+
+        [Fact]
+        public void RecintoSalaRecintoWebAgregaLaSalaDelMapaAUnRecinto()
+        {
+            string recinto = Insertar("INSERT INTO dbo.\"Recinto\" (\"Nombre\", \"NumeroSalas\", \"StatusID\") VALUES ('Centro de Convenciones', 1, 1)");
+            string mapa = "{\"ID\":67101,\"ImageByte\":\"" + Png + "\",\"DescriptionMap\":\"Mapa Salon\",\"AuditoriumName\":\"Salon B\",\"Zones\":[{\"ID\":67201,\"Description\":\"Mesas\",\"Sectors\":[{\"ID\":\"m1\",\"Name\":\"\",\"SeatsQuantity\":12}]}]}";
+            var seccion = (JObject)Assert.Single(JArray.Parse(Post("Recinto/SalaRecintoWeb", new Dictionary<string, string> { { "recintoid", recinto }, { "MapWeb", mapa } })));
+            // A sector without a name takes its zone's.
+            Assert.Equal("Mesas", (string)seccion["Nombre"]);
+            Assert.Equal(new[] { "Salon B|Mapa Salon|Mesas|Mesas|12" }, EsquemaTests.Psql(
+                "SELECT sa.\"Nombre\" || '|' || di.\"Nombre\" || '|' || z.\"Nombre\" || '|' || s.\"Nombre\" || '|' || s.\"Capacidad\" FROM dbo.\"Sala\" sa " +
+                "JOIN dbo.\"Distribucion\" di ON di.\"SalaID\" = sa.\"ID\" AND di.\"MapaWebID\" = 67101 JOIN dbo.\"Zona\" z ON z.\"DistribucionID\" = di.\"ID\" " +
+                "JOIN dbo.\"Seccion\" s ON s.\"ZonaID\" = z.\"ID\" WHERE sa.\"RecintoID\" = " + recinto));
         }
 
         [Fact]
