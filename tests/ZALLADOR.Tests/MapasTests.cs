@@ -228,6 +228,38 @@ namespace ZALLADOR.Tests
         }
 
         [Fact]
+        public void MapaTestGuardaElMapaSVGConSusSeccionesYPuestos()
+        {
+            string recinto = Insertar("INSERT INTO dbo.\"Recinto\" (\"Nombre\", \"NumeroSalas\", \"StatusID\") VALUES ('Teatro SVG', 1, 1)");
+            string sala = Insertar("INSERT INTO dbo.\"Sala\" (\"Nombre\", \"Capacidad\", \"RecintoID\", \"StatusID\") VALUES ('Sala', 10, " + recinto + ", 1)");
+            // LastModified in whole seconds, as datetime keeps it: the layout's update checks it.
+            string distribucion = Insertar("INSERT INTO dbo.\"Distribucion\" (\"Nombre\", \"SalaID\", \"StatusID\", \"ConMapaHTML\", \"IsListBestSeat\", \"IsMap\", \"LastModified\") VALUES ('SVG', " + sala + ", 1, true, false, true, '2026-01-01 10:00:00')");
+            string Elemento(int id, string seccion, string color, string espuesto, string fila, string puesto) =>
+                "{\"ID\":" + id + ",\"section\":" + seccion + ",\"color\":" + color + ",\"espuesto\":\"" + espuesto + "\",\"fila\":\"" + fila + "\",\"puesto\":\"" + puesto + "\",\"X\":\"10\",\"Y\":\"20\",\"R\":\"5\",\"tipo\":\"circle\"}";
+            // Two seats of section Platea and a label outside every section.
+            string elementos = "[" + Elemento(1, "\"Platea\"", "\"#FF0000\"", "true", "A", "1") + "," + Elemento(2, "\"Platea\"", "\"#FF0000\"", "TRUE", "A", "2") + "," + Elemento(3, "null", "null", "false", "", "") + "]";
+            string mapa = Post("Mapa/test", new Dictionary<string, string>
+            {
+                { "elemento", elementos },
+                { "imagen", "" },
+                { "Variable", "{\"numero\":\"7\",\"cont_fila\":2,\"RecNumber\":3,\"LblNumber\":4,\"Nombre\":\"Mapa SVG\",\"DistribucionID\":" + distribucion + "}" },
+                { "path", "[\"M0 0 L10 10\",\"M5 5 L15 15\"]" }
+            });
+            Assert.Equal(new[] { "Mapa SVG|7|2|3|4|" + mapa }, EsquemaTests.Psql(
+                "SELECT m.\"Nombre\" || '|' || m.\"num\" || '|' || m.\"cont_filas\" || '|' || m.\"RecNumber\" || '|' || m.\"LblNum\" || '|' || d.\"MapaSVGID\" FROM dbo.\"mapas\" m, dbo.\"Distribucion\" d WHERE m.\"ID\" = " + mapa + " AND d.\"ID\" = " + distribucion));
+            Assert.Equal(new[] { "M0 0 L10 10", "M5 5 L15 15" }, EsquemaTests.Psql("SELECT \"Path\" FROM dbo.\"Path\" WHERE \"MapaID\" = " + mapa + " ORDER BY \"ID\""));
+            // The section makes a zone (tied to the map's section) with one section of two seats,
+            // each seat tied to its map element.
+            Assert.Equal(new[] { "Platea|#FF0000|Platea|2|A|1|#FF0000", "Platea|#FF0000|Platea|2|A|2|#FF0000" }, EsquemaTests.Psql(
+                "SELECT z.\"Nombre\" || '|' || z.\"Color\" || '|' || s.\"Nombre\" || '|' || s.\"Capacidad\" || '|' || p.\"Fila\" || '|' || p.\"Numero\" || '|' || p.\"Color\" " +
+                "FROM dbo.\"MapaSeccion\" ms JOIN dbo.\"Zona\" z ON z.\"ZonaWebIDSVG\" = ms.\"ID\" AND z.\"DistribucionID\" = " + distribucion + " JOIN dbo.\"Seccion\" s ON s.\"ZonaID\" = z.\"ID\" " +
+                "JOIN dbo.\"Puesto\" p ON p.\"SeccionID\" = s.\"ID\" JOIN dbo.\"MapaElementos\" e ON e.\"ID\" = p.\"PuestoWebIDSVG\" AND trim(p.\"IDPuestoWeb\") = e.\"ID\"::text AND e.\"MapaSeccionID\" = ms.\"ID\" " +
+                "WHERE ms.\"MapaID\" = " + mapa + " ORDER BY p.\"Numero\""));
+            // The label is kept as an element of the map, in black.
+            Assert.Equal(new[] { "false|black" }, EsquemaTests.Psql("SELECT \"EsPuesto\" || '|' || \"Color\" FROM dbo.\"MapaElementos\" WHERE \"MapaID\" = " + mapa + " AND \"MapaSeccionID\" IS NULL"));
+        }
+
+        [Fact]
         public void MapaOrdenarAgrupaLosPuestosEnFilasYColumnas()
         {
             string puestos = "[{\"x\":20,\"y\":5,\"ID\":\"b\"},{\"x\":10,\"y\":5,\"ID\":\"a\"},{\"x\":10,\"y\":9,\"ID\":\"c\"},{\"x\":20,\"y\":9,\"ID\":\"d\"},{\"x\":30,\"y\":9,\"ID\":\"e\"}]";
