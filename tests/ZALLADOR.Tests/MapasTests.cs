@@ -260,6 +260,38 @@ namespace ZALLADOR.Tests
         }
 
         [Fact]
+        public void MapaTest1GuardaElMapaYSuDibujoEnJS()
+        {
+            string recinto = Insertar("INSERT INTO dbo.\"Recinto\" (\"Nombre\", \"NumeroSalas\", \"StatusID\") VALUES ('Teatro JS', 1, 1)");
+            string sala = Insertar("INSERT INTO dbo.\"Sala\" (\"Nombre\", \"Capacidad\", \"RecintoID\", \"StatusID\") VALUES ('Sala', 10, " + recinto + ", 1)");
+            string distribucion = Insertar("INSERT INTO dbo.\"Distribucion\" (\"Nombre\", \"SalaID\", \"StatusID\", \"ConMapaHTML\", \"IsListBestSeat\", \"IsMap\", \"LastModified\") VALUES ('JS', " + sala + ", 1, true, false, true, '2026-01-01 10:00:00')");
+            // The seat's transform takes characters 97 to 102 of its matrix.
+            string matrix = new string('0', 97) + "123456";
+            string elementos = "[{\"ID\":0,\"section\":\"Palco\",\"color\":\"#00AA00\",\"espuesto\":\"true\",\"discapacitado\":\"false\",\"fila\":\"B\",\"puesto\":\"5\",\"X\":\"10.5\",\"Y\":\"20\",\"R\":\"4\",\"matrix\":\"" + matrix + "\"}," +
+                "{\"ID\":0,\"espuesto\":\"false\",\"first\":\"x\",\"last\":\"\",\"text\":\"Fila B\",\"fill\":\"#000000\",\"iscontainer\":\"false\",\"X\":\"1\",\"Y\":\"2\",\"matrix\":\"" + matrix + "\"}]";
+            Assert.Equal("true", Post("Mapa/test1", new Dictionary<string, string>
+            {
+                { "elemento", elementos },
+                { "imagen", "" },
+                { "Variable", "{\"numero\":\"1\",\"cont_fila\":1,\"RecNumber\":1,\"LblNumber\":1,\"Nombre\":\"Mapa JS 9402\",\"DistribucionID\":" + distribucion + "}" },
+                { "path", "[\"M1 1\"]" }
+            }));
+            string mapa = EsquemaTests.Psql("SELECT \"ID\" FROM dbo.\"mapas\" WHERE \"Nombre\" = 'Mapa JS 9402'")[0];
+            string[] puesto = EsquemaTests.Psql("SELECT p.\"ID\" || '|' || trim(p.\"IDPuestoWeb\") || '|' || p.\"Fila\" || '|' || p.\"Numero\" || '|' || s.\"Nombre\" || '|' || s.\"Capacidad\" || '|' || s.\"SeccionWebID\" || '|' || z.\"ZonaWebID\" " +
+                "FROM dbo.\"Puesto\" p JOIN dbo.\"Seccion\" s ON s.\"ID\" = p.\"SeccionID\" JOIN dbo.\"Zona\" z ON z.\"ID\" = s.\"ZonaID\" WHERE z.\"DistribucionID\" = " + distribucion)[0].Split('|');
+            string elemento = puesto[1];
+            string mapaSeccion = EsquemaTests.Psql("SELECT \"ID\" FROM dbo.\"MapaSeccion\" WHERE \"MapaID\" = " + mapa)[0];
+            Assert.Equal(new[] { "B", "5", "Palco", "1", mapaSeccion, mapaSeccion }, puesto.Skip(2));
+
+            // The drawing goes to blob storage as mapas-<map>.js.
+            string puerto = System.Environment.GetEnvironmentVariable("ZALLADOR_BLOB_PORT") ?? "10000";
+            string js = sitio.Http.GetStringAsync("http://127.0.0.1:" + puerto + "/devstoreaccount1/imagenestmchile/mapas-" + mapa + ".js").Result;
+            Assert.Contains("obj[" + elemento + "] = p1.circle(10.5,20,4).transform(['m',1,2,3,4,5,6]).data('ID', '" + elemento + "').data('Zona', 'Palco')", js);
+            Assert.Contains("p1.text(1, 2, 'Fila B')", js);
+            Assert.EndsWith("blqpuestos();}", js);
+        }
+
+        [Fact]
         public void MapaOrdenarAgrupaLosPuestosEnFilasYColumnas()
         {
             string puestos = "[{\"x\":20,\"y\":5,\"ID\":\"b\"},{\"x\":10,\"y\":5,\"ID\":\"a\"},{\"x\":10,\"y\":9,\"ID\":\"c\"},{\"x\":20,\"y\":9,\"ID\":\"d\"},{\"x\":30,\"y\":9,\"ID\":\"e\"}]";
