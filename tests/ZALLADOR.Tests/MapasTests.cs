@@ -193,9 +193,9 @@ namespace ZALLADOR.Tests
         [Fact]
         public void RecintoAgregarRecintoWebCreaElRecintoConSuMapa()
         {
-            Insertar("INSERT INTO dbo.\"Pais\" (\"Nombre\", \"Moneda\", \"ISO\", \"NombreEspañol\", \"PorDefecto\", \"MostrarDecimales\") VALUES ('Ecuador', 'USD', 'EC', 'Ecuador', false, true)");
+            Insertar("INSERT INTO dbo.\"Pais\" (\"Nombre\", \"Moneda\", \"ISO\", \"NombreEspañol\", \"PorDefecto\", \"MostrarDecimales\") VALUES ('Surinam', 'SRD', 'SR', 'Surinam', false, true)");
             string recinto = "{\"Nombre\":\"Coliseo Norte\",\"NumeroSalas\":1,\"StatusID\":1,\"RecintoWebID\":66001,\"coordenadasGoogleMaps\":\"-0.2,-78.5\"," +
-                "\"Direccion\":{\"calle1\":\"Av. Amazonas 10\",\"calle2\":\"\",\"ZipCode\":\"170135\",\"ciudadRecinto\":{\"ciudad\":\"Cuenca\",\"Estado\":\"Azuay\",\"Pais\":{\"Nombre\":\"Ecuador\"}}}}";
+                "\"Direccion\":{\"calle1\":\"Av. Amazonas 10\",\"calle2\":\"\",\"ZipCode\":\"170135\",\"ciudadRecinto\":{\"ciudad\":\"Cuenca\",\"Estado\":\"Azuay\",\"Pais\":{\"Nombre\":\"Surinam\"}}}}";
             string mapa = "{\"ID\":66101,\"ImageByte\":\"" + Png + "\",\"DescriptionMap\":\"Mapa Norte\",\"AuditoriumName\":\"Sala Norte\",\"Zones\":[{\"ID\":66201,\"Description\":\"Tribuna\",\"color\":\"#ABCDEF\",\"Sectors\":[{\"ID\":\"t1\",\"Name\":\"Tribuna A\",\"color\":\"#ABCDEF\",\"SeatsQuantity\":40}]}]}";
             var secciones = JArray.Parse(Post("Recinto/AgregarRecintoWeb", new Dictionary<string, string> { { "recinto", recinto }, { "MapWeb", mapa } }));
             var seccion = (JObject)Assert.Single(secciones);
@@ -203,7 +203,7 @@ namespace ZALLADOR.Tests
 
             // The venue in a new city (its own big city) with a new state of the country, its room,
             // the map's layout, the zone and its section with the seats the map counts.
-            Assert.Equal(new[] { "Coliseo Norte|-0.2,-78.5|Av. Amazonas 10|Cuenca|Azuay|Ecuador|Sala Norte|Mapa Norte|Tribuna|#ABCDEF|Tribuna A|40|true" }, EsquemaTests.Psql(
+            Assert.Equal(new[] { "Coliseo Norte|-0.2,-78.5|Av. Amazonas 10|Cuenca|Azuay|Surinam|Sala Norte|Mapa Norte|Tribuna|#ABCDEF|Tribuna A|40|true" }, EsquemaTests.Psql(
                 "SELECT r.\"Nombre\" || '|' || r.\"GoogleMaps\" || '|' || d.\"Calle1\" || '|' || c.\"Ciudad\" || '|' || e.\"Nombre\" || '|' || p.\"Nombre\" || '|' || sa.\"Nombre\" || '|' || di.\"Nombre\" || '|' || " +
                 "z.\"Nombre\" || '|' || z.\"Color\" || '|' || s.\"Nombre\" || '|' || s.\"Capacidad\" || '|' || (ag.\"AgrupaciondeCiudad\" = c.\"ID\") " +
                 "FROM dbo.\"Recinto\" r JOIN dbo.\"Direccion\" d ON d.\"ID\" = r.\"DireccionID\" JOIN dbo.\"CiudadRecinto\" c ON c.\"ID\" = d.\"CiudadRecintoID\" " +
