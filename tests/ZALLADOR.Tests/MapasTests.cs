@@ -8,9 +8,11 @@ using Xunit;
 namespace ZALLADOR.Tests
 {
     /// <summary>
-    /// Venues and seats over HTTP: Montaje/Recinto (the venues with their address, city, state and
-    /// country, and the lookup of a venue by its seat-map web ID or name), Montaje/Puesto (the
-    /// seats of a section) and Montaje/Mapa (seats ordered into rows and columns by position).
+    /// Venues, seat maps and seats over HTTP: Montaje/Recinto (the venues with their address, city,
+    /// state and country; venues, rooms, zones and sections brought in from a web map or from the
+    /// seat-map service, stubs/MapasTM), Montaje/Puesto (a section's seats, read or imported from
+    /// the seat-map service) and Montaje/Mapa (SVG maps saved with their seats, the drawing in JS,
+    /// seats ordered into rows and columns).
     /// </summary>
     [Collection("Sitio")]
     public class MapasTests
