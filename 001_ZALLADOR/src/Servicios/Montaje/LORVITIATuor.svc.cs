@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
 using System.Web;
-using VELMERO.Utilidades.General;
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
 using NLog;
@@ -12,7 +11,6 @@ using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using System.Net;
 using System.Collections.Specialized;
-using Resources = TM.Resources.BE.Common.Text;
 using Operadores = System.Linq.Expressions.ExpressionType;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -76,7 +74,7 @@ namespace ZALLADOR.Servicios.Montaje
                                  ID = ur.Rol.ID,
                                  Nombre = ur.Rol.Nombre,
                                  PermisoEdicion = ur.RolEditable,
-                                 LORVITIALight = ur.Rol.LORVITIALight
+                                 SGBLight = ur.Rol.SGBLight
                              }).ToArray()
                 };
                 return usuario;
@@ -111,7 +109,7 @@ namespace ZALLADOR.Servicios.Montaje
                 {
                     var tdd = CalcularTour(temp.id.ToString(), temp.nombre);
                     String nombreArchivo = "tour-" + temp.id.ToString() + ".json";
-                    Comun.GenerarArchivoGenerico(Contenedor: "jsontour", Nombre: nombreArchivo, TextoContenido: Newtonsoft.Json.JsonConvert.SerializeObject(tdd));
+                    Comun.GenerarArchivoGenerico(contenedor: "jsontour", filename: nombreArchivo, fileContent: Newtonsoft.Json.JsonConvert.SerializeObject(tdd));
                     foreach(Int32? uid in tdd.UsuarioID){
                         var utour =new UsuarioTour_Tour(){
                             UsuarioID = uid??0,
