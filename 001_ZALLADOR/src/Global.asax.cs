@@ -78,7 +78,7 @@ namespace ZALLADOR
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Tour", facory, typeof(Servicios.Montaje.SgbTour)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Transaccion", facory, typeof(Servicios.Montaje.SgbTransaccion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/TransaccionSuscripcion", facory, typeof(Servicios.Montaje.SgbTransaccionSuscripcion)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/TransaccionSkin", facory, typeof(Servicios.Montaje.SgbTransaccionSkin)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/TransaccionSkin", facory, typeof(Servicios.Montaje.SgbTransaccionSkin)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Usuario", facory, typeof(Servicios.Montaje.SgbUsuario)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/Venta", facory, typeof(Servicios.Montaje.SgbVenta)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/VentasPlay", facory, typeof(Servicios.Montaje.SgbVentasPlay)));
