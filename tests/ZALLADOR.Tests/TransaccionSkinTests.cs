@@ -75,6 +75,16 @@ INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""ComisionID
         }
 
         [Fact]
+        public void ElTokenDeLukaVieneDeLasCabecerasDelLogin()
+        {
+            HttpResponseMessage r = sitio.Http.GetAsync(sitio.Url + "/Montaje/TransaccionSkin/GetTokenLuka").Result;
+            string json = r.Content.ReadAsStringAsync().Result;
+            Assert.True(r.StatusCode == HttpStatusCode.OK, json);
+            Assert.Matches("\"Id\":\"\\d+\"", json);
+            Assert.Matches("\"Token\":\"[0-9a-f]{32}\"", json);
+        }
+
+        [Fact]
         public void UnPagoExitosoVendeLaReservacion()
         {
             string ticket;
