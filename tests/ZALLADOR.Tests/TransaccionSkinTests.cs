@@ -57,7 +57,7 @@ INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""ComisionID
   VALUES (false, 9401, 1, date_trunc('second', now()), 112, 'skin9401@example.com', '" + ticket + "', 9101, 0, 100, 0) RETURNING \"ID\";"));
         }
 
-        string Registrar(bool exitoso, int detalleRegistro)
+        string Registrar(bool exitoso, int detalleRegistro, string error = "")
         {
             string pago = "{\"Monto\":112,\"MontoUSD\":112,\"Moneda\":\"USD\",\"TransaccionId\":7001,\"TransaccionMerchantId\":7002,\"Descripcion\":\"Aprobada\",\"TrazaId\":\"traza-1\",\"Exitoso\":"
                 + (exitoso ? "true" : "false") + ",\"MedioDePago\":\"PayPal\",\"InfoTarjeta\":{\"Bin\":\"411111\",\"UltimosCuatroDigitos\":\"1111\"},"
@@ -68,7 +68,7 @@ INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""ComisionID
             HttpResponseMessage r = sitio.Http.PostAsync(sitio.Url + "/Montaje/TransaccionSkin/RegistrarTransaccionLukaSkinWeb", form).Result;
             string json = r.Content.ReadAsStringAsync().Result;
             Assert.True(r.StatusCode == HttpStatusCode.OK, json);
-            Assert.Contains("\"error\":\"\"", json);
+            Assert.Contains("\"error\":\"" + error + "\"", json);
             string trx = Regex.Match(json, "\"transaccionId\":(\\d+)").Groups[1].Value;
             Assert.NotEqual("0", trx);
             return trx;
@@ -98,6 +98,12 @@ INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""ComisionID
   FROM dbo.""Ticket"" t JOIN dbo.""FacturaFuncion"" ff ON ff.""ID"" = t.""FacturaFuncionID"" JOIN dbo.""Factura"" f ON f.""ID"" = ff.""FacturaID"" WHERE t.""ID"" = " + ticket));
             Assert.Equal("112.0000|1|9401|5", Sql(@"SELECT p.""Monto"" || '|' || p.""TipoPagoID"" || '|' || cc.""ConsumidorID"" || '|' || cc.""StatusID""
   FROM dbo.""Pago"" p JOIN dbo.""FacturaPago"" fp ON fp.""PagoID"" = p.""ID"" JOIN dbo.""CompraCanal"" cc ON cc.""FacturaID"" = fp.""FacturaID"" WHERE p.""TransaccionID"" = " + trx));
+
+            // The same result posted again finds the ticket sold, not reserved: it is recorded with the error
+            // and sells nothing a second time.
+            string otra = Registrar(true, dr, "Error al proteger los tickets (Skin)");
+            Assert.Equal("Error al proteger los tickets (Skin)", Sql("SELECT \"ErrorMessages\" FROM dbo.\"Transaccion\" WHERE \"ID\" = " + otra));
+            Assert.Equal("1", Sql("SELECT count(*) FROM dbo.\"Factura\" WHERE \"EmailCliente\" = 'skin9401@example.com'"));
         }
 
         [Fact]
