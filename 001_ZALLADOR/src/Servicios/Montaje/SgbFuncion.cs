@@ -22,7 +22,7 @@ namespace ZALLADOR.Servicios.Montaje
     [ServiceContract]
     [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
-    public class SgbFuncion
+    public partial class SgbFuncion
     {
         DemonioHandler manejador = DemonioHandler.GetInstance();
 
