@@ -76,7 +76,7 @@ namespace ZALLADOR.Tests
         internal static string[] Psql(string sql)
         {
             string puerto = Environment.GetEnvironmentVariable("ZALLADOR_PG_PORT") ?? "54329";
-            var psi = new ProcessStartInfo("psql", "-h 127.0.0.1 -p " + puerto + " -U postgres -d zallador -At -v ON_ERROR_STOP=1 -f -")
+            var psi = new ProcessStartInfo("psql", "-h 127.0.0.1 -p " + puerto + " -U postgres -d zallador -q -At -v ON_ERROR_STOP=1 -f -")
             {
                 UseShellExecute = false,
                 RedirectStandardInput = true,

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -111,26 +110,6 @@ INSERT INTO dbo.""Canal"" (""ID"", ""StatusID"", ""Ente"", ""Usuario"", ""Passwo
         }
 
         /// <summary>Runs SQL on the site's database (psql) and returns what it prints.</summary>
-        internal static string Sql(string sql)
-        {
-            string puerto = Environment.GetEnvironmentVariable("ZALLADOR_PG_PORT") ?? "54329";
-            var psi = new ProcessStartInfo("psql", "-h 127.0.0.1 -p " + puerto + " -U postgres -d zallador -q -At -v ON_ERROR_STOP=1 -f -")
-            {
-                UseShellExecute = false,
-                RedirectStandardInput = true,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true
-            };
-            using (var p = Process.Start(psi))
-            {
-                p.StandardInput.Write(sql);
-                p.StandardInput.Close();
-                string salida = p.StandardOutput.ReadToEnd();
-                string error = p.StandardError.ReadToEnd();
-                p.WaitForExit();
-                if (p.ExitCode != 0) throw new InvalidOperationException("psql: " + error);
-                return salida.Trim();
-            }
-        }
+        internal static string Sql(string sql) => string.Join("\n", EsquemaTests.Psql(sql));
     }
 }
