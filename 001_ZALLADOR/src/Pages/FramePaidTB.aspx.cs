@@ -10,6 +10,7 @@ using System.Web.UI.WebControls;
 using System.Configuration;
 using Webpay.Transbank.Library;
 using Webpay.Transbank.Library.Wsdl.Normal;
+using wsTransactionDetailOutput = Webpay.Transbank.Library.Wsdl.Normal.wsTransactionDetailOutput;
 namespace ZALLADOR.Pages
 {
     public partial class FramePaidTB : System.Web.UI.Page
@@ -59,8 +60,8 @@ namespace ZALLADOR.Pages
                         string sessionidvalue = Request.Form["DetalleTID"];
                         Random rnd = new Random();
  
-                        decimal amount = Convert.ToDecimal("75900");
-                        string buyorder = "13416";
+                        decimal amount = DemonioHandler.GetInstance().ObtenerMontoTransaccion(new DatabaseDataContext().DetalleRegistros.Single(c => c.ID == int.Parse(buyordervalue)));
+                        string buyorder = buyordervalue;
                         string sessionId = rnd.Next(0, 1000).ToString();
 
 
