@@ -76,7 +76,7 @@ namespace ZALLADOR
             RouteTable.Routes.Add(new ServiceRoute("Montaje/TipoEntrada", facory, typeof(Servicios.Montaje.SgbTipoEntrada)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/TipoPago", facory, typeof(Servicios.Montaje.LorvitiaTipoPago)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Tour", facory, typeof(Servicios.Montaje.LorvitiaTour)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Transaccion", facory, typeof(Servicios.Montaje.SgbTransaccion)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Transaccion", facory, typeof(Servicios.Montaje.SgbTransaccion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/TransaccionSuscripcion", facory, typeof(Servicios.Montaje.SgbTransaccionSuscripcion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/TransaccionSkin", facory, typeof(Servicios.Montaje.SgbTransaccionSkin)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Usuario", facory, typeof(Servicios.Montaje.SgbUsuario)));

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using System.Linq;
-using System.Text;
 using ZALLADOR.Objetos;
 using System.Collections.Specialized;
 using System.Configuration;
