@@ -4,16 +4,18 @@
 # reportingResponsePayU). A plain billing stand-in, not the gateway: it checks the request (command, merchant
 # credentials, the order's MD5 signature apiKey~merchantId~referenceCode~value~currency, the amount, the card's
 # number, expiry YYYY/MM and security code) and answers from it, and declines every valid charge unless a test
-# has called PUT /aprobar (DELETE /aprobar declines again).  Usage: payu.py HOST PORT APIKEY APILOGIN MERCHANTID
+# has made the file approve-charges in the run folder, as for the other payment stand-ins.
+#   Usage: payu.py HOST PORT APIKEY APILOGIN MERCHANTID RUNFOLDER
 import hashlib
 import json
+import os
 import sys
 import threading
 from datetime import date
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 
-HOST, PORT, API_KEY, API_LOGIN, MERCHANT = sys.argv[1], int(sys.argv[2]), sys.argv[3], sys.argv[4], sys.argv[5]
-estado = {"aprobar": False, "orden": 0}
+HOST, PORT, API_KEY, API_LOGIN, MERCHANT, RUN = sys.argv[1], int(sys.argv[2]), *sys.argv[3:7]
+estado = {"orden": 0}
 candado = threading.Lock()
 
 
@@ -63,7 +65,7 @@ def cobrar(p):
         respuesta, mensaje = "EXPIRED_CARD", "The card has expired or its expiration date is invalid"
     elif not (codigo.isdigit() and 3 <= len(codigo) <= 4):
         respuesta, mensaje = "INVALID_CARD", "Invalid security code"
-    elif not estado["aprobar"]:
+    elif not os.path.exists(os.path.join(RUN, "approve-charges")):
         respuesta, mensaje = "ENTITY_DECLINED", "Transaction declined by the financial entity"
     else:
         respuesta, mensaje = "APPROVED", "Approved transaction"
@@ -85,18 +87,6 @@ class PayU(BaseHTTPRequestHandler):
         self.send_header("Content-Length", str(len(datos)))
         self.end_headers()
         self.wfile.write(datos)
-
-    def aprobacion(self, aprobar):
-        if self.path != "/aprobar":
-            return self.responder(404)
-        estado["aprobar"] = aprobar
-        self.responder(204)
-
-    def do_PUT(self):
-        self.aprobacion(True)
-
-    def do_DELETE(self):
-        self.aprobacion(False)
 
     def do_POST(self):
         try:

@@ -3,7 +3,6 @@ using ZALLADOR.Objetos;
 using ZALLADOR.Servicios.Montaje;
 using Clifton.Payment.Gateway;
 using Microsoft.WindowsAzure.Storage;
-using Microsoft.WindowsAzure.Storage.Table.DataServices;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -15,7 +14,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using TM.Resources;
-using EventDesignTicket.Notifications;
 
 namespace ZALLADOR.Pages
 {
@@ -49,6 +47,43 @@ namespace ZALLADOR.Pages
             }
         }
 
+        /// <summary>
+        /// Pago con tarjeta (Payeezy) de un monto sobre una factura ya emitida (FacturaID y AmountPaid del frame), que la
+        /// página llama como page method (POST FrameWebOnlyPaid.aspx/Paid, JSON): aprobado, registra la transacción y su
+        /// pago en la factura; negado, registra el error y devuelve el mensaje de la pasarela.
+        /// </summary>
+        [System.Web.Services.WebMethod]
+        public static PagoJsReturn Paid(string numbercard, string month, string year, string code, string culture, string namecard, string telephone, string zipcode, decimal amountpaid, string facturaid, string detailtid)
+        {
+            var resultado = new PagoJsReturn();
+            resultado.ErrorClient = PageValidate(numbercard, month, year, code, culture, namecard, amountpaid);
+            if (resultado.IsError = resultado.ErrorClient != string.Empty) return resultado;
+
+            var parameter = new CreditCardParameter { NumberCard = numbercard, Month = month, Year = year, Amount = amountpaid, CardHoldersName = namecard, CardVerification = code, Culture = culture, ISO = "USD" };
+            var pago = Comun.SelectPaidCreditCard(parameter, (int)CountryID.Usa);
+            var respuesta = pago.ResponseMerchant;
+            if (!pago.Error && respuesta.BankResponseCode == "100" && respuesta.TransactionStatus.ToLower() == "approved")
+            {
+                var merchantrespo = new MerchantResponse
+                {
+                    Amount = respuesta.Amount, Monto = amountpaid, BankMessage = respuesta.BankMessage, BankResponseCode = respuesta.BankResponseCode,
+                    CorrelationId = respuesta.CorrelationId, Currency = respuesta.Currency, DetalleRegistroID = int.Parse(detailtid),
+                    GatewayMessage = respuesta.GatewayMessage, GatewayResponseCode = respuesta.GatewayResponseCode, MethodType = respuesta.MethodType,
+                    TransactionId = respuesta.TransactionId, TransactionStatus = respuesta.TransactionStatus, TransactionTag = respuesta.TransactionTag,
+                    TransactionType = respuesta.TransactionType, ValidationStatus = respuesta.ValidationStatus, numero = numbercard,
+                    MerchantID = parameter.MerchantID, TarjetaHabiente = namecard.ToUpper(), telefono = telephone.Trim(), ZipCode = zipcode
+                };
+                var collectioncampos = new NameValueCollection { { "FacturaID", facturaid } };
+                collectioncampos.Set("Transaccion", JsonConvert.SerializeObject(new[] { merchantrespo }));
+                resultado.transaccionid = new SgbTransaccion().RegistrarTransaccionMudanza(collectioncampos)[0].ID;
+                return resultado;
+            }
+            resultado.IsError = true;
+            resultado.ErrorClient = Comun.GetErroEnumPayeezy(respuesta, pago.ErrorMerchantShort);
+            SaveErrorTransaction(resultado.ErrorClient, amountpaid, culture, detailtid, numbercard, namecard, telephone, zipcode, parameter.MerchantID, parameter.ISO);
+            return resultado;
+        }
+
         private static string PageValidate(string numbercard, string month, string year, string code, string culture, string namecard, decimal amount)
         {
             var errormessage = string.Empty;
@@ -69,7 +104,7 @@ namespace ZALLADOR.Pages
             }
             else if (amount <= 0)
             {
-                errormessage = TM.Resources.Resource.Porfavorintroduzcaelnombredeltarjetahabiente;
+                errormessage = TM.Resources.Resource.MontoMayorACero;
                 return errormessage;
             }
             return errormessage;

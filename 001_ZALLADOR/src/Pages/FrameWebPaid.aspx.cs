@@ -9,18 +9,11 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using TM.Resources;
 using Microsoft.WindowsAzure.Storage;
-using Microsoft.WindowsAzure.Storage.Table.DataServices;
-using EventDesignTicket.Notifications;
 using Clifton.Payment.Gateway;
 using ZALLADOR.Model;
-using ZALLADOR.Util;
 using Newtonsoft.Json;
 using ZALLADOR.Servicios.Montaje;
-using ZALLADOR.WSVendingTickets;
-using ZALLADOR.WSConsultaTickets;
-using ZALLADOR.WSTicketPerfTN;
 using ZALLADOR.Objetos;
-using ZALLADOR.WSTLPF;
 
 namespace ZALLADOR.Pages
 {
@@ -88,6 +81,52 @@ namespace ZALLADOR.Pages
 
         }
 
+        /// <summary>
+        /// Pago con tarjeta (Payeezy) de la orden del frame, que la página llama como page method (POST
+        /// FrameWebPaid.aspx/Paid, JSON). Protege los boletos del DetalleRegistro y cobra: aprobado, registra la
+        /// transacción con su factura y los boletos vendidos; negado, registra el error, libera los boletos y
+        /// devuelve el mensaje de la pasarela.
+        /// </summary>
+        [System.Web.Services.WebMethod]
+        public static PagoJsReturn Paid(string numbercard, string month, string year, string captcha, bool terms, string code, string culture, string namecard, string telephone, string zipcode, string detailtid, string consumidor)
+        {
+            var resultado = new PagoJsReturn();
+            var detail = new DatabaseDataContext().DetalleRegistros.Single(c => c.ID == int.Parse(detailtid));
+            var amount = DemonioHandler.GetInstance().ObtenerMontoTransaccion(detail);
+            resultado.ErrorClient = PageValidate(numbercard, month, year, captcha, terms, code, culture, namecard, amount);
+            if (resultado.ErrorClient == string.Empty && !new SgbReservacion().ProtegerReservacionPorDetalleRegistro(detail.ID))
+                resultado.ErrorClient = TM.Resources.Resource.ErrorRealizarReservacion;
+            if (resultado.IsError = resultado.ErrorClient != string.Empty) return resultado;
+
+            var parameter = new CreditCardParameter { NumberCard = numbercard, Month = month, Year = year, Amount = amount, CardHoldersName = namecard, CardVerification = code, Culture = culture, Telefono = telephone, ZipCode = zipcode, DetalleregistroID = detail.ID, ISO = "USD" };
+            var pago = Comun.SelectPaidCreditCard(parameter, (int)CountryID.Usa);
+            var respuesta = pago.ResponseMerchant;
+            if (!pago.Error && respuesta.BankResponseCode == "100" && respuesta.TransactionStatus.ToLower() == "approved")
+            {
+                var merchant = SetObjetTransaction(respuesta, parameter, false);
+                merchant.Monto = amount;
+                var transaccion = new RegistrarTransaccion
+                {
+                    consumidor = new Objetos.Consumidor { ID = int.Parse(consumidor) },
+                    canalID = detail.CanalID,
+                    tipoPagoID = 1,
+                    Merchant = new[] { merchant },
+                    FacturaFuncion = new[] { new Objetos.FacturaFuncion { FuncionID = detail.FuncionID.Value, boleto = GetTickets(detail.Tickets) } }
+                };
+                var collectioncampos = new NameValueCollection();
+                collectioncampos.Set("Transaccion", JsonConvert.SerializeObject(transaccion));
+                var registro = new SgbTransaccion().RegistrarTransaccionFactura(collectioncampos);
+                resultado.transaccionid = registro.ID;
+                resultado.IsError = registro.Error;
+                return resultado;
+            }
+            resultado.IsError = true;
+            resultado.ErrorClient = Comun.GetErroEnumPayeezy(respuesta, pago.ErrorMerchantShort);
+            SaveErrorTransaction(resultado.ErrorClient, amount, culture, detailtid, numbercard, namecard, telephone, zipcode, parameter.MerchantID, parameter.ISO, false, pago.MensajeError);
+            new SgbReservacion().DesprotegerReservacion(new NameValueCollection { { "boletos", detail.Tickets } });
+            return resultado;
+        }
+
         private static string PageValidate(string numbercard, string month, string year, string captcha, bool terms, string code, string culture, string namecard, decimal amount)
         {
             var errormessage = string.Empty;
@@ -118,7 +157,7 @@ namespace ZALLADOR.Pages
             }
             else if (amount <= 0)
             {
-                errormessage = TM.Resources.Resource.Porfavorintroduzcaelnombredeltarjetahabiente;
+                errormessage = TM.Resources.Resource.MontoMayorACero;
                 return errormessage;
             }
             return errormessage;

@@ -103,6 +103,53 @@ namespace ZALLADOR.Pages
         #endregion
 
         /// <summary>
+        /// Pago con tarjeta (Authorize.Net) de la orden del frame, que la página llama como page method (POST
+        /// FrameWebPaidChase.aspx/Paid, JSON). Protege los boletos del DetalleRegistro y cobra: aprobado, registra la
+        /// transacción con su factura y los boletos vendidos; negado, registra el error, libera los boletos, duplica el
+        /// DetalleRegistro para otro intento y devuelve el mensaje de la pasarela.
+        /// </summary>
+        [System.Web.Services.WebMethod]
+        public static PagoJsReturn Paid(string numbercard, string expdate, string code, string namecard, string telephone, string zipcode, string culture, string detailtid, string consumidor, string mail)
+        {
+            PagoJsReturn resultado = new PagoJsReturn();
+            DetalleRegistro detalle = new DatabaseDataContext().DetalleRegistros.Single(c => c.ID == Int32.Parse(detailtid));
+            CreditCardParameterChase parameter = new CreditCardParameterChase { NumberCard = numbercard, ExpDate = expdate, CardVerification = code, CardHoldersName = namecard, Telephone = telephone, ZipCode = zipcode, Culture = culture, ISO = "USD", DetalleregistroID = detailtid, ConsumidorID = consumidor, Mail = mail, transaccionID = String.Empty };
+            parameter.Amount = DemonioHandler.GetInstance().ObtenerMontoTransaccion(detalle);
+            resultado.ErrorClient = PageValidate(parameter, parameter.Amount);
+            if (resultado.ErrorClient == String.Empty && !new ZALLADOR.Servicios.Montaje.SgbReservacion().ProtegerReservacionPorDetalleRegistro(detalle.ID))
+                resultado.ErrorClient = Resource.ErrorRealizarReservacion;
+            if (resultado.IsError = resultado.ErrorClient != String.Empty) return resultado;
+
+            createTransactionResponse response = Comun.SelectPaidCreditCardChase(parameter, (int)CountryID.Usa);
+            if (response.messages.resultCode == messageTypeEnum.Ok && response.transactionResponse.errors == null)
+            {
+                MerchantResponse merchant = SetObjetTransaction(response, parameter);
+                merchant.Monto = parameter.Amount;
+                RegistrarTransaccion transaccion = new RegistrarTransaccion
+                {
+                    consumidor = new Objetos.Consumidor { ID = Int32.Parse(consumidor) },
+                    canalID = detalle.CanalID,
+                    tipoPagoID = 1,
+                    Merchant = new[] { merchant },
+                    FacturaFuncion = new[] { new Objetos.FacturaFuncion { FuncionID = detalle.FuncionID.Value, boleto = GetTickets(detalle.Tickets) } }
+                };
+                NameValueCollection form = new NameValueCollection();
+                form.Set("Transaccion", JsonConvert.SerializeObject(transaccion));
+                Base registro = new ZALLADOR.Servicios.Montaje.SgbTransaccion().RegistrarTransaccionFactura(form);
+                resultado.transaccionid = registro.ID;
+                resultado.IsError = registro.Error;
+                return resultado;
+            }
+            transactionResponseError error = response.transactionResponse.errors[0];
+            resultado.IsError = true;
+            resultado.ErrorClient = error.errorText;
+            SaveErrorTransaction(error.errorText, parameter.Amount, parameter, error.errorCode);
+            new ZALLADOR.Servicios.Montaje.SgbReservacion().DesprotegerReservacion(new NameValueCollection { { "boletos", detalle.Tickets } });
+            resultado.detalleregistroid = DuplicateDR(detalle, mail).ToString();
+            return resultado;
+        }
+
+        /// <summary>
         /// Metodo para validar los Datos recibidos desde la Pagina Web
         /// </summary>
         /// <param name="parameter"></param>

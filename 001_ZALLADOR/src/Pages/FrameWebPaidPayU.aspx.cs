@@ -106,6 +106,51 @@ namespace ZALLADOR.Pages
                 throw;
             }
         }
+        /// <summary>
+        /// Pago con tarjeta de crédito o débito (PayU, Chile) de la orden del frame, que la página llama como page method
+        /// (POST FrameWebPaidPayU.aspx/Paid, JSON). Protege los boletos del DetalleRegistro y cobra: aprobado, registra la
+        /// transacción con su factura y los boletos vendidos; negado, registra el error, libera los boletos, duplica el
+        /// DetalleRegistro para otro intento y devuelve el mensaje de la pasarela.
+        /// </summary>
+        [System.Web.Services.WebMethod]
+        public static PagoJsReturn Paid(string numbercard, string month, string year, string code, string namecard, string telephone, string rut, string mail, string card, string typepaid, string sessiondevice, string eventname, string culture, string iso, string detailtid, string consumidor)
+        {
+            PagoJsReturn resultado = new PagoJsReturn();
+            DetalleRegistro dr = new DatabaseDataContext().DetalleRegistros.Single(c => c.ID == int.Parse(detailtid));
+            CreditCardParameterPayU parameter = new CreditCardParameterPayU { NumberCard = numbercard, Month = month, Year = year, CardVerification = code, CardHoldersName = namecard, Telephone = telephone, Rut = rut, Mail = mail, Card = card, TypePaid = typepaid, deviceSessionId = sessiondevice, EventName = eventname, Culture = culture, ISO = iso, DetalleregistroID = detailtid, ConsumidorID = consumidor, CountryID = (int)CountryID.Chile };
+            parameter.Amount = DemonioHandler.GetInstance().ObtenerMontoTransaccion(dr);
+            resultado.ErrorClient = PageValidate(parameter, parameter.Amount);
+            if (resultado.ErrorClient == string.Empty && !new SgbReservacion().ProtegerReservacionPorDetalleRegistro(dr.ID))
+                resultado.ErrorClient = Resource.ErrorRealizarReservacion;
+            if (resultado.IsError = resultado.ErrorClient != string.Empty) return resultado;
+
+            reportingResponsePayU response = Comun.SelectPaidCreditCardPayU(parameter, parameter.CountryID);
+            if (response.transactionResponse != null && response.transactionResponse.state == "APPROVED")
+            {
+                MerchantResponse merchant = SetObjetTransaction(response, parameter);
+                RegistrarTransaccion transaccion = new RegistrarTransaccion
+                {
+                    consumidor = new Objetos.Consumidor { ID = int.Parse(consumidor) },
+                    canalID = dr.CanalID,
+                    tipoPagoID = 1,
+                    Merchant = new[] { merchant },
+                    FacturaFuncion = new[] { new Objetos.FacturaFuncion { FuncionID = dr.FuncionID.Value, boleto = GetTickets(dr.Tickets) } }
+                };
+                NameValueCollection form = new NameValueCollection();
+                form.Set("Transaccion", JsonConvert.SerializeObject(transaccion));
+                Base registro = new SgbTransaccion().RegistrarTransaccionFactura(form);
+                resultado.transaccionid = registro.ID;
+                resultado.IsError = registro.Error;
+                return resultado;
+            }
+            resultado.IsError = true;
+            resultado.ErrorClient = response.transactionResponse != null ? response.transactionResponse.responseMessage : response.error;
+            SaveErrorTransaction(resultado.ErrorClient, parameter.Amount, parameter);
+            new SgbReservacion().DesprotegerReservacion(new NameValueCollection { { "boletos", dr.Tickets } });
+            resultado.detalleregistroid = DuplicateDR(dr, mail).ToString();
+            return resultado;
+        }
+
         static int DuplicateDR(DetalleRegistro modeldr, string Mail)
         {
             try

@@ -1,0 +1,17 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="../src/Pages/FrameWebPaid.aspx.cs" Inherits="ZALLADOR.Pages.FrameWebPaid" %>
+<!DOCTYPE html>
+<html>
+<body>
+    <form id="form1" runat="server">
+        <input type="hidden" id="hdculture" runat="server" />
+        <input type="hidden" id="hdcurrentsymbol" runat="server" />
+        <input type="hidden" id="hdconsumidor" runat="server" />
+        <input type="hidden" id="hddetail" runat="server" />
+        <input type="hidden" id="hdTaquilla" runat="server" />
+        <input type="hidden" id="hdamount" runat="server" />
+        <input type="hidden" id="hdsuscription" runat="server" />
+        <input type="hidden" id="hdskin" runat="server" />
+        <input type="hidden" id="hdbillingadress" runat="server" />
+    </form>
+</body>
+</html>

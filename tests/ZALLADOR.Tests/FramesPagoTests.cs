@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace ZALLADOR.Tests
+{
+    /// <summary>
+    /// The payment frames (Pages/FrameWebPaid*, FramePaidTB, ConfirmacionSkin): a checkout reserves a seat
+    /// (Montaje/Reservacion) and registers its order (Montaje/Transaccion/AgregarDetalleRegistro), posts the order to
+    /// the frame, and pays it through the frame's page method. The gateway stand-ins decline unless the test makes
+    /// the file approve-charges in the run folder.
+    /// </summary>
+    [Collection("Sitio")]
+    public class FramesPagoTests
+    {
+        readonly Sitio sitio;
+        public FramesPagoTests(Sitio sitio)
+        {
+            this.sitio = sitio;
+            SgbReservacionTests.Datos();
+            // A show of its own (34001) with seats A1-A8 at 100.00 plus the web commission (10 %), and a consumer.
+            Sql(@"SET session_replication_role = replica;
+INSERT INTO dbo.""Funcion"" (""ID"", ""StatusID"", ""ProductoraID"", ""ComisionMaxima"", ""DistribucionID"", ""EventoID"", ""Fecha"", ""FechaFinVentaCanales"", ""FechaFinVentaDisponibilidad"", ""Gratuito"", ""LastModified"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""PorcentajeImpuestoMunicipal"", ""CantidadMaximaEntradas"", ""Numero"")
+  VALUES (34001, 1, 9101, 9101, 34001, 1, now() + interval '30 days', now() + interval '29 days', now() + interval '29 days', false, now(), true, true, 0, 10, 1) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Distribucion"" (""ID"", ""StatusID"", ""ConMapaHTML"", ""IsListBestSeat"", ""IsMap"", ""MapaSVGID"", ""SalaID"", ""LastModified"") VALUES (34001, 1, false, false, true, 1, 1, now()) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Zona"" (""ID"", ""ZonaWebIDSVG"", ""StatusID"", ""DistribucionID"", ""Nombre"", ""Orden"", ""Peso"", ""ZonaWebID"") VALUES (34001, 34001, 1, 34001, 'Platea', 1, 1, 1) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Seccion"" (""ID"", ""StatusID"", ""Capacidad"", ""MostrarInvertido"", ""Nombre"", ""Peso"", ""ZonaID"", ""LastModified"") VALUES (34001, 1, 8, false, 'Platea', 1, 34001, now()) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Puesto"" (""ID"", ""Fila"", ""Numero"", ""Peso"", ""Color"", ""SeccionID"", ""StatusID"", ""IDPuestoWeb"", ""Ponderacion"", ""Numeracion"")
+  SELECT 34000 + n, 'A', n::text, 1, '000000', 34001, 1, 'A' || n, 1, n FROM generate_series(1, 8) n ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Disponibilidad"" (""ID"", ""Nombre"", ""CantidadDisponible"", ""CantidadAsignada"", ""InicioFechaVenta"", ""FinFechaVenta"", ""SeccionID"", ""FuncionID"", ""CantidadParaDescuento"")
+  VALUES (34001, 'Preventa', 8, 8, date_trunc('second', timezone('UTC', now())) - interval '1 day', date_trunc('second', timezone('UTC', now())) + interval '20 days', 34001, 34001, 0) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Etapa"" (""ID"", ""InicioFechaVenta"", ""FinFechaVenta"", ""Nombre"", ""CantidadMaxima"", ""Numeracion"", ""DisponibilidadID"", ""Hereda"")
+  VALUES (34001, now() - interval '1 day', now() + interval '20 days', 'Preventa', 8, 1, 34001, false) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""ComisionID"", ""CantidadCuponeras"", ""ComisionWebID"", ""EsCortesia"", ""EsEspecial"", ""Estandard"", ""ExcentoIVA"", ""FechaInicioVenta"", ""FormatoBoletoID"", ""ImprimirPorFiscal"", ""Nombre"", ""Precio"", ""PrecioDolares"", ""VentaCuponera"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""AjustarPrecioAutomatico"")
+  VALUES (34001, 1, 34001, 9101, 0, 9102, false, false, true, false, now() - interval '1 day', 1, false, 'General', 100, 0, false, true, true, false) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Consumidor"" (""ID"", ""StatusID"", ""Acreditado"", ""FechaRegistro"", ""Guest"", ""RecibeBoletin"", ""Nombre"", ""Apellido"", ""Email"")
+  VALUES (34001, 1, false, now(), false, false, 'Eva', 'Paz', 'pagos34001@example.com') ON CONFLICT DO NOTHING;");
+        }
+
+        static string Sql(string sql) { return SgbReservacionTests.Sql(sql); }
+
+        /// <summary>A checkout's order: seat A{numero} reserved on the channel and its DetalleRegistro registered.</summary>
+        string Orden(int numero, out string ticket)
+        {
+            string json = Post("/Montaje/Reservacion/CrearReservacion", new Dictionary<string, string>
+            {
+                { "boletos", "[{\"TipoentradaID\":34001,\"PuestoFila\":\"A\",\"PuestoNumero\":\"" + numero + "\",\"PuestoWebID\":\"A" + numero
+                    + "\",\"DatosAuxiliares\":{\"FuncionID\":34001,\"SeccionID\":34001}}]" },
+                { "canal", SgbReservacionTests.Canal }, { "funcionId", "34001" }
+            });
+            ticket = Regex.Match(json, "\"TicketID\":(\\d+)").Groups[1].Value;
+            json = Post("/Montaje/Transaccion/AgregarDetalleRegistro", new Dictionary<string, string>
+            {
+                { "Registro", "{\"FuncionID\":34001,\"CantidadTicket\":1,\"Fecha\":\"" + DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ss") + "\",\"email\":\"pagos34001@example.com\",\"tickets\":\""
+                    + ticket + "\",\"canalID\":9101,\"MontoTicket\":110,\"MontoDonacion\":0,\"MontoDescuentoPromocode\":0}" }
+            });
+            return Regex.Match(json, "\"ID\":(\\d+)").Groups[1].Value;
+        }
+
+        string Post(string ruta, Dictionary<string, string> form)
+        {
+            HttpResponseMessage r = sitio.Http.PostAsync(sitio.Url + ruta, new FormUrlEncodedContent(form)).Result;
+            string texto = r.Content.ReadAsStringAsync().Result;
+            Assert.True(r.StatusCode == HttpStatusCode.OK, ruta + ": " + texto);
+            return texto;
+        }
+
+        /// <summary>An ASP.NET AJAX page method: POST Page.aspx/Method with a JSON body; its answer is in "d".</summary>
+        string Metodo(string pagina, string metodo, string json)
+        {
+            HttpResponseMessage r = sitio.Http.PostAsync(sitio.Url + "/Pages/" + pagina + ".aspx/" + metodo, new StringContent(json, Encoding.UTF8, "application/json")).Result;
+            string texto = r.Content.ReadAsStringAsync().Result;
+            Assert.True(r.StatusCode == HttpStatusCode.OK, metodo + ": " + texto);
+            return texto;
+        }
+
+        /// <summary>Approves the gateways' charges while the action runs, as only a test does.</summary>
+        static void Aprobando(Action accion)
+        {
+            string archivo = Path.Combine(Sitio.Raiz, ".run", "approve-charges");
+            File.WriteAllText(archivo, "");
+            try { accion(); }
+            finally { File.Delete(archivo); }
+        }
+
+        const string Tarjeta = "\"numbercard\":\"4111111111111111\",\"month\":\"12\",\"year\":\"2099\",\"code\":\"123\",\"telephone\":\"5550100\",\"consumidor\":\"34001\"";
+
+        static string Ticket(string ticket)
+        {
+            return Sql("SELECT \"StatusID\" || '|' || coalesce(\"FacturaFuncionID\"::text, '') FROM dbo.\"Ticket\" WHERE \"ID\" = " + ticket);
+        }
+
+        static string Transaccion(string dr)
+        {
+            return Sql("SELECT string_agg(\"BankResponseCode\" || '|' || \"TransactionStatus\" || '|' || \"MerchantID\" || '|' || \"ErrorMessages\", ';') FROM dbo.\"Transaccion\" WHERE \"DetalleRegistroID\" = " + dr);
+        }
+
+        [Fact]
+        public void FrameWebPaidCobraLaOrdenYFrameWebOnlyPaidUnMontoSobreSuFactura()
+        {
+            string ticket, dr = Orden(1, out ticket);
+            string html = Post("/Pages/FrameWebPaid.aspx", new Dictionary<string, string>
+            {
+                { "DetalleTID", dr }, { "ConsumidorID", "34001" }, { "CulturePage", "en-US" }, { "CurrencySimbol", "$" }, { "ConfiguracionISO", "USD" }
+            });
+            Assert.Contains("id=\"hddetail\" type=\"hidden\" value=\"" + dr + "\"", html);
+            Assert.Contains("value=\"$110.00\"", html);
+
+            string pago = "{" + Tarjeta + ",\"culture\":\"en-US\",\"zipcode\":\"33101\",\"captcha\":\"ok\",\"terms\":true,\"detailtid\":\"" + dr + "\",\"namecard\":";
+            Assert.Contains("\"ErrorClient\":\"Por favor introduzca el nombre del tarjetahabiente.\"", Metodo("FrameWebPaid", "Paid", pago + "\"\"}"));
+            Assert.Equal("", Transaccion(dr));
+
+            string json = Metodo("FrameWebPaid", "Paid", pago + "\"Eva Paz\"}");
+            Assert.Contains("\"IsError\":true,\"ErrorClient\":\"La transacción ha sido rechazada.\"", json);
+            Assert.Equal("8|", Ticket(ticket));
+            Assert.Equal("01|Negada|1|La transacción ha sido rechazada.", Transaccion(dr));
+        }
+
+        [Fact]
+        public void FrameWebPaidChaseCobraPorAuthorizeNet()
+        {
+            string ticket, dr = Orden(2, out ticket);
+            Assert.Contains("value=\"$110.00\"", Post("/Pages/FrameWebPaidChase.aspx", new Dictionary<string, string>
+            {
+                { "DetalleTID", dr }, { "ConsumidorID", "34001" }, { "CulturePage", "en-US" }, { "ConfiguracionISO", "USD" }
+            }));
+            string pago = "{" + Tarjeta.Replace("\"month\":\"12\",\"year\":\"2099\"", "\"expdate\":\"12/2099\"") + ",\"culture\":\"en-US\",\"zipcode\":\"33101\",\"mail\":\"pagos34001@example.com\",\"detailtid\":\"" + dr + "\",\"namecard\":";
+            Assert.Contains("\"ErrorClient\":\"Por favor introduzca el nombre del tarjetahabiente.\"", Metodo("FrameWebPaidChase", "Paid", pago + "\"\"}"));
+
+            string json = Metodo("FrameWebPaidChase", "Paid", pago + "\"Eva Paz\"}");
+            Assert.Contains("\"IsError\":true,\"ErrorClient\":\"This transaction has been declined.\"", json);
+            Assert.Equal("8|", Ticket(ticket));
+            Assert.Equal("01|Negada|6|This transaction has been declined.", Transaccion(dr));
+            // A new order of the same tickets, for another try.
+            string otra = Regex.Match(json, "\"detalleregistroid\":\"(\\d+)\"").Groups[1].Value;
+            Assert.Equal(ticket + "|false", Sql("SELECT \"Tickets\" || '|' || \"Aprobado\" FROM dbo.\"DetalleRegistro\" WHERE \"ID\" = " + otra));
+        }
+
+        [Fact]
+        public void LosFramesDePayUCobranPorPayU()
+        {
+            string ticket, dr = Orden(3, out ticket);
+            var form = new Dictionary<string, string> { { "DetalleTID", dr }, { "ConsumidorID", "34001" }, { "CulturePage", "es-CL" }, { "ConfiguracionISO", "CLP" } };
+            Assert.Contains("value=\"$110,00\"", Post("/Pages/FrameWebPaidPayU.aspx", form));
+            Assert.Contains("id=\"hdIso\" type=\"hidden\" value=\"CLP\"", Post("/Pages/FrameWebPaidPayUSkin.aspx", form));
+            string pago = "{" + Tarjeta + ",\"culture\":\"es-CL\",\"iso\":\"CLP\",\"rut\":\"11111111-1\",\"mail\":\"pagos34001@example.com\",\"card\":\"visa\",\"typepaid\":\"1\",\"sessiondevice\":\"s1\",\"eventname\":\"Concierto\",\"detailtid\":\"" + dr + "\",\"namecard\":";
+            Assert.Contains("\"ErrorClient\":\"Por favor introduzca el nombre del tarjetahabiente.\"", Metodo("FrameWebPaidPayU", "Paid", pago + "\"\"}"));
+            Assert.Contains("\"ErrorClient\":\"Por favor introduzca el nombre del tarjetahabiente.\"", Metodo("FrameWebPaidPayUSkin", "Paid", pago + "\"\",\"skin\":1}"));
+
+            string json = Metodo("FrameWebPaidPayU", "Paid", pago + "\"Eva Paz\"}");
+            Assert.Contains("\"IsError\":true,\"ErrorClient\":\"Transaction declined by the financial entity\"", json);
+            Assert.Equal("8|", Ticket(ticket));
+            Assert.Equal("01|Negada|4|Transaction declined by the financial entity", Transaccion(dr));
+        }
+    }
+}
