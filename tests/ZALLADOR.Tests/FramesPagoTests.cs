@@ -156,6 +156,24 @@ INSERT INTO dbo.""Consumidor"" (""ID"", ""StatusID"", ""Acreditado"", ""FechaReg
             Assert.Contains("\"IsError\":true,\"ErrorClient\":\"Transaction declined by the financial entity\"", json);
             Assert.Equal("8|", Ticket(ticket));
             Assert.Equal("01|Negada|4|Transaction declined by the financial entity", Transaccion(dr));
+
+            // Approved, the new order of the same ticket is sold, the card masked; the skin's frame sells another order.
+            string otra = Regex.Match(json, "\"detalleregistroid\":\"(\\d+)\"").Groups[1].Value;
+            Aprobando(() => json = Metodo("FrameWebPaidPayU", "Paid", pago.Replace("\"detailtid\":\"" + dr, "\"detailtid\":\"" + otra) + "\"Eva Paz\"}"));
+            Assert.Contains("\"IsError\":false", json);
+            Assert.Equal("4|110.0000|100|APPROVED|************1111", Venta(ticket, json));
+            string skin, drSkin = Orden(4, out skin);
+            Aprobando(() => json = Metodo("FrameWebPaidPayUSkin", "Paid", pago.Replace("\"detailtid\":\"" + dr, "\"detailtid\":\"" + drSkin) + "\"Eva Paz\",\"skin\":1}"));
+            Assert.Equal("4|110.0000|100|APPROVED|411111******1111", Venta(skin, json));
+        }
+
+        /// <summary>The sold ticket's status, and the amount, bank code, status and card of the payment's transaction.</summary>
+        static string Venta(string ticket, string json)
+        {
+            string trx = Regex.Match(json, "\"transaccionid\":(\\d+)").Groups[1].Value;
+            return Sql(@"SELECT t.""StatusID"" || '|' || p.""Monto"" || '|' || x.""BankResponseCode"" || '|' || x.""TransactionStatus"" || '|' || x.""NumeroTarjeta""
+  FROM dbo.""Ticket"" t JOIN dbo.""FacturaFuncion"" ff ON ff.""ID"" = t.""FacturaFuncionID"" JOIN dbo.""FacturaPago"" fp ON fp.""FacturaID"" = ff.""FacturaID""
+  JOIN dbo.""Pago"" p ON p.""ID"" = fp.""PagoID"" JOIN dbo.""Transaccion"" x ON x.""ID"" = p.""TransaccionID"" WHERE t.""ID"" = " + ticket + @" AND x.""ID"" = " + trx);
         }
     }
 }
