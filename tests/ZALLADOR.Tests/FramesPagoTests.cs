@@ -167,6 +167,22 @@ INSERT INTO dbo.""Consumidor"" (""ID"", ""StatusID"", ""Acreditado"", ""FechaReg
             Assert.Equal("4|110.0000|100|APPROVED|411111******1111", Venta(skin, json));
         }
 
+        [Fact]
+        public void FramePaidTBIniciaWebpayYRecibeSuRespuesta()
+        {
+            string ticket, dr = Orden(5, out ticket);
+            string html = Post("/Pages/FramePaidTB.aspx", new Dictionary<string, string> { { "DetalleTID", dr } });
+            Assert.Contains("value=\"Sesion iniciada con exito en Webpay\"", html);
+            Assert.Contains("id=\"hdurl\" type=\"hidden\" value=\"http://127.0.0.1:8080/Pages/FramePaidTB.aspx?action=result\"", html);
+            string token = Regex.Match(html, "id=\"hdtoken\" type=\"hidden\" value=\"([0-9a-f]{64})\"").Groups[1].Value;
+
+            // Webpay's return: a token it never gave is the page's message; its own token is declined and nothing is recorded.
+            Assert.Contains("value=\"Invalid token\"", Post("/Pages/FramePaidTB.aspx?action=result", new Dictionary<string, string> { { "token_ws", "otro" } }));
+            html = Post("/Pages/FramePaidTB.aspx?action=result", new Dictionary<string, string> { { "token_ws", token } });
+            Assert.Contains("value=\"Pago RECHAZADO por webpay [Codigo]=> -1\"", html);
+            Assert.Equal("", Transaccion(dr));
+        }
+
         /// <summary>The sold ticket's status, and the amount, bank code, status and card of the payment's transaction.</summary>
         static string Venta(string ticket, string json)
         {

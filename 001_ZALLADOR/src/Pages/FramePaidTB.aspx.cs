@@ -121,6 +121,7 @@ namespace ZALLADOR.Pages
                     List<MerchantResponse> merchantlist = new List<MerchantResponse>();
 
                     objmerchant.Amount = (detail.amount * 100).ToString();
+                    objmerchant.Monto = detail.amount;
                     objmerchant.BankMessage = "Approved";
                     objmerchant.BankResponseCode = "100";
                     objmerchant.CorrelationId = "0";
