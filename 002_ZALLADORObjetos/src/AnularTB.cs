@@ -4,10 +4,9 @@ using System.Runtime.Serialization;
 namespace ZALLADOR.Objetos
 {
     /// <summary>
-    /// Result of a payment void. Data contract, so only the fields marked as members are
-    /// serialized.
+    /// Result of a payment void. Not a data contract: its base class Base is none, so it is
+    /// serialized as a plain type, with the fields of Base.
     /// </summary>
-    [DataContract]
     public class AnularTB : Base
     {
         [DataMember]

@@ -1,7 +1,7 @@
 // Stand-in for the Authorize.Net .NET SDK (AuthorizeNet, not served by NuGet): only the members
 // the project calls. It talks to no server. createTransactionController checks the card number,
 // expiry and amount of the request, and declines every charge unless a test's own call has set
-// ApiOperationBase's ApproveCharges.
+// ApiOperationBase's ApproveCharges (or, from another process, made the file approve-charges).
 using System;
 using System.Globalization;
 using System.Linq;
@@ -124,6 +124,14 @@ namespace AuthorizeNet.Api.Controllers.Bases
         internal static Environment RunEnvironment;
         internal static merchantAuthenticationType MerchantAuthentication;
         internal static bool ApproveCharges;
+
+        /// <summary>A test that drives the site from another process approves by creating the file
+        /// approve-charges in the site's run folder (ZALLADOR_RUN, which ./start hands to the site).</summary>
+        internal static bool ApprovedByFile()
+        {
+            string run = System.Environment.GetEnvironmentVariable("ZALLADOR_RUN");
+            return !string.IsNullOrEmpty(run) && System.IO.File.Exists(System.IO.Path.Combine(run, "approve-charges"));
+        }
     }
 
     public abstract class ApiOperationBase<TQ, TS> where TQ : ANetApiRequest where TS : ANetApiResponse
@@ -143,7 +151,7 @@ namespace AuthorizeNet.Api.Controllers.Bases
         /// <summary>Set only by tests: while false, every valid charge is declined.</summary>
         public static bool ApproveCharges
         {
-            get { return Shared.ApproveCharges; }
+            get { return Shared.ApproveCharges || Shared.ApprovedByFile(); }
             set { Shared.ApproveCharges = value; }
         }
 

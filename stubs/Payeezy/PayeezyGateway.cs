@@ -1,7 +1,8 @@
 // Stand-in for the Payeezy (First Data) client Clifton.Payment.Gateway.PayeezyGateway, which
 // NuGet does not serve: a plain gateway with only the members the project calls. It talks to no
 // server. It checks the card, expiry, security code and amount of each purchase, and declines
-// every charge unless a test's own call has set ApproveCharges.
+// every charge unless a test's own call has set ApproveCharges (or, from another process, made
+// the file approve-charges).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -21,6 +22,14 @@ namespace Clifton.Payment.Gateway
     {
         /// <summary>Set only by tests: while false, every valid charge is declined.</summary>
         public static bool ApproveCharges;
+
+        /// <summary>A test that drives the site from another process approves by creating the file
+        /// approve-charges in the site's run folder (ZALLADOR_RUN, which ./start hands to the site).</summary>
+        internal static bool ApprovedByFile()
+        {
+            string run = System.Environment.GetEnvironmentVariable("ZALLADOR_RUN");
+            return !string.IsNullOrEmpty(run) && System.IO.File.Exists(System.IO.Path.Combine(run, "approve-charges"));
+        }
 
         // Own numbering, except Approved = 100, which the callers compare with.
         public enum BankResponseCode
@@ -132,7 +141,7 @@ namespace Clifton.Payment.Gateway
             else if (string.IsNullOrEmpty(cardVerificationValue) || !cardVerificationValue.All(char.IsDigit)
                 || cardVerificationValue.Length < 3 || cardVerificationValue.Length > 4)
                 code = Fail(r, BankResponseCode.SecurityViolation, GatewayResponseCode.Normal, "Invalid card security code");
-            else if (!ApproveCharges)
+            else if (!ApproveCharges && !ApprovedByFile())
                 code = Fail(r, BankResponseCode.NotSufficientFunds, GatewayResponseCode.Normal, null);
 
             // Identifiers follow from the request, so the same purchase gives the same ids.

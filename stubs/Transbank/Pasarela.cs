@@ -1,7 +1,8 @@
 // Stand-in for the Transbank Webpay servers behind both SDK stand-ins in this folder: it keeps,
 // in this process, the transactions that initTransaction opens, answers getTransactionResult
 // from the amount and order it was given, and nullifies only what it authorized. It talks to no
-// server and declines every payment unless a test's own call has set Webpay.ApproveCharges.
+// server and declines every payment unless a test's own call has set Webpay.ApproveCharges (or,
+// from another process, made the file approve-charges).
 using System;
 using System.Collections.Concurrent;
 using System.Globalization;
@@ -16,6 +17,14 @@ namespace Webpay.Transbank.Library
     internal static class Pasarela
     {
         internal static bool ApproveCharges;
+
+        /// <summary>A test that drives the site from another process approves by creating the file
+        /// approve-charges in the site's run folder (ZALLADOR_RUN, which ./start hands to the site).</summary>
+        internal static bool ApprovedByFile()
+        {
+            string run = System.Environment.GetEnvironmentVariable("ZALLADOR_RUN");
+            return !string.IsNullOrEmpty(run) && System.IO.File.Exists(System.IO.Path.Combine(run, "approve-charges"));
+        }
 
         private class Transaccion
         {
@@ -52,7 +61,7 @@ namespace Webpay.Transbank.Library
             {
                 if (t.Result == null)
                 {
-                    bool aprobada = ApproveCharges;
+                    bool aprobada = ApproveCharges || ApprovedByFile();
                     t.Balance = aprobada ? t.Amount : 0;
                     t.Result = new T
                     {

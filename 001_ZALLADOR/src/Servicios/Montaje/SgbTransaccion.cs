@@ -400,7 +400,6 @@ namespace ZALLADOR.Servicios.Montaje
             }
             catch (Exception e)
             {
-                dc.Transaction.Rollback();
                 Error error = new Error();
                 error.Code = 0;
                 error.Message = e.Message;
