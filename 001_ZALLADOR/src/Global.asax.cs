@@ -80,7 +80,7 @@ namespace ZALLADOR
             RouteTable.Routes.Add(new ServiceRoute("Montaje/TransaccionSuscripcion", facory, typeof(Servicios.Montaje.SgbTransaccionSuscripcion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/TransaccionSkin", facory, typeof(Servicios.Montaje.SgbTransaccionSkin)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Usuario", facory, typeof(Servicios.Montaje.SgbUsuario)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Venta", facory, typeof(Servicios.Montaje.SgbVenta)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Venta", facory, typeof(Servicios.Montaje.SgbVenta)));
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/VentasPlay", facory, typeof(Servicios.Montaje.SgbVentasPlay)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Video", facory, typeof(Servicios.Montaje.SgbVideo)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Zona", facory, typeof(Servicios.Montaje.SgbZona)));

@@ -50,6 +50,7 @@ namespace ZALLADOR.Objetos
         /// </summary>
         public bool AplicaUsd;
         public decimal MontoConversion; //PRECIO FINAL CON EL QUE SE ESTÁ COMPRANDO
+        public decimal Valor_dolar; //TASA POR LA QUE SE DIVIDEN LOS MONTOS DEL CORREO (1 EN LA MONEDA DE LA FUNCION)
         #endregion
     }
 }

@@ -382,6 +382,15 @@ namespace ZALLADOR.Objetos
         public List<FuncionAbonadaItem> FuncionesAbonada { get; set; }
         #endregion
 
+        #region Correo
+        /// <summary>
+        /// The client's logo and the mail templates of the sale (SgbVenta.CrearCorreo takes the newest
+        /// by FechaLocal; an empty text there gives its own default).
+        /// </summary>
+        public string LogoCliente { get; set; }
+        public TemplateMail[] TemplateMails { get; set; }
+        #endregion
+
         #region TipoDesglose 6-11-2024
         /// <summary>
         /// Nullable, so confirmations without a breakdown type keep null.

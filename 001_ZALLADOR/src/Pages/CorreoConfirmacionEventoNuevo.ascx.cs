@@ -83,6 +83,21 @@ namespace ZALLADOR.Pages
 
         public Entrada[] Entradas { get; set; }
 
+        /// <summary>
+        /// The client's logo, the sale's mail templates and the texts SgbVenta.CrearCorreo takes from the
+        /// newest of them; the markup writes them as they are.
+        /// </summary>
+        public string LogoCliente { get; set; }
+        public Objetos.TemplateMail[] TemplatesMails { get; set; }
+        public string LogoTop { get; set; }
+        public string BodyMessage { get; set; }
+        public string BodyTerminalFooter { get; set; }
+        public string BodyTicketFooter { get; set; }
+        public string BodyCentralMessage { get; set; }
+        public string BodyWarningMessage { get; set; }
+        public string BodyClientFooter { get; set; }
+        public string Impuestos { get; set; }
+
         protected void Page_Load(object sender, EventArgs e)
         {
 

@@ -11,7 +11,6 @@ using System.Web.UI.WebControls.WebParts;
 
 using ZALLADOR.Objetos;
 
-using TM.Resources.Enums;
 
 namespace ZALLADOR.Pages.EmailBody
 {

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Web.UI;
 using System.Linq;
-using ZALLADOR.Pages.EntradasAPI;
 using ZALLADOR.Objetos;
 
 namespace ZALLADOR.Pages.EmailBody

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Web;
 using System.Web.UI.WebControls;
-using TM.Resources.Enums;
 
 using ZALLADOR.Objetos;
 

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 
 using ZALLADOR.Objetos;
 
-using TM.Resources.Enums;
 
 namespace ZALLADOR.Pages.EmailBody
 {

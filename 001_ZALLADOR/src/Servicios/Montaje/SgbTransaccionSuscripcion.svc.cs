@@ -649,5 +649,31 @@ namespace ZALLADOR.Servicios.Montaje
 
         }
 
+        /// <summary>
+        /// The confirmation of a subscription purchase (transaccionID): the invoice its payment paid, with the
+        /// subscriptions bought on it, the buyer, the total and the donation.
+        /// </summary>
+        public ConfirmacionSuscripcion ObtenerConfirmacionSuscricionPorID(string transaccionID)
+        {
+            using (DatabaseDataContext dc = new DatabaseDataContext())
+            {
+                int id = int.Parse(transaccionID);
+                Factura f = (from p in dc.Pagos
+                             join fp in dc.FacturaPagos on p.ID equals fp.PagoID
+                             where p.TransaccionID == id
+                             select fp.Factura).First();
+                var fs = f.FacturaSuscripcions.ToList();
+                var s = fs.First().suscripcion;
+                return new ConfirmacionSuscripcion
+                {
+                    orden = id,
+                    facturaSuscripcion = fs.Select(x => new ZALLADOR.Objetos.FacturaSuscripcion { ID = x.ID, SuscripcionID = x.SuscripcionID, Precio = x.Precio, Comision = x.Comision, FacturaID = f.ID, Fecha = x.Fecha }).ToArray(),
+                    Suscripcion = new Suscripcion { ID = s.ID, Nombre = s.Nombre, GrupoSuscripcion = new ZALLADOR.Objetos.GrupoSuscripcion { ID = s.GrupoSuscripcionID, Nombre = s.GrupoSuscripcion.Nombre } },
+                    NombreCliente = f.NombreCliente,
+                    TotalFactura = f.MontoTotal,
+                    Donacion = f.Donacions.Sum(d => (decimal?)d.Monto) ?? 0
+                };
+            }
+        }
     }
 }

@@ -1,4 +1,3 @@
-using APITM.Interfaces;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using iTextSharp.tool.xml;
@@ -24,11 +23,9 @@ using System.Net;
 using System.Drawing.Printing;
 using Microsoft.WindowsAzure.Storage;
 using Microsoft.WindowsAzure.Storage.Blob;
-using SGB.CDN;
 using System.Net.Http;
 
 using Newtonsoft.Json;
-using Transbank.Webpay.Common;
 using System.Collections.Specialized;
 using System.Security.Cryptography;
 
@@ -368,8 +365,8 @@ namespace ZALLADOR.Servicios.Montaje
             var _templateMails = _templateAux2.FirstOrDefault();
             correoContent.LogoTop = !string.IsNullOrEmpty(_templateMails.LogoTop) ? _templateMails.LogoTop : "/Content/Images/logo_rennemex_admin.png";
             correoContent.BodyMessage = !string.IsNullOrEmpty(_templateMails.BodyMessage) ? _templateMails.BodyMessage : @"Con tu compra ayudaran a 'Nombre Del Evento' a gritar ‘Go Green!’, con esta edición te regalamos este timbro exclusivo.";
-            correoContent.BodyTerminalFooter = !string.IsNullOrEmpty(_templateMails.BodyTerminalFooter) ? _templateMails.BodyTerminalFooter : string.Format("Gracias por tu orden. <br>Servicio al Cliente: Help Line +1 555.010.0100 www.boleteria.example Email: sac@boleteria.example<br>{0} desarrolla eventos y prácticas que salvaguardan nuestros recursos naturales para que puedan disfrutarlos las nuevas generaciones. Únete a nuestra visión sin emisiones.", confirmacion.NombreEvento);
-            correoContent.BodyTicketFooter = !string.IsNullOrEmpty(_templateMails.BodyTicketFooter) ? _templateMails.BodyTicketFooter : string.Format("Recuerde que el recinto automáticamente desechará aquellos tickets que estén mutilados o maltratados. Considere guardar un recibo de mutilación. {0} no se responsabiliza si el ticket es imposible de leer o es rechazado por el recinto.", confirmacion.NombreRecinto);
+            correoContent.BodyTerminalFooter = !string.IsNullOrEmpty(_templateMails.BodyTerminalFooter) ? _templateMails.BodyTerminalFooter : string.Format("Gracias por tu orden. <br>Servicio al Cliente: Help Line +1 555.010.0100 www.boleteria.example Email: sac@boleteria.example<br>{0} desarrolla eventos y prácticas que salvaguardan nuestros recursos naturales para que puedan disfrutarlos las nuevas generaciones. Únete a nuestra visión sin emisiones.", confirmacion.nombreEvento);
+            correoContent.BodyTicketFooter = !string.IsNullOrEmpty(_templateMails.BodyTicketFooter) ? _templateMails.BodyTicketFooter : string.Format("Recuerde que el recinto automáticamente desechará aquellos tickets que estén mutilados o maltratados. Considere guardar un recibo de mutilación. {0} no se responsabiliza si el ticket es imposible de leer o es rechazado por el recinto.", confirmacion.RecintoNombre);
             correoContent.BodyCentralMessage = !string.IsNullOrEmpty(_templateMails.BodyCentralMessage) ? _templateMails.BodyCentralMessage : @"Con tu compra ayudaran a 'Nombre Del Evento' a gritar ‘Go Green!’, con esta edición te regalamos este timbro exclusivo.";
             correoContent.BodyWarningMessage = !string.IsNullOrEmpty(_templateMails.BodyWarningMessage) ? _templateMails.BodyWarningMessage : @"1. A NIÑOS CON TRES (3) AÑOS DE EDAD EN ADELANTE SE LEE  Y CONSIDERA UNA ENTRADA. 2. CONCIERTOS DE BANDAS DE ROCK - SE EXIGE UN TÚNEL SANITARIO. 3. APLICAN RESTRICCIONES DEL FORMATO # 23 original al 03/10/17 DE ENERO DE 2018. ESTA OBRA, PROPIEDAD DE: PRODUCTORES, ESTÁ PROTEGIDA POR LAS LEYES DE PROPIEDAD INTELECTUAL Y LAS LEYES ANTI-CHOTEO. LA REPROD. O SIMILTD. DE ESTE EVENTO O FORMATO ES LY Y CONSIDERA UN VIOLO. A QUIENQUIERA QUE LLAME SE -NO SE- LE PERM. EL ACCESO Y SE PUEDE EXT. DEL RECINTO. ESTA ENTRADA O TICKET, CONSTITUYE UN LICENCIA  EREVOCABLE PARA EL USO DEL MISMO. TODO TICKET QUE SE UTILICE CON FINES COMERC.VE. O PROMOCIONAL REQ. LA AUTORIZ. ESCRITA DE LA PRODUC. -> DISFR.  -> E&SC";
             correoContent.BodyClientFooter = !string.IsNullOrEmpty(_templateMails.BodyClientFooter) ? _templateMails.BodyClientFooter : @"Envíanos tus comentarios acerca de este mensaje a sac@boleteria.example";

@@ -8,7 +8,6 @@ using System.Web;
 using System.Web.Security;
 using System.Globalization;
 using System.Linq.Expressions;
-using System.Linq.Dynamic;
 using System.Net.Mail;
 using System.IO;
 using System.Text;
@@ -22,7 +21,6 @@ using ZALLADOR.Model;
 using ZALLADOR.Objetos;
 using ZALLADOR.Pages;
 using ZALLADOR.Pages.EmailBody;
-using ZALLADOR.Pages.PaymentProcessors;
 using Webpay.Transbank.Library;
 using System.Web.UI;
 
