@@ -119,6 +119,25 @@ INSERT INTO dbo.""Consumidor"" (""ID"", ""StatusID"", ""Acreditado"", ""FechaReg
             Assert.Contains("\"IsError\":true,\"ErrorClient\":\"La transacción ha sido rechazada.\"", json);
             Assert.Equal("8|", Ticket(ticket));
             Assert.Equal("01|Negada|1|La transacción ha sido rechazada.", Transaccion(dr));
+
+            Aprobando(() => json = Metodo("FrameWebPaid", "Paid", pago + "\"Eva Paz\"}"));
+            Assert.Contains("\"IsError\":false", json);
+            Assert.Equal("4|110.0000|100|approved|411111******1111", Venta(ticket, json));
+
+            // FrameWebOnlyPaid: 25.50 more on that order's invoice.
+            string factura = Sql("SELECT ff.\"FacturaID\" FROM dbo.\"Ticket\" t JOIN dbo.\"FacturaFuncion\" ff ON ff.\"ID\" = t.\"FacturaFuncionID\" WHERE t.\"ID\" = " + ticket);
+            html = Post("/Pages/FrameWebOnlyPaid.aspx", new Dictionary<string, string>
+            {
+                { "FacturaID", factura }, { "FuncionID", "34001" }, { "AmountPaid", "25.50" }, { "CulturePage", "en-US" }, { "ConfiguracionISO", "USD" }
+            });
+            Assert.Contains("id=\"hdfacturaid\" type=\"hidden\" value=\"" + factura + "\"", html);
+            Assert.Contains("value=\"$25.50\"", html);
+            pago = "{" + Tarjeta + ",\"culture\":\"en-US\",\"zipcode\":\"33101\",\"namecard\":\"Eva Paz\",\"facturaid\":\"" + factura + "\",\"detailtid\":\"" + dr + "\",\"amountpaid\":";
+            Assert.Contains("\"ErrorClient\":\"El monto debe ser mayor a cero.\"", Metodo("FrameWebOnlyPaid", "Paid", pago + "0}"));
+            Assert.Contains("\"ErrorClient\":\"La transacción ha sido rechazada.\"", Metodo("FrameWebOnlyPaid", "Paid", pago + "25.50}"));
+            Aprobando(() => json = Metodo("FrameWebOnlyPaid", "Paid", pago + "25.50}"));
+            Assert.Contains("\"IsError\":false", json);
+            Assert.Equal("110.0000|25.5000", Sql("SELECT string_agg(p.\"Monto\"::text, '|' ORDER BY p.\"ID\") FROM dbo.\"FacturaPago\" fp JOIN dbo.\"Pago\" p ON p.\"ID\" = fp.\"PagoID\" WHERE fp.\"FacturaID\" = " + factura));
         }
 
         [Fact]
@@ -139,6 +158,10 @@ INSERT INTO dbo.""Consumidor"" (""ID"", ""StatusID"", ""Acreditado"", ""FechaReg
             // A new order of the same tickets, for another try.
             string otra = Regex.Match(json, "\"detalleregistroid\":\"(\\d+)\"").Groups[1].Value;
             Assert.Equal(ticket + "|false", Sql("SELECT \"Tickets\" || '|' || \"Aprobado\" FROM dbo.\"DetalleRegistro\" WHERE \"ID\" = " + otra));
+
+            Aprobando(() => json = Metodo("FrameWebPaidChase", "Paid", pago.Replace("\"detailtid\":\"" + dr, "\"detailtid\":\"" + otra) + "\"Eva Paz\"}"));
+            Assert.Contains("\"IsError\":false", json);
+            Assert.Equal("4|110.0000|100|Ok|411111******1111", Venta(ticket, json));
         }
 
         [Fact]
@@ -181,6 +204,17 @@ INSERT INTO dbo.""Consumidor"" (""ID"", ""StatusID"", ""Acreditado"", ""FechaReg
             html = Post("/Pages/FramePaidTB.aspx?action=result", new Dictionary<string, string> { { "token_ws", token } });
             Assert.Contains("value=\"Pago RECHAZADO por webpay [Codigo]=> -1\"", html);
             Assert.Equal("", Transaccion(dr));
+
+            // Approved: the transaction is recorded (Montaje/Transaccion), the order invoiced (VerificarTransaccion) and its
+            // confirmation mailed (Montaje/Venta); the browser is sent on to the shop's confirmation page.
+            token = Regex.Match(Post("/Pages/FramePaidTB.aspx", new Dictionary<string, string> { { "DetalleTID", dr } }), "id=\"hdtoken\" type=\"hidden\" value=\"([0-9a-f]{64})\"").Groups[1].Value;
+            HttpResponseMessage r = null;
+            using (var http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }))
+                Aprobando(() => r = http.PostAsync(sitio.Url + "/Pages/FramePaidTB.aspx?action=result", new FormUrlEncodedContent(new Dictionary<string, string> { { "token_ws", token } })).Result);
+            string trx = Sql("SELECT \"ID\" FROM dbo.\"Transaccion\" WHERE \"DetalleRegistroID\" = " + dr);
+            Assert.Equal(HttpStatusCode.MovedPermanently, r.StatusCode);
+            Assert.EndsWith("/Confirmacion/Compra/0/1/0/" + trx, r.Headers.Location.ToString());
+            Assert.Equal("4|110.0000|100|approved|000000******0000", Venta(ticket, "\"transaccionid\":" + trx));
         }
 
         /// <summary>The sold ticket's status, and the amount, bank code, status and card of the payment's transaction.</summary>
