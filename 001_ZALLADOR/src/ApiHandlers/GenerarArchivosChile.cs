@@ -1,37 +1,6 @@
 using System.Web;
-using System.Web.SessionState;
-using TM.ApiResponses;
-using IApi2.Api.Log;
 using System.Web.Script.Serialization;
-using System.Linq.Expressions;
-using ZALLADOR.Api.Utilidades;
-using Gma.QrCodeNet.Encoding;
-using Gma.QrCodeNet.Encoding.Windows.Render;
-using System.Drawing.Imaging;
-using ZALLADOR.Api.Servicios.Abstracciones;
-using ZALLADOR.Api.Servicios;
-using System.Drawing.Drawing2D;
 using ZALLADOR.Model;
-using ZALLADOR.Functions.SalesInvoiceProcessing;
-using ZALLADOR.Http.Responses.FacturacionDigital;
-using ZALLADOR.Http.Requests.FacturacionDigital;
-using ZALLADOR.Model.Helpers;
-using tmFacturacionDigital.api.Response;
-using Transbank.Webpay.Common;
-using APITM.booVenta;
-using APITM.booVenta.Manejador.Venta;
-using ZALLADOR.Venta.CrearVentaOrquestador;
-using ZALLADOR.Http.Requests;
-using System.Security.Cryptography;
-using CALVIRIX.Reposicion.Models;
-using ZALLADOR.Functions.Utilidades;
-using ZALLADOR.Http.Responses.Disponibilidad;
-using ZALLADOR.Api.Modelos.Entidades;
-using ZALLADOR.Configuracion.Entidades;
-using ZALLADOR.Objetos;
-using ZALLADOR.Caching;
-using APITM.Interfaces.Withoutpayment.Request;
-using ZALLADOR.Http.Requests.Taquilla;
 
 namespace ZALLADOR.ApiHandlers
 {
@@ -41,6 +10,18 @@ namespace ZALLADOR.ApiHandlers
     /// </summary>
     public class GenerarArchivosChile : IHttpHandler
     {
+        /// <summary>
+        /// Regenerates the carousel file (CarruselINT.json) only and answers with its text.
+        /// </summary>
+        public void ProcessRequest(HttpContext context)
+        {
+            var respuesta = new Respuesta();
+            using (var db = new DatabaseDataContext())
+                respuesta.Carrusel = GenerarArchivos.Carruseles(db);
+            context.Response.ContentType = "application/json";
+            context.Response.Write(new JavaScriptSerializer().Serialize(respuesta));
+        }
+
         public bool IsReusable
         {
             get

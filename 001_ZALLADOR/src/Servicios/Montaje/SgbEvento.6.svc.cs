@@ -190,37 +190,7 @@ namespace ZALLADOR.Servicios.Montaje
                     return Menu.Where(t => t.paisid == int.Parse(pID)).ToArray();
                 }
 
-                var menu = db.MegaMenu(int.Parse(pID)).Select(m => m).ToList();
-
-                var itm = (from c in menu.ToList()
-                           select new MenuItems()
-                           {
-                               CategoriaID = c.categoriaid,
-                               CategoriaNombre = c.categoria,
-
-                               Ciudad = (from ci in menu
-                                         join ac in db.AgruparCiudades on ci.ciudadrecintoid equals ac.CiudadRecintoID
-                                         join cr in db.CiudadRecintos on ac.AgrupaciondeCiudad equals cr.ID
-                                         where ci.categoriaid == c.categoriaid
-                                         select new MenuCiudad()
-                                         {
-                                             CiudadID = ci.ciudadrecintoid,
-                                             CiudadNombre = ci.CiudadNombre,
-                                             genero = (from g in menu
-                                                       where g.categoriaid == ci.categoriaid && g.ciudadrecintoid == ci.ciudadrecintoid
-                                                       select new MenuGenero()
-                                                       {
-                                                           GeneroNombre = g.genero,
-                                                           GeneroID = Convert.ToInt32(g.generoid),
-                                                           Cantidad = Convert.ToInt32(g.CantidadEventos)
-                                                       }).ToArray().Distinct(new ComparadorGenero()).ToArray()
-                                         }).ToArray().Distinct(new ComparadorCiudad()).ToArray()
-
-                           }).ToList().Distinct(new ComparadorItems());
-
-                // Sorting happens after ComparadorItems has merged duplicates, so it returns one
-                // item per category in ascending CategoriaID order.
-                return ((IEnumerable<MenuItems>)itm.OrderBy(x => x.CategoriaID)).ToArray();
+                return MenuDeLaBase(db, int.Parse(pID));
             }
             catch (Exception ex)
             {
@@ -233,6 +203,45 @@ namespace ZALLADOR.Servicios.Montaje
             {
                 db.Dispose();
             }
+        }
+
+        /// <summary>
+        /// The country's menu from the database (MegaMenu): one item per category, its cities and their genres.
+        /// GenerarArchivos writes it for every country as MegaMenuINT.json.
+        /// </summary>
+        internal static MenuItems[] MenuDeLaBase(DatabaseDataContext db, int paisID)
+        {
+            var menu = db.MegaMenu(paisID).Select(m => m).ToList();
+
+            var itm = (from c in menu.ToList()
+                       select new MenuItems()
+                       {
+                           CategoriaID = c.categoriaid,
+                           CategoriaNombre = c.categoria,
+
+                           Ciudad = (from ci in menu
+                                     join ac in db.AgruparCiudades on ci.ciudadrecintoid equals ac.CiudadRecintoID
+                                     join cr in db.CiudadRecintos on ac.AgrupaciondeCiudad equals cr.ID
+                                     where ci.categoriaid == c.categoriaid
+                                     select new MenuCiudad()
+                                     {
+                                         CiudadID = ci.ciudadrecintoid,
+                                         CiudadNombre = ci.CiudadNombre,
+                                         genero = (from g in menu
+                                                   where g.categoriaid == ci.categoriaid && g.ciudadrecintoid == ci.ciudadrecintoid
+                                                   select new MenuGenero()
+                                                   {
+                                                       GeneroNombre = g.genero,
+                                                       GeneroID = Convert.ToInt32(g.generoid),
+                                                       Cantidad = Convert.ToInt32(g.CantidadEventos)
+                                                   }).ToArray().Distinct(new ComparadorGenero()).ToArray()
+                                     }).ToArray().Distinct(new ComparadorCiudad()).ToArray()
+
+                       }).ToList().Distinct(new ComparadorItems());
+
+            // Sorting happens after ComparadorItems has merged duplicates, so it returns one
+            // item per category in ascending CategoriaID order.
+            return ((IEnumerable<MenuItems>)itm.OrderBy(x => x.CategoriaID)).ToArray();
         }
     }
 }

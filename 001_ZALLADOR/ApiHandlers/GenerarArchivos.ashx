@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="GenerarArchivos.cs" Class="ZALLADOR.ApiHandlers.GenerarArchivos" %>

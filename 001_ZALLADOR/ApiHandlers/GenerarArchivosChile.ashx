@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="GenerarArchivosChile.cs" Class="ZALLADOR.ApiHandlers.GenerarArchivosChile" %>
