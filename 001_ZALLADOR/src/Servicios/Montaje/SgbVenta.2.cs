@@ -60,8 +60,7 @@ namespace ZALLADOR.Servicios.Montaje
                     correo.PdfName = tID;
                     new Model.Correo().EnviarMail(correo);
 
-                    db.Transaccions.Single(t => t.ID == transaccionID).CorreoEnviado = true;
-                    db.SubmitChanges();
+                    db.ExecuteCommand("update Transaccion set CorreoEnviado = {0} where ID = {1}", new object[] { 1, transaccionID });
                 }
                 return true;
             }
@@ -119,6 +118,7 @@ namespace ZALLADOR.Servicios.Montaje
                     control.NumeroOrden = ff.FacturaID.ToString();
                     control.Idioma = idioma.ToLower();
                     control.EventoID = fn.EventoID.ToString();
+                    control.QrCode = UrlCodigoQr(ff.ID);
                     page.Controls.Add(control);
 
                     StringBuilder sb = new StringBuilder();
@@ -170,10 +170,18 @@ namespace ZALLADOR.Servicios.Montaje
                         Total = (confirmacion.PagoMonto ?? 0).ToString("C2", culture),
                         Idioma = idioma.ToLower(),
                         skinid = nvc["skinid"],
-                        QrCode = UrlCodigoQr(confirmacion)
+                        QrCode = UrlCodigoQr(confirmacion.FacturaFuncionID)
                     };
-                    var estilos = Comun.ObtenerArchivoJsonContenedor("skin-css", string.Format("skin{0}-{1}.json",
-                        bool.Parse(ConfigurationManager.AppSettings["test"]) ? "test" : "", nvc["skinid"]));
+                    string estilos = null;
+                    try
+                    {
+                        estilos = Comun.ObtenerArchivoJsonContenedor("skin-css", string.Format("skin{0}-{1}.json",
+                            bool.Parse(ConfigurationManager.AppSettings["test"]) ? "test" : "", nvc["skinid"]));
+                    }
+                    catch (WebFaultException<Objetos.Error>)
+                    {
+                        //El skin no tiene estilos: el correo sale con los de EmailBodySkin
+                    }
 
                     var correo = new Objetos.Correo();
                     correo.EmailFrom = ConfigurationManager.AppSettings["MailNoReply"];
@@ -283,9 +291,9 @@ namespace ZALLADOR.Servicios.Montaje
             }).ToArray();
         }
 
-        private string UrlCodigoQr(Objetos.Confirmacion confirmacion)
+        private string UrlCodigoQr(int facturaFuncionID)
         {
-            return string.Format("{0}://{1}/ApiHandlers/GenerateCodeQr.ashx?e=L&q=Two&s=4&m=&ff={2}", HttpContext.Current.Request.Url.Scheme, HttpContext.Current.Request.Url.Authority, confirmacion.FacturaFuncionID);
+            return string.Format("{0}://{1}/ApiHandlers/GenerateCodeQr.ashx?e=L&q=Two&s=4&m=&ff={2}", HttpContext.Current.Request.Url.Scheme, HttpContext.Current.Request.Url.Authority, facturaFuncionID);
         }
     }
 }

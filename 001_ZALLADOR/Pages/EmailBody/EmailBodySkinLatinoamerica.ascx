@@ -1,0 +1,13 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="../../src/Pages/EmailBody/EmailBodySkinLatinoamerica.ascx.cs" Inherits="ZALLADOR.Pages.EmailBody.EmailBodySkinLatinoamerica" %>
+<%= numeroorden %>
+<%= confirmacion.nombreEvento %>
+<%= confirmacion.FechaHora %>
+<%= direccion %>
+<%= confirmacion.tarjetahabiente %>
+<%= NumeroTarjeta %>
+<table><%= TableTickets(Entradas) %></table>
+<table><%= TableTicketsSimple(EntradaDetalladas) %></table>
+<%= SubTotal %>
+<%= DonacionMonto %>
+<%= Total %>
+<asp:Image ID="QrCodePdf" runat="server" />
