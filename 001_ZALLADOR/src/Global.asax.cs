@@ -48,8 +48,8 @@ namespace ZALLADOR
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Info", facory, typeof(Servicios.Montaje.SgbInfo)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/LoginVideo", facory, typeof(Servicios.Montaje.SgbLoginVideo)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Mapa", facory, typeof(Servicios.Montaje.SgbMapa)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/MixAndMatch", facory, typeof(Servicios.Montaje.SgbMixAndMatch)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Mudanza", facory, typeof(Servicios.Montaje.SgbMudanza)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/MixAndMatch", facory, typeof(Servicios.Montaje.SgbMixAndMatch)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Mudanza", facory, typeof(Servicios.Montaje.SgbMudanza)));
             // The route says "OrganizacionDonar" while the type is SgbOrganizacionDonacion;
             // renaming either one does not change the other.
             RouteTable.Routes.Add(new ServiceRoute("Montaje/OrganizacionDonar", facory, typeof(Servicios.Montaje.SgbOrganizacionDonacion)));

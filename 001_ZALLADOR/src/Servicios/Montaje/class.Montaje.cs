@@ -1,5 +1,4 @@
 using System;
-using System.Data.Linq;
 using System.Linq;
 using System.Net;
 using System.ServiceModel;
@@ -8,11 +7,9 @@ using System.ServiceModel.Web;
 using System.Collections.Specialized;
 using System.Collections.Generic;
 
-using Newtonsoft.Json;
 using ZALLADOR.Model;
 using System.Web;
 using ZALLADOR.Objetos;
-using WELDAZO.Resources;
 
 namespace ZALLADOR.Servicios.Montaje
 {
