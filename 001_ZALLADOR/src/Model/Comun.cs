@@ -25,6 +25,16 @@ namespace ZALLADOR.Model
         private static CloudBlobContainer _cloudContainer;
 
         #endregion
+        #region Roles
+        /// <summary>
+        /// Roles (Rol.ID) que el código consulta por número: la boletería valida las reimpresiones
+        /// (SgbReimpresion.ValidarReimpresion). Ningún código dice su número; 057_retiro.sql guarda el rol.
+        /// </summary>
+        internal enum ROLES
+        {
+            BOLETERIA = 3
+        }
+        #endregion
         #region Obtener FechayHora
         /// <summary>
         /// Retorna la fecha y hora actual en UTC
