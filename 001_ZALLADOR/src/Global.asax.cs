@@ -61,7 +61,7 @@ namespace ZALLADOR
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Reporte", facory, typeof(Servicios.Montaje.SgbReporte)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Reimpresion", facory, typeof(Servicios.Montaje.SgbReimpresion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Reservacion", facory, typeof(Servicios.Montaje.SgbReservacion)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Retiro", facory, typeof(Servicios.Montaje.SgbRetiro)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Retiro", facory, typeof(Servicios.Montaje.SgbRetiro)));
             // The URL segment differs from the type name, so clients call "SincronizadorMapa", not
             // the class name.
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/SincronizadorMapa", facory, typeof(Servicios.Montaje.SgbSincronizadorMapasComplejos)));

@@ -19,6 +19,8 @@ namespace ZALLADOR.Model
 		
 		private System.Nullable<int> _CanalID;
 		
+		private System.Nullable<System.DateTime> _CanjeFecha;
+		
 		private string _EmailCliente;
 		
 		private bool _Impresa;
@@ -126,6 +128,24 @@ namespace ZALLADOR.Model
 					this.SendPropertyChanging();
 					this._CanalID = value;
 					this.SendPropertyChanged("CanalID");
+				}
+			}
+		}
+		
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CanjeFecha", DbType="DateTime")]
+		public System.Nullable<System.DateTime> CanjeFecha
+		{
+			get
+			{
+				return this._CanjeFecha;
+			}
+			set
+			{
+				if ((this._CanjeFecha != value))
+				{
+					this.SendPropertyChanging();
+					this._CanjeFecha = value;
+					this.SendPropertyChanged("CanjeFecha");
 				}
 			}
 		}

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System;
+using System.Linq;
 using ZALLADOR.Objetos;
 using ZALLADOR.Pages;
 using System.Configuration;
@@ -282,6 +283,181 @@ namespace ZALLADOR.Model
         public static RetiroSGB GetInstance()
         {
             return instance;
+        }
+
+        /// <summary>
+        /// La orden web orden (la transacción que la pagó, Transaccion.ID): la función, el comprador, el pago y el canje
+        /// de su primera factura; null si ningún pago de esa transacción tiene factura.
+        /// </summary>
+        public CompraWeb ConsultarCompraTaquillaWeb(int orden)
+        {
+            using (var db = new DatabaseDataContext())
+                return Compra(db, db.Pagos.Where(p => p.TransaccionID == orden), orden);
+        }
+
+        /// <summary>
+        /// La orden en efectivo orden (el pago, Pago.ID), como ConsultarCompraTaquillaWeb.
+        /// </summary>
+        public CompraWeb ConsultarCompraEnEfectivo(int orden)
+        {
+            using (var db = new DatabaseDataContext())
+                return Compra(db, db.Pagos.Where(p => p.ID == orden), orden);
+        }
+
+        /// <summary>
+        /// Los boletos vendidos de la orden web orden; con canjear, sus facturas quedan canjeadas (CanjeFecha).
+        /// </summary>
+        public Boleto[] ObtenerBoletosOrdenWeb(string orden, bool canjear)
+        {
+            int id = int.Parse(orden);
+            using (var db = new DatabaseDataContext())
+                return Boletos(db, Facturas(db, db.Pagos.Where(p => p.TransaccionID == id)), canjear);
+        }
+
+        /// <summary>
+        /// Los boletos vendidos de la orden en efectivo orden; con canjear, sus facturas quedan canjeadas.
+        /// </summary>
+        public Boleto[] ObtenerBoletosOrdenTaquillaEfectivoCanje(string orden, bool canjear)
+        {
+            int id = int.Parse(orden);
+            using (var db = new DatabaseDataContext())
+                return Boletos(db, Facturas(db, db.Pagos.Where(p => p.ID == id)), canjear);
+        }
+
+        /// <summary>
+        /// Cuántos boletos de la orden (web, o en efectivo) están vendidos (4) y cuántos devueltos (10).
+        /// </summary>
+        public InfoBoletos ObtenerInfoBoletoOrden(string orden, bool web)
+        {
+            int id = int.Parse(orden);
+            using (var db = new DatabaseDataContext())
+            {
+                int[] facturas = Facturas(db, web ? db.Pagos.Where(p => p.TransaccionID == id) : db.Pagos.Where(p => p.ID == id));
+                var estados = (from t in db.Tickets
+                               join ff in db.FacturaFuncions on t.FacturaFuncionID equals ff.ID
+                               where facturas.Contains(ff.FacturaID)
+                               select t.StatusID).ToList();
+                return new InfoBoletos
+                {
+                    BoletosActivos = new Activos { Cantidad = estados.Count(s => s == 4), StatusBoleto = db.Status.Where(s => s.ID == 4).Select(s => s.Descripcion).FirstOrDefault() },
+                    BoletosAnulados = new Anulados { Cantidad = estados.Count(s => s == 10), StatusBoleto = db.Status.Where(s => s.ID == 10).Select(s => s.Descripcion).FirstOrDefault() }
+                };
+            }
+        }
+
+        private static int[] Facturas(DatabaseDataContext db, IQueryable<Pago> pagos)
+        {
+            return (from p in pagos join fp in db.FacturaPagos on p.ID equals fp.PagoID select fp.FacturaID).Distinct().ToArray();
+        }
+
+        private static CompraWeb Compra(DatabaseDataContext db, IQueryable<Pago> pagos, int orden)
+        {
+            var compra = (from p in pagos
+                          join fp in db.FacturaPagos on p.ID equals fp.PagoID
+                          join ff in db.FacturaFuncions on fp.FacturaID equals ff.FacturaID
+                          orderby ff.ID
+                          select new { Pago = p, FacturaFuncion = ff }).FirstOrDefault();
+            if (compra == null) return null;
+
+            Factura f = compra.FacturaFuncion.Factura;
+            Funcion funcion = compra.FacturaFuncion.Funcion;
+            Transaccion tr = compra.Pago.Transaccion;
+            CompraCanal cc = db.CompraCanals.FirstOrDefault(c => c.FacturaID == f.ID);
+            string referencia = tr == null ? compra.Pago.ID.ToString() : (tr.TransactionId ?? "-");
+            return new CompraWeb
+            {
+                Orden = orden.ToString(),
+                StatusID = cc == null ? 0 : cc.StatusID,
+                ConsumidorID = cc == null ? 0 : cc.ConsumidorID,
+                Localizador = compra.FacturaFuncion.Localizador,
+                Evento = funcion.Evento.Nombre,
+                Productora = funcion.Productora?.Nombre,
+                Sala = funcion.Distribucion.Sala.Nombre,
+                Recinto = funcion.Distribucion.Sala.Recinto.Nombre,
+                FechaFuncion = funcion.Fecha,
+                FechaCompra = compra.FacturaFuncion.Fecha,
+                Tarjetahabiente = tr?.Tarjetahabiente ?? f.NombreCliente,
+                NumeroTarjeta = tr?.NumeroTarjeta,
+                EmailCliente = f.EmailCliente,
+                TipoPagoID = compra.Pago.TipoPagoID,
+                Referencia = referencia,
+                InfoOrden = new Info_Orden
+                {
+                    Taquillero = db.Usuarios.Where(u => u.ID == f.UsuarioID).Select(u => u.Login).FirstOrDefault() ?? "-",
+                    FechaCanje = f.CanjeFecha.HasValue ? f.CanjeFecha.Value.ToString("s") : "-",
+                    MediodePago = compra.Pago.TipoPago.Nombre,
+                    Referencia = referencia
+                }
+            };
+        }
+
+        private static Boleto[] Boletos(DatabaseDataContext db, int[] facturas, bool canjear)
+        {
+            if (canjear)
+            {
+                foreach (Factura f in db.Facturas.Where(f => facturas.Contains(f.ID) && f.CanjeFecha == null))
+                    f.CanjeFecha = Comun.ObtenerFechayHora();
+                db.SubmitChanges();
+            }
+
+            var tickets = (from t in db.Tickets
+                           join ff in db.FacturaFuncions on t.FacturaFuncionID equals ff.ID
+                           where facturas.Contains(ff.FacturaID) && t.StatusID == 4
+                           orderby t.ID
+                           select t).ToList();
+            return tickets.Select(t =>
+            {
+                Funcion funcion = t.FacturaFuncion.Funcion;
+                Seccion seccion = t.TipoEntrada.Etapa.Disponibilidad.Seccion;
+                Pais pais = (from fc in db.FuncionCiudads join p in db.Pais on fc.PaisID equals p.ID
+                             where fc.FuncionID == funcion.ID select p).FirstOrDefault();
+                return new Boleto
+                {
+                    TicketID = t.ID,
+                    TipoentradaID = t.TipoEntradaID,
+                    FacturaID = t.FacturaFuncion.FacturaID,
+                    Barcode = t.CodigoBarraCompuesto,
+                    Correlativo = t.Correlativo,
+                    PrecioBase = t.Precio,
+                    Comision = t.Comision,
+                    ComisionIVA = t.ComisionIVA,
+                    MontoIva = t.MontoIVA,
+                    MontoImpuestoMunicipal = t.MontoImpuestoMunicipal,
+                    FechaVenta = t.FechaVenta,
+                    Localizador = t.FacturaFuncion.Localizador,
+                    PuestoID = t.PuestoID,
+                    PuestoFila = t.PuestoID.HasValue ? t.Puesto.Fila : null,
+                    PuestoNumero = t.PuestoID.HasValue ? t.Puesto.Numero : null,
+                    DatosAuxiliares = new DatosAuxiliares
+                    {
+                        EventoID = funcion.EventoID,
+                        EventoNombre = funcion.Evento.Nombre,
+                        FuncionID = funcion.ID,
+                        FuncionFecha = funcion.Fecha,
+                        FuncionNumero = funcion.Numero,
+                        FuncionNombreOpcional = funcion.NombreOpcional,
+                        FuncionExtra = funcion.Extra,
+                        hora = funcion.Fecha.ToShortTimeString(),
+                        timeZoneNombre = funcion.TimeZone?.Nombre,
+                        ProductoraNombre = funcion.Productora?.Nombre,
+                        SalaID = funcion.Distribucion.SalaID,
+                        SalaNombre = funcion.Distribucion.Sala.Nombre,
+                        RecintoNombre = funcion.Distribucion.Sala.Recinto.Nombre,
+                        DisponibilidadID = t.TipoEntrada.Etapa.DisponibilidadID,
+                        SeccionID = seccion.ID,
+                        SeccionNombre = seccion.Nombre,
+                        ZonaNombre = seccion.Zona.Nombre,
+                        Puerta = seccion.Puerta,
+                        TipoEntradaNombre = t.TipoEntrada.Nombre,
+                        ExcentoIVA = Convert.ToInt32(t.TipoEntrada.ExcentoIVA),
+                        ImprimirPorFiscal = t.TipoEntrada.ImprimirPorFiscal,
+                        NombreCliente = t.FacturaFuncion.Factura.NombreCliente,
+                        EmailCliente = t.FacturaFuncion.Factura.EmailCliente,
+                        Iso = pais?.ISO,
+                        Decimales = pais != null && pais.MostrarDecimales
+                    }
+                };
+            }).ToArray();
         }
     }
 

@@ -4,15 +4,8 @@ using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.ServiceModel.Activation;
-using System.Xml.Serialization;
-using Microsoft.Web.Services3.Messaging;
-using System.Linq.Expressions;
 using System.Collections.Specialized;
-using System.Collections.Generic;
-using Microsoft.WindowsAzure.Storage.Blob;
-using NLog;
 using Newtonsoft.Json;
-using System.Security.Cryptography;
 namespace ZALLADOR.Servicios.Montaje
 {
     [ServiceContract]
