@@ -51,8 +51,9 @@ INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""AjustarPre
   VALUES (32001, 1, 32001, false, 0, false, false, true, false, '2026-01-01', 32001, false, 'General', 100, 0, false, true, true) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Puesto"" (""ID"", ""Fila"", ""Numero"", ""Peso"", ""Color"", ""SeccionID"", ""StatusID"", ""Ponderacion"", ""Numeracion"", ""IDPuestoWeb"")
   VALUES (32001, 'A', '1', 1, '000000', 32001, 1, 1, 1, 'A1'), (32011, 'B', '1', 1, '000000', 32001, 1, 1, 2, 'B1'), (32021, 'C', '1', 1, '000000', 32001, 1, 1, 3, 'C1') ON CONFLICT DO NOTHING;
-INSERT INTO dbo.""Usuario"" (""ID"", ""StatusID"", ""AdministradorReportesIntranet"", ""Login"", ""ProductoraID"", ""Password"")
-  VALUES (32001, 1, false, 'retiro32001', 32001, dbo.""ObtenerClave""('clave32001')), (32002, 1, false, 'retiro32002', 32999, dbo.""ObtenerClave""('clave32002')) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Persona"" (""ID"", ""Nombre"", ""Apellido"") VALUES (32001, 'Rosa', 'Vera'), (32002, 'Juan', 'Mora') ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Usuario"" (""ID"", ""StatusID"", ""AdministradorReportesIntranet"", ""Login"", ""ProductoraID"", ""Password"", ""PersonaID"")
+  VALUES (32001, 1, false, 'retiro32001', 32001, dbo.""ObtenerClave""('clave32001'), 32001), (32002, 1, false, 'retiro32002', 32999, dbo.""ObtenerClave""('clave32002'), 32002) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""TipoPago"" (""ID"", ""StatusID"", ""Nombre"") VALUES (32001, 1, 'Crédito'), (32002, 1, 'Efectivo') ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Transaccion"" (""ID"", ""Fecha"", ""Monto"", ""MontoPaypal"", ""Tarjetahabiente"", ""NumeroTarjeta"", ""TransactionId"")
   VALUES (32001, '2026-02-01 10:00', 200, 0, 'Ana Rojas', '411111******1111', '7001'), (32003, '2026-02-01 11:00', 100, 0, 'Eva Soto', '411111******2222', '7003') ON CONFLICT DO NOTHING;

@@ -1,8 +1,13 @@
 -- ZALLADOR: what the box office's exchange of orders (Servicios/Montaje/SgbRetiro.cs, route Montaje/Retiro) and
 -- its reprints (SgbReimpresion.cs, route Montaje/Reimpresion) need: the table-valued functions of
--- DatabaseDataContext they call, by the convention at the head of 020_funciones.sql, and the redemption's date of
--- an invoice.
+-- DatabaseDataContext they call, by the convention at the head of 020_funciones.sql, the redemption's date of an
+-- invoice and the box-office role.
 SET check_function_bodies = off;
+
+-- The role (Comun.ROLES.BOLETERIA) that a user needs to record a reprint or resend (SgbReimpresion.ValidarReimpresion).
+INSERT INTO dbo."Rol" ("ID", "Nombre", "Descripcion", "SGBLight", "Reportes") VALUES (3, 'Boleteria', 'Taquilla de boletería', false, false)
+ON CONFLICT ("ID") DO NOTHING;
+SELECT setval(pg_get_serial_sequence('dbo."Rol"', 'ID'), (SELECT max("ID") FROM dbo."Rol"));
 
 -- When an order's invoice was exchanged at the box office (RetiroSGB marks it; Factura.CanjeFecha in the model,
 -- Objetos.Factura.CanjeFecha): null while its tickets have not been collected.
