@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Net;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
