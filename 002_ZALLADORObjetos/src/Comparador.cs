@@ -657,4 +657,31 @@ namespace ZALLADOR.Objetos
             return obj.TicketID.GetHashCode();
         }
     }
+
+    /// <summary>
+    /// Ticket rows, or sale rows, match when they belong to the same sale (FacturaFuncion) and ticket
+    /// type: the historical summary counts them per type with this one comparer.
+    /// </summary>
+    public class CompradorDataTicketReportesFacturaFuncionIdTipoEntradaId : IEqualityComparer<DataTicketReportes>, IEqualityComparer<DataSeccionReportes>
+    {
+        public bool Equals(DataTicketReportes x, DataTicketReportes y)
+        {
+            return x.FacturaFuncionID == y.FacturaFuncionID && x.TipoEntradaID == y.TipoEntradaID;
+        }
+
+        public int GetHashCode(DataTicketReportes obj)
+        {
+            return obj.FacturaFuncionID.GetHashCode() ^ obj.TipoEntradaID.GetHashCode();
+        }
+
+        public bool Equals(DataSeccionReportes x, DataSeccionReportes y)
+        {
+            return x.facturafuncionID == y.facturafuncionID && x.TipoEntradaID == y.TipoEntradaID;
+        }
+
+        public int GetHashCode(DataSeccionReportes obj)
+        {
+            return obj.facturafuncionID.GetHashCode() ^ obj.TipoEntradaID.GetHashCode();
+        }
+    }
 }

@@ -56,6 +56,30 @@ namespace ZALLADOR.Objetos
         public int Zonaid { get; set; }
         public string ISO { get; set; }
         public bool AplicaUSD { get; set; }
+        public DateTime Fecha { get; set; }
+        public bool esInvitacion { get; set; }
+        public decimal Precio { get; set; }
+        public string CodAutorizacion { get; set; }
+        public string tpID { get; set; }
+        public string descripcionTipoPago { get; set; }
+        public string rut { get; set; }
+        public string codigopromocode { get; set; }
+        public string usuarioNombre { get; set; }
+        public string codigoTransaccion { get; set; }
+        public int Firmados { get; set; }
+        /// <summary>
+        /// Rows of the model's EventoFunciones and EventoEspecificos, types this library cannot name.
+        /// </summary>
+        public dynamic eventof { get; set; }
+        public dynamic nee { get; set; }
+        public int eventoID { get; set; }
+        public string nombreEvento { get; set; }
+        public int EventMasterID { get; set; }
+        public int EventMasterTipo { get; set; }
+        public string APIportal { get; set; }
+        public bool tipoEntradaHabilitada { get; set; }
+        public bool cupon { get; set; }
+        public string zonaConvivencia { get; set; }
     }
 
     /// <summary>
@@ -77,6 +101,25 @@ namespace ZALLADOR.Objetos
         public int seccionid { get; set; }
         public string ZonaNombre { get; set; }
         public int Zonaid { get; set; }
+        public DateTime Fecha { get; set; }
+        public DateTime FechaFuncion { get; set; }
+        public int FacturaID { get; set; }
+        public int facturafuncionID { get; set; }
+        public int FuncionID { get; set; }
+        public string nombreCliente { get; set; }
+        public string rut { get; set; }
+        public string codigoPersona { get; set; }
+        public string tiponombre { get; set; }
+        public string canalventa { get; set; }
+        public int usuarioFuncionID { get; set; }
+        public string usuarioNombre { get; set; }
+        public DateTime fecha { get; set; }
+        public DateTime funcionfecha { get; set; }
+        public string TimeZone { get; set; }
+        public string Order { get; set; }
+        public string ISO { get; set; }
+        public string status { get; set; }
+        public string nombreEventoEspecifico { get; set; }
     }
 
     public class Merchant

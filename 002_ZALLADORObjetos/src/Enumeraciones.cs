@@ -9,5 +9,14 @@ namespace ZALLADOR.Objetos
         {
             Campo
         }
+
+        /// <summary>
+        /// Formato del reporte de ventas (DataParaReporteVentas.formato): PDF, o CSV para Excel.
+        /// </summary>
+        public enum FormatoReporte
+        {
+            PDF = 1,
+            EXCEL = 2
+        }
     }
 }

@@ -27,5 +27,11 @@ namespace ZALLADOR.Objetos
         public decimal pagoMonto { set; get; }
         public int TipoPagoID { set; get; }
         public string TipoPagoNombre { set; get; }
+        public string Funcion { set; get; }
+        public decimal Descuento { set; get; }
+        public string Orden { set; get; }
+        public string PromoCode { set; get; }
+        public decimal Subtotal { set; get; }
+        public string ISO { set; get; }
     }
 }

@@ -52,6 +52,11 @@ namespace ZALLADOR.Objetos
         /// Setting precio or CantidadTickets changes it at once.
         /// </summary>
         public decimal total { get { return this.precio * this.CantidadTickets; } }
+        public int ID { get; set; }
+        /// <summary>
+        /// CantidadTickets under the name that the historical summary sets.
+        /// </summary>
+        public int cantidad { get { return this.CantidadTickets; } set { this.CantidadTickets = value; } }
     }
 
     /// <summary>
@@ -87,6 +92,7 @@ namespace ZALLADOR.Objetos
         public string nombre { get; set; }
         public decimal total { get; set; }
         public int ID { get; set; }
+        public string Nombre { get; set; }
     }
 
     /// <summary>
@@ -109,6 +115,9 @@ namespace ZALLADOR.Objetos
         public string Canal { get; set; }
         public decimal total { get; set; }
         public int CantidadTickets { get; set; }
+        public int CanalID { get; set; }
+        public int Cantidad { get; set; }
+        public decimal Monto { get; set; }
 
         
    }
@@ -143,6 +152,31 @@ namespace ZALLADOR.Objetos
         public string ISO { get; set; }
         public ticketPorZonaDetalleVentaReportes[] Detallletickets { get; set; }
         public CanalMetodoPAgoReportes[] CanalMetodoPago { get; set; }
+        public string tipoentrada { get; set; }
+        public string puesto { get; set; }
+        public string Status { get; set; }
+        public string nee { get; set; }
+        public decimal valor { get; set; }
+        public CheckPreguntasRespuestas[] Checklist { get; set; }
+        public int Eventomasterid { get; set; }
+        public string Apiportal { get; set; }
+        public string Email { get; set; }
+        public int facturaFuncionID { get; set; }
+        public decimal monto { get; set; }
+        public string Puesto { get; set; }
+        public int SeccionID { get; set; }
+        public string SeccionNombre { get; set; }
+        public int ZonaID { get; set; }
+        public string ZonaNombre { get; set; }
+    }
+
+    /// <summary>
+    /// A question of a sale's checklist with its answer.
+    /// </summary>
+    public class CheckPreguntasRespuestas
+    {
+        public string Pregunta { get; set; }
+        public string Respuestas { get; set; }
     }
 
     /// <summary>

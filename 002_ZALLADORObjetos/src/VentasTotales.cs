@@ -244,6 +244,11 @@ namespace ZALLADOR.Objetos
         public string ZonaNombreOpcional { get; set; }
         public int ZonaId { get; set; }
         public int? ZonaPadreId { get; set; }
+        public int? CantidadTickets { get; set; }
+        /// <summary>
+        /// Zona under the name that TiposEntradaPorSeccionParaReportes sets; ComparadorZonaBackstage reads Zona.
+        /// </summary>
+        public string zona { get { return Zona; } set { Zona = value; } }
     }
 
     /// <summary>
