@@ -9,11 +9,8 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using ZALLADOR.Objetos;
 using ZALLADOR.Model;
-using ZALLADOR.DTO;
 using System.Security;
 using NLog.Config;
-using APITM.Interfaces.Enums;
-using Wabbit;
 using System.Web.Script.Serialization;
 using Encriptar_TM;
 using System.Net.Sockets;
@@ -28,18 +25,8 @@ using System.Data.Linq;
 using System.Data.SqlClient;
 using System.Dynamic;
 using System.Transactions;
-using ZALLADOR.Servicios.Clases;
-using APITM.Interfaces.Pdf;
-using static TM_Payment.PaymentGateway;
-using Wabbit.Model;
-using ZALLADOR.Helpers.Payments;
-using static ZALLADOR.Controllers.FacturasController;
-using ZALLADOR.Interfaces.Enums;
-using SGB.Configuration;
 using System.Reflection.Emit;
-using SGB.CDN;
 using Microsoft.WindowsAzure.Storage;
-using APITM.Interfaces.Helpers;
 
 namespace ZALLADOR.Servicios.Montaje
 {

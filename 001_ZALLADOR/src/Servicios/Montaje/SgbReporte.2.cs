@@ -14,10 +14,7 @@ using System.Web;
 
 namespace ZALLADOR.Servicios.Montaje
 {
-    [ServiceContract]
-    [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
-    public class SgbReporte
+    public partial class SgbReporte
     {
         [WebGet(UriTemplate = "ObtenerCanal", ResponseFormat = WebMessageFormat.Json)]
         public Objetos.Canal[] ObtenerCanal()

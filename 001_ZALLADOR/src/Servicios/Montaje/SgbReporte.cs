@@ -15,22 +15,13 @@ using AuthorizeNet.Api.Contracts.V1;
 using AuthorizeNet.Api.Controllers;
 using AuthorizeNet.Api.Controllers.Bases;
 using System.Xml.Serialization;
-using VELMERO;
 using RestSharp;
-using SendGrid.Helpers.Mail;
 using Transbank.Webpay;
-using Transbank.Webpay.Integrations;
-using Transbank.Webpay.Integrations.Enums;
 using Webpay.Transbank.Library;
 using Encriptar_TM;
 using NLog;
-using Velmero.Enums;
 using ZALLADOR;
-using ZALLADOR.Facturacion;
 using ZALLADOR.Objetos;
-using ZALLADOR.Funciones;
-using SGB.CDN;
-using TM.Modelos.Enums;
 
 namespace ZALLADOR.Servicios.Montaje
 {

@@ -8,7 +8,6 @@ using System.ServiceModel.Activation;
 using System.Web.Security;
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
-using ZALLADOR.Objetos.Datos;
 
 
 namespace ZALLADOR.Servicios.Montaje
