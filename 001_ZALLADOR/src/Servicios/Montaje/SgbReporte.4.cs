@@ -1,15 +1,6 @@
-using APITM.Interfaces;
-using ZALLADOR.Deserealizador;
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
-using ZALLADOR.Objetos.ReportesCRM.EmpresaSubred;
-using ZALLADOR.Seguridad;
-using ZALLADOR.Servicios.Montaje.DTOs;
-using ZALLADOR.Utils.GMAS_QR;
-using SGB;
 using SGB.Datos;
-using SGB.Utils;
-using SGBGeneracionBoletos;
 using System;
 using System.Collections.Generic;
 using System.Data.Linq;
@@ -19,7 +10,6 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using System.Web;
-using TM.Resources.ResourcesManager;
 using static TM.Resources.CommonEnum;
 
 
@@ -29,10 +19,7 @@ namespace ZALLADOR.Servicios.Montaje
     /// A new instance is created for every call, so the service keeps no state between requests and
     /// each method opens and disposes its own data context.
     /// </summary>
-    [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-    [System.ServiceModel.ServiceBehavior(InstanceContextMode = System.ServiceModel.InstanceContextMode.PerCall)]
-    [ServiceContract]
-    public class SgbReporte
+    public partial class SgbReporte
     {
         /// <summary>
         /// Only tickets with this status survive the filter in planEmergencia; every other status

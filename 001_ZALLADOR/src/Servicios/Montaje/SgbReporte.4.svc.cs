@@ -1,5 +1,4 @@
 using ZALLADOR.Objetos;
-using ZALLADOR.Properties;
 using Clifton.Payment;
 using System;
 using System.Collections.Generic;

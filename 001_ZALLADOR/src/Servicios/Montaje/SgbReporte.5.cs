@@ -1,7 +1,5 @@
-using APITM.Security.Logic;
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
-using SendGrid.Helpers.Mail;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,21 +8,18 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.Web;
 using System.Web.Http;
-using Attachment = SendGrid.Helpers.Mail.Attachment;
 using MailMessage = System.Net.Mail.MailMessage;
-using CorreoUsuario = ZALLADOR.Model.CorreoUsuario;
 using System.Data.SqlClient;
 using System.Data;
-using static ZALLADOR.Servicios.Configuracion;
 using static ZALLADOR.Objetos.Enumeraciones;
 using ZALLADOR.General;
 using System.ServiceModel.Web;
-using ZALLADOR.Servicios.General;
 
 namespace ZALLADOR.Servicios.Montaje
 {
 	public partial class SgbReporte
 	{
+		private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
 
 		#region GENERAR REPORTE 
 		// OP 7761 INICIO
@@ -214,7 +209,7 @@ namespace ZALLADOR.Servicios.Montaje
 									data.DataSeccion.Add(new DataSeccionReportes
 									{
 
-										Order = db.GetInteger("Order"),
+										Order = db.GetInteger("Order").ToString(),
 										facturafuncionID = db.GetInteger("FacturaFuncionID"), // aqui ya tenemos las facturas funciones por dia , donde se haran las ventas.
 										TimeZone = funcion.TimeZone,
 										esInvitacion = db.GetBoolean("esInvitacion"),
@@ -444,7 +439,7 @@ namespace ZALLADOR.Servicios.Montaje
 										data.DataSeccion.Add(new DataSeccionReportes
 										{
 
-											Order = db.GetInteger("Order"),
+											Order = db.GetInteger("Order").ToString(),
 											facturafuncionID = db.GetInteger("FacturaFuncionID"), // aqui ya tenemos las facturas funciones por dia , donde se haran las ventas.
 											TimeZone = funcion.TimeZone,
 											esInvitacion = db.GetBoolean("esInvitacion"),
@@ -610,6 +605,9 @@ namespace ZALLADOR.Servicios.Montaje
 
 				DateTime hastaMasUnDia = hasta;
 
+				// The promo code list is passed on exactly as received, with no splitting or
+				// validation here.
+				string codigoDistintos = promoscodes;
 				using (DbSqlManager db = new DbSqlManager())
 				{
 
@@ -638,9 +636,6 @@ namespace ZALLADOR.Servicios.Montaje
 					}
 
 					string funcionesDistintas = string.Join(",", funcionesUsuario.ToArray());
-					// The promo code list is passed on exactly as received, with no splitting or
-					// validation here.
-					string codigoDistintos = promoscodes;
 
 					using (SqlCommand cmd = db.CreateCommand("op_GetFunciones"))
 					{
@@ -709,7 +704,7 @@ namespace ZALLADOR.Servicios.Montaje
 									data.DataSeccion.Add(new DataSeccionReportes
 									{
 
-										Order = db.GetInteger("Order"),
+										Order = db.GetInteger("Order").ToString(),
 										facturafuncionID = db.GetInteger("FacturaFuncionID"), // aqui ya tenemos las facturas funciones por dia , donde se haran las ventas.
 										TimeZone = funcion.TimeZone,
 										esInvitacion = db.GetBoolean("esInvitacion"),
@@ -831,6 +826,9 @@ namespace ZALLADOR.Servicios.Montaje
 					funcionesUsuario = funciones.ToList();
 				}
 
+				// The promo code string is forwarded unchanged to both procedures and to the
+				// CSV writer.
+				string codigoDistintos = promoscodes;
 				using (DbSqlManager db = new DbSqlManager())
 				{
 
@@ -858,9 +856,6 @@ namespace ZALLADOR.Servicios.Montaje
 						}
 					}
 					string funcionesDistintas = string.Join(",", funcionesUsuario.ToArray());
-					// The promo code string is forwarded unchanged to both procedures and to the
-					// CSV writer.
-					string codigoDistintos = promoscodes;
 
 					using (SqlCommand cmd = db.CreateCommand("op_GetFunciones"))
 					{
@@ -925,7 +920,7 @@ namespace ZALLADOR.Servicios.Montaje
 									data.DataSeccion.Add(new DataSeccionReportes
 									{
 
-										Order = db.GetInteger("Order"),
+										Order = db.GetInteger("Order").ToString(),
 										facturafuncionID = db.GetInteger("FacturaFuncionID"), // aqui ya tenemos las facturas funciones por dia , donde se haran las ventas.
 										TimeZone = funcion.TimeZone,
 										esInvitacion = db.GetBoolean("esInvitacion"),

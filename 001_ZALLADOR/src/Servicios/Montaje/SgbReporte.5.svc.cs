@@ -5,24 +5,17 @@ using System.Data;
 using System.Linq;
 using System.Net;
 using System.Web;
-using APITM.Interfaces;
-using APITM.Interfaces.AWS;
-using APITM.Interfaces.Promocode;
-using APITM.Interfaces.Transbank;
 using ZALLADOR.IntegracionMapasTM;
-using ZALLADOR.Interfaces.APITGlobal;
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
 using Newtonsoft.Json;
 using NLog;
 using TM.Resources;
-using sc = ZALLADOR.Objetos.AsientoCliente;
 using System.Data.SqlTypes;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Web;
-using Microsoft.Web.Services3.Addressing;
 
 namespace ZALLADOR.Servicios.Montaje
 {
