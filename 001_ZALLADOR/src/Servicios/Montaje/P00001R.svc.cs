@@ -14,10 +14,7 @@ using System.Collections.Specialized;
 
 namespace ZALLADOR.Servicios.Montaje
 {
-	[AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-	[ServiceContract]
-	[ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
-	public class SgbReporte
+	public partial class SgbReporte
 	{
         [WebInvoke(Method = "POST", UriTemplate = "PrincipalDashboardSeccionGrafica", ResponseFormat = WebMessageFormat.Json)]
         public VentasDiariasAgrupadasISO[] PrincipalDashboardSeccionGrafica(NameValueCollection nvc)

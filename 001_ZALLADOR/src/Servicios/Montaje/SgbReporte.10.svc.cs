@@ -11,7 +11,6 @@ using System.ServiceModel.Activation;
 using System.Collections.Specialized;
 using Newtonsoft.Json;
 using System.Data.Linq;
-using TM.Manejo_de_Excepciones.NotificadorInterno;
 using System.Net.Mail;
 
 namespace ZALLADOR.Servicios.Montaje

@@ -1,10 +1,8 @@
 using VELMERO.Interfaces;
-using VELMERO.Interfaces.Taquilla;
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
 using AuthorizeNet.Api.Controllers.Bases;
 using Clifton.Payment;
-using Encriptar;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NLog;
@@ -19,14 +17,10 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.Web;
 using System.Windows.Input;
-using WELDAZO.Resources;
 
 
 namespace ZALLADOR.Servicios.Montaje
 {
-    [ServiceContract]
-    [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
     public partial class SgbReporte
     {
         #region VENTAS # SELL REPORT CONTROLLER
@@ -460,7 +454,7 @@ namespace ZALLADOR.Servicios.Montaje
                         PromoCode = reader["PromoCode"] == DBNull.Value ? "" : (string)reader["PromoCode"],
                         Subtotal = reader["Subtotal"] == DBNull.Value ? 0 : (decimal)reader["Subtotal"],
                         ISO = reader["ISO"] == DBNull.Value ? "" : (string)reader["ISO"],
-                        Tickets = reader["Tickets"] == DBNull.Value ? 0 : (int)reader["Tickets"],
+                        Tickets = new Objetos.Ticket[reader["Tickets"] == DBNull.Value ? 0 : (int)reader["Tickets"]],
                         Canal = reader["Canal"] == DBNull.Value ? "" : (string)reader["Canal"]
                     };
 

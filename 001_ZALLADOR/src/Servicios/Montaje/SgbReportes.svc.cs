@@ -1,10 +1,8 @@
-using ZALLADOR.Datos;
-using ZALLADOR.Descarga;
+using ZALLADOR.Interfaces;
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
 using Newtonsoft.Json;
 using NLog;
-using SendGrid;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -29,9 +27,6 @@ using TipoEntrada = ZALLADOR.Objetos.TipoEntrada;
 
 namespace ZALLADOR.Servicios.Montaje 
 {
-    [ServiceContract]
-    [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
     public partial class SgbReporte
     {
           [WebInvoke(UriTemplate = "ResumendeVentasPorFuncionesNEW", Method = "POST", ResponseFormat = WebMessageFormat.Json)]
@@ -118,6 +113,7 @@ namespace ZALLADOR.Servicios.Montaje
                         .ToList());
 
                     DataTickets.ForEach(x => x.canal = DataSeccion.Where(y=>y.facturafuncionID == x.FacturaFuncionID).Select(s=>s.Canal).First());
+                    DataTickets.ForEach(x => x.canalID = DataSeccion.Where(y => y.facturafuncionID == x.FacturaFuncionID).Select(s => s.CanalID).First());
 
                     List<DataSeccionReportes> Unicos = DataSeccion.Distinct(new CompradorDataSeccionReportes()).ToList();
                     
