@@ -161,7 +161,11 @@ namespace ZALLADOR.Objetos
         public int Eventomasterid { get; set; }
         public string Apiportal { get; set; }
         public string Email { get; set; }
-        public int facturaFuncionID { get; set; }
+        /// <summary>
+        /// facturafuncionid under the name that the historical summary sets; CompradorDetalleVentaReportes reads
+        /// facturafuncionid.
+        /// </summary>
+        public int facturaFuncionID { get { return this.facturafuncionid; } set { this.facturafuncionid = value; } }
         public decimal monto { get; set; }
         public string Puesto { get; set; }
         public int SeccionID { get; set; }

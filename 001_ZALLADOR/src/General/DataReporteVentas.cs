@@ -17,7 +17,8 @@ namespace ZALLADOR.General
     /// Los datos del reporte de ventas que arma SgbReporte.5.cs (tipos de pago, empresa, funciones con su
     /// resumen, ventas y tickets) y su salida: un PDF o un CSV que se guarda en el contenedor "reportes"
     /// del almacenamiento de blobs; el resultado trae su dirección. Las ventas de una función son las de
-    /// sus tickets (DataTickets), y el PDF y el CSV por fechas listan las hechas entre desde y hasta.
+    /// sus tickets (DataTickets), y el PDF y el CSV por fechas listan las hechas entre desde y hasta; una
+    /// venta trae una línea por tipo de entrada y pago, y el total de un pago (tpID) se cuenta una vez.
     /// </summary>
     public class DataReporteVentas
     {
@@ -130,7 +131,7 @@ namespace ZALLADOR.General
             var totales = new PdfPTable(2) { WidthPercentage = 40, HorizontalAlignment = Element.ALIGN_LEFT, SpacingBefore = 4 };
             foreach (TipoPagosParaReportes tp in TipoPagos)
             {
-                decimal total = ventas.Where(v => v.TipoPagoID == tp.ID).Sum(v => v.montoPago);
+                decimal total = ventas.Where(v => v.TipoPagoID == tp.ID).GroupBy(v => v.tpID).Sum(pago => pago.First().montoPago);
                 if (total == 0) continue;
                 totales.AddCell(new Phrase(tp.Nombre, letra));
                 totales.AddCell(new Phrase(Monto(total), letra));
