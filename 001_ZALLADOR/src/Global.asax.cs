@@ -48,8 +48,8 @@ namespace ZALLADOR
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Info", facory, typeof(Servicios.Montaje.SgbInfo)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/LoginVideo", facory, typeof(Servicios.Montaje.SgbLoginVideo)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Mapa", facory, typeof(Servicios.Montaje.SgbMapa)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/MixAndMatch", facory, typeof(Servicios.Montaje.SgbMixAndMatch)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Mudanza", facory, typeof(Servicios.Montaje.SgbMudanza)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/MixAndMatch", facory, typeof(Servicios.Montaje.SgbMixAndMatch)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Mudanza", facory, typeof(Servicios.Montaje.SgbMudanza)));
             // The route says "OrganizacionDonar" while the type is SgbOrganizacionDonacion;
             // renaming either one does not change the other.
             RouteTable.Routes.Add(new ServiceRoute("Montaje/OrganizacionDonar", facory, typeof(Servicios.Montaje.SgbOrganizacionDonacion)));
@@ -59,9 +59,9 @@ namespace ZALLADOR
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Pais", facory, typeof(Servicios.Montaje.SgbPais)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Recinto", facory, typeof(Servicios.Montaje.SgbRecinto)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Reporte", facory, typeof(Servicios.Montaje.SgbReporte)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Reimpresion", facory, typeof(Servicios.Montaje.SgbReimpresion)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Reimpresion", facory, typeof(Servicios.Montaje.SgbReimpresion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Reservacion", facory, typeof(Servicios.Montaje.SgbReservacion)));
-            // RouteTable.Routes.Add(new ServiceRoute("Montaje/Retiro", facory, typeof(Servicios.Montaje.SgbRetiro)));
+            RouteTable.Routes.Add(new ServiceRoute("Montaje/Retiro", facory, typeof(Servicios.Montaje.SgbRetiro)));
             // The URL segment differs from the type name, so clients call "SincronizadorMapa", not
             // the class name.
             // RouteTable.Routes.Add(new ServiceRoute("Montaje/SincronizadorMapa", facory, typeof(Servicios.Montaje.SgbSincronizadorMapasComplejos)));

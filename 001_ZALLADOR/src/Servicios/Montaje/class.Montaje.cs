@@ -1,6 +1,4 @@
 using System;
-using System.Data.Linq;
-using System.Linq;
 using System.Net;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
@@ -8,11 +6,9 @@ using System.ServiceModel.Web;
 using System.Collections.Specialized;
 using System.Collections.Generic;
 
-using Newtonsoft.Json;
 using ZALLADOR.Model;
 using System.Web;
 using ZALLADOR.Objetos;
-using WELDAZO.Resources;
 
 namespace ZALLADOR.Servicios.Montaje
 {
