@@ -23,11 +23,19 @@ namespace ZALLADOR.Tests
         {
             this.sitio = sitio;
             SgbReservacionTests.Datos();
-            // A show of its own (34001) with seats A1-A8 at 100.00 plus the web commission (10 %), and a consumer.
+            // A show of its own (34001, at a venue of its own) with seats A1-A8 at 100.00 plus the web commission (10 %),
+            // and a consumer.
             Sql(@"SET session_replication_role = replica;
-INSERT INTO dbo.""Funcion"" (""ID"", ""StatusID"", ""ProductoraID"", ""ComisionMaxima"", ""DistribucionID"", ""EventoID"", ""Fecha"", ""FechaFinVentaCanales"", ""FechaFinVentaDisponibilidad"", ""Gratuito"", ""LastModified"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""PorcentajeImpuestoMunicipal"", ""CantidadMaximaEntradas"", ""Numero"")
-  VALUES (34001, 1, 9101, 9101, 34001, 1, now() + interval '30 days', now() + interval '29 days', now() + interval '29 days', false, now(), true, true, 0, 10, 1) ON CONFLICT DO NOTHING;
-INSERT INTO dbo.""Distribucion"" (""ID"", ""StatusID"", ""ConMapaHTML"", ""IsListBestSeat"", ""IsMap"", ""MapaSVGID"", ""SalaID"", ""LastModified"") VALUES (34001, 1, false, false, true, 1, 1, now()) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""TimeZone"" VALUES ('MIA34001', 'America/New_York', '-05:00', NULL) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""CiudadRecinto"" (""ID"", ""Ciudad"", ""Estado"", ""PaisID"", ""ContieneImagen"", ""PorDefecto"") VALUES (34001, 'Miami', 'FL', 106, false, false) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Direccion"" (""ID"", ""CiudadRecintoID"", ""Calle1"", ""Calle2"", ""Zipcode"") VALUES (34001, 34001, '1 Bayfront', '', '33101') ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Recinto"" (""ID"", ""Nombre"", ""NumeroSalas"", ""StatusID"", ""DireccionID"") VALUES (34001, 'Teatro Bahia', 1, 1, 34001) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Sala"" (""ID"", ""StatusID"", ""RecintoID"", ""Capacidad"", ""Nombre"") VALUES (34001, 1, 34001, 8, 'Sala Uno') ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Evento"" (""ID"", ""StatusID"", ""Ano"", ""CategoriaID"", ""CensuraID"", ""GeneroID"", ""LastModified"", ""Nombre"", ""PrincipalElrodex"", ""Rating"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""esCancha"", ""esElroDex"", ""esTour"")
+  VALUES (34001, 1, 2026, 1, 1, 1, now(), 'Concierto Bahia', false, 0, true, true, false, false, false) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Funcion"" (""ID"", ""StatusID"", ""ProductoraID"", ""ComisionMaxima"", ""DistribucionID"", ""EventoID"", ""Fecha"", ""FechaFinVentaCanales"", ""FechaFinVentaDisponibilidad"", ""Gratuito"", ""LastModified"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""PorcentajeImpuestoMunicipal"", ""CantidadMaximaEntradas"", ""Numero"", ""TimeZoneID"")
+  VALUES (34001, 1, 9101, 9101, 34001, 34001, '2030-03-01 00:30', now() + interval '29 days', now() + interval '29 days', false, now(), true, true, 0, 10, 1, 'MIA34001') ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Distribucion"" (""ID"", ""StatusID"", ""ConMapaHTML"", ""IsListBestSeat"", ""IsMap"", ""MapaSVGID"", ""SalaID"", ""LastModified"") VALUES (34001, 1, false, false, true, 1, 34001, now()) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Zona"" (""ID"", ""ZonaWebIDSVG"", ""StatusID"", ""DistribucionID"", ""Nombre"", ""Orden"", ""Peso"", ""ZonaWebID"") VALUES (34001, 34001, 1, 34001, 'Platea', 1, 1, 1) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Seccion"" (""ID"", ""StatusID"", ""Capacidad"", ""MostrarInvertido"", ""Nombre"", ""Peso"", ""ZonaID"", ""LastModified"") VALUES (34001, 1, 8, false, 'Platea', 1, 34001, now()) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Puesto"" (""ID"", ""Fila"", ""Numero"", ""Peso"", ""Color"", ""SeccionID"", ""StatusID"", ""IDPuestoWeb"", ""Ponderacion"", ""Numeracion"")
@@ -188,6 +196,14 @@ INSERT INTO dbo.""Consumidor"" (""ID"", ""StatusID"", ""Acreditado"", ""FechaReg
             string skin, drSkin = Orden(4, out skin);
             Aprobando(() => json = Metodo("FrameWebPaidPayUSkin", "Paid", pago.Replace("\"detailtid\":\"" + dr, "\"detailtid\":\"" + drSkin) + "\"Eva Paz\",\"skin\":1}"));
             Assert.Equal("4|110.0000|100|APPROVED|411111******1111", Venta(skin, json));
+
+            // ConfirmacionSkin shows that paid order.
+            string trx = Regex.Match(json, "\"transaccionid\":(\\d+)").Groups[1].Value;
+            HttpResponseMessage r = sitio.Http.GetAsync(sitio.Url + "/Pages/ConfirmacionSkin.aspx?TransaccionID=" + trx + "&SkinID=1").Result;
+            string html = r.Content.ReadAsStringAsync().Result;
+            Assert.True(r.StatusCode == HttpStatusCode.OK, html);
+            foreach (string dato in new[] { "<p>" + trx + "</p>", "<p>Concierto Bahia</p>", "<p>28/02/2030 19:30</p>", "<p>Teatro Bahia-Miami</p>", "<p>Platea A4</p>", "id=\"hdskin\" type=\"hidden\" value=\"1\"" })
+                Assert.Contains(dato, html);
         }
 
         [Fact]

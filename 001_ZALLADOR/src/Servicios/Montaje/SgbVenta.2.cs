@@ -206,7 +206,7 @@ namespace ZALLADOR.Servicios.Montaje
         /// The data of a sale's confirmation mail: the transaction, the invoice its payment paid, the show of
         /// that invoice with its venue, and one Boleto per ticket (amounts in the show's currency, Valor_dolar 1).
         /// </summary>
-        private Objetos.Confirmacion ObtenerConfirmacion(DatabaseDataContext db, int transaccionID)
+        internal Objetos.Confirmacion ObtenerConfirmacion(DatabaseDataContext db, int transaccionID)
         {
             var transaccion = db.Transaccions.Single(t => t.ID == transaccionID);
             var factura = (from p in db.Pagos
