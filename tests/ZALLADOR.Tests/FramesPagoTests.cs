@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Text;
@@ -87,15 +86,6 @@ INSERT INTO dbo.""Consumidor"" (""ID"", ""StatusID"", ""Acreditado"", ""FechaReg
             return texto;
         }
 
-        /// <summary>Approves the gateways' charges while the action runs, as only a test does.</summary>
-        static void Aprobando(Action accion)
-        {
-            string archivo = Path.Combine(Sitio.Raiz, ".run", "approve-charges");
-            File.WriteAllText(archivo, "");
-            try { accion(); }
-            finally { File.Delete(archivo); }
-        }
-
         const string Tarjeta = "\"numbercard\":\"4111111111111111\",\"month\":\"12\",\"year\":\"2099\",\"code\":\"123\",\"telephone\":\"5550100\",\"consumidor\":\"34001\"";
 
         static string Ticket(string ticket)
@@ -128,7 +118,7 @@ INSERT INTO dbo.""Consumidor"" (""ID"", ""StatusID"", ""Acreditado"", ""FechaReg
             Assert.Equal("8|", Ticket(ticket));
             Assert.Equal("01|Negada|1|La transacción ha sido rechazada.", Transaccion(dr));
 
-            Aprobando(() => json = Metodo("FrameWebPaid", "Paid", pago + "\"Eva Paz\"}"));
+            using (new Aprobacion()) json = Metodo("FrameWebPaid", "Paid", pago + "\"Eva Paz\"}");
             Assert.Contains("\"IsError\":false", json);
             Assert.Equal("4|110.0000|100|approved|411111******1111", Venta(ticket, json));
 
@@ -143,7 +133,7 @@ INSERT INTO dbo.""Consumidor"" (""ID"", ""StatusID"", ""Acreditado"", ""FechaReg
             pago = "{" + Tarjeta + ",\"culture\":\"en-US\",\"zipcode\":\"33101\",\"namecard\":\"Eva Paz\",\"facturaid\":\"" + factura + "\",\"detailtid\":\"" + dr + "\",\"amountpaid\":";
             Assert.Contains("\"ErrorClient\":\"El monto debe ser mayor a cero.\"", Metodo("FrameWebOnlyPaid", "Paid", pago + "0}"));
             Assert.Contains("\"ErrorClient\":\"La transacción ha sido rechazada.\"", Metodo("FrameWebOnlyPaid", "Paid", pago + "25.50}"));
-            Aprobando(() => json = Metodo("FrameWebOnlyPaid", "Paid", pago + "25.50}"));
+            using (new Aprobacion()) json = Metodo("FrameWebOnlyPaid", "Paid", pago + "25.50}");
             Assert.Contains("\"IsError\":false", json);
             Assert.Equal("110.0000|25.5000", Sql("SELECT string_agg(p.\"Monto\"::text, '|' ORDER BY p.\"ID\") FROM dbo.\"FacturaPago\" fp JOIN dbo.\"Pago\" p ON p.\"ID\" = fp.\"PagoID\" WHERE fp.\"FacturaID\" = " + factura));
         }
@@ -167,7 +157,7 @@ INSERT INTO dbo.""Consumidor"" (""ID"", ""StatusID"", ""Acreditado"", ""FechaReg
             string otra = Regex.Match(json, "\"detalleregistroid\":\"(\\d+)\"").Groups[1].Value;
             Assert.Equal(ticket + "|false", Sql("SELECT \"Tickets\" || '|' || \"Aprobado\" FROM dbo.\"DetalleRegistro\" WHERE \"ID\" = " + otra));
 
-            Aprobando(() => json = Metodo("FrameWebPaidChase", "Paid", pago.Replace("\"detailtid\":\"" + dr, "\"detailtid\":\"" + otra) + "\"Eva Paz\"}"));
+            using (new Aprobacion()) json = Metodo("FrameWebPaidChase", "Paid", pago.Replace("\"detailtid\":\"" + dr, "\"detailtid\":\"" + otra) + "\"Eva Paz\"}");
             Assert.Contains("\"IsError\":false", json);
             Assert.Equal("4|110.0000|100|Ok|411111******1111", Venta(ticket, json));
         }
@@ -190,11 +180,11 @@ INSERT INTO dbo.""Consumidor"" (""ID"", ""StatusID"", ""Acreditado"", ""FechaReg
 
             // Approved, the new order of the same ticket is sold, the card masked; the skin's frame sells another order.
             string otra = Regex.Match(json, "\"detalleregistroid\":\"(\\d+)\"").Groups[1].Value;
-            Aprobando(() => json = Metodo("FrameWebPaidPayU", "Paid", pago.Replace("\"detailtid\":\"" + dr, "\"detailtid\":\"" + otra) + "\"Eva Paz\"}"));
+            using (new Aprobacion()) json = Metodo("FrameWebPaidPayU", "Paid", pago.Replace("\"detailtid\":\"" + dr, "\"detailtid\":\"" + otra) + "\"Eva Paz\"}");
             Assert.Contains("\"IsError\":false", json);
             Assert.Equal("4|110.0000|100|APPROVED|************1111", Venta(ticket, json));
             string skin, drSkin = Orden(4, out skin);
-            Aprobando(() => json = Metodo("FrameWebPaidPayUSkin", "Paid", pago.Replace("\"detailtid\":\"" + dr, "\"detailtid\":\"" + drSkin) + "\"Eva Paz\",\"skin\":1}"));
+            using (new Aprobacion()) json = Metodo("FrameWebPaidPayUSkin", "Paid", pago.Replace("\"detailtid\":\"" + dr, "\"detailtid\":\"" + drSkin) + "\"Eva Paz\",\"skin\":1}");
             Assert.Equal("4|110.0000|100|APPROVED|411111******1111", Venta(skin, json));
 
             // ConfirmacionSkin shows that paid order.
@@ -226,7 +216,8 @@ INSERT INTO dbo.""Consumidor"" (""ID"", ""StatusID"", ""Acreditado"", ""FechaReg
             token = Regex.Match(Post("/Pages/FramePaidTB.aspx", new Dictionary<string, string> { { "DetalleTID", dr } }), "id=\"hdtoken\" type=\"hidden\" value=\"([0-9a-f]{64})\"").Groups[1].Value;
             HttpResponseMessage r = null;
             using (var http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }))
-                Aprobando(() => r = http.PostAsync(sitio.Url + "/Pages/FramePaidTB.aspx?action=result", new FormUrlEncodedContent(new Dictionary<string, string> { { "token_ws", token } })).Result);
+            using (new Aprobacion())
+                r = http.PostAsync(sitio.Url + "/Pages/FramePaidTB.aspx?action=result", new FormUrlEncodedContent(new Dictionary<string, string> { { "token_ws", token } })).Result;
             string trx = Sql("SELECT \"ID\" FROM dbo.\"Transaccion\" WHERE \"DetalleRegistroID\" = " + dr);
             Assert.Equal(HttpStatusCode.MovedPermanently, r.StatusCode);
             Assert.EndsWith("/Confirmacion/Compra/0/1/0/" + trx, r.Headers.Location.ToString());
