@@ -133,7 +133,7 @@ namespace ZALLADOR.Pages
                 taquillaW = istaquilla ? col.capacidad : col.capacidadw;
                 if (totCant <= taquillaW)
                 {
-                    var de = db.Funcions.Where(c => c.ID == funcionId).Select(c => new Evento { ID = c.EventoID.Value, Nombre = c.Evento.Nombre }).SingleOrDefault();
+                    var de = db.Funcions.Where(c => c.ID == funcionId).Select(c => new Evento { ID = c.EventoID, Nombre = c.Evento.Nombre }).SingleOrDefault();
                     int messectionsIdsLenght = zonasnames.Length;
                     List<Boleto> boletositan = new List<Boleto>();
                     Dictionary<string, int> seccionMasCantidad = new Dictionary<string, int>();

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Dynamic;
 using System.Linq;
 using System.Web.UI;
-using ZALLADOR.Objetos.Tickets;
 using ZALLADOR.Objetos;
 using System.Web.Services;
 using ZALLADOR.Servicios.Montaje;

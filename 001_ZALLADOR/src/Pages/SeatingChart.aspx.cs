@@ -1,4 +1,3 @@
-using ZALLADOR.Logica;
 using ZALLADOR.Objetos;
 using NLog;
 using System;

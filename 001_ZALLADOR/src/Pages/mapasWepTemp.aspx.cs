@@ -1,7 +1,6 @@
 using ZALLADOR.Model;
 using ZALLADOR.Objetos;
 using ZALLADOR.Servicios.Montaje;
-using ZALLADOR.Servicios.Objetos;
 using System;
 using System.Collections.Generic;
 using System.Data;

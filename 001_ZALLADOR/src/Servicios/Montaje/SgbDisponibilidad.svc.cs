@@ -698,6 +698,65 @@ namespace ZALLADOR.Servicios.Montaje
                 db.Dispose();
             }
         }
+
+        /// <summary>
+        /// Las zonas de la función con, en cada sección que tiene tipos de entrada a la venta ahora
+        /// en la web, su disponibilidad vigente y esos tipos de entrada
+        /// (SgbEntrada.ObtenerporZonaSeccionyFuncionWeb, que recibe el codigo).
+        /// </summary>
+        public ZALLADOR.Objetos.Zona[] ObtenerZonaSeccionTipoEntrada(string funcionID, string codigo)
+        {
+            return ObtenerZonaSeccionTipoEntrada(int.Parse(funcionID), false, codigo);
+        }
+
+        /// <summary>
+        /// Como ObtenerZonaSeccionTipoEntrada, con los tipos de entrada de la taquilla.
+        /// </summary>
+        public ZALLADOR.Objetos.Zona[] ObtenerZonaSeccionTipoEntradaPorTaquilla(string funcionID)
+        {
+            return ObtenerZonaSeccionTipoEntrada(int.Parse(funcionID), true, null);
+        }
+
+        private ZALLADOR.Objetos.Zona[] ObtenerZonaSeccionTipoEntrada(int funcionID, bool taquilla, string codigo)
+        {
+            var db = new DatabaseDataContext();
+            try
+            {
+                int[] seccionesID = db.sp_ObtenerTiposdeEntrada(funcionID, Comun.ObtenerFechayHora(null), taquilla).Select(r => r.SeccionID).Distinct().ToArray();
+                var secciones = (from s in db.Seccions
+                                 join z in db.Zonas on s.ZonaID equals z.ID
+                                 where seccionesID.Contains(s.ID)
+                                 orderby z.Orden, s.Peso
+                                 select new { s.ID, s.Nombre, s.Capacidad, Zona = z }).ToArray();
+                var entradas = new SgbEntrada();
+                return secciones.GroupBy(s => s.Zona.ID).Select(g => new ZALLADOR.Objetos.Zona
+                {
+                    ID = g.First().Zona.ID,
+                    Nombre = g.First().Zona.Nombre,
+                    Color = g.First().Zona.Color,
+                    Orden = g.First().Zona.Orden,
+                    Peso = g.First().Zona.Peso,
+                    Numerada = g.First().Zona.Numerada,
+                    ZonaWebID = g.First().Zona.ZonaWebID ?? 0,
+                    DistribucionID = g.First().Zona.DistribucionID,
+                    StatusID = g.First().Zona.StatusID,
+                    seccionTipoentrada = g.Select(s => new SeccionTipoEntrada
+                    {
+                        SeccionID = s.ID,
+                        SeccionNombre = s.Nombre,
+                        CapacidadSeccion = s.Capacidad,
+                        CantidadDisponible = manejador.Disponibilidad(funcionID, s.ID).CantidadDisponible,
+                        tipoEntrada = taquilla
+                            ? entradas.ObtenerporZonaSeccionyFuncionTaquilla(s.Zona.Nombre, s.Nombre, funcionID.ToString())
+                            : entradas.ObtenerporZonaSeccionyFuncionWeb(s.Zona.Nombre, s.Nombre, funcionID.ToString(), codigo)
+                    }).ToArray()
+                }).ToArray();
+            }
+            finally
+            {
+                db.Dispose();
+            }
+        }
     }
 
 }

@@ -413,5 +413,71 @@ namespace ZALLADOR.Servicios.Montaje
                 db.Dispose();
             }
         }
+
+        /// <summary>
+        /// Los tipos de entrada a la venta ahora en la web (VentaPorCanales) de la sección de la
+        /// función que nombran su zona y su sección, con su sección, su etapa y sus comisiones.
+        /// Las páginas de mapas pasan siempre codigo "0" y ningún código dice de otro valor.
+        /// </summary>
+        public ZALLADOR.Objetos.TipoEntrada[] ObtenerporZonaSeccionyFuncionWeb(string zona, string seccion, string funcionID, string codigo)
+        {
+            return ObtenerporZonaSeccionyFuncion(zona, seccion, int.Parse(funcionID), false);
+        }
+
+        /// <summary>
+        /// Como ObtenerporZonaSeccionyFuncionWeb, con los tipos de entrada de la taquilla (VentaPorTaquilla).
+        /// </summary>
+        public ZALLADOR.Objetos.TipoEntrada[] ObtenerporZonaSeccionyFuncionTaquilla(string zona, string seccion, string funcionID)
+        {
+            return ObtenerporZonaSeccionyFuncion(zona, seccion, int.Parse(funcionID), true);
+        }
+
+        private ZALLADOR.Objetos.TipoEntrada[] ObtenerporZonaSeccionyFuncion(string zona, string seccion, int funcionID, bool taquilla)
+        {
+            DatabaseDataContext db = new DatabaseDataContext();
+            try
+            {
+                ZALLADOR.Objetos.Seccion sec = (from f in db.Funcions
+                                                join z in db.Zonas on f.DistribucionID equals z.DistribucionID
+                                                join s in db.Seccions on z.ID equals s.ZonaID
+                                                where f.ID == funcionID && z.Nombre == zona && s.Nombre == seccion
+                                                select new ZALLADOR.Objetos.Seccion { ID = s.ID, Nombre = s.Nombre, ZonaID = s.ZonaID }).First();
+                int[] ids = db.sp_ObtenerTiposdeEntrada(funcionID, Comun.ObtenerFechayHora(null), taquilla)
+                    .Where(r => r.SeccionID == sec.ID).Select(r => r.ID).ToArray();
+                return db.TipoEntradas.Where(te => ids.Contains(te.ID)).ToArray()
+                    .Select(te => new ZALLADOR.Objetos.TipoEntrada
+                    {
+                        ID = te.ID,
+                        Nombre = te.Nombre,
+                        Precio = te.Precio,
+                        PrecioTotal = te.Precio + MontoComision(te.Comision, te.Precio),
+                        PrecioTotalWeb = te.Precio + MontoComision(te.Comision1, te.Precio),
+                        EtapaID = te.EtapaID,
+                        StatusID = te.StatusID,
+                        EsEspecial = te.EsEspecial,
+                        EsCortesia = te.EsCortesia,
+                        ExcentoIva = te.ExcentoIVA,
+                        Estandard = te.Estandard,
+                        VentaPorCanales = te.VentaPorCanales,
+                        VentaPorTaquilla = te.VentaPorTaquilla,
+                        comisionID = te.ComisionID ?? 0,
+                        ComisionWebID = te.ComisionWebID ?? 0,
+                        Comision = te.Comision == null ? null : new ZALLADOR.Objetos.Comision { ID = te.Comision.ID, Valor = te.Comision.Valor, EsPorcentual = te.Comision.EsPorcentual },
+                        ComisionWeb = te.Comision1 == null ? null : new ZALLADOR.Objetos.Comision { ID = te.Comision1.ID, Valor = te.Comision1.Valor, EsPorcentual = te.Comision1.EsPorcentual },
+                        Seccion = sec
+                    }).ToArray();
+            }
+            finally
+            {
+                db.Dispose();
+            }
+        }
+
+        private static decimal MontoComision(ZALLADOR.Model.Comision comision, decimal precio)
+        {
+            if (comision == null)
+                return 0;
+            return comision.EsPorcentual ? (precio * comision.Valor) / 100 : comision.Valor;
+        }
     }
 }
