@@ -36,7 +36,8 @@ INSERT INTO dbo.""Etapa"" (""ID"", ""InicioFechaVenta"", ""FinFechaVenta"", ""No
   VALUES (35001, now() - interval '1 day', now() + interval '20 days', 'Preventa', 3, 1, 35001, false), (35002, now() - interval '1 day', now() + interval '20 days', 'Preventa', 9, 1, 35002, false) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""ComisionID"", ""CantidadCuponeras"", ""ComisionWebID"", ""EsCortesia"", ""EsEspecial"", ""Estandard"", ""ExcentoIVA"", ""FechaInicioVenta"", ""FormatoBoletoID"", ""ImprimirPorFiscal"", ""Nombre"", ""Precio"", ""PrecioDolares"", ""VentaCuponera"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""AjustarPrecioAutomatico"")
   VALUES (35001, 1, 35001, 35001, 0, 35002, false, false, true, false, now() - interval '1 day', 1, false, 'Platea', 100, 0, false, true, true, false),
-         (35002, 1, 35002, 35001, 0, 35002, false, false, true, false, now() - interval '1 day', 1, false, 'General', 50, 0, false, true, true, false) ON CONFLICT DO NOTHING;
+         (35002, 1, 35002, 35001, 0, 35002, false, false, true, false, now() - interval '1 day', 1, false, 'General', 50, 0, false, true, true, false),
+         (35003, 1, 35001, 35001, 0, 35002, false, false, false, false, now() - interval '1 day', 1, false, 'Platea VIP', 150, 0, false, true, true, false) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""TimeZone"" (""ID"", ""Nombre"", ""Tiempo"") VALUES ('TZ35001', 'America/Caracas', '-04:00') ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""GrupoSuscripcion"" (""ID"", ""ProductorID"", ""Nombre"", ""DescripcionIngles"", ""CategoriaID"", ""DescripcionEspañol"", ""TituloIngles"", ""TituloEspañol"", ""StatusID"") VALUES (35001, 1, 'Abono', 'Pass', 1, 'Abono', 'Pass', 'Abono', 1) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""suscripcion"" (""ID"", ""GrupoSuscripcionID"", ""StatusID"", ""ComisionID"", ""TimeZoneID"", ""CantidadTicketsDescuento"", ""CantidadTicketsPorSuscripcion"", ""CantidadVendida"", ""ComisionWebID"", ""FechaFinVenta"", ""FechaInicioVenta"", ""MaximoPortalWeb"", ""MontoOriginal"", ""Nombre"", ""PrecioBase"")
@@ -127,6 +128,25 @@ INSERT INTO dbo.""suscripcion"" (""ID"", ""GrupoSuscripcionID"", ""StatusID"", "
             r = Metodo(Navegador(), "mapasWep", "ReservarPuesto", Puestos("1"));
             Assert.Equal("No se pudo realizar la reservación. Por favor intente de nuevo.", (string)r["error"]);
             Assert.Equal("1", SgbReservacionTests.Sql("SELECT count(*) FROM dbo.\"Ticket\" WHERE \"PuestoID\" = 35001"));
+        }
+
+        [Fact]
+        public void FrameWebDisponibleTomaLosTicketsDeLaSesionYLosActualiza()
+        {
+            // The tickets come reserved from elsewhere (a buy button), not from this session.
+            var r = Metodo(Navegador(), "mapasWep", "ReservarPuesto", Puestos("3"));
+            var b = Navegador();
+            string ticket = (string)r["boletosid"];
+            Assert.Contains("\"Nombre\": \"Platea VIP\"", Abrir(b, "FrameWebDisponible", "FunctionID", "35001", "MapId", "1", "UserID", "1", "QtyMax", "3", "Culture", "en-US", "CurrencySimbol", "$"));
+            Assert.True((bool)Metodo(b, "FrameWebDisponible", "SetSessionsTickets", "{\"tickets\":\"" + ticket + "\",\"functionid\":\"35001\"}"));
+
+            string Actualizar(string eliminar) => "{\"tipoEntradaId\":35003,\"ticketid\":\"" + ticket + "\",\"funcionId\":35001,\"eliminar\":\"" + eliminar + "\",\"previous\":35001}";
+            r = Metodo(b, "FrameWebDisponible", "ActualizarTickets", Actualizar("false"));
+            Assert.Equal(ticket, (string)r["boletosid"]);
+            Assert.Equal("35003|150.00|15.00", SgbReservacionTests.Sql("SELECT \"TipoEntradaID\" || '|' || \"Precio\" || '|' || \"Comision\" FROM dbo.\"Ticket\" WHERE \"ID\" = " + ticket));
+            // The session keeps the updated ticket: deleting it next cancels the reservation.
+            Assert.Equal("", (string)Metodo(b, "FrameWebDisponible", "ActualizarTickets", Actualizar("true"))["error"]);
+            Assert.Equal("0", SgbReservacionTests.Sql("SELECT count(*) FROM dbo.\"Ticket\" WHERE \"ID\" = " + ticket));
         }
 
         [Fact]

@@ -11,8 +11,9 @@ RETURNS TABLE ("Disponible" integer, "Id" integer) LANGUAGE sql STABLE AS $$
   ORDER BY d."SeccionID"
 $$;
 
--- The web sales channels that the pages reserve through (the Canal each one names in ReservarPuesto); without
--- them ValidarCanal finds nothing and DemonioHandler.CrearReservacion reserves nothing.
+-- The web sales channels that the pages reserve through (the Canal each one names in ReservarPuesto, and web.config's
+-- canalUsuario/canalPassword that FrameWebDisponible and FrameMapasWeb read); without them ValidarCanal finds nothing
+-- and DemonioHandler reserves, updates and cancels nothing.
 INSERT INTO dbo."Canal" ("StatusID", "Ente", "Usuario", "Password") VALUES
   (1, 'FrameWebSeats', '<canal-user>', dbo."ObtenerClave"('<canal-password>')),
   (1, 'FrameWebSeatsGroup', 'rennemex', dbo."ObtenerClave"('<canal-password>')),
@@ -22,4 +23,5 @@ INSERT INTO dbo."Canal" ("StatusID", "Ente", "Usuario", "Password") VALUES
   (1, 'Colony', 'USUARIO_CANAL_PLACEHOLDER', dbo."ObtenerClave"('PASSWORD_CANAL_PLACEHOLDER')),
   (1, 'Selvotor', 'CHANNEL_USER', dbo."ObtenerClave"('CHANNEL_PASSWORD')),
   (1, 'valvivelCenter', 'webchannel', dbo."ObtenerClave"('CHANNEL_PASSWORD_PLACEHOLDER')),
-  (1, 'FrameMapasWeb', 'sample-web-user', dbo."ObtenerClave"('<password>'));
+  (1, 'FrameMapasWeb', 'sample-web-user', dbo."ObtenerClave"('<password>')),
+  (1, 'Web', 'web', dbo."ObtenerClave"('web'));

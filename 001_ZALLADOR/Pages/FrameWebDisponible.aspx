@@ -1,0 +1,17 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="../src/Pages/FrameWebDisponible.aspx.cs" Inherits="ZALLADOR.Pages.FrameWebDisponible" %>
+<!DOCTYPE html>
+<html>
+<head>
+    <title></title>
+</head>
+<body>
+    <input type="hidden" id="hdfunctionid" runat="server" />
+    <input type="hidden" id="hdcurrency" runat="server" />
+    <input type="hidden" id="hdtiposEntrada" runat="server" />
+    <input type="hidden" id="cantidadMaxima" runat="server" />
+    <input type="hidden" id="hduserid" runat="server" />
+    <input type="hidden" id="hdmapid" runat="server" />
+    <input type="hidden" id="hdculture" runat="server" />
+    <input type="hidden" id="hdqtymax" runat="server" />
+</body>
+</html>
