@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -85,8 +86,9 @@ INSERT INTO dbo.""suscripcion"" (""ID"", ""GrupoSuscripcionID"", ""StatusID"", "
         {
             var b = Navegador();
             string html = Abrir(b, "FrameWebSeats", "FunctionID", "35001", "CurrencySimbol", "$", "CulturePage", "en-US");
-            Assert.Contains("\"Zona\": \"General\"", html);
-            Assert.Contains("\"Precio\": \"$ 50.00\"", html);
+            // The ticket types of the show, as JSON in the hidden field hdtiposEntrada.
+            var tipos = JObject.Parse(Regex.Match(html, "id=\"hdtiposEntrada\" type=\"hidden\" value=\"(.*?)\" />", RegexOptions.Singleline).Groups[1].Value)["TiposEntrada"];
+            Assert.Equal("$ 50.00", (string)tipos.Single(t => (string)t["Zona"] == "General")["Precio"]);
             Assert.Equal("General", (string)Metodo(b, "FrameWebSeats", "GetSections", "{\"id\":\"35002\"}").Single()["Nombre"]);
             int libres = (int)Metodo(b, "FrameWebSeats", "GetFreeSeats", "{\"functionid\":\"35001\",\"sectionid\":\"35002\"}");
             // The running total lives in the session that the page opened (with its culture).

@@ -417,7 +417,7 @@ namespace ZALLADOR.Pages
                         }
                     }
                 }
-                strEntradas.Remove(strEntradas.Length - 3, 2);
+                strEntradas.Remove(strEntradas.Length - Environment.NewLine.Length - 1, 1);
                 strEntradas.AppendLine("]");
                 strEntradas.AppendLine("}");
                 hdtiposEntrada.Value = strEntradas.ToString();

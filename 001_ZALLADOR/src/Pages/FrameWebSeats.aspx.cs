@@ -513,7 +513,7 @@ namespace ZALLADOR.Pages
                     }
                 }
                 if (tiposEntrada.Count > 0)
-                    strEntradas.Remove((strEntradas.Length-3), 2);
+                    strEntradas.Remove(strEntradas.Length - Environment.NewLine.Length - 1, 1);
                 strEntradas.AppendLine("]");
                 strEntradas.AppendLine("}");
                 hdtiposEntrada.Value = strEntradas.ToString();
