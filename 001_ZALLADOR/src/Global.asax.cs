@@ -86,7 +86,7 @@ namespace ZALLADOR
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Zona", facory, typeof(Servicios.Montaje.SgbZona)));
             // This route sits under IntegracionJs rather than Montaje, so its URL does not share
             // the Montaje prefix.
-            // RouteTable.Routes.Add(new ServiceRoute("IntegracionJs/PagoJs", facory, typeof(Servicios.Montaje.SgbPagoJS)));
+            RouteTable.Routes.Add(new ServiceRoute("IntegracionJs/PagoJs", facory, typeof(Servicios.Montaje.SgbPagoJS)));
             RouteTable.Routes.Add(new ServiceRoute("Lorvarix/Integracion", facory, typeof(Servicios.Montaje.SgbIntegracion)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Membresia", facory, typeof(Servicios.Montaje.SgbMembresia)));
             RouteTable.Routes.Add(new ServiceRoute("Montaje/Factura", facory, typeof(Servicios.Montaje.SgbFactura)));

@@ -26,8 +26,8 @@ namespace ZALLADOR.Tests
 
         /// <summary>
         /// A show (31001) in the United States (106, whose card payments go to Payeezy) with a ticket type of
-        /// 100.00 (31001; web commission 10 %, SgbReservacionTests' 9102) and a free one (31002), an event, a time
-        /// zone, a promotion code, a charity and a cash payment type (31001), on SgbReservacionTests' channel.
+        /// 100.00 (31001; web commission 10 %, SgbReservacionTests' 9102) and a free one (31002), an event, a venue
+        /// (31001), a time zone, a promotion code, a charity and a cash payment type (31001), on SgbReservacionTests' channel.
         /// </summary>
         internal static void Datos()
         {
@@ -38,8 +38,13 @@ INSERT INTO dbo.""TimeZone"" (""ID"", ""Nombre"", ""Tiempo"") VALUES ('T31001', 
 INSERT INTO dbo.""Evento"" (""ID"", ""StatusID"", ""Ano"", ""CategoriaID"", ""CensuraID"", ""GeneroID"", ""LastModified"", ""Nombre"", ""PrincipalElrodex"", ""Rating"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""esCancha"", ""esElroDex"", ""esTour"")
   VALUES (31001, 1, 2026, 1, 1, 1, now(), 'Concierto 31001', false, 0, true, true, false, false, false) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""Funcion"" (""ID"", ""StatusID"", ""ProductoraID"", ""ComisionMaxima"", ""DistribucionID"", ""EventoID"", ""Fecha"", ""FechaFinVentaCanales"", ""FechaFinVentaDisponibilidad"", ""Gratuito"", ""LastModified"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""PorcentajeImpuestoMunicipal"", ""CantidadMaximaEntradas"", ""Numero"", ""TimeZoneID"", ""MerchantID"")
-  VALUES (31001, 1, 9101, 9101, 1, 31001, now() + interval '30 days', now() + interval '29 days', now() + interval '29 days', false, now(), true, true, 0, 10, 1, 'T31001', 1) ON CONFLICT DO NOTHING;
-INSERT INTO dbo.""FuncionCiudad"" (""ID"", ""FuncionID"", ""PaisID"", ""CiudadRecintoID"") VALUES (31001, 31001, 106, 1) ON CONFLICT DO NOTHING;
+  VALUES (31001, 1, 9101, 9101, 31001, 31001, now() + interval '30 days', now() + interval '29 days', now() + interval '29 days', false, now(), true, true, 0, 10, 1, 'T31001', 1) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""CiudadRecinto"" (""ID"", ""Ciudad"", ""Estado"", ""PaisID"", ""ContieneImagen"", ""PorDefecto"") VALUES (31001, 'Miami', 'FL', 106, false, false) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Direccion"" VALUES (31001, 31001, 'Ocean Dr 1', '', '33139') ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Recinto"" (""ID"", ""Nombre"", ""NumeroSalas"", ""LastModified"", ""StatusID"", ""DireccionID"") VALUES (31001, 'Teatro Playa', 1, now(), 1, 31001) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Sala"" (""StatusID"", ""RecintoID"", ""Capacidad"", ""ID"", ""Nombre"", ""TipoNumeracion"", ""LastModified"") VALUES (1, 31001, 100, 31001, 'Sala 1', 1, now()) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Distribucion"" (""ID"", ""StatusID"", ""ConMapaHTML"", ""IsListBestSeat"", ""IsMap"", ""SalaID"", ""LastModified"") VALUES (31001, 1, false, false, false, 31001, now()) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""FuncionCiudad"" (""ID"", ""FuncionID"", ""PaisID"", ""CiudadRecintoID"") VALUES (31001, 31001, 106, 31001) ON CONFLICT DO NOTHING;
 INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""ComisionID"", ""CantidadCuponeras"", ""ComisionWebID"", ""EsCortesia"", ""EsEspecial"", ""Estandard"", ""ExcentoIVA"", ""FechaInicioVenta"", ""FormatoBoletoID"", ""ImprimirPorFiscal"", ""Nombre"", ""Precio"", ""PrecioDolares"", ""VentaCuponera"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""AjustarPrecioAutomatico"")
   VALUES (31001, 1, 9101, 9101, 0, 9102, false, false, true, false, now() - interval '1 day', 1, false, 'General', 100, 0, false, true, true, false),
          (31002, 1, 9101, 9101, 0, 9102, false, false, true, false, now() - interval '1 day', 1, false, 'Invitado', 0, 0, false, true, true, false) ON CONFLICT DO NOTHING;

@@ -10,6 +10,8 @@ namespace ZALLADOR.Model
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.TipoPago")]
 	public class TipoPago : INotifyPropertyChanging, INotifyPropertyChanged
 	{
+		// Pago con tarjeta de crédito: el pago total (TipoPagoID 1) que registran las pasarelas.
+		public const int CreditCard = 1;
 		
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
 		

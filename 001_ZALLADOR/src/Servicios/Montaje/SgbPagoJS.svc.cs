@@ -1,27 +1,19 @@
 using System;
 using System.Collections.Specialized;
-using System.Data.SqlClient;
-using System.Net;
 using System.ServiceModel;
 using System.ServiceModel.Web;
-using System.Data;
 using ZALLADOR.Model;
-using SendGrid;
-using SendGrid.Helpers.Mail;
-using System.Net.Http;
-using System.Net.Mail;
 using System.Collections.Generic;
 using System.ServiceModel.Activation;
 using Newtonsoft.Json;
 using ZALLADOR.Objetos;
-using Newtonsoft.Json.Linq;
 using System.Linq;
-using System.Dynamic;
 using System.Web;
 using CiudadRecinto = ZALLADOR.Objetos.CiudadRecinto;
 using Direccion = ZALLADOR.Objetos.Direccion;
 using FacturaFuncion = ZALLADOR.Objetos.FacturaFuncion;
-using Status = ZALLADOR.Model.Status;
+using Status = ZALLADOR.Objetos.Status;
+using TipoPago = ZALLADOR.Model.TipoPago;
 
 namespace ZALLADOR.Servicios.Montaje
 {
