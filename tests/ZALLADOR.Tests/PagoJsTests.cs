@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -130,9 +133,14 @@ INSERT INTO dbo.""MembresiaAdicionales"" (""ID"", ""Monto"", ""Nombre"") VALUES 
         {
             string ticket = TransaccionTests.Boleto();
             int orden = TransaccionTests.Orden(sitio, ticket, 1, "pagojs31001@example.com");
+            DateTime inicio = DateTime.UtcNow.AddSeconds(-1);
             Assert.Equal("true", TransaccionTests.Post(sitio, "/IntegracionJs/PagoJs/ProtegerReservacionEnvio", new Dictionary<string, string> { { "boletos", ticket }, { "drid", orden.ToString() } }));
             Assert.Equal("4", Estado(ticket));
             Assert.Equal("Approved|Bluesnap|1||000000******0000|110.0000", Sql("SELECT \"BankMessage\" || '|' || \"TransactionType\" || '|' || \"MerchantID\" || '|' || \"ErrorMessages\" || '|' || \"NumeroTarjeta\" || '|' || \"Monto\" FROM dbo.\"Transaccion\" WHERE \"DetalleRegistroID\" = " + orden));
+            // The buyer gets the skin's confirmation of the order (Montaje/Venta) at the SMTP stand-in.
+            string buzon = Path.Combine(Environment.GetEnvironmentVariable("ZALLADOR_RUN") ?? Path.Combine(Sitio.Raiz, ".run"), "correo", "new");
+            Assert.Contains(new DirectoryInfo(buzon).GetFiles().Where(f => f.LastWriteTimeUtc >= inicio).Select(f => File.ReadAllText(f.FullName)),
+                m => m.Contains("X-RcptTo: pagojs31001@example.com") && m.Contains("Concierto 31001") && m.Contains("Teatro Playa"));
         }
 
         [Fact]
