@@ -213,13 +213,19 @@ namespace ZALLADOR.Tests
                 "JOIN dbo.\"Sala\" sa ON sa.\"RecintoID\" = r.\"ID\" JOIN dbo.\"Distribucion\" di ON di.\"SalaID\" = sa.\"ID\" AND di.\"MapaWebID\" = 66101 " +
                 "JOIN dbo.\"Zona\" z ON z.\"DistribucionID\" = di.\"ID\" AND z.\"ZonaWebID\" = 66201 JOIN dbo.\"Seccion\" s ON s.\"ZonaID\" = z.\"ID\" WHERE r.\"RecintoWebID\" = 66001"));
             Assert.Equal((string)seccion["ID"], EsquemaTests.Psql("SELECT s.\"ID\" FROM dbo.\"Seccion\" s JOIN dbo.\"Zona\" z ON z.\"ID\" = s.\"ZonaID\" WHERE z.\"ZonaWebID\" = 66201")[0]);
+
+            // A venue added without a logo is read back without one.
+            var detalles = JObject.Parse(Get("Recinto/Detalles?ID=" + EsquemaTests.Psql("SELECT \"ID\" FROM dbo.\"Recinto\" WHERE \"RecintoWebID\" = 66001")[0]));
+            Assert.Equal("Coliseo Norte", (string)detalles["Nombre"]);
+            Assert.Equal(JTokenType.Null, detalles["Logo"].Type);
         }
 
         [Fact]
         public void RecintoSalaRecintoWebAgregaLaSalaDelMapaAUnRecinto()
         {
             string recinto = Insertar("INSERT INTO dbo.\"Recinto\" (\"Nombre\", \"NumeroSalas\", \"StatusID\") VALUES ('Centro de Convenciones', 1, 1)");
-            string mapa = "{\"ID\":67101,\"ImageByte\":\"" + Png + "\",\"DescriptionMap\":\"Mapa Salon\",\"AuditoriumName\":\"Salon B\",\"Zones\":[{\"ID\":67201,\"Description\":\"Mesas\",\"Sectors\":[{\"ID\":\"m1\",\"Name\":\"\",\"SeatsQuantity\":12}]}]}";
+            // A map without an image (ImageByte).
+            string mapa = "{\"ID\":67101,\"DescriptionMap\":\"Mapa Salon\",\"AuditoriumName\":\"Salon B\",\"Zones\":[{\"ID\":67201,\"Description\":\"Mesas\",\"Sectors\":[{\"ID\":\"m1\",\"Name\":\"\",\"SeatsQuantity\":12}]}]}";
             var seccion = (JObject)Assert.Single(JArray.Parse(Post("Recinto/SalaRecintoWeb", new Dictionary<string, string> { { "recintoid", recinto }, { "MapWeb", mapa } })));
             // A sector without a name takes its zone's.
             Assert.Equal("Mesas", (string)seccion["Nombre"]);

@@ -21,7 +21,8 @@ namespace ZALLADOR.Model
         /// Sube la imagen al contenedor AzureImagesContainer como "carpeta/id_ancho_alto.jpeg",
         /// redimensionada a ancho x alto, o como "carpeta/id.jpeg" tal cual llega cuando no se
         /// dan medidas. Con UseAzureStorage en false la escribe bajo path (la raíz del sitio), en
-        /// images/carpeta/.
+        /// images/carpeta/. Una imagen vacía no se sube: es la de un registro sin imagen (un
+        /// System.Data.Linq.Binary hecho de un byte[] null queda vacío, no null).
         /// </summary>
         /// <param name="path">Raíz del sitio en disco (solo sin Azure)</param>
         /// <param name="carpeta">Carpeta de la imagen: Evento, Zona, Seccion, Recinto...</param>
@@ -30,6 +31,8 @@ namespace ZALLADOR.Model
         /// <param name="id">ID del registro dueño de la imagen</param>
         public static void UploadToCdn(string path, string carpeta, byte[] imagen, string fecha, int id, int? width = null, int? height = null)
         {
+            if (imagen.Length == 0)
+                return;
             string nombre = (width.HasValue && height.HasValue)
                 ? string.Format("{0}_{1}_{2}.jpeg", id, width.Value, height.Value)
                 : string.Format("{0}.jpeg", id);
@@ -58,11 +61,11 @@ namespace ZALLADOR.Model
 
         /// <summary>
         /// URL pública del logo del recinto en medidas ancho x alto. Si el blob aún no existe, se
-        /// sube a partir de los bytes del logo. Sin logo devuelve null.
+        /// sube a partir de los bytes del logo. Sin logo (null o vacío) devuelve null.
         /// </summary>
         public static string Recinto(byte[] logo, int id, int width, int height)
         {
-            if (logo == null)
+            if (logo == null || logo.Length == 0)
                 return null;
             string nombre = string.Format("Recinto/{0}_{1}_{2}.jpeg", id, width, height);
             CloudBlockBlob blob = Contenedor(ConfigurationManager.AppSettings["AzureImagesContainer"]).GetBlockBlobReference(nombre);
