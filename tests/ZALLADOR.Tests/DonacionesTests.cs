@@ -65,6 +65,8 @@ namespace ZALLADOR.Tests
             int org = Agregar(Pais(), "Fundana");
             string subdominio = EsquemaTests.Psql("INSERT INTO dbo.\"Subdominio\" (\"Activo\", \"Subdominio\", \"URL\") VALUES (true, 'fundana', 'https://fundana.example') RETURNING \"ID\"")[0];
 
+            // The new skin's ID is no status's ID.
+            EsquemaTests.Psql("ALTER TABLE dbo.\"SkinOrganizacionDonacion\" ALTER COLUMN \"ID\" RESTART WITH 37001");
             int skin = int.Parse(Post("AgregarSkinOrganizacionDonacion", "{\"OrganizacionID\":" + org + ",\"subdominioID\":" + subdominio + ",\"statuID\":1}"));
             var sub = Assert.Single((JArray)Get("ObtenerSubdominioPorSkinOrganizacionID=" + org));
             Assert.Equal(int.Parse(subdominio), (int)sub["ID"]);

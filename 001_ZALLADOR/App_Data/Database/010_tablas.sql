@@ -1927,7 +1927,6 @@ ALTER TABLE dbo."Sala" ADD FOREIGN KEY ("StatusID") REFERENCES dbo."Status" ("ID
 ALTER TABLE dbo."Sala" ADD FOREIGN KEY ("RecintoID") REFERENCES dbo."Recinto" ("ID");
 ALTER TABLE dbo."Seccion" ADD FOREIGN KEY ("StatusID") REFERENCES dbo."Status" ("ID");
 ALTER TABLE dbo."Seccion" ADD FOREIGN KEY ("ZonaID") REFERENCES dbo."Zona" ("ID");
-ALTER TABLE dbo."SkinOrganizacionDonacion" ADD FOREIGN KEY ("ID") REFERENCES dbo."Status" ("ID");
 ALTER TABLE dbo."SkinOrganizacionDonacion" ADD FOREIGN KEY ("OrganizacionDonacionID") REFERENCES dbo."OrganizacionDonacion" ("ID");
 ALTER TABLE dbo."Producto" ADD FOREIGN KEY ("ProveedorID") REFERENCES dbo."Proveedor" ("ID");
 ALTER TABLE dbo."Producto" ADD FOREIGN KEY ("StatusID") REFERENCES dbo."Status" ("ID");
