@@ -4,10 +4,9 @@ using System.Runtime.Serialization;
 namespace ZALLADOR.Objetos
 {
     /// <summary>
-    /// Country banner for the home page. Data contract, so only members marked DataMember are
-    /// serialized. The members of Base are not marked, so ID is not written.
+    /// Country banner for the home page. Not a data contract, as Base is not: its members and
+    /// those of Base (ID) are all serialized.
     /// </summary>
-    [DataContract]
     public class BannerPais : Base
     {
         [DataMember]
