@@ -105,7 +105,7 @@ namespace ZALLADOR.Tests
             // of the zone whose web ID is the section's zone's ZonaWebID.
             string recinto = Insertar("INSERT INTO dbo.\"Recinto\" (\"Nombre\", \"NumeroSalas\", \"StatusID\") VALUES ('Auditorio', 1, 1)");
             string sala = Insertar("INSERT INTO dbo.\"Sala\" (\"Nombre\", \"Capacidad\", \"RecintoID\", \"StatusID\") VALUES ('Sala', 10, " + recinto + ", 1)");
-            string distribucion = Insertar("INSERT INTO dbo.\"Distribucion\" (\"Nombre\", \"SalaID\", \"StatusID\", \"ConMapaHTML\", \"IsListBestSeat\", \"IsMap\", \"LastModified\") VALUES ('Web', " + sala + ", 1, true, false, true, now())");
+            string distribucion = Insertar("INSERT INTO dbo.\"Distribucion\" (\"Nombre\", \"SalaID\", \"StatusID\", \"ConMapaHTML\", \"IsListBestSeat\", \"IsMap\", \"LastModified\", \"MapaWebIDNew\") VALUES ('Web', " + sala + ", 1, true, false, true, now(), 501)");
             string zona = Insertar("INSERT INTO dbo.\"Zona\" (\"Nombre\", \"DistribucionID\", \"StatusID\", \"Orden\", \"Peso\", \"ZonaWebID\") VALUES ('Platea', " + distribucion + ", 1, 1, 1, 9101)");
             string seccion = Insertar("INSERT INTO dbo.\"Seccion\" (\"Nombre\", \"ZonaID\", \"StatusID\", \"Capacidad\", \"LastModified\", \"MostrarInvertido\", \"Peso\") VALUES ('Izquierda', " + zona + ", 1, 3, now(), false, 1)");
             var campos = new Dictionary<string, string> { { "mapid", "501" }, { "namesection", "\"Izquierda\"" }, { "idsection", seccion } };
@@ -165,6 +165,22 @@ namespace ZALLADOR.Tests
             string pista = (string)zonas[1]["ID"];
             Assert.Equal("true", Post("Recinto/SincronizadorServicio3", new Dictionary<string, string> { { "ZonaID", pista }, { "Capacidad", "250" } }));
             Assert.Equal(new[] { "Pista|250" }, EsquemaTests.Psql("SELECT \"Nombre\" || '|' || \"Capacidad\" FROM dbo.\"Seccion\" WHERE \"ZonaID\" = " + pista));
+        }
+
+        [Fact]
+        public void IntegracionSincronizarMapaTeravisionTraeElMapaConSusPuestos()
+        {
+            // Map 501 of stubs/MapasTM: zone Platea (9101) with sectors g1 (3 seats) and g2 (1 seat),
+            // and the free-allocation zone Campo (9102), whose capacity is set apart (SincronizadorServicio3).
+            // The map's city stands already, so the venue needs no country of its own.
+            EsquemaTests.Psql("INSERT INTO dbo.\"Pais\" (\"ID\", \"Nombre\", \"Moneda\", \"ISO\", \"PorDefecto\", \"MostrarDecimales\") VALUES (37002, 'Pais 37002', 'ARS', 'AR', false, true); " +
+                "INSERT INTO dbo.\"Estado\" (\"ID\", \"PaisID\", \"Nombre\") VALUES (37002, 37002, 'Santa Fe'); " +
+                "INSERT INTO dbo.\"CiudadRecinto\" (\"ID\", \"Ciudad\", \"PaisID\", \"EstadoID\", \"ContieneImagen\", \"PorDefecto\") VALUES (37002, 'Rosario', 37002, 37002, false, false)");
+            Assert.Equal("true", sitio.Http.GetStringAsync(sitio.Url + "/Lorvarix/Integracion/SincronizarMapaTeravision?mapawebid=501").Result);
+            // Each section holds its sector's seats, and its capacity is their count.
+            Assert.Equal(new[] { "9101|g1|Izquierda|3|3", "9101|g2|Derecha|1|1", "9102||Campo|0|0" }, EsquemaTests.Psql(
+                "SELECT z.\"ZonaWebID\" || '|' || coalesce(s.\"SeccionWebID\", '') || '|' || s.\"Nombre\" || '|' || s.\"Capacidad\" || '|' || (SELECT count(*) FROM dbo.\"Puesto\" p WHERE p.\"SeccionID\" = s.\"ID\") " +
+                "FROM dbo.\"Seccion\" s JOIN dbo.\"Zona\" z ON z.\"ID\" = s.\"ZonaID\" WHERE z.\"ZonaWebID\" = 9102 OR s.\"SeccionWebID\" IN ('g1', 'g2') ORDER BY 1"));
         }
 
         string Post(string ruta, Dictionary<string, string> campos)

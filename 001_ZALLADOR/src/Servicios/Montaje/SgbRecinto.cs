@@ -829,7 +829,7 @@ namespace ZALLADOR.Servicios.Montaje
 
                         _section.Capacidad = db.Puestos
                                                 .Where(pt => pt.SeccionID == _section.ID)
-                                                .Select(pt => pt.ID).Count() + pustos.Count();
+                                                .Select(pt => pt.ID).Count();
                     }
                 }
 
