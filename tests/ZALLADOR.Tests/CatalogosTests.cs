@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
+using Microsoft.WindowsAzure.Storage;
 using Xunit;
 
 namespace ZALLADOR.Tests
@@ -114,6 +115,20 @@ namespace ZALLADOR.Tests
             string json = Get("/api/funcion");
             Assert.Contains("\"nombre\":\"Funcion de hoy\"", json);
             Assert.DoesNotContain("Funcion pasada", json);
+        }
+
+        [Fact]
+        public void ApiRutsLeeElArchivoDeRutsSinAcceso()
+        {
+            string puerto = Environment.GetEnvironmentVariable("ZALLADOR_BLOB_PORT") ?? "10000";
+            var cuenta = CloudStorageAccount.Parse("DefaultEndpointsProtocol=http;AccountName=devstoreaccount1;AccountKey=Eby8vdM02xNOcqFlqUwJPLlmEtlCDXJ1OUzFT50uSRZ6IFsuFq2UVErCz4I6tq/K1SZFPTOtr/KBHBeksoGMGw==;BlobEndpoint=http://127.0.0.1:" + puerto + "/devstoreaccount1;");
+            cuenta.CreateCloudBlobClient().GetContainerReference("content").GetBlockBlobReference("archivoderutssinacceso.txt")
+                .UploadTextAsync("11111111-1;\r\n 22222222-k ;33333333-3").Wait();
+
+            Assert.Equal("[{\"Mensaje\":\"\",\"RutNumero\":\"11111111-1\"},{\"Mensaje\":\"\",\"RutNumero\":\"22222222-k\"},{\"Mensaje\":\"\",\"RutNumero\":\"33333333-3\"}]", Get("/api/ObtenerListadoRuts"));
+            // A listed RUT (in any case) is not valid; one not listed is.
+            Assert.Equal("{\"RecintoID\":\"1\",\"Ruts\":[{\"Rut\":\"22222222-K\",\"Valido\":false},{\"Rut\":\"44444444-4\",\"Valido\":true}]}",
+                Post("/api/ValidarRuts", "ruts", "{\"RecintoID\":\"1\",\"Ruts\":[{\"Rut\":\"22222222-K\"},{\"Rut\":\"44444444-4\"}]}"));
         }
     }
 }

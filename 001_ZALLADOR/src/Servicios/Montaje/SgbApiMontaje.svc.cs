@@ -123,7 +123,7 @@ namespace ZALLADOR.Servicios.Montaje
                 }
                 
                 WebRequest wrGETURL;
-                wrGETURL = WebRequest.Create(@"https://rutstorage.example/content/archivoderutssinacceso.txt");
+                wrGETURL = WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["ArchivoRutsSinAcceso"]);
                 using (WebResponse wrResponse = wrGETURL.GetResponse())
                 {
                     using (Stream objStream = wrResponse.GetResponseStream())
@@ -162,7 +162,7 @@ namespace ZALLADOR.Servicios.Montaje
                 var rutNoValidoNoLista = new List<Rut>();                
                 Rut rutValidoListado = new Rut();
                 WebRequest wrGETURL;
-                wrGETURL = WebRequest.Create(@"https://rutstorage.example/content/archivoderutssinacceso.txt");
+                wrGETURL = WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["ArchivoRutsSinAcceso"]);
                 using (WebResponse wrResponse = wrGETURL.GetResponse())
                 {
                     using (Stream objStream = wrResponse.GetResponseStream())
