@@ -11,7 +11,8 @@ namespace ZALLADOR.Tests
     /// <summary>
     /// Subscription packages (Montaje/Suscripcion) as the back office and the web shop call them
     /// over HTTP: groups of packages, packages with their shows and membership promo codes, the
-    /// release of stale reservations and of a buyer's marked tickets.
+    /// release of stale reservations and of a buyer's marked tickets; a sale of two packages paid in
+    /// one gateway transaction (Montaje/TransaccionSuscripcion).
     /// </summary>
     [Collection("Sitio")]
     public class SuscripcionesTests
@@ -173,6 +174,25 @@ INSERT INTO dbo.""DisponibliddadSuscripcionEventoConsumidorTicket"" (""ID"", ""D
             Assert.Equal("true", Texto(Post("DesmarcarCompraSucripcion", "Tickets", "[{\"Ticketid\":9801,\"Descuento\":false},{\"Ticketid\":9802,\"Descuento\":true},{\"Ticketid\":9999,\"Descuento\":false}]", "ConsumidorID", "1")));
             Assert.Equal(new[] { "9803" }, EsquemaTests.Psql("SELECT \"TicketID\" FROM dbo.\"DisponibliddadSuscripcionEventoConsumidorTicket\" WHERE \"DisponibliddadSuscripcionEventoConsumidorID\" = 9801"));
             Assert.Equal(new[] { "2|1" }, EsquemaTests.Psql("SELECT \"CantidadComprasPorSuscripcion\" || '|' || \"CantidadComprasDescuento\" FROM dbo.\"DisponibliddadSuscripcionEventoConsumidor\" WHERE \"ID\" = 9801"));
+        }
+
+        [Fact]
+        public void RegistrarTransaccionFacturaPagaLaFacturaConElMontoDeLaTransaccion()
+        {
+            int id = Suscripcion(Grupo("Venta"), "Venta");
+            SgbReservacionTests.Sql(@"SET session_replication_role = replica;
+INSERT INTO dbo.""Merchant"" (""ID"") VALUES (37001);
+INSERT INTO dbo.""TipoPago"" (""ID"", ""StatusID"", ""Nombre"") VALUES (37001, 1, 'Tarjeta');
+INSERT INTO dbo.""Consumidor"" (""ID"", ""StatusID"", ""Acreditado"", ""FechaRegistro"", ""Guest"", ""RecibeBoletin"", ""Email"") VALUES (37001, 1, false, now(), false, false, 'abono37001@correo.com');
+INSERT INTO dbo.""DetalleRegistroSuscripcion"" (""ID"", ""Aprobado"", ""SuscripcionID"", ""CantidadFacturaSuscripcion"", ""Fecha"", ""Monto"", ""FaturasSuscripcionIDs"") VALUES (37001, false, " + id + @", 2, date_trunc('second', now()), 286, '37001,37002');
+INSERT INTO dbo.""FacturaSuscripcion"" (""ID"", ""SuscripcionID"", ""Precio"", ""Comision"", ""StatusID"", ""Fecha"") VALUES (37001, " + id + ", 138, 5, 8, date_trunc('second', now())), (37002, " + id + ", 138, 5, 8, date_trunc('second', now()));");
+            var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "Transaccion", "{\"consumidor\":{\"ID\":37001,\"Email\":\"abono37001@correo.com\",\"Nombre\":\"Ana\",\"Apellido\":\"Paz\"},\"tipoPagoID\":37001," +
+                "\"Merchant\":[{\"Monto\":286,\"numero\":\"4111111111111111\",\"BankMessage\":\"Approved\",\"BankResponseCode\":\"100\",\"DetalleRegistroSuscripcionID\":37001,\"MerchantID\":37001}],\"FacturaSuscripcion\":[{\"ID\":37001},{\"ID\":37002}]}" } });
+            var r = JObject.Parse(Texto(sitio.Http.PostAsync(sitio.Url + "/Montaje/TransaccionSuscripcion/RegistrarTransaccionFactura", form).Result));
+            Assert.False((bool)r["Error"]);
+            // The invoice of both packages and its payment, each of the transaction's 286.
+            Assert.Equal(new[] { "286.00|286.0000|37001:4,37002:4" }, EsquemaTests.Psql("SELECT f.\"MontoTotal\" || '|' || p.\"Monto\" || '|' || " +
+                "(SELECT string_agg(\"ID\" || ':' || \"StatusID\", ',' ORDER BY \"ID\") FROM dbo.\"FacturaSuscripcion\" WHERE \"FacturaID\" = f.\"ID\") FROM dbo.\"Pago\" p JOIN dbo.\"FacturaPago\" fp ON fp.\"PagoID\" = p.\"ID\" JOIN dbo.\"Factura\" f ON f.\"ID\" = fp.\"FacturaID\" WHERE p.\"TransaccionID\" = " + (int)r["ID"]));
         }
     }
 }

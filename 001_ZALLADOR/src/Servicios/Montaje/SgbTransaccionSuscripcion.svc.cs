@@ -303,7 +303,7 @@ namespace ZALLADOR.Servicios.Montaje
                 {
                     Pago p = new Pago()
                     {
-                        Monto = r.Where(transt => transt.ID == trans).Select(transt => transt.Monto).FirstOrDefault(),
+                        Monto = dc.Transaccions.Where(transt => transt.ID == trans).Select(transt => transt.Monto).FirstOrDefault(),
                         Fecha = DateTime.UtcNow,
                         TransaccionID = trans,
                         TipoPagoID = Trans.tipoPagoID
