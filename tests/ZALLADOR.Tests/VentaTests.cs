@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace ZALLADOR.Tests
@@ -151,10 +152,15 @@ INSERT INTO dbo.""FacturaPago"" (""FacturaID"", ""PagoID"") VALUES (" + id + ", 
         public void LaConfirmacionDelSkinLlevaLosPuestosYElTotal()
         {
             string email = Correo("skin");
-            Verdadero(Post("EnviarEmailConfirmacionSkin", "transaccionId", "30001", "email", email, "paisId", "19", "idioma", "es", "skinid", "30001"));
+            // A skin made by Montaje/Subdominio: its variables carry the colours of the template skin-css/skinSGB.css.
+            string n = Guid.NewGuid().ToString("N").Substring(0, 6);
+            var alta = sitio.Http.PostAsync(sitio.Url + "/Montaje/Subdominio/AgregarSubdominio", new FormUrlEncodedContent(new Dictionary<string, string>
+                { { "subdominio", "{\"nombre\":\"skin" + n + "\",\"url\":\"https://skin" + n + ".example/\",\"activo\":true}" } })).Result;
+            string skin = (string)JObject.Parse(alta.Content.ReadAsStringAsync().Result)["CanalID"];
+            Verdadero(Post("EnviarEmailConfirmacionSkin", "transaccionId", "30001", "email", email, "paisId", "19", "idioma", "es", "skinid", skin));
             string correo = Recibido(email);
-            // EmailBodySkin.ascx: the order, event, buyer, the seats with their gate, the total.
-            foreach (string dato in new[] { "Información de compra sobre Opera Treinta", "Opera Treinta", "Ana Rojas", "Puerta 3", "> F <", "> 8</td>", "$33.000,00" })
+            // EmailBodySkin.ascx: the order, event, buyer, the seats with their gate, the total, the skin's colours.
+            foreach (string dato in new[] { "Información de compra sobre Opera Treinta", "Opera Treinta", "Ana Rojas", "Puerta 3", "> F <", "> 8</td>", "$33.000,00", "color:#444;", "color:#222;" })
                 Assert.Contains(dato, correo);
         }
 

@@ -145,7 +145,7 @@ namespace ZALLADOR.Servicios.Montaje
 
         /// <summary>
         /// Envía la confirmación de una compra hecha en un skin (transaccionId, skinid) a email, con el control
-        /// EmailBodySkin y los estilos del skin (skin-css/skin[test]-{skinid}.json, si los hay).
+        /// EmailBodySkin y las variables del skin (skin-css/skinVariables[test]-{skinid}.json, si las hay).
         /// </summary>
         [WebInvoke(UriTemplate = "EnviarEmailConfirmacionSkin", Method = "POST", ResponseFormat = WebMessageFormat.Json)]
         public bool EnviarEmailConfirmacionNuevoSkinGenericoIngles(NameValueCollection nvc)
@@ -175,7 +175,7 @@ namespace ZALLADOR.Servicios.Montaje
                     string estilos = null;
                     try
                     {
-                        estilos = Comun.ObtenerArchivoJsonContenedor("skin-css", string.Format("skin{0}-{1}.json",
+                        estilos = Comun.ObtenerArchivoJsonContenedor("skin-css", string.Format("skinVariables{0}-{1}.json",
                             bool.Parse(ConfigurationManager.AppSettings["test"]) ? "test" : "", nvc["skinid"]));
                     }
                     catch (WebFaultException<Objetos.Error>)
