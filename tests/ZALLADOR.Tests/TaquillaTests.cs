@@ -15,7 +15,7 @@ namespace ZALLADOR.Tests
     /// reads the summary of the sales since the last closing and of a closing, and asks for reprints
     /// (048_taquilla.sql), over rows inserted here: a show in Venezuela sold at the box office, a closing with one
     /// invoice paid in cash, and an open invoice of two tickets paid in cash, in dollar cash and by credit card,
-    /// beside a returned ticket (Status 8).
+    /// beside a returned ticket (Status 8); the amount of a sale's record, a country's payment types and Chile's events.
     /// </summary>
     [Collection("Sitio")]
     public class TaquillaTests
@@ -142,6 +142,28 @@ INSERT INTO dbo.""FormatoBoleto"" (""ID"", ""Nombre"", ""Boca"") VALUES (9901, '
 
             // The payment types of the show's country, for the sale.
             Assert.Equal(new[] { "Crédito", "Efectivo" }, JArray.Parse(Get("ObtenerTiposPagosPorFuncion?FuncionID=9901")).Select(t => (string)t["Nombre"]).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void TotalDelRegistroTiposDePagoYEventosDeChile()
+        {
+            SgbReservacionTests.Sql(@"SET session_replication_role = replica;
+INSERT INTO dbo.""Pais"" (""ID"", ""Nombre"", ""Moneda"", ""ISO"", ""PorDefecto"", ""MostrarDecimales"") VALUES (40101, 'Chile', 'Peso', 'CLP', false, false) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Evento"" (""ID"", ""StatusID"", ""Ano"", ""CategoriaID"", ""CensuraID"", ""GeneroID"", ""LastModified"", ""Nombre"", ""PrincipalElrodex"", ""Rating"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""esCancha"", ""esElroDex"", ""esTour"")
+  VALUES (40101, 1, 2026, 1, 1, 1, now(), 'Festival 40101', false, 0, true, true, false, false, false) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Funcion"" (""ID"", ""StatusID"", ""ProductoraID"", ""ComisionMaxima"", ""DistribucionID"", ""EventoID"", ""Fecha"", ""FechaFinVentaDisponibilidad"", ""Gratuito"", ""LastModified"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""PorcentajeImpuestoMunicipal"", ""CantidadMaximaEntradas"", ""Numero"")
+  VALUES (40101, 1, 1, 1, 1, 40101, '2030-03-01 20:00', '2030-03-01', false, now(), true, true, 0, 10, 1), (40102, 1, 1, 1, 1, 40101, '2030-03-02 20:00', '2030-03-02', false, now(), true, true, 0, 10, 2) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""FuncionCiudad"" (""ID"", ""FuncionID"", ""PaisID"", ""CiudadRecintoID"") VALUES (40101, 40101, 40101, 1), (40102, 40102, 40101, 1) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Usuario"" (""ID"", ""StatusID"", ""AdministradorReportesIntranet"", ""Login"") VALUES (40101, 1, false, 'taquilla40101') ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""TipoPago"" (""ID"", ""StatusID"", ""Nombre"", ""NombreEspanol"") VALUES (40101, 1, 'Cash', 'Efectivo'), (40102, 2, 'Check', 'Cheque') ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""TipoPagoPais"" (""TipoPagoID"", ""PaisID"") VALUES (40101, 40101), (40102, 40101) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""DetalleRegistro"" (""ID"", ""Aprobado"", ""FuncionID"", ""CantidadTickets"", ""Fecha"", ""Monto"", ""Email"", ""CanalID"", ""MontoDonacion"", ""MontoTickets"", ""MontoDescuentoPromoCode"")
+  VALUES (40101, false, 40101, 2, now(), 250.5, 'caja40101@correo.com', 1, 0, 250.5, 0) ON CONFLICT DO NOTHING;");
+            Assert.Equal(250.5m, decimal.Parse(Get("VerificarTotalEfectivo?detalleRegistro=40101"), System.Globalization.CultureInfo.InvariantCulture));
+            // Only the country's active payment types.
+            Assert.Equal("Efectivo", (string)JArray.Parse(Get("ObtenerTiposPagos?PaisID=40101")).Single()["NombreEspanol"]);
+            // The clerk's events sold at the box office in Chile, once for its two shows.
+            Assert.Equal("Festival 40101", (string)JArray.Parse(Get("EventosChile?usuarioID=40101")).Single(e => (int)e["ID"] == 40101)["Nombre"]);
         }
 
         [Fact]
