@@ -12,7 +12,8 @@ namespace ZALLADOR.Tests
     /// Subscription packages (Montaje/Suscripcion) as the back office and the web shop call them
     /// over HTTP: groups of packages, packages with their shows and membership promo codes, the
     /// release of stale reservations and of a buyer's marked tickets; a sale of two packages paid in
-    /// one gateway transaction (Montaje/TransaccionSuscripcion).
+    /// one gateway transaction (Montaje/TransaccionSuscripcion), and a purchase record read for its total and approved
+    /// by a transaction of its own.
     /// </summary>
     [Collection("Sitio")]
     public class SuscripcionesTests
@@ -174,6 +175,24 @@ INSERT INTO dbo.""DisponibliddadSuscripcionEventoConsumidorTicket"" (""ID"", ""D
             Assert.Equal("true", Texto(Post("DesmarcarCompraSucripcion", "Tickets", "[{\"Ticketid\":9801,\"Descuento\":false},{\"Ticketid\":9802,\"Descuento\":true},{\"Ticketid\":9999,\"Descuento\":false}]", "ConsumidorID", "1")));
             Assert.Equal(new[] { "9803" }, EsquemaTests.Psql("SELECT \"TicketID\" FROM dbo.\"DisponibliddadSuscripcionEventoConsumidorTicket\" WHERE \"DisponibliddadSuscripcionEventoConsumidorID\" = 9801"));
             Assert.Equal(new[] { "2|1" }, EsquemaTests.Psql("SELECT \"CantidadComprasPorSuscripcion\" || '|' || \"CantidadComprasDescuento\" FROM dbo.\"DisponibliddadSuscripcionEventoConsumidor\" WHERE \"ID\" = 9801"));
+        }
+
+        [Fact]
+        public void RegistroConSuTotalYTransaccionAprobada()
+        {
+            string ruta = sitio.Url + "/Montaje/TransaccionSuscripcion/";
+            int id = Suscripcion(Grupo("Registro"), "Registro");
+            var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "Registro", "{\"SuscripcionID\":" + id + ",\"CantidadFacturaSuscripcion\":2,\"Monto\":160.5,\"email\":\"abono40201@correo.com\",\"FacturaSuscripcionIDs\":\"40201,40202\"}" } });
+            string registro = Texto(sitio.Http.PostAsync(ruta + "AgregarDetalleRegistro", form).Result);
+            Assert.Equal(160.5m, (decimal)JToken.Parse(Texto(sitio.Http.GetAsync(ruta + "ObtenerTotalTransaccionSuscripcion?DetalleRegistroID=" + registro).Result)));
+
+            form = new FormUrlEncodedContent(new Dictionary<string, string> { { "Transaccion", "{\"Monto\":160.5,\"numero\":\"4111111111111111\",\"BankMessage\":\"Approved\",\"TransactionId\":\"T-40201\",\"DetalleRegistroSuscripcionID\":" + registro + ",\"MerchantID\":1}" } });
+            string transaccion = Texto(sitio.Http.PostAsync(ruta + "RegistrarSoloTransaccionesSuscripcion", form).Result);
+            Assert.Equal(new[] { "411111******1111|160.5000|true" }, EsquemaTests.Psql("SELECT t.\"NumeroTarjeta\" || '|' || t.\"Monto\" || '|' || d.\"Aprobado\" FROM dbo.\"Transaccion\" t JOIN dbo.\"DetalleRegistroSuscripcion\" d ON d.\"ID\" = t.\"DetalleRegistroSuscripcionID\" WHERE t.\"ID\" = " + transaccion));
+
+            var falta = sitio.Http.GetAsync(ruta + "ObtenerTotalTransaccionSuscripcion?DetalleRegistroID=").Result;
+            Assert.Equal(HttpStatusCode.BadRequest, falta.StatusCode);
+            Assert.Equal(2001, (int)JObject.Parse(falta.Content.ReadAsStringAsync().Result)["Code"]);
         }
 
         [Fact]
