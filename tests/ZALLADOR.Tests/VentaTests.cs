@@ -136,6 +136,9 @@ INSERT INTO dbo.""FacturaPago"" (""FacturaID"", ""PagoID"") VALUES (" + id + ", 
             foreach (string dato in new[] { "Información de compra sobre Opera Treinta", "Hola Ana,", "#30001", "Adulto", "$3.000,00", "$33.000,00", "Teatro Treinta", "Avenida Brasil 30", "30001.pdf" })
                 Assert.Contains(dato, correo);
             Assert.Equal("t", Sql("SELECT \"CorreoEnviado\" FROM dbo.\"Transaccion\" WHERE \"ID\" = 30001"));
+            // ReenviarConfirmacionCompra: again to the address of the purchase.
+            Verdadero(Get("ReenviarConfirmacionCompra?Orden=30001"));
+            Assert.Contains("#30001", Recibido("ana30001@correo.example"));
         }
 
         [Fact]
