@@ -203,5 +203,64 @@ namespace ZALLADOR.Tests
             Assert.True((bool)nadie["Error"]);
             Assert.Equal("Login no existente", (string)nadie["MensajeError"]);
         }
+
+        [Fact]
+        public void AppYHandHeldIngresanYRecuperanLaClave()
+        {
+            string login = Nuevo();
+            string empresa = EmpresaEnPais("Colombia" + login)[0], caja = Rol("Caja" + login, false);
+            int id = Agregar(login, "clave1", empresa, caja);
+
+            // 1: the login is taken, 2: the e-mail is, 0: neither.
+            Assert.Equal("1", Texto(Get("ValidarUsuario?login=" + login + "&correo=otro")));
+            Assert.Equal("2", Texto(Get("ValidarUsuario?login=otro" + login + "&correo=" + login + "@correo.example")));
+            Assert.Equal("0", Texto(Get("ValidarUsuario?login=otro" + login + "&correo=otro")));
+            Falta(Get("ValidarUsuario?login=" + login), HttpStatusCode.BadRequest, 2001, "Faltó definir el parametro\u00A0(correo).");
+
+            var u = Ok(Post("LoginApp", "username", login, "password", "clave1"));
+            Assert.Equal("Ana", (string)u["Persona"]["Nombre"]);
+            Assert.True((bool)Assert.Single((JArray)u["Roles"])["PermisoEdicion"]);
+            Assert.Equal(HttpStatusCode.Unauthorized, Post("LoginApp", "username", login, "password", "mala").StatusCode);
+            Assert.Equal("Caja" + login, (string)Assert.Single(JArray.Parse(Texto(Get("RolesDelUsuario?username=" + login))))["Nombre"]);
+            Assert.Contains(JArray.Parse(Texto(Get("ObtenerRoles"))), r => (int)r["ID"] == int.Parse(caja));
+            var deLaEmpresa = Assert.Single(JArray.Parse(Texto(Get("ObtenerPorEmpresaProductora?empresaid=" + empresa + "&productoraid="))));
+            Assert.Equal(id, (int)deLaEmpresa["ID"]);
+            Assert.Equal("Activo", (string)deLaEmpresa["Status"]);
+
+            // The hand-held answers the user's ID, or no content for a wrong password.
+            Assert.Equal("true", Texto(Post("OlvideMicontrasenaApp", "username", login, "newPassword", "clave2")));
+            Assert.Equal(HttpStatusCode.NoContent, Post("LoginHandHelp", "username", login, "password", "clave1").StatusCode);
+            Assert.Equal(id.ToString(), Texto(Post("LoginHandHelp", "username", login, "password", "clave2")));
+            Assert.Equal("false", Texto(Post("OlvideMicontrasenaApp", "username", "nadie" + login, "newPassword", "clave2")));
+        }
+
+        [Fact]
+        public void GruposDeReportesDeLaIntranetYSusUsuarios()
+        {
+            string login = Nuevo();
+            int id = Agregar(login, "c", EmpresaEnPais("Paraguay" + login)[0]);
+            Func<string, int, string> reporte = (nombre, status) => Insertar("INSERT INTO dbo.\"ReporteIntranet\" (\"Statusid\", \"Fecha\", \"Nombre\") VALUES (" + status + ", now(), '" + nombre + login + "')");
+            string diario = reporte("Diario", 1), mensual = reporte("Mensual", 1), viejo = reporte("Viejo", 2);
+            string grupo = Insertar("INSERT INTO dbo.\"Grupo\" (\"nombre\") VALUES ('Comercial" + login + "')");
+            string ventas = Insertar("INSERT INTO dbo.\"Reporte\" (\"Nombre\") VALUES ('Ventas" + login + "')");
+
+            // Only the active reports.
+            var activos = JArray.Parse(Texto(Get("ObtenerReportesIntranet"))).Select(r => (string)r["ID"]);
+            Assert.Equal(new[] { diario, mensual }, activos.Intersect(new[] { diario, mensual, viejo }).OrderBy(int.Parse));
+            Assert.Contains(JArray.Parse(Texto(Get("ObtenerGrupoDeReporte"))), g => (string)g["Nombre"] == "Comercial" + login);
+            Assert.Contains(JArray.Parse(Texto(Get("ObtenerReporte"))), r => (string)r["ID"] == ventas);
+
+            Assert.Equal("true", Texto(Post("AsociarGrupoReportesIntranet", "grupo", "{\"ID\":" + grupo + ",\"PermisosReportes\":[{\"ID\":" + diario + "},{\"ID\":" + mensual + "}]}")));
+            var agrupado = JArray.Parse(Texto(Get("ObtenerReportesIntranetAgrupado"))).Single(g => (string)g["ID"] == grupo);
+            Assert.Equal(new[] { diario, mensual }, agrupado["PermisosReportes"].Select(r => (string)r["ID"]).OrderBy(int.Parse));
+
+            Assert.Equal("true", Texto(Post("AsignarGruposReportesAUsuarios", "usuario", "{\"ID\":" + id + ",\"AdmnistradorReportesIntranet\":true}",
+                "grupos", "[{\"ID\":" + grupo + "}]", "reportes", "[{\"ID\":" + mensual + "}]")));
+            var u = Ok(Get("GruposYReportes?usuarioLogin=" + login));
+            Assert.True((bool)u["AdmnistradorReportesIntranet"]);
+            Assert.Equal("Mensual" + login, (string)Assert.Single((JArray)u["ReporteIntranet"])["Nombre"]);
+            Assert.Equal(2, Assert.Single((JArray)u["gruposReportes"])["PermisosReportes"].Count());
+            Assert.Equal("null", Texto(Get("GruposYReportes?usuarioLogin=nadie" + login)));
+        }
     }
 }
