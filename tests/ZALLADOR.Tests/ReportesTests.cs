@@ -113,6 +113,8 @@ INSERT INTO dbo.""Visualizacion"" (""ID"", ""StatusID"", ""VideoID"", ""Fecha"",
             Assert.Equal(14000m, (decimal)clp["Total"]);
             Assert.Equal(9000m, (decimal)clp["Metodopago"].Single(m => (string)m["Nombre"] == "Tarjeta")["Total"]);
             Assert.Equal(5000m, (decimal)clp["Metodopago"].Single(m => (string)m["Nombre"] == "PayPal")["Total"]);
+            Assert.Equal(new[] { "CLP|PayPal|5000", "CLP|Tarjeta|9000", "USD|PayPal|10" },
+                Reporte("StreamingObtenerVentasPorMetodoPago", filtro).Select(m => m["Iso"] + "|" + m["MetodoPago"] + "|" + (int)(decimal)m["Total"]));
 
             var grafica = (JObject)Reporte("StreamingObtenerVentasGrafica", filtro).Single();
             Assert.Equal(4, (int)grafica["Local"]);

@@ -262,5 +262,25 @@ INSERT INTO dbo.""FacturaPago"" (""FacturaID"", ""PagoID"") VALUES (33001, 33001
             Assert.Equal(2, (int)reporte["StatusID"]);
             Error(sitio.Http.GetAsync(sitio.Url + "/Montaje/Reporte/ObtenerReporteIntranet?ID=0").Result, HttpStatusCode.BadRequest, 2001, "Faltó definir el parámetro (ID).");
         }
+
+        [Fact]
+        public void GruposDeReportesIntranet()
+        {
+            SgbReservacionTests.Sql("INSERT INTO dbo.\"ReporteIntranet\" (\"ID\", \"Statusid\", \"Fecha\", \"Nombre\") VALUES (38001, 1, now(), 'Aforo 38001'), (38002, 2, now(), 'Viejo 38002') ON CONFLICT DO NOTHING");
+            Assert.Equal(2, (int)Get("ObtenerReportes").Single(r => (int)r["ID"] == 38002)["StatusID"]);
+            Assert.Equal("Ventas", (string)Get("ObtenerReportesIntranetPorUsuario?usuarioID=33001").Single()["Carpeta"]);
+
+            // A group takes the reports by name; it shows the active ones.
+            Assert.True((bool)Ok(Post("AgregarGrupoReporteIntranet", "grupo", "{\"Nombre\":\"Auditoría 38001\",\"Descripcion\":\"Auditores\"}", "ReporteIntranet", "[\"Aforo 38001\",\"Viejo 38002\",\"Diario 33001\"]")));
+            var grupo = Get("ObtenerGruposConReportes").Single(g => (string)g["Nombre"] == "Auditoría 38001");
+            Assert.Equal(new[] { 33001, 38001 }, grupo["PermisosReportes"].Select(r => (int)r["ID"]).OrderBy(x => x));
+            string cambio = "{\"ID\":" + grupo["ID"] + ",\"Nombre\":\"Auditoría 38002\",\"Descripcion\":\"Auditores\"}";
+            Assert.False((bool)Ok(Post("actualizarGrupoReporteIntranet", "grupo", cambio, "ReporteIntranet", "[\"No existe 38001\"]")));
+            Assert.True((bool)Ok(Post("actualizarGrupoReporteIntranet", "grupo", cambio, "ReporteIntranet", "[\"Aforo 38001\"]")));
+            grupo = Get("ObtenerGruposConReportes").Single(g => (int)g["ID"] == (int)grupo["ID"]);
+            Assert.Equal("Auditoría 38002", (string)grupo["Nombre"]);
+            Assert.Equal(38001, (int)grupo["PermisosReportes"].Single()["ID"]);
+            Error(Post("AgregarGrupoReporteIntranet", "ReporteIntranet", "[]"), HttpStatusCode.BadRequest, 2001, "Faltó definir el parametro\u00A0(grupo).");
+        }
     }
 }
