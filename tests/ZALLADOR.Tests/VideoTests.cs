@@ -140,5 +140,16 @@ namespace ZALLADOR.Tests
             Assert.Equal(HttpStatusCode.BadRequest, r.StatusCode);
             Assert.Contains("\"Code\":2001", r.Content.ReadAsStringAsync().Result);
         }
+
+        [Fact]
+        public void FirmasParaSubirYLeerImagenes()
+        {
+            // The blob's signature lets a client write the blob imagesvideos, the container's lets it read it.
+            string blob = JToken.Parse(Get("LoginVideo/obtenerSASContainer")).ToString(), contenedor = JToken.Parse(Get("LoginVideo/obtenerSAS")).ToString();
+            var subida = new HttpRequestMessage(HttpMethod.Put, blob) { Content = new ByteArrayContent(Convert.FromBase64String(Png)) };
+            subida.Headers.Add("x-ms-blob-type", "BlockBlob");
+            Assert.Equal(HttpStatusCode.Created, sitio.Http.SendAsync(subida).Result.StatusCode);
+            Assert.Equal(Png, Convert.ToBase64String(sitio.Http.GetByteArrayAsync(contenedor.Replace("?", "/imagesvideos?")).Result));
+        }
     }
 }
