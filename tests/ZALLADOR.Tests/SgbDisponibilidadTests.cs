@@ -51,5 +51,38 @@ namespace ZALLADOR.Tests
             Assert.Equal("1", Disponibles());   // 13 minutes old: released
             Assert.Equal("0", SgbReservacionTests.Sql("SELECT count(*) FROM dbo.\"Ticket\" WHERE \"ID\" = " + ticket));
         }
+
+        string Get(string ruta) => SgbReservacionTests.Texto(sitio.Http.GetAsync(sitio.Url + "/Montaje/" + ruta).Result);
+
+        [Fact]
+        public void EtapasPuestosOcupadosYBloqueadosDeLaFuncion()
+        {
+            SgbReservacionTests.DatosFuncion39001();
+            // A section's stages in the show's local time (Caracas, UTC-4, to the minute) and a zone's.
+            string inicio = SgbReservacionTests.Sql("SELECT (extract(epoch FROM date_trunc('minute', \"InicioFechaVenta\") - interval '4 hours') * 1000)::bigint FROM dbo.\"Etapa\" WHERE \"ID\" = 39002");
+            Assert.Contains("\"FechaInicioVenta\":\"\\/Date(" + inicio + ")\\/\"", Get("Disponibilidad/ObtenerEtapaPorSeccionFuncion?seccionID=39002&funcionID=39001"));
+            Assert.Contains("\"DisponibilidadID\":39002,", Get("Disponibilidad/ObtenerEtapasPorZonaFuncion?zonaID=39002&funcionid=39001"));
+
+            // Seat B3 reserved, B4 blocked in every show of the distribution.
+            string ticket = SgbReservacionTests.Ticket(SgbReservacionTests.ReservarPuesto(sitio, 39003));
+            string bloqueo = SgbReservacionTests.Texto(SgbReservacionTests.Form(sitio, "Bloqueo/AgregarMapaWeb", "funcionID", "0", "UsuarioID", "1", "bloqueo", "{\"Nombre\":\"Sala\",\"Puestos\":[{\"ID\":39004}]}"));
+            string ocupados = SgbReservacionTests.Texto(SgbReservacionTests.Form(sitio, "Disponibilidad/PuestosOcupados", "funcionID", "39001", "seccionID", "39002", "canal", SgbReservacionTests.CanalWeb));
+            Assert.Contains("\"IDPuestoWeb\":\"S39003\"", ocupados);
+            Assert.Contains("\"TicketID\":\"" + ticket + "\"}", ocupados);
+            Assert.Contains("\"IDPuestoWeb\":\"S39004\"", ocupados);
+            Assert.Equal("[\"S39003\",\"S39004\"]", Get("Disponibilidad/GetBlockedSeats?zone=Zona39002&function=39001&isweb=true&DistribucionId=39001"));
+            Assert.Equal("[\"S39003\"]", Get("Disponibilidad/GetBlockedSeats?zone=Zona39002&function=39001&isweb=false&DistribucionId=39001"));
+            Assert.Equal("[\"0\",\"S39004\"]", Get("Disponibilidad/GetBlockedSeats?zone=Zona39002&function=0&isweb=true&DistribucionId=39001"));
+
+            // Older than 12 minutes, the show's reservation is released.
+            SgbReservacionTests.Sql("UPDATE dbo.\"Ticket\" SET \"FechaVenta\" = \"FechaVenta\" - interval '13 minutes' WHERE \"ID\" = " + ticket);
+            Assert.Equal("true", Get("Disponibilidad/ActualizarBasePorFuncion?funcion=39001"));
+            Assert.Equal("0|2", SgbReservacionTests.Sql("SELECT (SELECT count(*) FROM dbo.\"Ticket\" WHERE \"ID\" = " + ticket + ") || '|' || \"CantidadDisponible\" FROM dbo.\"Disponibilidad\" WHERE \"ID\" = 39002"));
+            SgbReservacionTests.Sql("DELETE FROM dbo.\"Bloqueados\" WHERE \"CodigoBloqueoID\" = " + bloqueo);   // Bloqueo/Eliminar takes a show's blocks only
+
+            HttpResponseMessage r = sitio.Http.GetAsync(sitio.Url + "/Montaje/Disponibilidad/ObtenerEtapasPorZonaFuncion?zonaID=&funcionid=39001").Result;
+            Assert.Equal(HttpStatusCode.BadRequest, r.StatusCode);
+            Assert.Contains("\"Code\":2001", r.Content.ReadAsStringAsync().Result);
+        }
     }
 }
