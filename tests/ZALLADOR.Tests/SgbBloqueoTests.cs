@@ -78,5 +78,39 @@ namespace ZALLADOR.Tests
                 { "boletos", r.Content.ReadAsStringAsync().Result }, { "canal", SgbReservacionTests.Canal }, { "funcionId", "9101" }
             }).Content.ReadAsStringAsync().Result);
         }
+
+        [Fact]
+        public void ElBloqueoActualizadoTomaLosPuestosReservados()
+        {
+            SgbReservacionTests.DatosFuncion39001();
+            string codigo = SgbReservacionTests.Texto(Post("Bloqueo/AgregarMapaWeb", new Dictionary<string, string>
+            {
+                { "funcionID", "39001" }, { "UsuarioID", "1" }, { "bloqueo", "{\"Nombre\":\"Prensa\",\"SeccionID\":39003,\"Puestos\":[{\"IDPuestoWeb\":\"S39005\"}]}" }
+            }));
+            SgbReservacionTests.ReservarPuesto(sitio, 39006);
+
+            // Updated with reservation, the block leaves B5 and takes B6 from its reservation.
+            Assert.Equal("true", SgbReservacionTests.Texto(Post("Bloqueo/ActualizarWeb", new Dictionary<string, string>
+            {
+                { "funcionID", "39001" }, { "UsuarioID", "1" }, { "reservacion", "true" }, { "bloqueo", "{\"ID\":" + codigo + ",\"Nombre\":\"Invitados\",\"Puestos\":[{\"ID\":39006}]}" }
+            })));
+            Assert.Equal("39006|0|2", SgbReservacionTests.Sql("SELECT string_agg(\"PuestoID\"::text, ',') || '|' || (SELECT count(*) FROM dbo.\"Ticket\" WHERE \"PuestoID\" = 39006) || '|' || "
+                + "(SELECT \"CantidadDisponible\" FROM dbo.\"Disponibilidad\" WHERE \"ID\" = 39003) FROM dbo.\"Bloqueados\" WHERE \"CodigoBloqueoID\" = " + codigo));
+            string bloqueos = SgbReservacionTests.Texto(sitio.Http.GetAsync(sitio.Url + "/Montaje/Bloqueo/PorFuncionMudanza?funcionID=39001").Result);
+            Assert.Contains("\"ID\":" + codigo + ",\"MensajeError\"", bloqueos);
+            Assert.Contains("\"Nombre\":\"Invitados\",\"Puestos\":[{\"Color\":null,\"Fila\":\"B\",\"ID\":39006,", bloqueos);
+            Assert.Contains("\"Nombre\":\"Zona39003\"", bloqueos);
+
+            string svg = SgbReservacionTests.Texto(sitio.Http.GetAsync(sitio.Url + "/Montaje/Bloqueo/ObtenerSeccionesyZonaPorPuestosSvg?puestos=S39005,S39006").Result);
+            Assert.Equal(2, Regex.Matches(svg, "\"SeccionID\":39003").Count);
+            Assert.Contains("\"DistribucionID\":39001,", svg);
+
+            Assert.Equal("false", SgbReservacionTests.Texto(Post("Bloqueo/ActualizarWeb", new Dictionary<string, string>
+            {
+                { "funcionID", "39001" }, { "UsuarioID", "1" }, { "bloqueo", "{\"ID\":39999,\"Nombre\":\"Otro\"}" }
+            })));   // no such block
+            Assert.Equal("true", SgbReservacionTests.Texto(sitio.Http.GetAsync(sitio.Url + "/Montaje/Bloqueo/Eliminar?codigoBloqueoID=" + codigo + "&usuarioID=1").Result));
+            Assert.Equal(HttpStatusCode.BadRequest, sitio.Http.GetAsync(sitio.Url + "/Montaje/Bloqueo/PorFuncionMudanza?funcionID=").Result.StatusCode);
+        }
     }
 }
