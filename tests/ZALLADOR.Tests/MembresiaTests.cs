@@ -61,6 +61,7 @@ namespace ZALLADOR.Tests
 
             Assert.True((bool)Post("ActualizarAdicionalMembresia", "adicional", "{\"ID\":" + id + ",\"nombre\":\"" + nombre + "\",\"descripcion\":\"Puesto VIP\",\"monto\":20}"));
             var leido = Get("ObtenerAdicionalMembresiaPorID?ID=" + id);
+            Assert.Contains(Get("Adicional"), a => (int)a["ID"] == id && (string)a["descripcion"] == "Puesto VIP");
             Assert.Equal("Puesto VIP", (string)leido["descripcion"]);
             Assert.Equal(20m, (decimal)leido["monto"]);
 
@@ -86,11 +87,13 @@ namespace ZALLADOR.Tests
             m = Get("ObtenerMembresiaPorID?ID=" + id);
             Assert.Equal(120m, (decimal)m["Precio"]);
             Assert.Equal(80, (int)m["CantidadVender"]);
+            Assert.Contains(Get("ObtenerMembresias"), x => (string)x["Membresia"] == nombre && (decimal)x["Precio"] == 120m && (int)x["TemporadaTeatroID"] == temporada);
             Assert.Equal(id, (int)Assert.Single((JArray)Post("ObtenerMembresiasPaginado", "ID", id.ToString(), "cantidad", "5", "pagina", "1")["Membresia"])["ID"]);
 
             string otra = Nombre("Temporada");
             Assert.True((bool)Post("ActualizarTemporadaDeTeatro", "temporada", "{\"ID\":" + temporada + ",\"Nombre\":\"" + otra + "\",\"Descripcion\":\"Nueva\"}"));
             Assert.Equal(otra, (string)Get("ObtenerTemporadaTeatroPorID?ID=" + temporada)["Nombre"]);
+            Assert.Contains(Get("ObtenerTemporadaDeTeatro"), t => (int)t["ID"] == temporada && (string)t["Nombre"] == otra);
             Assert.Equal(temporada, (int)Assert.Single((JArray)Post("ObtenerTemporadaDeTeatroPaginado", "ID", "0", "Nombre", otra, "cantidad", "5", "pagina", "1")["TemporadaTeatro"])["ID"]);
         }
 
@@ -109,6 +112,8 @@ namespace ZALLADOR.Tests
             Assert.True((bool)Post("AsociarGrupoMembresia", "membresia", "{\"ID\":" + membresia + ",\"magrupacion\":[{\"ID\":" + agrupacion + "}]}"));
             Assert.True((bool)Post("ActualizarAgrupacion", "agrupacion", "{\"ID\":" + agrupacion + ",\"name\":\"" + grupo + "\",\"descripcion\":\"Grupo oro\",\"StatusID\":1}"));
 
+            Assert.Equal("Bar", (string)Assert.Single(Get("ObtenerAgrupaciones").Single(g => (int)g["ID"] == agrupacion)["caractristicas"])["descripcion"]);
+            Assert.Equal(1, (int)Assert.Single((JArray)Post("ObtenerAgrupacionesPaginado", "ID", "0", "Nombre", grupo, "cantidad", "5", "pagina", "1")["Agrupacion"])["StatusID"]);
             var web = Get("ObtenerMembresiasSkinWeb").Single(g => (int)g["ID"] == agrupacion);
             Assert.Equal("Bar", (string)Assert.Single(web["caractristicas"])["descripcion"]);
             var enVenta = Assert.Single(web["Membresias"]);
