@@ -10,7 +10,8 @@ namespace ZALLADOR.Tests
 {
     /// <summary>
     /// ApiHandlers/GenerarArchivos.ashx and GenerarArchivosChile.ashx over HTTP: the cached content files written to the
-    /// blob container json, and the services answering from them after the database has changed.
+    /// blob container json, and the services answering from them after the database has changed. Montaje/Carrusel's
+    /// carousels by event and by region.
     /// </summary>
     [Collection("Sitio")]
     public class GenerarArchivosTests
@@ -98,6 +99,31 @@ INSERT INTO dbo.""Evento"" (""ID"", ""StatusID"", ""Ano"", ""CategoriaID"", ""Ce
                 Assert.Contains(JArray.Parse(Get("/Montaje/Carrusel/ObtenerPortalWeb?categoriaID=0&Cantidad=50&CiudadID=36000")), c => (int)c["ID"] == carrusel);
             }
             finally { Vaciar("CarruselINT.json"); }
+        }
+
+        [Fact]
+        public void CarruselPorEventoYPorRegion()
+        {
+            // A past carousel of event 41020 in region 41020, with no city: no generated file holds it.
+            EsquemaTests.Psql(@"SET session_replication_role = replica; INSERT INTO dbo.""Region"" VALUES (41020, 'Sur');
+INSERT INTO dbo.""Evento"" (""ID"", ""StatusID"", ""Ano"", ""CategoriaID"", ""CensuraID"", ""GeneroID"", ""LastModified"", ""Nombre"", ""PrincipalElrodex"", ""Rating"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""esCancha"", ""esElroDex"", ""esTour"")
+  VALUES (41020, 1, 2026, 36000, 36000, 36000, now(), 'Magia', false, 0, true, true, false, false, false);");
+            int id = (int)JObject.Parse(Post("Carrusel/Agregar", "Carrusel", "{\"principal\":true,\"EventoID\":41020,\"Posicion\":2,\"StatusID\":1,\"TimeZoneID\":\"SCL36000\",\"PaisID\":41020,\"Url\":\"https://magia.example\","
+                + "\"FechaInicio\":\"2025-01-01T10:00:00\",\"FechaFin\":\"2025-02-01T10:00:00\"}"))["ID"];
+            var porEvento = Assert.Single(JArray.Parse(Get("/Montaje/Carrusel/ObtenerPorEventoID?ID=41020&TimeZone=SCL36000&CiudadID=0")));
+            Assert.Equal(id, (int)porEvento["ID"]);
+            Assert.Equal(2, (int)porEvento["Posicion"]);
+            Assert.Empty(JArray.Parse(Get("/Montaje/Carrusel/ObtenerPorEventoID?ID=41020&TimeZone=SCL36000&CiudadID=36000")));
+            var porRegion = Assert.Single(JArray.Parse(Get("/Montaje/Carrusel/ObtenerPorPaisID?ID=41020&TimeZone=SCL36000")));
+            Assert.Equal("https://magia.example", (string)porRegion["Url"]);
+            // Written in Santiago's time, stored in UTC (summer, UTC-3), read back in Santiago's.
+            Assert.Equal(new[] { "2025-01-01 13:00:00" }, EsquemaTests.Psql("SELECT \"FechaInicio\" FROM dbo.\"Carrusel\" WHERE \"ID\" = " + id));
+            Assert.Equal(new DateTime(2025, 1, 1, 10, 0, 0), (DateTime)porRegion["FechaInicio"]);
+            Assert.Contains(JArray.Parse(Get("/Montaje/Carrusel/ObtenerPorPaisID?ID=0&TimeZone=SCL36000")), c => (int)c["ID"] == id);
+
+            HttpResponseMessage r = sitio.Http.GetAsync(sitio.Url + "/Montaje/Carrusel/ObtenerPorPaisID?ID=&TimeZone=SCL36000").Result;
+            Assert.Equal(System.Net.HttpStatusCode.BadRequest, r.StatusCode);
+            Assert.Contains("\"Code\":2001", r.Content.ReadAsStringAsync().Result);
         }
     }
 }
