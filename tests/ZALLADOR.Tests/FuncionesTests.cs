@@ -9,8 +9,9 @@ namespace ZALLADOR.Tests
 {
     /// <summary>
     /// The shows of an event over HTTP: Montaje/Funcion (the producer's lists, the sales site's listing, free
-    /// shows, moving a show to another event) and Montaje/Entrada (its ticket types, whose price change
-    /// makes a new type with its commissions kept between the show's minimum and maximum).
+    /// shows, moving a show to another event, a show's charities, freeing lapsed reservations) and Montaje/Entrada
+    /// (its ticket types, whose price change makes a new type with its commissions kept between the show's minimum
+    /// and maximum).
     /// </summary>
     [Collection("Sitio")]
     public class FuncionesTests
@@ -149,6 +150,33 @@ namespace ZALLADOR.Tests
             // With no tickets left the show leaves the public list, not the back office's.
             Assert.Empty(Ids(Get("Funcion/ObtenerFuncionesGratuitasPorEventoID?ID=" + b)));
             Assert.Equal(new[] { id }, Ids(Get("Funcion/ObtenerFuncionesGratuitasPorEventoIDSGB?ID=" + b)));
+        }
+
+        [Fact]
+        public void LasReservasVencidasSeLiberanPorFuncionYPorLote()
+        {
+            const int b = 41010;
+            Evento(b);
+            // A charity active for show b+1 and one inactive; reservations (status 8) of 20 minutes ago in shows b+1 and
+            // b+2, and one just made in b+1 (in whole seconds, as a datetime column keeps them); b+1 sells until 2030.
+            string ticket = "({0}, 8, false, 0, 1, 0, 0, 1, date_trunc('second', timezone('UTC', now())) - interval '{1} minutes', 0, 0, 35, (SELECT min(\"ID\") FROM dbo.\"TipoEntrada\" WHERE \"EtapaID\" = {2}))";
+            EsquemaTests.Psql("SET session_replication_role = replica;" +
+                "INSERT INTO dbo.\"OrganizacionDonacion\" (\"ID\", \"Nombre\", \"Descripcion\", \"DescripcionIngles\", \"PaisID\", \"Montos\") VALUES (" + b + ", 'Cruz Roja', 'Ayuda', 'Aid', " + b + ", '5;10'), (" + b + " + 1, 'Caritas', 'Ayuda', 'Aid', " + b + ", NULL);" +
+                "INSERT INTO dbo.\"FuncionOrganizacionDonacion\" (\"statusID\", \"OrganizacionDonacionID\", \"FuncionID\") VALUES (1, " + b + ", " + (b + 1) + "), (2, " + (b + 1) + ", " + (b + 1) + ");" +
+                "UPDATE dbo.\"Disponibilidad\" SET \"InicioFechaVenta\" = '2020-01-01', \"FinFechaVenta\" = '2030-01-01' WHERE \"ID\" = " + (b + 1) + ";" +
+                "INSERT INTO dbo.\"Ticket\" (\"ID\", \"StatusID\", \"Acceso\", \"CantidadAccesos\", \"MaximaCantidadAccesos\", \"Comision\", \"ComisionIVA\", \"Correlativo\", \"FechaVenta\", \"MontoIVA\", \"MontoImpuestoMunicipal\", \"Precio\", \"TipoEntradaID\") VALUES " +
+                string.Format(ticket, b + 1, 20, b + 1) + ", " + string.Format(ticket, b + 2, 1, b + 1) + ", " + string.Format(ticket, b + 3, 20, b + 2));
+            string[] Tickets() => EsquemaTests.Psql("SELECT \"ID\" FROM dbo.\"Ticket\" WHERE \"ID\" BETWEEN " + (b + 1) + " AND " + (b + 3) + " ORDER BY 1");
+
+            // The sales site's charities of a show: its active ones, after the show's lapsed reservations are freed.
+            var organizacion = Assert.Single(JArray.Parse(Get("Funcion/OrganizacionDonacionPorFuncion?ID=" + (b + 1))));
+            Assert.Equal("Cruz Roja", (string)organizacion["Nombre"]);
+            Assert.Equal(new[] { 5, 10 }, organizacion["Montos"].Select(m => (int)m));
+            Assert.Equal(new[] { (b + 2).ToString(), (b + 3).ToString() }, Tickets());
+            Assert.Equal(new[] { "41" }, EsquemaTests.Psql("SELECT \"CantidadDisponible\" FROM dbo.\"Disponibilidad\" WHERE \"ID\" = " + (b + 1)));
+            // ActualizarFuncion frees those of every show.
+            Assert.Equal("true", Get("Funcion/ActualizarFuncion"));
+            Assert.Equal(new[] { (b + 2).ToString() }, Tickets());
         }
 
         [Fact]

@@ -428,7 +428,8 @@ namespace ZALLADOR.Servicios.Montaje
                 DateTime now = DateTime.UtcNow;
                 var organizaciones = db.FuncionOrganizacionDonacions.Where(o => o.FuncionID == funcionID &&
                                                                           o.statusID == (int)Status.Activo).
-                                                                          Select(o => new Objetos.OrganizacionDonacion()
+                                                                          // LINQ to SQL can't translate the split of Montos: the projection runs in memory.
+                                                                          AsEnumerable().Select(o => new Objetos.OrganizacionDonacion()
                                                                           {
                                                                               ID = o.ID,
                                                                               Descripcion = o.OrganizacionDonacion.Descripcion,
