@@ -60,6 +60,10 @@ namespace ZALLADOR.Tests
             Assert.Contains("\"ID\":" + id + ",", json);
             Assert.Contains("\"Nombre\":\"Teatro\"", json);
             Assert.Contains("\"StatusID\":" + status, json);
+            Assert.Contains("{\"label\":\"Teatro\",\"value\":" + id + "}", Get("/Montaje/Categoria/ObtenerParaDropdown?idioma=ES"));
+            string ingles = Get("/Montaje/Categoria/ObtenerParaDropdown?idioma=EN");
+            Assert.StartsWith("[{\"label\":\"Seleccionar Todos\",\"value\":0}", ingles);
+            Assert.Contains("{\"label\":\"Theatre\",\"value\":" + id + "}", ingles);
         }
 
         [Fact]
@@ -87,6 +91,9 @@ namespace ZALLADOR.Tests
             Assert.Contains("\"MostrarDecimales\":true", json);
             Assert.DoesNotContain("\"ISO\":\"PY\"", json);
             Assert.Contains("\"ISO\":\"PY\"", Get("/Montaje/Pais/ObtenerTodos"));
+
+            EsquemaTests.Psql("INSERT INTO dbo.\"Region\" VALUES (41000, 'Cono Sur')");
+            Assert.Contains("{\"ID\":41000,\"Nombre\":\"Cono Sur\"}", Get("/Montaje/Pais/ObtenerRegiones"));
         }
 
         [Fact]

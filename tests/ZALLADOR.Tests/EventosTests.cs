@@ -170,6 +170,15 @@ INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""ComisionID
         }
 
         [Fact]
+        public void ObtenerEventosTodosDaCadaEventoUnaVez()
+        {
+            EsquemaTests.Psql(@"SET session_replication_role = replica;
+INSERT INTO dbo.""Evento"" (""ID"", ""StatusID"", ""Ano"", ""CategoriaID"", ""CensuraID"", ""GeneroID"", ""LastModified"", ""Nombre"", ""PrincipalElrodex"", ""Rating"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""esCancha"", ""esElroDex"", ""esTour"")
+  VALUES (41000, 2, 2026, 9401, 9401, 9401, now(), 'Circo', false, 0, true, true, false, false, false);");
+            Assert.Equal("Circo", (string)Assert.Single(JArray.Parse(Get("ObtenerEventosTodos")), e => (int)e["ID"] == 41000)["Nombre"]);
+        }
+
+        [Fact]
         public void SinEventoEsFalta2001()
         {
             // Agregar and Actualizar answer a form without "evento" with WebFaultException<Error>(2001, BadRequest).
