@@ -179,7 +179,9 @@ namespace ZALLADOR.Pages
         {
             string urlredi;
             urlredi = "https://www.ticketsite.example/Confirmacion/Compra/0/1/0/" + transaccionID.ToString();
-            Response.RedirectPermanent(urlredi);
+            // Sin terminar la respuesta: el ThreadAbortException de Response.End, atrapado por los catch de
+            // Page_Load, deja bajo Mono el hilo en un estado que rompe otra petición posterior en ese hilo.
+            Response.RedirectPermanent(urlredi, false);
         }
 
     }
