@@ -1,7 +1,8 @@
 // Part of the ServiceRoute stand-in (WCF REST hosting, which Mono 6.8 lacks): the host of one
 // service type. For a request under the route's prefix it does what WCF's web host does, plus the
 // form posts of the WCF REST Starter Kit's WebServiceHost2:
-// - picks the [WebGet]/[WebInvoke] operation by HTTP method and UriTemplate: the path is matched
+// - picks the [WebGet]/[WebInvoke] operation (or an [OperationContract] without them, as POST at its
+//   name) by HTTP method and UriTemplate: the path is matched
 //   with System.UriTemplate (its literal segments case-insensitively, as WCF does); the query is
 //   matched here, since Mono's UriTemplate cuts a value at an escaped '&', tells keys apart by
 //   case and lets any value pass for a literal one;
@@ -81,18 +82,21 @@ namespace System.ServiceModel.Activation
             {
                 var get = m.GetCustomAttribute<WebGetAttribute>();
                 var invoke = m.GetCustomAttribute<WebInvokeAttribute>();
-                if (get == null && invoke == null) continue;
-                string template = get != null ? get.UriTemplate : invoke.UriTemplate;
+                // An [OperationContract] without either is still an operation: POST at its name, its
+                // JSON body bare for one parameter and wrapped for several.
+                if (get == null && invoke == null && m.GetCustomAttribute<OperationContractAttribute>() == null) continue;
+                string template = get != null ? get.UriTemplate : invoke?.UriTemplate;
                 if (template == null) // WCF's default: the method's name, for GET with its parameters in the query
                     template = m.Name + (get == null ? "" : "?" + string.Join("&", m.GetParameters().Select(p => p.Name + "={" + p.Name + "}")));
                 int q = template.IndexOf('?');
                 var op = new Operation
                 {
                     Method = m,
-                    HttpMethod = get != null ? "GET" : invoke.Method ?? "POST",
+                    HttpMethod = get != null ? "GET" : invoke?.Method ?? "POST",
                     Path = new UriTemplate(q < 0 ? template : template.Substring(0, q)),
                     Query = HttpUtility.ParseQueryString(q < 0 ? "" : template.Substring(q + 1)),
-                    Wrapped = invoke != null && (invoke.BodyStyle == WebMessageBodyStyle.Wrapped || invoke.BodyStyle == WebMessageBodyStyle.WrappedRequest)
+                    Wrapped = invoke != null ? invoke.BodyStyle == WebMessageBodyStyle.Wrapped || invoke.BodyStyle == WebMessageBodyStyle.WrappedRequest
+                        : get == null && m.GetParameters().Length > 1
                 };
                 Operation same = list.FirstOrDefault(o => o.HttpMethod == op.HttpMethod && o.Path.IsEquivalentTo(op.Path));
                 if (same != null)

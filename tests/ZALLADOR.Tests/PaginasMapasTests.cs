@@ -152,6 +152,20 @@ INSERT INTO dbo.""suscripcion"" (""ID"", ""GrupoSuscripcionID"", ""StatusID"", "
         }
 
         [Fact]
+        public void FrameWebDisponibleDevuelveElLugarDeUnTicketSinPuesto()
+        {
+            // A general-admission ticket reserved by quantity elsewhere, then cancelled in FrameWebDisponible's session.
+            string disponible = "SELECT \"CantidadDisponible\" FROM dbo.\"Disponibilidad\" WHERE \"ID\" = 35002";
+            string antes = SgbReservacionTests.Sql(disponible);
+            string ticket = (string)Metodo(Navegador(), "FrameWebSeats", "ReservarPuesto", PorCantidad("General", "35002", "1"))["boletosid"];
+            var b = Navegador();
+            Assert.True((bool)Metodo(b, "FrameWebDisponible", "SetSessionsTickets", "{\"tickets\":\"" + ticket + "\",\"functionid\":\"35001\"}"));
+            var r = Metodo(b, "FrameWebDisponible", "ActualizarTickets", "{\"tipoEntradaId\":35002,\"ticketid\":\"" + ticket + "\",\"funcionId\":35001,\"eliminar\":\"true\",\"previous\":35002}");
+            Assert.Equal("", (string)r["error"]);
+            Assert.Equal("0|" + antes, SgbReservacionTests.Sql("SELECT count(*) FROM dbo.\"Ticket\" WHERE \"ID\" = " + ticket) + "|" + SgbReservacionTests.Sql(disponible));
+        }
+
+        [Fact]
         public void LosMarcosYLasPaginasDeRecintosAbren()
         {
             var b = Navegador();

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
@@ -261,6 +262,21 @@ INSERT INTO dbo.""FacturaPago"" (""FacturaID"", ""PagoID"") VALUES (33001, 33001
             Assert.Equal("Zonas", (string)reporte["Nombre"]);
             Assert.Equal(2, (int)reporte["StatusID"]);
             Error(sitio.Http.GetAsync(sitio.Url + "/Montaje/Reporte/ObtenerReporteIntranet?ID=0").Result, HttpStatusCode.BadRequest, 2001, "Faltó definir el parámetro (ID).");
+        }
+
+        [Fact]
+        public void HistogramaDeUnCanalYPlanEmergenciaPorCanal()
+        {
+            // [OperationContract]s without WebGet/WebInvoke: POST at their name, one parameter bare, several wrapped.
+            JToken Json(string operacion, string cuerpo) =>
+                Ok(sitio.Http.PostAsync(sitio.Url + "/Montaje/Reporte/" + operacion, new StringContent(cuerpo, Encoding.UTF8, "application/json")).Result);
+            // The web channel's sales of 10 and 12 April, by day.
+            var dias = Json("obtenerHistogramaVentaDiariaPorSubRed", "33001");
+            Assert.Equal(new[] { "04-10|1|30000", "04-12|1|40000" },
+                dias.Select(d => ((DateTime)d["Fecha"]).ToUniversalTime().ToString("MM-dd") + "|" + d["Cantidad"] + "|" + (int)(decimal)d["Monto"]));
+            // 10 to 12 April, by channel (2): the web's card payments (the promotional code left out), the box office's cash.
+            var canales = Json("planEmergencia", "{\"fechaInicio\":\"\\/Date(1775779200000)\\/\",\"fechaFin\":\"\\/Date(1775952000000)\\/\",\"tipofecha\":\"venta\",\"idEmpresa\":33001,\"eventoID\":33001,\"funcionID\":2}");
+            Assert.Equal(new[] { "Web 33001|4|65000", "Taquilla|1|10000" }, canales.Select(c => c["Nombre"] + "|" + c["CantidadTickets"] + "|" + (int)(decimal)c["MontoTotal"]));
         }
 
         [Fact]

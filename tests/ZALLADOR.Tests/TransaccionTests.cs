@@ -116,6 +116,19 @@ INSERT INTO dbo.""TipoPago"" (""ID"", ""StatusID"", ""Nombre"", ""NombreEspanol"
         }
 
         [Fact]
+        public void ElCorreoDeLaOrdenNoTomaElDeOtroClienteQueLoContiene()
+        {
+            string otro = Sql(@"INSERT INTO dbo.""Consumidor"" (""StatusID"", ""Acreditado"", ""FechaRegistro"", ""Guest"", ""RecibeBoletin"", ""Email"")
+  VALUES (1, false, now(), false, false, 'cliente.x31002@example.com') RETURNING ""ID"";");
+            int orden = Orden(sitio, Boleto());
+            string json = Post("ActualizarDetalleRegistroEmail", "DetalleRegistro", "{\"ID\":" + orden + ",\"email\":\"te.x31002@example.com\"}");
+            string consumidor = Regex.Match(json, "\"ConsumidorID\":(\\d+)").Groups[1].Value;
+            Assert.NotEqual(otro, consumidor);
+            Assert.Equal("cliente.x31002@example.com|te.x31002@example.com", Sql("SELECT (SELECT \"Email\" FROM dbo.\"Consumidor\" WHERE \"ID\" = " + otro
+                + ") || '|' || \"Email\" FROM dbo.\"Consumidor\" WHERE \"ID\" = " + consumidor));
+        }
+
+        [Fact]
         public void UnClienteNoPasaDelMaximoDeEntradasDeLaFuncion()
         {
             // The show lets a customer buy 10 tickets: an order of 11 is refused, its e-mail left as it was.

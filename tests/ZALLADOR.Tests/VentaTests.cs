@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
+using MimeKit;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -89,15 +90,20 @@ INSERT INTO dbo.""FacturaPago"" (""FacturaID"", ""PagoID"") VALUES (" + id + ", 
 
         static string Correo(string nombre) => nombre + Guid.NewGuid().ToString("N").Substring(0, 8) + "@correo.example";
 
-        /// <summary>The newest mail to that address that the SMTP stand-in took during the test (Maildir
-        /// .run/correo/new), its quoted-printable soft breaks joined and its spaces and UTF-8 letters decoded.</summary>
-        string Recibido(string email)
+        /// <summary>The file of the newest mail to that address that the SMTP stand-in took during the test (Maildir
+        /// .run/correo/new).</summary>
+        string Archivo(string email)
         {
             string buzon = Path.Combine(Environment.GetEnvironmentVariable("ZALLADOR_RUN") ?? Path.Combine(Sitio.Raiz, ".run"), "correo", "new");
-            string correo = new DirectoryInfo(buzon).GetFiles().Where(f => f.LastWriteTimeUtc >= inicio)
-                .OrderByDescending(f => f.LastWriteTimeUtc).Select(f => File.ReadAllText(f.FullName))
-                .First(m => m.Contains("X-RcptTo: " + email + "\n") || m.Contains("X-RcptTo: " + email + "\r"));
-            correo = Regex.Replace(correo, "=\r?\n", "");
+            return new DirectoryInfo(buzon).GetFiles().Where(f => f.LastWriteTimeUtc >= inicio)
+                .OrderByDescending(f => f.LastWriteTimeUtc).Select(f => f.FullName)
+                .First(f => File.ReadAllText(f) is string m && (m.Contains("X-RcptTo: " + email + "\n") || m.Contains("X-RcptTo: " + email + "\r")));
+        }
+
+        /// <summary>That mail's text, its quoted-printable soft breaks joined and its spaces and UTF-8 letters decoded.</summary>
+        string Recibido(string email)
+        {
+            string correo = Regex.Replace(File.ReadAllText(Archivo(email)), "=\r?\n", "");
             return Regex.Replace(correo, "(=(20|[89A-F][0-9A-F]))+", m => Encoding.UTF8.GetString(m.Value.Split(new[] { '=' }, StringSplitOptions.RemoveEmptyEntries).Select(h => Convert.ToByte(h, 16)).ToArray()));
         }
 
@@ -130,11 +136,17 @@ INSERT INTO dbo.""FacturaPago"" (""FacturaID"", ""PagoID"") VALUES (" + id + ", 
         {
             string email = Correo("otro");
             Verdadero(Get("ReenviarConfirmacionCompraOtroCorreo?Orden=30001&correo=" + email));
-            string correo = Recibido(email);
-            // Correo.BodyConfirmationMailWithVOucherNewGenerico: the buyer, the event, the ticket line, fee and total in pesos,
-            // the venue; the e-ticket (CorreoConfirmacionEventoNuevo.ascx in a PDF) attached.
-            foreach (string dato in new[] { "Información de compra sobre Opera Treinta", "Hola Ana,", "#30001", "Adulto", "$3.000,00", "$33.000,00", "Teatro Treinta", "Avenida Brasil 30", "30001.pdf" })
-                Assert.Contains(dato, correo);
+            // Read as MIME: Correo.BodyConfirmationMailWithVOucherNewGenerico in a text/html part (the buyer, the event, the
+            // ticket line, fee and total in pesos, the venue) beside the e-ticket (CorreoConfirmacionEventoNuevo.ascx) as a PDF.
+            MimeMessage correo = MimeMessage.Load(Archivo(email));
+            Assert.Contains("Información de compra sobre Opera Treinta", correo.Subject);
+            foreach (string dato in new[] { "Hola Ana,", "#30001", "Adulto", "$3.000,00", "$33.000,00", "Teatro Treinta", "Avenida Brasil 30" })
+                Assert.Contains(dato, correo.HtmlBody);
+            MimePart pdf = correo.Attachments.OfType<MimePart>().Single();
+            Assert.Equal("application/pdf|30001.pdf", pdf.ContentType.MimeType + "|" + pdf.FileName);
+            var contenido = new MemoryStream();
+            pdf.Content.DecodeTo(contenido);
+            Assert.StartsWith("%PDF", Encoding.ASCII.GetString(contenido.ToArray(), 0, 4));
             Assert.Equal("t", Sql("SELECT \"CorreoEnviado\" FROM dbo.\"Transaccion\" WHERE \"ID\" = 30001"));
             // ReenviarConfirmacionCompra: again to the address of the purchase.
             Verdadero(Get("ReenviarConfirmacionCompra?Orden=30001"));

@@ -296,6 +296,49 @@ LANGUAGE sql STABLE AS $$
   WHERE ff."Fecha" >= $2
 $$;
 
+-- DashBoardFacturasConTicketsPorPeriodo(fechaInicio, fechaFin, idEmpresa, eventoID, funcionID, tipofecha): the
+-- same rows for the shows of the company (Funcion.EmpresaID) and event (0: any) sold, or performed (tipofecha
+-- 'funcion'), from the day fechaInicio to the day fechaFin (SGB.Datos.DataClassReportesDataContext, for
+-- SgbReporte.4.cs planEmergencia, which passes in funcionID the grouping it makes, not a show).
+CREATE FUNCTION dbo."DashBoardFacturasConTicketsPorPeriodo"("fechaInicio" timestamp, "fechaFin" timestamp, "idEmpresa" integer,
+  "eventoID" integer, "funcionID" integer, "tipofecha" varchar)
+RETURNS TABLE ("Comision" numeric, "EventoID" integer, "FacturaFuncionID" integer, "FacturaID" integer,
+               "FechaVenta" timestamp, "FuncionID" integer, "Monto" numeric, "MontoDonacion" numeric,
+               "NombreEvento" text, "Precio" numeric, "TicketCortesia" boolean, "TicketID" integer,
+               "TicketStatusid" integer, "TimeZoneNombre" text, "TipoPago" text, "TipoPagoID" integer,
+               "canal" text, "pagoId" integer)
+LANGUAGE sql STABLE AS $$
+  SELECT t."Comision", ev."ID", ff."ID", fa."ID", ff."Fecha", f."ID", pg."Monto",
+         (SELECT sum(dn."Monto") FROM dbo."Donacion" dn WHERE dn."FacturaID" = fa."ID"), ev."Nombre", t."Precio",
+         coalesce(ff."EsCortesia", false) OR te."EsCortesia", t."ID", t."StatusID", tz."Nombre"::text,
+         tp."Nombre", pg."TipoPagoID", coalesce(c."Ente", 'Taquilla'), pg."ID"
+  FROM dbo."Funcion" f
+    JOIN dbo."Evento" ev ON ev."ID" = f."EventoID"
+    LEFT JOIN dbo."TimeZone" tz ON tz."ID" = f."TimeZoneID"
+    JOIN dbo."FacturaFuncion" ff ON ff."FuncionID" = f."ID"
+    JOIN dbo."Factura" fa ON fa."ID" = ff."FacturaID"
+    LEFT JOIN dbo."Canal" c ON c."ID" = fa."CanalID"
+    JOIN dbo."FacturaPago" fp ON fp."FacturaID" = fa."ID"
+    JOIN dbo."Pago" pg ON pg."ID" = fp."PagoID"
+    JOIN dbo."TipoPago" tp ON tp."ID" = pg."TipoPagoID"
+    LEFT JOIN dbo."Ticket" t ON t."FacturaFuncionID" = ff."ID"
+    LEFT JOIN dbo."TipoEntrada" te ON te."ID" = t."TipoEntradaID"
+  WHERE (coalesce($3, 0) = 0 OR f."EmpresaID" = $3) AND (coalesce($4, 0) = 0 OR ev."ID" = $4)
+    AND (CASE WHEN lower($6) = 'funcion' THEN f."Fecha" ELSE ff."Fecha" END)::date BETWEEN $1::date AND $2::date
+$$;
+
+-- spRptDashboard_DetalleCanalSubRed(canalID, periodo): the channel's sales (its invoices' show lines, courtesies
+-- left out), one row each with its amount and its day (periodo 1), month (2) or year (3) (SGB.Datos.
+-- SGBDatosModeloDataContext, for SgbReporte.4.cs obtenerHistogramaVenta*PorSubRed, which count and add them by
+-- that date).
+CREATE FUNCTION dbo."spRptDashboard_DetalleCanalSubRed"("canalID" integer, "periodo" integer)
+RETURNS TABLE ("obtenerFecha" timestamp, "Monto" numeric)
+LANGUAGE sql STABLE AS $$
+  SELECT date_trunc(CASE $2 WHEN 2 THEN 'month' WHEN 3 THEN 'year' ELSE 'day' END, ff."Fecha"), ff."Monto"
+  FROM dbo."FacturaFuncion" ff JOIN dbo."Factura" fa ON fa."ID" = ff."FacturaID"
+  WHERE fa."CanalID" = $1 AND NOT ff."EsCortesia"
+$$;
+
 -- DashBoardHomeSP4(EventoID, UsuarioID, PaisID): those of the events ('1,2') that are active and have a show of
 -- the user in the country.
 CREATE FUNCTION dbo."DashBoardHomeSP4"("EventoID" varchar, "UsuarioID" integer, "PaisID" integer)

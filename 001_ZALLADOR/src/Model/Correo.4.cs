@@ -281,8 +281,7 @@ namespace ZALLADOR.Model
 
                 #endregion
 
-                // The HTML view is the only body part, so the message has no plain-text
-                // alternative.
+                // The HTML view has no plain-text alternative.
                 objetoMail.AlternateViews.Add(view1);
                 //guardar boleto
                 Attachment data = null;
@@ -293,7 +292,7 @@ namespace ZALLADOR.Model
                     // is sent.
                     var stream = new MemoryStream(Convert.FromBase64String(correo.Pdf));
                     // The attachment file name is PdfName plus ".pdf".
-                    data = new Attachment(stream, string.Format("{0}.pdf", correo.PdfName));
+                    data = new Attachment(stream, string.Format("{0}.pdf", correo.PdfName), MediaTypeNames.Application.Pdf);
                     data.TransferEncoding = TransferEncoding.Base64;
                     objetoMail.Attachments.Add(data);
                 }
@@ -304,9 +303,17 @@ namespace ZALLADOR.Model
                 {
                     // The second ticket follows the same rules as the first, named from PdfName2.
                     var stream2 = new MemoryStream(Convert.FromBase64String(correo.Pdf2));
-                    data2 = new Attachment(stream2, string.Format("{0}.pdf", correo.PdfName2));
+                    data2 = new Attachment(stream2, string.Format("{0}.pdf", correo.PdfName2), MediaTypeNames.Application.Pdf);
                     data2.TransferEncoding = TransferEncoding.Base64;
                     objetoMail.Attachments.Add(data2);
+                }
+
+                // Beside an attachment, Mono's SmtpClient writes a lone view without its boundary (in the
+                // preamble); with the body set too, the summary goes out as a part of its own.
+                if (objetoMail.Attachments.Count > 0)
+                {
+                    objetoMail.Body = cuerpo;
+                    objetoMail.IsBodyHtml = true;
                 }
 
                 smtpClient.Send(objetoMail);

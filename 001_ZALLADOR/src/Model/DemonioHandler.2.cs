@@ -237,7 +237,11 @@ namespace ZALLADOR.Model
 
                         int seccionID = ticket.PuestoID != null
                             ? dbc.Puestos.Where(p => p.ID == ticket.PuestoID).Select(p => p.SeccionID).First()
-                            : b.DatosAuxiliares.SeccionID;
+                            : (from te in dbc.TipoEntradas
+                               from e in dbc.Etapas
+                               from d in dbc.Disponibilidads
+                               where te.ID == ticket.TipoEntradaID && te.EtapaID == e.ID && e.DisponibilidadID == d.ID
+                               select d.SeccionID).First();
                         Disponibilidad disp = EtapaVigente(dbc, funcionID, seccionID);
                         if (disp != null)
                             disp.CantidadDisponible += 1;

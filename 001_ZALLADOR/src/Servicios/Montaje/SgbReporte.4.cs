@@ -158,7 +158,9 @@ namespace ZALLADOR.Servicios.Montaje
                                 Precio = p.Precio.GetValueOrDefault(),
                                 Comision = p.Comision.GetValueOrDefault(),
                                 StatusID = p.TicketStatusid.GetValueOrDefault(),
-                                esCortesia = p.TicketCortesia.GetValueOrDefault()
+                                esCortesia = p.TicketCortesia.GetValueOrDefault(),
+                                Tickets = new[] { new Objetos.Ticket { ID = p.TicketID.GetValueOrDefault(), PrecioBase = p.Precio.GetValueOrDefault(), Comision = p.Comision.GetValueOrDefault() } },
+                                Pago = new[] { new Objetos.Pago { ID = p.pagoId, Monto = p.Monto, TipoPagoID = p.TipoPagoID, TipoPago = p.TipoPago } }
                             }).ToList();
                         // Sale dates are moved into each row's own time zone.
                         // FindSystemTimeZoneById throws when the stored zone name is not known on

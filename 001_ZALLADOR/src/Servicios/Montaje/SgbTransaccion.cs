@@ -298,7 +298,7 @@ namespace ZALLADOR.Servicios.Montaje
                 dc.SubmitChanges();
 
                 // Se busca el customer
-                ZALLADOR.Model.Consumidor consumidor = dc.Consumidors.Where(c => c.Email.Contains(Detalle.email) || c.ID == consumidorID).FirstOrDefault();
+                ZALLADOR.Model.Consumidor consumidor = dc.Consumidors.Where(c => c.Email == Detalle.email || c.ID == consumidorID).FirstOrDefault();
 
                 if (consumidor == null)
                 {
