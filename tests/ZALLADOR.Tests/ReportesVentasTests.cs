@@ -276,7 +276,7 @@ INSERT INTO dbo.""FacturaPago"" (""FacturaID"", ""PagoID"") VALUES (33001, 33001
                 dias.Select(d => ((DateTime)d["Fecha"]).ToUniversalTime().ToString("MM-dd") + "|" + d["Cantidad"] + "|" + (int)(decimal)d["Monto"]));
             // 10 to 12 April, by channel (2): the web's card payments (the promotional code left out), the box office's cash.
             var canales = Json("planEmergencia", "{\"fechaInicio\":\"\\/Date(1775779200000)\\/\",\"fechaFin\":\"\\/Date(1775952000000)\\/\",\"tipofecha\":\"venta\",\"idEmpresa\":33001,\"eventoID\":33001,\"funcionID\":2}");
-            Assert.Equal(new[] { "Web 33001|4|65000", "Taquilla|1|10000" }, canales.Select(c => c["Nombre"] + "|" + c["CantidadTickets"] + "|" + (int)(decimal)c["MontoTotal"]));
+            Assert.Equal(new[] { "Taquilla|1|10000", "Web 33001|4|65000" }, canales.Select(c => c["Nombre"] + "|" + c["CantidadTickets"] + "|" + (int)(decimal)c["MontoTotal"]).OrderBy(c => c));
         }
 
         [Fact]

@@ -266,48 +266,20 @@ LANGUAGE sql STABLE AS $$
   SELECT sum("Monto")::integer, "ISO", "TipoPago" FROM dbo."ReporteStreamingDashboard"($1, $2, $3, $4) GROUP BY 2, 3 ORDER BY 3
 $$;
 
--- DashBoardFacturasConTickets(UsuarioID, fecha, PaisID): the invoices of the user's shows in the country sold
--- since fecha, one row per ticket (any status; none for a sale without one) and payment (SgbReporte.4.svc.cs
--- ResumenGeneralVentas).
-CREATE FUNCTION dbo."DashBoardFacturasConTickets"("UsuarioID" integer, "fecha" timestamp, "PaisID" integer)
-RETURNS TABLE ("Comision" numeric, "EventoID" integer, "FacturaFuncionID" integer, "FacturaID" integer,
-               "FechaVenta" timestamp, "FuncionID" integer, "Monto" numeric, "MontoDonacion" numeric,
-               "NombreEvento" text, "Precio" numeric, "TicketCortesia" boolean, "TicketID" integer,
-               "TicketStatusid" integer, "TimeZoneNombre" text, "TipoPago" text, "TipoPagoID" integer,
-               "canal" text, "pagoId" integer)
-LANGUAGE sql STABLE AS $$
-  SELECT t."Comision", ev."ID", ff."ID", fa."ID", ff."Fecha", f."ID", pg."Monto",
-         (SELECT sum(dn."Monto") FROM dbo."Donacion" dn WHERE dn."FacturaID" = fa."ID"), ev."Nombre", t."Precio",
-         coalesce(ff."EsCortesia", false) OR te."EsCortesia", t."ID", t."StatusID", tz."Nombre"::text,
-         tp."Nombre", pg."TipoPagoID", coalesce(c."Ente", 'Taquilla'), pg."ID"
-  FROM dbo."FuncionesByUsuarioID"($1) fu
-    JOIN dbo."Funcion" f ON f."ID" = fu."ID"
-    JOIN dbo."FuncionCiudad" fc ON fc."FuncionID" = f."ID" AND fc."PaisID" = $3
-    JOIN dbo."Evento" ev ON ev."ID" = f."EventoID"
-    LEFT JOIN dbo."TimeZone" tz ON tz."ID" = f."TimeZoneID"
-    JOIN dbo."FacturaFuncion" ff ON ff."FuncionID" = f."ID"
-    JOIN dbo."Factura" fa ON fa."ID" = ff."FacturaID"
-    LEFT JOIN dbo."Canal" c ON c."ID" = fa."CanalID"
-    JOIN dbo."FacturaPago" fp ON fp."FacturaID" = fa."ID"
-    JOIN dbo."Pago" pg ON pg."ID" = fp."PagoID"
-    JOIN dbo."TipoPago" tp ON tp."ID" = pg."TipoPagoID"
-    LEFT JOIN dbo."Ticket" t ON t."FacturaFuncionID" = ff."ID"
-    LEFT JOIN dbo."TipoEntrada" te ON te."ID" = t."TipoEntradaID"
-  WHERE ff."Fecha" >= $2
-$$;
+-- FacturasConTickets(funciones): the invoices of the shows, one row per ticket (any status; none for a sale without
+-- one) and payment; DashBoardFacturasConTickets(UsuarioID, fecha, PaisID): those of the user's shows in the country
+-- sold since fecha (SgbReporte.4.svc.cs ResumenGeneralVentas); DashBoardFacturasConTicketsPorPeriodo(fechaInicio,
+-- fechaFin, idEmpresa, eventoID, funcionID, tipofecha): those of the shows of the company (Funcion.EmpresaID) and
+-- event (0: any) sold, or performed (tipofecha 'funcion'), from the day fechaInicio to the day fechaFin
+-- (SGB.Datos.DataClassReportesDataContext, for SgbReporte.4.cs planEmergencia, which passes in funcionID the
+-- grouping it makes, not a show).
+CREATE TYPE dbo."FacturaConTicket" AS ("Comision" numeric, "EventoID" integer, "FacturaFuncionID" integer,
+  "FacturaID" integer, "FechaVenta" timestamp, "FuncionID" integer, "Monto" numeric, "MontoDonacion" numeric,
+  "NombreEvento" text, "Precio" numeric, "TicketCortesia" boolean, "TicketID" integer, "TicketStatusid" integer,
+  "TimeZoneNombre" text, "TipoPago" text, "TipoPagoID" integer, "canal" text, "pagoId" integer);
 
--- DashBoardFacturasConTicketsPorPeriodo(fechaInicio, fechaFin, idEmpresa, eventoID, funcionID, tipofecha): the
--- same rows for the shows of the company (Funcion.EmpresaID) and event (0: any) sold, or performed (tipofecha
--- 'funcion'), from the day fechaInicio to the day fechaFin (SGB.Datos.DataClassReportesDataContext, for
--- SgbReporte.4.cs planEmergencia, which passes in funcionID the grouping it makes, not a show).
-CREATE FUNCTION dbo."DashBoardFacturasConTicketsPorPeriodo"("fechaInicio" timestamp, "fechaFin" timestamp, "idEmpresa" integer,
-  "eventoID" integer, "funcionID" integer, "tipofecha" varchar)
-RETURNS TABLE ("Comision" numeric, "EventoID" integer, "FacturaFuncionID" integer, "FacturaID" integer,
-               "FechaVenta" timestamp, "FuncionID" integer, "Monto" numeric, "MontoDonacion" numeric,
-               "NombreEvento" text, "Precio" numeric, "TicketCortesia" boolean, "TicketID" integer,
-               "TicketStatusid" integer, "TimeZoneNombre" text, "TipoPago" text, "TipoPagoID" integer,
-               "canal" text, "pagoId" integer)
-LANGUAGE sql STABLE AS $$
+CREATE FUNCTION dbo."FacturasConTickets"("funciones" integer[])
+RETURNS SETOF dbo."FacturaConTicket" LANGUAGE sql STABLE AS $$
   SELECT t."Comision", ev."ID", ff."ID", fa."ID", ff."Fecha", f."ID", pg."Monto",
          (SELECT sum(dn."Monto") FROM dbo."Donacion" dn WHERE dn."FacturaID" = fa."ID"), ev."Nombre", t."Precio",
          coalesce(ff."EsCortesia", false) OR te."EsCortesia", t."ID", t."StatusID", tz."Nombre"::text,
@@ -323,8 +295,23 @@ LANGUAGE sql STABLE AS $$
     JOIN dbo."TipoPago" tp ON tp."ID" = pg."TipoPagoID"
     LEFT JOIN dbo."Ticket" t ON t."FacturaFuncionID" = ff."ID"
     LEFT JOIN dbo."TipoEntrada" te ON te."ID" = t."TipoEntradaID"
-  WHERE (coalesce($3, 0) = 0 OR f."EmpresaID" = $3) AND (coalesce($4, 0) = 0 OR ev."ID" = $4)
-    AND (CASE WHEN lower($6) = 'funcion' THEN f."Fecha" ELSE ff."Fecha" END)::date BETWEEN $1::date AND $2::date
+  WHERE f."ID" = ANY ($1)
+$$;
+
+CREATE FUNCTION dbo."DashBoardFacturasConTickets"("UsuarioID" integer, "fecha" timestamp, "PaisID" integer)
+RETURNS SETOF dbo."FacturaConTicket" LANGUAGE sql STABLE AS $$
+  SELECT * FROM dbo."FacturasConTickets"(ARRAY(SELECT fu."ID" FROM dbo."FuncionesByUsuarioID"($1) fu
+                                               JOIN dbo."FuncionCiudad" fc ON fc."FuncionID" = fu."ID" AND fc."PaisID" = $3))
+  WHERE "FechaVenta" >= $2
+$$;
+
+CREATE FUNCTION dbo."DashBoardFacturasConTicketsPorPeriodo"("fechaInicio" timestamp, "fechaFin" timestamp, "idEmpresa" integer,
+  "eventoID" integer, "funcionID" integer, "tipofecha" varchar)
+RETURNS SETOF dbo."FacturaConTicket" LANGUAGE sql STABLE AS $$
+  SELECT h.* FROM dbo."FacturasConTickets"(ARRAY(SELECT f."ID" FROM dbo."Funcion" f
+                                                 WHERE (coalesce($3, 0) = 0 OR f."EmpresaID" = $3) AND (coalesce($4, 0) = 0 OR f."EventoID" = $4))) h
+    JOIN dbo."Funcion" f ON f."ID" = h."FuncionID"
+  WHERE (CASE WHEN lower($6) = 'funcion' THEN f."Fecha" ELSE h."FechaVenta" END)::date BETWEEN $1::date AND $2::date
 $$;
 
 -- spRptDashboard_DetalleCanalSubRed(canalID, periodo): the channel's sales (its invoices' show lines, courtesies
