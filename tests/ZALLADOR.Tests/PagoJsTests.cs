@@ -73,6 +73,30 @@ INSERT INTO dbo.""MembresiaAdicionales"" (""ID"", ""Monto"", ""Nombre"") VALUES 
         }
 
         [Fact]
+        public void UnaFuncionEnChileCobraPorElServicioDeTarjetasDeChile()
+        {
+            // A show in Chile (19): its card payment goes to MerchantTransbank's service (stubs/MerchantTransbank).
+            Sql(@"SET session_replication_role = replica;
+INSERT INTO dbo.""Pais"" (""ID"", ""Nombre"", ""Moneda"", ""ISO"", ""PorDefecto"", ""MostrarDecimales"") VALUES (19, 'Chile', 'Peso', 'CLP', false, false) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Funcion"" (""ID"", ""StatusID"", ""ProductoraID"", ""ComisionMaxima"", ""DistribucionID"", ""EventoID"", ""Fecha"", ""FechaFinVentaCanales"", ""FechaFinVentaDisponibilidad"", ""Gratuito"", ""LastModified"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""PorcentajeImpuestoMunicipal"", ""CantidadMaximaEntradas"", ""Numero"", ""TimeZoneID"", ""MerchantID"")
+  VALUES (31002, 1, 9101, 9101, 31001, 31001, now() + interval '30 days', now() + interval '29 days', now() + interval '29 days', false, now(), true, true, 0, 10, 1, 'T31001', 1) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""FuncionCiudad"" (""ID"", ""FuncionID"", ""PaisID"", ""CiudadRecintoID"") VALUES (31002, 31002, 19, 31001) ON CONFLICT DO NOTHING;");
+            string ticket = TransaccionTests.Boleto();
+            int orden = TransaccionTests.Orden(sitio, ticket, 1, "pagojs31001@example.com");
+            string json = Pagar("Pago", orden, 1, "functionid", "31002", "culture", "es-CL");
+            Assert.Contains("\"ErrorClient\":\"La transacción ha sido rechazada.\",\"IsError\":true", json);
+            Assert.Equal("8", Estado(ticket));
+            Assert.Equal("N/A|purchase|3| - Error Merchant(BankResponseCode != 100):  - NotSufficientFunds", Ultima(orden));
+
+            using (new Aprobacion()) json = Pagar("Pago", orden, 1, "functionid", "31002", "culture", "es-CL");
+            Assert.Contains("\"IsError\":false", json);
+            Assert.Equal("4", Estado(ticket));
+            // The service approves only an amount in whole pesos (110, not 110.00).
+            Assert.Equal("Approved|SkinJsPayeezy|3||110.0000|100", Sql("SELECT \"BankMessage\" || '|' || \"TransactionType\" || '|' || \"MerchantID\" || '|' || coalesce(\"ErrorMessages\", '') || '|' || \"Monto\" || '|' || \"BankResponseCode\" FROM dbo.\"Transaccion\" WHERE \"ID\" = "
+                + Regex.Match(json, "\"transaccionid\":(\\d+)").Groups[1].Value));
+        }
+
+        [Fact]
         public void AuthorizeNetRechazaConUnaOrdenNuevaYAprobadoVende()
         {
             string ticket = TransaccionTests.Boleto();
