@@ -85,6 +85,7 @@ INSERT INTO dbo.""FuncionCiudad"" (""ID"", ""FuncionID"", ""PaisID"", ""CiudadRe
             int orden = TransaccionTests.Orden(sitio, ticket, 1, "pagojs31001@example.com");
             string json = Pagar("Pago", orden, 1, "functionid", "31002", "culture", "es-CL");
             Assert.Contains("\"ErrorClient\":\"La transacción ha sido rechazada.\",\"IsError\":true", json);
+            Assert.Contains("\"transaccionid\":0", json);
             Assert.Equal("8", Estado(ticket));
             Assert.Equal("N/A|purchase|3| - Error Merchant(BankResponseCode != 100):  - NotSufficientFunds", Ultima(orden));
 
