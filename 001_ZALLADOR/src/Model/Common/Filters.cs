@@ -55,7 +55,14 @@ namespace ZALLADOR.Model.Common
         {
             WSSecuritySignature<SoapEnvelope, X509Certificate2> signer = new WSSecuritySignature<SoapEnvelope, X509Certificate2>();
             X509Certificate2 certificate = new X509Certificate2(config.WebpayCert, config.Password);
-            signer.Signature(envelope, certificate);
+            try
+            {
+                signer.Signature(envelope, certificate);
+            }
+            finally
+            {
+                certificate.Reset();
+            }
             return SoapFilterResult.Continue;
         }
     }
