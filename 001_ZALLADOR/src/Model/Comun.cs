@@ -155,14 +155,16 @@ namespace ZALLADOR.Model
             // The single cached container is reused only while the same name is asked for.
             // Switching names replaces it, so alternating callers rebuild it each time. A
             // different key passed for the same name is ignored once a container is cached.
-            if (_cloudContainer == null || (_cloudContainer.Name != nombreContenedor))
+            CloudBlobContainer contenedor = _cloudContainer;
+            if (contenedor == null || (contenedor.Name != nombreContenedor))
             {
                 CloudStorageAccount storageAccount = CloudStorageAccount.Parse(llaveContenedor);
                 CloudBlobClient client = new CloudBlobClient(storageAccount.BlobEndpoint, storageAccount.Credentials);
-                _cloudContainer = client.GetContainerReference(nombreContenedor);
+                contenedor = client.GetContainerReference(nombreContenedor);
+                _cloudContainer = contenedor;
             }
 
-            return _cloudContainer;
+            return contenedor;
         }
 
         /// <summary>
@@ -449,8 +451,8 @@ namespace ZALLADOR.Model
 
         /// <summary>
         /// Returns the first blob whose path ends with filename, then deletes it, so each ticket
-        /// file can be read only once. With no match, an empty ObjectJson is returned. Because
-        /// matching is by suffix, a shorter name can match a longer one.
+        /// file can be read only once. With no match, an empty ObjectJson is returned. Matching
+        /// requires the whole last path segment to equal filename.
         /// </summary>
         internal static ObjectJson ObtenerArchivoEticket(string filename)
         {
@@ -460,7 +462,7 @@ namespace ZALLADOR.Model
             // appear as items too.
             foreach (IListBlobItem item in container.ListBlobs(null, false))
             {
-                if (item.Uri.PathAndQuery.EndsWith(filename))
+                if (item.Uri.PathAndQuery.EndsWith("/" + filename))
                 {
                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(item.Uri);
 
