@@ -311,7 +311,7 @@ namespace ZALLADOR.Model
                 sbBody.AppendLine("<br/>");
 
                 sbBody.AppendLine("<li style = \'line-height:15pt;font-size:12px;color:#706f6f;font-family:Helvetica Neue,Helvetica\' > " + puntoChangePassw);
-                sbBody.AppendLine("<a style = \'color:#0065a8\'link = \'\'>" + puntoHere);
+                sbBody.AppendLine("<a style = \'color:#0065a8\' href = \'" + urlBtn + "\'>" + puntoHere);
                 sbBody.AppendLine("</a>");
                 sbBody.AppendLine("</li>");
 
