@@ -257,12 +257,15 @@ namespace ZALLADOR.Model
                     // without the inline QR rather than aborting the send.
                     try {
                         var request = System.Net.WebRequest.Create(qrUri);
-                        var response = request.GetResponse();
-                        var stream = response.GetResponseStream();
+                        var stream = new MemoryStream();
+                        using (var response = request.GetResponse())
+                        using (var responseStream = response.GetResponseStream())
+                            responseStream.CopyTo(stream);
+                        stream.Position = 0;
 
 
-                        // The response stream is passed as is, not copied, and is read when the
-                        // message is sent, so it has to stay open until Send completes.
+                        // The image is copied into memory, so the response is closed before the
+                        // message is sent and the copy is read when Send runs.
                         LinkedResource logoRes = new LinkedResource(stream, "image/png");
                         logoRes.TransferEncoding = TransferEncoding.QuotedPrintable;
                         // The image part is named after the PDF ticket name with a .png extension,
