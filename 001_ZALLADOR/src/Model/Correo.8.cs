@@ -66,13 +66,14 @@ namespace ZALLADOR.Model
                 var swhoswhat = "We hope you enjoy the show!";
                 string nombreusuario;
 
-                // The first word of the cardholder name is used as the greeting name. Split() with
-                // no arguments splits on whitespace. An empty name leaves an empty first word, and
-                // First() then throws.
-                nombreusuario = confirmacion.tarjetahabiente.Split()[0];
+                // The first word of the cardholder name is used as the greeting name. A null
+                // separator splits on whitespace, and empty words are dropped. An empty name
+                // leaves an empty greeting name.
+                nombreusuario = confirmacion.tarjetahabiente.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault() ?? string.Empty;
                 // Capitalizes only the first letter and lower-cases the rest. For example, "mARIA"
                 // becomes "Maria".
-                nombreusuario = char.ToUpper(nombreusuario.First()) + String.Join("", nombreusuario.ToLower().Skip(1));
+                if (nombreusuario.Length > 0)
+                    nombreusuario = char.ToUpper(nombreusuario.First()) + String.Join("", nombreusuario.ToLower().Skip(1));
                 // The name is HTML-encoded after capitalizing, so the case change never alters an
                 // entity.
                 nombreusuario = HttpUtility.HtmlEncode(nombreusuario);
