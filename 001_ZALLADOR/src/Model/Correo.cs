@@ -32,14 +32,14 @@ namespace ZALLADOR.Model
                 System.Text.StringBuilder body = new System.Text.StringBuilder();
 
                 body.AppendLine("<strong>Informacion sobre el video</strong><hr><br /><br /><br /><br />");
-                body.AppendLine(string.Format("<strong>Author:</strong> {0}.<br /><br /><br /><br />", mail.Login.Author));
-                body.AppendLine(string.Format("<strong>Author Bio:</strong> {0}.<br /><br /><br /><br />", mail.Login.AuthorBio));
+                body.AppendLine(string.Format("<strong>Author:</strong> {0}.<br /><br /><br /><br />", System.Web.HttpUtility.HtmlEncode(mail.Login.Author)));
+                body.AppendLine(string.Format("<strong>Author Bio:</strong> {0}.<br /><br /><br /><br />", System.Web.HttpUtility.HtmlEncode(mail.Login.AuthorBio)));
                 body.AppendLine(string.Format("<strong>Author mail:</strong> {0}.<br /><br /><br /><br />", mail.Login.email));
                 body.AppendLine(string.Format("<strong>Author image:</strong> {0}.<br /><br /><br /><br />", "http://media.example/imagesvideos/authorimage_" + ((Objetos.Base)mail.Login).ID.ToString() + ".jpeg"));                
                 body.AppendLine(string.Format("<strong>Video Url:</strong> {0}.<br /><br /><br /><br />", mail.Url));                
-                body.AppendLine(string.Format("<strong>Video Title:</strong> {0}.<br /><br /><br /><br />", mail.VideoTitle));                
-                body.AppendLine(string.Format("<strong>Full Description:</strong> {0}<br /><br /><br /><br />", mail.FullDescription));                
-                body.AppendLine(string.Format("<strong>Short Description:</strong> {0}<br /><br /><br /><br />", mail.ShortDescription));                
+                body.AppendLine(string.Format("<strong>Video Title:</strong> {0}.<br /><br /><br /><br />", System.Web.HttpUtility.HtmlEncode(mail.VideoTitle)));                
+                body.AppendLine(string.Format("<strong>Full Description:</strong> {0}<br /><br /><br /><br />", System.Web.HttpUtility.HtmlEncode(mail.FullDescription)));                
+                body.AppendLine(string.Format("<strong>Short Description:</strong> {0}<br /><br /><br /><br />", System.Web.HttpUtility.HtmlEncode(mail.ShortDescription)));                
                 body.AppendLine(string.Format("<strong>Categories:</strong> {0}<br /><br /><br /><br />", mail.Categories));                
                 body.AppendLine(string.Format("<strong>Player Image:</strong> {0}<br /><br /><br /><br />", "http://media.example/imagesvideos/playerImage_" + ((Objetos.Base)mail).ID.ToString() + "..jpeg"));
                 body.AppendLine(string.Format("<strong>Catalog Image:</strong> {0}<br /><br /><br /><br />", "http://media.example/imagesvideos/catalogoImage_" + ((Objetos.Base)mail).ID.ToString() + "..jpeg"));
