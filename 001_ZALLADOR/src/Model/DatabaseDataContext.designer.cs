@@ -2412,7 +2412,7 @@ namespace ZALLADOR.Model
 		}
 		
 		[global::System.Data.Linq.Mapping.FunctionAttribute(Name="dbo.CustomerPuedeComprarTickets")]
-		public ISingleResult<CustomerPuedeComprarTicketsResult> CustomerPuedeComprarTickets([global::System.Data.Linq.Mapping.ParameterAttribute(DbType="VarChar(1)")] string customerEmail, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> functionId)
+		public ISingleResult<CustomerPuedeComprarTicketsResult> CustomerPuedeComprarTickets([global::System.Data.Linq.Mapping.ParameterAttribute(DbType="VarChar(MAX)")] string customerEmail, [global::System.Data.Linq.Mapping.ParameterAttribute(DbType="Int")] System.Nullable<int> functionId)
 		{
 			IExecuteResult result = this.ExecuteMethodCall(this, ((MethodInfo)(MethodBase.GetCurrentMethod())), customerEmail, functionId);
 			return ((ISingleResult<CustomerPuedeComprarTicketsResult>)(result.ReturnValue));
