@@ -431,7 +431,8 @@ namespace ZALLADOR.Model
                             if (TipoEntrada.ExcentoIVA)
                             {
                                 ticket.MontoIVA = 0;
-                                ticket.Comision = TipoEntrada.Comision1.Valor;
+                                var com = canal == null ? TipoEntrada.Comision : TipoEntrada.Comision1;
+                                ticket.Comision = com.EsPorcentual ? TipoEntrada.Precio * (com.Valor / 100) : com.Valor;
                                 ticket.ComisionIVA = 0;
                                 b.DatosAuxiliares.ExcentoIVA = 1;
                             }
@@ -750,13 +751,13 @@ namespace ZALLADOR.Model
 
                         if (fn != null)
                         {
-                            if (c.FechaInicio < fn.FinVenta.Value && fn.FinVenta.Value < c.FechaFin)
+                            if (c.FechaInicio < fn.FinVenta && fn.FinVenta < c.FechaFin)
                             {
 
                                 c.FechaFin = fn.FinVenta.Value;
                                 updateCarrusel = true;
                             }
-                            else if (c.FechaInicio > fn.FinVenta.Value)
+                            else if (c.FechaInicio > fn.FinVenta)
                             {
                                 c.StatusID = 2;
                                 updateCarrusel = true;
@@ -822,6 +823,7 @@ namespace ZALLADOR.Model
                         response.AddRange(p);
                         break;
                     }
+                    p.Clear();
                 }
 
                 if (i == 1)
