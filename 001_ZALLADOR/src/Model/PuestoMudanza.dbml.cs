@@ -366,6 +366,14 @@ namespace ZALLADOR.Model
 				{
 					this.SendPropertyChanging();
 					this._Puesto1.Entity = value;
+					if ((value != null))
+					{
+						this._PuestoOriginalID = value.ID;
+					}
+					else
+					{
+						this._PuestoOriginalID = default(Nullable<int>);
+					}
 					this.SendPropertyChanged("Puesto1");
 				}
 			}
