@@ -20,7 +20,7 @@ namespace ZALLADOR.Pages
     [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
     public partial class Colony : System.Web.UI.Page
     {
-        private static Canal canal = new Canal();
+        private static Canal canal = new Canal() { Usuario = "USUARIO_CANAL_PLACEHOLDER", Password = "PASSWORD_CANAL_PLACEHOLDER" };
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -35,7 +35,8 @@ namespace ZALLADOR.Pages
                         try
                         {
                             DemonioHandler dhandler = DemonioHandler.GetInstance();
-                            dhandler.CancelarReservacion(t, canal, int.Parse(Request.Form["FunctionID"].ToString()));
+                            foreach (var grupo in t.GroupBy(b => b.DatosAuxiliares.FuncionID))
+                                dhandler.CancelarReservacion(grupo.ToArray(), canal, grupo.Key);
                             HttpContext.Current.Session["Tickets"] = null;
                         }
                         catch (Exception)
@@ -75,6 +76,7 @@ namespace ZALLADOR.Pages
             string seccion = "";
             string sid = "";
             string numeros2 = "";
+            Canal canal;
             if (istaquilla)
             {
                 canal = null;
@@ -255,7 +257,8 @@ namespace ZALLADOR.Pages
                         }
                         jsonObject.TypeError = "Otro";
                     }
-                    HttpContext.Current.Session["Tickets"] = boletos.ToArray();
+                    if (newboletos != null)
+                        HttpContext.Current.Session["Tickets"] = boletos.ToArray();
                 }
             }
             catch (Exception ex)
