@@ -86,21 +86,27 @@ namespace ZALLADOR.Pages.EmailBody
                     tabla.Append("<tr>");
                     tabla.Append(string.Format("<td style='{1}'> {0} </td>", entrada.Tipo, Style));
                     tabla.Append(string.Format("<td style='{1}'>{0}</td>", entrada.Cantidad, Style));
-                    // Remove(Length - 4, 3) drops three characters that end one before the last,
-                    // keeping the final character. For example, "abcdefg" becomes "abcg". A price
-                    // string shorter than four characters throws ArgumentOutOfRangeException, and
-                    // a null one throws NullReferenceException.
-                    tabla.Append(string.Format("<td style='{1}'>{0}</td>", entrada.PrecioBase.Remove(entrada.PrecioBase.Length - 4, 3), Style));
-                    tabla.Append(string.Format("<td style='{1}'>{0}</td>", entrada.ComisionWebstring.Remove(entrada.ComisionWebstring.Length - 4, 3), Style));
+                    // SinDecimales drops a trailing separator and two decimal digits when present,
+                    // and leaves any other price string as it is. A null one throws
+                    // NullReferenceException.
+                    tabla.Append(string.Format("<td style='{1}'>{0}</td>", SinDecimales(entrada.PrecioBase), Style));
+                    tabla.Append(string.Format("<td style='{1}'>{0}</td>", SinDecimales(entrada.ComisionWebstring), Style));
                     // The final price cell is right-aligned ahead of the shared style, and
                     // !important keeps that alignment even though the shared style ends with
                     // text-align:center.
-                    tabla.Append(string.Format("<td style='text-align: right !important;{1}'>{0}</td>", entrada.PrecioFinal.Remove(entrada.PrecioFinal.Length - 4, 3), Style));
+                    tabla.Append(string.Format("<td style='text-align: right !important;{1}'>{0}</td>", SinDecimales(entrada.PrecioFinal), Style));
                     tabla.Append("</tr>");
                 }
             }
 
             return tabla.ToString();
+        }
+
+        private static string SinDecimales(string precio)
+        {
+            if (precio.Length >= 3 && !char.IsDigit(precio[precio.Length - 3]))
+                return precio.Remove(precio.Length - 3);
+            return precio;
         }
 
         /// <summary>
