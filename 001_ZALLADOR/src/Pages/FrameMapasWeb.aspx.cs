@@ -38,7 +38,8 @@ namespace ZALLADOR.Pages
                         try
                         {
                             var demonioHanlder = DemonioHandler.GetInstance();
-                            demonioHanlder.CancelarReservacion(boletos, canal, int.Parse(Request.Form["FunctionID"].ToString()));
+                            foreach (var grupo in boletos.GroupBy(b => b.DatosAuxiliares.FuncionID))
+                                demonioHanlder.CancelarReservacion(grupo.ToArray(), canal, grupo.Key);
                             HttpContext.Current.Session["Tickets"] = null;
                         }
                         catch (Exception ex)
@@ -98,6 +99,7 @@ namespace ZALLADOR.Pages
             List<Boleto> TodosBoletos = new List<Boleto>();
             List<Boleto> BoletosRegresados = new List<Boleto>();
             Boleto boletoEliminar = null;
+            Canal canal;
             if(istaquilla)
                 canal = null;
             else
@@ -259,7 +261,8 @@ namespace ZALLADOR.Pages
                         }
                         error.TypeError = "Otro";
                     }
-                    HttpContext.Current.Session["Tickets"] = TodosBoletos.ToArray();
+                    if (boletosApartados != null)
+                        HttpContext.Current.Session["Tickets"] = TodosBoletos.ToArray();
                 }
             }
             catch (Exception ex)
@@ -408,8 +411,8 @@ namespace ZALLADOR.Pages
                                     strEntradas.AppendLine(string.Format("\"Id\": {0}, ", x.ID));
                                     strEntradas.AppendLine(string.Format("\"EtapaId\": {0}, ", x.EtapaID));
                                     strEntradas.AppendLine(string.Format("\"Nombre\": \"{0}\", ", x.Nombre));
-                                    strEntradas.AppendLine(string.Format("\"Precio\": \"{1} {0}\", ", (x.PrecioTotal).ToString("N2").Replace(",", "."), currency));
-                                    strEntradas.AppendLine(string.Format("\"PrecioTE\": \"{0}\", ", x.PrecioTotal.ToString("N2").Replace(",", ".")));
+                                    strEntradas.AppendLine(string.Format("\"Precio\": \"{1} {0}\", ", (x.PrecioTotal).ToString("F2", System.Globalization.CultureInfo.InvariantCulture).Replace(",", "."), currency));
+                                    strEntradas.AppendLine(string.Format("\"PrecioTE\": \"{0}\", ", x.PrecioTotal.ToString("F2", System.Globalization.CultureInfo.InvariantCulture).Replace(",", ".")));
                                     strEntradas.AppendLine(string.Format("\"Cantidad\": \"{0}\"", seccionTiposEntrada.CantidadDisponible));
                                     strEntradas.AppendLine("},");
                                 }
