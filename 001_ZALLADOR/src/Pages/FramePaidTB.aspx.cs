@@ -95,6 +95,9 @@ namespace ZALLADOR.Pages
                         }
 
                         break;
+                    case "end":
+                        message = "Transaccion finalizada";
+                        break;
                 }
 
                 txtmessage.Value = message;
@@ -171,7 +174,7 @@ namespace ZALLADOR.Pages
             }
             catch (Exception ex)
             {
-
+                throw;
             }
         }
 
