@@ -51,8 +51,8 @@ namespace ZALLADOR.Pages
                 {
                     hdculture.Value = "en-US";
                     hdcurrentsymbol.Value = "$";
-                    hdconsumidor.Value = "1";
-                    hddetail.Value = "77374";
+                    hdconsumidor.Value = "";
+                    hddetail.Value = "";
                     Iso = "USD";
                     hdtipopago.Value = "";
                     hdEventName.Value = "EVENTO PRUEBA";
@@ -265,7 +265,7 @@ namespace ZALLADOR.Pages
             merchantresponse.numero = parameter.NumberCard;
             merchantresponse.MerchantID = parameter.MerchantID;
             merchantresponse.TarjetaHabiente = parameter.CardHoldersName.ToUpper();
-            merchantresponse.telefono = parameter.Telephone.Trim();
+            merchantresponse.telefono = !String.IsNullOrEmpty(parameter.Telephone) ? parameter.Telephone.Trim() : "N/A";
             merchantresponse.ZipCode = parameter.ZipCode.Trim();
 
             return merchantresponse;
