@@ -47,8 +47,8 @@ namespace ZALLADOR.Pages
                 {
                     hdculture.Value = "es-CL";
                     hdcurrentsymbol.Value = "$";
-                    hdconsumidor.Value = "1";
-                    hddetail.Value = "109828";
+                    hdconsumidor.Value = "";
+                    hddetail.Value = "";
                     iso = "CLP";
                     hdtipopago.Value = "1";
                     hdEventName.Value = "EVENTO PRUEBA";
