@@ -108,6 +108,7 @@ namespace ZALLADOR.Pages
             string tmpcount = "";
             int _tentrada = 0;
             int totCant = cantidades.Select(c => int.Parse(c.ToString())).Sum();
+            Canal canal;
             if (istaquilla)
                 canal = null;
             else
