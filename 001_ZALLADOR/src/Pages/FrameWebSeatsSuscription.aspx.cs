@@ -245,7 +245,6 @@ namespace ZALLADOR.Pages
                 var subtotal = 0m;
                 var total = 0m;
                 var culture = HttpContext.Current.Session["CulturePage"] as string;
-                totales.error = totales.error + " ASignar cultura " + culture;
                 System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(culture);
                 System.Threading.Thread.CurrentThread.CurrentUICulture = System.Threading.Thread.CurrentThread.CurrentCulture;
                 var formatnumber = "N2";
