@@ -19,7 +19,7 @@ namespace ZALLADOR.Pages
     public class Selvotor : System.Web.UI.Page
     {
 
-        private static Canal canal = new Canal();
+        private static Canal canal = new Canal() { Usuario = "CHANNEL_USER", Password = "CHANNEL_PASSWORD" };
         
 
         protected void Page_Load(object sender, EventArgs e)
@@ -36,7 +36,8 @@ namespace ZALLADOR.Pages
                         try
                         {
                             DemonioHandler DB = DemonioHandler.GetInstance();
-                            DB.CancelarReservacion(ticketsReservation, Selvotor.canal, int.Parse(Request.Form["FunctionID"].ToString()));
+                            foreach (var grupo in ticketsReservation.GroupBy(b => b.DatosAuxiliares.FuncionID))
+                                DB.CancelarReservacion(grupo.ToArray(), Selvotor.canal, grupo.Key);
 
                             HttpContext.Current.Session["Tickets"] = null;
                         }
@@ -72,6 +73,7 @@ namespace ZALLADOR.Pages
             string seccionkey = "";
             string puestoIdkey = "";
             string numero = "";
+            Canal canal;
             if(istaquilla)
             {
                 canal = null;
@@ -120,7 +122,7 @@ namespace ZALLADOR.Pages
                         if (bool.Parse(eliminar))
                         {
                             //quitar lazo entre boleto y asiento
-                            if (DB.CancelarReservacion(new Boleto[] { existeBoleto }, Selvotor.canal, funcionId))
+                            if (DB.CancelarReservacion(new Boleto[] { existeBoleto }, canal, funcionId))
                                 boletos.Remove(existeBoleto);
                             else
                             {
@@ -133,7 +135,7 @@ namespace ZALLADOR.Pages
                         }
                         else
                         {
-                            Boleto bol = DB.ActualizarReservacion(new Boleto[] { existeBoleto }, Selvotor.canal, tipoEntradaId).First();
+                            Boleto bol = DB.ActualizarReservacion(new Boleto[] { existeBoleto }, canal, tipoEntradaId).First();
                             if (bol != null)
                             {
                                 boletos.Remove(existeBoleto);
@@ -191,7 +193,7 @@ namespace ZALLADOR.Pages
                                     {
                                         try
                                         {
-                                            DB.CancelarReservacion(boletos.ToArray(), Selvotor.canal, funcionId);
+                                            DB.CancelarReservacion(boletos.ToArray(), canal, funcionId);
                                             HttpContext.Current.Session["Tickets"] = null;
                                         }
                                         catch (Exception ex)
@@ -236,7 +238,7 @@ namespace ZALLADOR.Pages
 
                     Boleto[] boletosReservados;
 
-                    boletosReservados = DB.CrearReservacion(mismosBoletosByZona.ToArray(), Selvotor.canal, funcionId);
+                    boletosReservados = DB.CrearReservacion(mismosBoletosByZona.ToArray(), canal, funcionId);
 
 
                     if (boletosReservados != null)
@@ -256,7 +258,8 @@ namespace ZALLADOR.Pages
                             response.error = TM.Resources.Resource.ErrorOtro; 
                         response.TypeError = "Otro";
                     }
-                    HttpContext.Current.Session["Tickets"] = boletos.ToArray();
+                    if (boletosReservados != null)
+                        HttpContext.Current.Session["Tickets"] = boletos.ToArray();
                 }
             }
             catch (Exception e)
