@@ -130,6 +130,10 @@ INSERT INTO dbo.""suscripcion"" (""ID"", ""GrupoSuscripcionID"", ""StatusID"", "
             r = Metodo(Navegador(), "mapasWep", "ReservarPuesto", Puestos("1"));
             Assert.Equal("No se pudo realizar la reservación. Por favor intente de nuevo.", (string)r["error"]);
             Assert.Equal("1", SgbReservacionTests.Sql("SELECT count(*) FROM dbo.\"Ticket\" WHERE \"PuestoID\" = 35001"));
+
+            // Opening the page again, even without the show's field, gives the session's seats back.
+            Abrir(b, "mapasWep");
+            Assert.Equal("0", SgbReservacionTests.Sql("SELECT count(*) FROM dbo.\"Ticket\" WHERE \"PuestoID\" IN (35001, 35002)"));
         }
 
         [Fact]

@@ -25,7 +25,7 @@ namespace ZALLADOR.Pages
     {
 
         
-        static Canal canal = new Canal();
+        static Canal canal = new Canal { Usuario = "YOUR_CHANNEL_USER", Password = "YOUR_CHANNEL_PASSWORD" };
         protected void Page_Load(object sender, EventArgs e)
         {            
             try
@@ -38,7 +38,8 @@ namespace ZALLADOR.Pages
                         try
                         {
                             var dh = DemonioHandler.GetInstance();
-                            dh.CancelarReservacion(boletos, canal, int.Parse(Request.Form["FunctionID"].ToString()));
+                            foreach (var grupo in boletos.GroupBy(b => b.DatosAuxiliares.FuncionID))
+                                dh.CancelarReservacion(grupo.ToArray(), canal, grupo.Key);
                             HttpContext.Current.Session["Tickets"] = null;
                         }
                         catch (Exception)
@@ -78,6 +79,7 @@ namespace ZALLADOR.Pages
             string seccionId = "";
             string numero = "";
 
+            Canal canal;
             if (istaquilla)
                 canal = null;
             else
@@ -246,7 +248,8 @@ namespace ZALLADOR.Pages
                         doresponse.TypeError = "Otro";
                     }
                     
-                    HttpContext.Current.Session["Tickets"] = reserved.ToArray();
+                    if (shit != null)
+                        HttpContext.Current.Session["Tickets"] = reserved.ToArray();
                 }
             }
             catch (Exception ex)
