@@ -16,7 +16,7 @@ namespace ZALLADOR.Pages
     [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
     public class mapasWep2 : System.Web.UI.Page
     {
-        static Canal canal = new Canal();
+        static Canal canal = new Canal() { Usuario = "WEB_CHANNEL_USER", Password = "WEB_CHANNEL_PASSWORD" };
         protected void Page_Load(object sender, EventArgs e)
         {
             try
@@ -31,7 +31,8 @@ namespace ZALLADOR.Pages
                         try
                         {
                             DemonioHandler dh = DemonioHandler.GetInstance();
-                            dh.CancelarReservacion(ticket, canal, int.Parse(Request.Form["FunctionID"].ToString()));
+                            foreach (var grupo in ticket.GroupBy(b => b.DatosAuxiliares.FuncionID))
+                                dh.CancelarReservacion(grupo.ToArray(), canal, grupo.Key);
                             HttpContext.Current.Session["Tickets"] = null;
                         }
                         catch (Exception)
@@ -69,6 +70,7 @@ namespace ZALLADOR.Pages
             string _zone = ""; string _section = ""; string _sectionid = ""; string _qty = "";
 
             //Inicializa variable para asegurarse que no deja residuos en el caso de taquilla, (NO SE DIO LOGIN)
+            Canal canal;
             if (istaquilla) canal = null;
             else canal = new Canal() { Usuario = "WEB_CHANNEL_USER", Password = "WEB_CHANNEL_PASSWORD" };
 
@@ -234,7 +236,8 @@ namespace ZALLADOR.Pages
                             js.error = Resource.ErrorOtro;
                         js.TypeError = "Otro";
                     }
-                    HttpContext.Current.Session["Tickets"] = ticket.ToArray();
+                    if (boletos != null)
+                        HttpContext.Current.Session["Tickets"] = ticket.ToArray();
                 }
             }
             catch (Exception e)
