@@ -26,7 +26,7 @@ namespace ZALLADOR.Pages
     [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
     public partial class mapasWepTemp : System.Web.UI.Page
     {
-        private static Canal canal = new Canal();
+        private static Canal canal = new Canal() { Usuario = "rennemex", Password = "CHANNEL_PASSWORD" };
         
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -42,7 +42,8 @@ namespace ZALLADOR.Pages
                         try
                         {
                             DemonioHandler _Demonio = DemonioHandler.GetInstance();
-                            _Demonio.CancelarReservacion(bole, canal, int.Parse(Request.Form["FunctionID"].ToString()));
+                            foreach (var grupo in bole.GroupBy(b => b.DatosAuxiliares.FuncionID))
+                                _Demonio.CancelarReservacion(grupo.ToArray(), canal, grupo.Key);
                             HttpContext.Current.Session["Tickets"] = null;
                         }
                         catch (Exception)
@@ -87,6 +88,7 @@ namespace ZALLADOR.Pages
             string seccion = "";
             string numerosmonton = "";
             string sectionid = "";
+            Canal canal;
             if (istaquilla)  canal =null;
             else canal = new Canal() { Usuario = "rennemex", Password = "CHANNEL_PASSWORD" };
             DemonioHandler _Demonio = DemonioHandler.GetInstance();
@@ -259,7 +261,8 @@ namespace ZALLADOR.Pages
                         oExpando.TypeError = "Otro";
 
                     }
-                    HttpContext.Current.Session["Tickets"] = ltBoletos.ToArray();
+                    if (boletosR != null)
+                        HttpContext.Current.Session["Tickets"] = ltBoletos.ToArray();
                     #endregion
                 }
             }
