@@ -35,7 +35,8 @@ namespace ZALLADOR.Pages
                         try
                         {
                             DemonioHandler demonizador = DemonioHandler.GetInstance();
-                            demonizador.CancelarReservacion(boletos, canal, Int32.Parse(Request.Form["FunctionID"].ToString()));
+                            foreach (var grupo in boletos.GroupBy(b => b.DatosAuxiliares.FuncionID))
+                                demonizador.CancelarReservacion(grupo.ToArray(), canal, grupo.Key);
                             System.Web.HttpContext.Current.Session["Tickets"] = null;
                         }
                         catch (Exception)
@@ -51,7 +52,7 @@ namespace ZALLADOR.Pages
             }
         }
 
-        private static Canal canal = new Canal();
+        private static Canal canal = new Canal() { Usuario = "webchannel", Password = "CHANNEL_PASSWORD_PLACEHOLDER" };
 
         [WebMethod]
         public static string ReservarPuesto(int tipoEntradaId, string zonaNombres, string seccionNombres, string fila, string numeros, string puestoId, int funcionId, string libreAsignacion, string eliminar, int previous, string sectionIds, string zoneIds, bool istaquilla, int? etapaId)
@@ -71,6 +72,7 @@ namespace ZALLADOR.Pages
             string sectioncName = "";
             string seccionId = "";
             string puntId = "";
+            Canal canal;
             if (istaquilla)
                 canal = null;
             else
@@ -247,7 +249,8 @@ namespace ZALLADOR.Pages
                             _error.error = Resource.ErrorOtro;
                         _error.TypeError = "Otro";
                     }
-                    HttpContext.Current.Session["Tickets"] = _boletos.ToArray();
+                    if (boletosAgregados != null)
+                        HttpContext.Current.Session["Tickets"] = _boletos.ToArray();
                 }
 
 
