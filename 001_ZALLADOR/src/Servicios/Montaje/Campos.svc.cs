@@ -73,6 +73,10 @@ namespace ZALLADOR.Servicios.Montaje
 
 
             }
+            catch (WebFaultException<Error>)
+            {
+                throw;
+            }
             catch (Exception)
             {
                 return null;
@@ -144,9 +148,9 @@ namespace ZALLADOR.Servicios.Montaje
                         cambio = true;
                         var historial = new Objetos.HistorialDeCambio
                         {
-                            DatoNuevo = InsCamp.Opcion.ToString(),
+                            DatoNuevo = Convert.ToString((object)InsCamp.Opcion),
                             Campo = "opcion",
-                            DatoAnterior = Actl_Camp.Opciones.ToString(),
+                            DatoAnterior = Convert.ToString((object)Actl_Camp.Opciones),
                             Fecha = fechaHora,
                             StatusID = (int)ModelStatus.HistorialDeCambioActualizado,
                             Tabla = Objetos.Enumeraciones.TablasDB.Campo.ToString(),
@@ -161,9 +165,9 @@ namespace ZALLADOR.Servicios.Montaje
                         cambio = true;
                         var historial = new Objetos.HistorialDeCambio
                         {
-                            DatoNuevo = InsCamp.RegExp.ToString(),
+                            DatoNuevo = Convert.ToString((object)InsCamp.RegExp),
                             Campo = "RegExp",
-                            DatoAnterior = Actl_Camp.RegExp.ToString(),
+                            DatoAnterior = Convert.ToString((object)Actl_Camp.RegExp),
                             Fecha = fechaHora,
                             StatusID = (int)ModelStatus.HistorialDeCambioActualizado,
                             Tabla = Objetos.Enumeraciones.TablasDB.Campo.ToString(),
