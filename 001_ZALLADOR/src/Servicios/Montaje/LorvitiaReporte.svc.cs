@@ -91,7 +91,7 @@ namespace ZALLADOR.Servicios.Montaje
                 }
 
 
-                foreach (var reporte in _reporteList)
+                foreach (var reporte in _reporteList.GroupBy(r => r.FuncionID).Select(g => g.First()))
                 {
                     ShowDetailDisponibilidad disponibilidad = new ShowDetailDisponibilidad
                     {
@@ -101,7 +101,7 @@ namespace ZALLADOR.Servicios.Montaje
                         showLocations = new List<showLocations>()
                     };
 
-                    foreach (var grp_zone in _reporteList.GroupBy(r => r.ZonaID))
+                    foreach (var grp_zone in _reporteList.Where(r => r.FuncionID == reporte.FuncionID).GroupBy(r => r.ZonaID))
                     {
                         foreach (var reporte_zone in grp_zone)
                         {
@@ -149,6 +149,10 @@ namespace ZALLADOR.Servicios.Montaje
 
                 return showDetails.ToArray();
 
+            }
+            catch (WebFaultException<Error>)
+            {
+                throw;
             }
             catch (Exception ex)
             {
@@ -256,6 +260,7 @@ namespace ZALLADOR.Servicios.Montaje
             try
             {
                 int DispoNueva = 0, dispobileanterior = 0;
+                int idFuncion = int.Parse(fID);
                 var Disponibilidad = db.DisponibilidadPorFuncion(int.Parse(fID))
                     .Select(r => new ReporteDisponibilidadSP
                     {
@@ -278,6 +283,7 @@ namespace ZALLADOR.Servicios.Montaje
                     var tmp = db.Disponibilidads.Where(dis => dis.ID == zo.DisponibilidadId).FirstOrDefault();
                     var tmpevento = (from f in db.Funcions
                                      join d in db.Distribucions on f.DistribucionID equals d.ID
+                                     where f.ID == idFuncion
                                      select new { MapaSVGID = d.MapaSVGID ?? 0, MapaWebID = d.MapaWebID ?? 0, MapaWebIDNew = d.MapaWebIDNew ?? 0 }).FirstOrDefault();
                     if (tmpevento.MapaSVGID != 0 || tmpevento.MapaWebID != 0 || tmpevento.MapaWebIDNew != 0)
                     {
