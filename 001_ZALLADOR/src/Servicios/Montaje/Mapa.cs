@@ -272,7 +272,7 @@ namespace ZALLADOR.Servicios.Montaje
                         };
                         db.Puestos.InsertOnSubmit(puesto);
                         db.SubmitChanges();
-                        if (mapae.discapacitado.ToUpper() == "TRUE")
+                        if (mapae.discapacitado != null && mapae.discapacitado.ToUpper() == "TRUE")
                         {
                             a = a + "obj[" + mapae.ID.ToString() + "] = p1.circle(" + JsLiteral(mapae.X) + "," + JsLiteral(mapae.Y) + "," + JsLiteral(mapae.R) + ").transform(['m'," + JsLiteral(mapae.matrix[97]) + "," + JsLiteral(mapae.matrix[98]) + "," + JsLiteral(mapae.matrix[99]) + "," + JsLiteral(mapae.matrix[100]) + "," + JsLiteral(mapae.matrix[101]) + "," + JsLiteral(mapae.matrix[102]) + "])."
                                    + "data('ID', '" + mapae.ID.ToString() + "')."
@@ -292,12 +292,12 @@ namespace ZALLADOR.Servicios.Montaje
                             a = a + "obj[" + mapae.ID.ToString() + "] = p1.circle(" + JsLiteral(mapae.X) + "," + JsLiteral(mapae.Y) + "," + JsLiteral(mapae.R) + ").transform(['m'," + JsLiteral(mapae.matrix[97]) + "," + JsLiteral(mapae.matrix[98]) + "," + JsLiteral(mapae.matrix[99]) + "," + JsLiteral(mapae.matrix[100]) + "," + JsLiteral(mapae.matrix[101]) + "," + JsLiteral(mapae.matrix[102]) + "])."
                                    + "data('ID', '" + mapae.ID.ToString() + "')."
                                    + "data('Zona', '" + JsTexto(mapae.section.Trim()) + "')."
-                                   + "data('Discapacitado', '" + JsTexto(mapae.discapacitado.ToUpper()) + "')."
+                                   + "data('Discapacitado', '" + JsTexto(mapae.discapacitado?.ToUpper()) + "')."
                                    + "data('Seccion', '" + JsTexto(mapae.section.Trim()) + "')."
                                    + "data('SeccionID', '" + ElementoMapa.MapaSeccionID + "')."
                                    + "data('Fila', '" + JsTexto(mapae.fila.Trim()) + "')."
                                    + "data('Numero', '" + JsTexto(mapae.puesto.Trim()) + "')."
-                                   + "data('Color', '" + JsTexto(mapae.discapacitado.ToUpper() == "TRUE" ? mapae.img_url : mapae.color) + "')."
+                                   + "data('Color', '" + JsTexto(mapae.discapacitado?.ToUpper() == "TRUE" ? mapae.img_url : mapae.color) + "')."
                                    + "tooltip('" + mapae.ID.ToString() + "').attr({ fill: '" + JsTexto(mapae.color) + "', 'stroke-width': 0}).click(function() { clk(this.data('ID')); }).hover(function() { this.attr({ 'cursor': 'pointer' }) }, function() { this.attr({ 'cursor': 'default' }) });";
                         }
                     }
@@ -379,6 +379,8 @@ namespace ZALLADOR.Servicios.Montaje
             var ids = new List<int>();
 
             var db = new DatabaseDataContext();
+            db.Connection.Open();
+            db.Transaction = db.Connection.BeginTransaction();
             try
             {
 
@@ -551,7 +553,7 @@ namespace ZALLADOR.Servicios.Montaje
                     }
 
                 }
-                var puestos2 = puestos.ToList().Where(x => x.espuesto.ToUpper() != "TRUE").ToList();
+                var puestos2 = puestos.ToList().Where(x => x.espuesto.ToUpper() != "TRUE" && !secciones.Any(s => s.Nombre == x.section)).ToList();
 
                 foreach (var mapae in puestos2)
                 {
@@ -590,6 +592,8 @@ namespace ZALLADOR.Servicios.Montaje
                     db.SubmitChanges();
 
                 }
+
+                db.Transaction.Commit();
 
                 return mapa.ID;
 
