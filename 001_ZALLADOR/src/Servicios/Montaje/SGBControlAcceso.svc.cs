@@ -433,7 +433,7 @@ namespace ZALLADOR.Servicios.Montaje
                     db.Transaction.Commit();
 
                     return (from t in tickets
-                            select new ControlAcceso() { acceso = true, fila = t.Puesto.Fila, seccion = t.TipoEntrada.Etapa.Disponibilidad.Seccion.Nombre, silla = t.Puesto.Numero }).ToList().OrderBy(x => x.seccion).ToArray();
+                            select new ControlAcceso() { acceso = true, fila = t.PuestoID == null ? "S/N" : t.Puesto.Fila, seccion = t.TipoEntrada.Etapa.Disponibilidad.Seccion.Nombre, silla = t.PuestoID == null ? "S/N" : t.Puesto.Numero }).ToList().OrderBy(x => x.seccion).ToArray();
                 }
                 else
                 {
