@@ -161,6 +161,7 @@ namespace ZALLADOR.Servicios.Montaje
             {
                 var listados = db.BackstageVentasPorCanal(fD, fH, string.Join(",", funcionesID)).Select(r => r).ToList();
                 List<DashboardVentaServicio4> arrayList = new List<DashboardVentaServicio4>();
+                bool usdAgregado = false;
                 foreach (var iso in listados.Select(x => x.ISO1).Distinct())
                 {
                     if (iso != "USD")
@@ -177,7 +178,7 @@ namespace ZALLADOR.Servicios.Montaje
                             }).ToArray()
                         };
                         if (DashboardVenta.Canales.Count() > 0) { arrayList.Add(DashboardVenta); }
-                        if(listados.Where(y => y.monto2 > 0).Select(x => x.ISO2).Distinct().Count() > 0)
+                        if(!usdAgregado && listados.Where(y => y.monto2 > 0).Select(x => x.ISO2).Distinct().Count() > 0)
                         {
                             DashboardVentaServicio4 DashboardVentaUso = new DashboardVentaServicio4()
                             {
@@ -190,7 +191,7 @@ namespace ZALLADOR.Servicios.Montaje
                                                  monto = y.monto2.GetValueOrDefault()
                                              }).ToArray()
                             };
-                            if (DashboardVentaUso.Canales.Count() > 0) { arrayList.Add(DashboardVentaUso); }
+                            if (DashboardVentaUso.Canales.Count() > 0) { arrayList.Add(DashboardVentaUso); usdAgregado = true; }
                         }
                     }
                     else
