@@ -49,7 +49,7 @@ namespace ZALLADOR.Servicios.Montaje
             try
             {
                 DatabaseDataContext dc = new DatabaseDataContext();
-                var codigoAcceso = dc.ControlAcceso_Codigos.Where(ca => ca.codigo == cod).FirstOrDefault();
+                var codigoAcceso = dc.ControlAcceso_Codigos.Where(ca => ca.codigo == cod && ca.funcion_id == fn).FirstOrDefault();
 
                 if (codigoAcceso != null)
                 {
