@@ -280,7 +280,7 @@ ResponseFormat = WebMessageFormat.Json)]
                     total = banners.Count();
                 }
 
-                listado.banners = banners.Skip((int)pagina * cantidad).Take(cantidad).Distinct(new ComparadorBannerPais()).OrderByDescending(x => x.ID).ToArray();
+                listado.banners = banners.Distinct(new ComparadorBannerPais()).OrderByDescending(x => x.ID).Skip((int)pagina * cantidad).Take(cantidad).ToArray();
 
                 listado.CantidadPaginas = decimal.Parse(total.ToString()) / decimal.Parse(cantidad.ToString()) % 1 == 0 ? total / cantidad : int.Parse((total / cantidad + 1).ToString());
 
