@@ -139,7 +139,7 @@ namespace ZALLADOR.Servicios.Montaje
             try
             {
                 carruseles = (from c in db.Carrusels
-                              where ((c.FechaInicio <= fin && c.FechaInicio >= inicio) || (c.FechaFin >= inicio && c.FechaFin <= fin))
+                              where (c.FechaInicio <= fin && c.FechaFin >= inicio)
                               && c.Principal == esPrincipal
                               && c.Posicion == posicionCarrusel 
                               && c.CiudadID == CiudadID
