@@ -468,7 +468,7 @@ namespace ZALLADOR.Servicios.Montaje
                 database.ConfiguracionComercios.InsertOnSubmit(comercio);
                 database.SubmitChanges();
                 configElement.ID = comercio.ID;
-                return null;
+                return configElement;
 
             }
             catch (Exception e)
