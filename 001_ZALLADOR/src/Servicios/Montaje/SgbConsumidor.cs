@@ -587,7 +587,6 @@ namespace ZALLADOR.Servicios.Montaje
                 db.SubmitChanges();
                 Cliente.ID = insertC.ID;
                 Cliente.StatusID = 1;
-                db.Transaction.Commit();
                
                // se crea el consumidor
                
@@ -608,6 +607,7 @@ namespace ZALLADOR.Servicios.Montaje
                     db.Consumidors.InsertOnSubmit(con);
                     db.SubmitChanges();
                 }
+                db.Transaction.Commit();
                
                
 
@@ -655,7 +655,7 @@ namespace ZALLADOR.Servicios.Montaje
                         FechaRegistro = dataQuery.FechaRegistro.ToUniversalTime(),
                         ID = dataQuery.ID,
                         Nombre = dataQuery.Nombre,
-                        Password = dataQuery.Password,
+                        Password = null,
                         RazonBloqueo = dataQuery.RazonBloqueo,
                         RecibeBoletin = dataQuery.RecibeBoletin,
                         Sexo = dataQuery.Sexo,
