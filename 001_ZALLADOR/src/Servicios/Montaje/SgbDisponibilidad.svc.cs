@@ -472,6 +472,7 @@ namespace ZALLADOR.Servicios.Montaje
                 {
                     List<string> result = new List<string>();
                     result.Add("0");
+                    int distribucionID = int.Parse(disID);
 
                     var bloqueadosPorZona = db.Bloqueados.Where(bl => bl.FuncionID == null && bl.Puesto.Seccion.Zona.DistribucionID == int.Parse(disID))
                         .Select(bl => new ZALLADOR.Objetos.Bloqueo
@@ -485,7 +486,7 @@ namespace ZALLADOR.Servicios.Montaje
                     foreach (var bloqueo in bloqueadosPorZona)
                     {
                         var puestos = db.Puestos.Join(db.Bloqueados, p => p.ID, bl => bl.PuestoID, (p, bl) => new { p, bl })
-                            .Where(h => bloqueo.ID == h.bl.CodigoBloqueoID).Select(h => h.p.IDPuestoWeb.Trim())
+                            .Where(h => bloqueo.ID == h.bl.CodigoBloqueoID && h.bl.FuncionID == null && h.bl.Puesto.Seccion.Zona.DistribucionID == distribucionID).Select(h => h.p.IDPuestoWeb.Trim())
                             .Distinct().ToArray();
                         result.AddRange(puestos);
                     }
