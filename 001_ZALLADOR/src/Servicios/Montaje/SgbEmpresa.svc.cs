@@ -105,11 +105,10 @@ namespace ZALLADOR.Servicios.Montaje
                 try
                 {
                     // A null body or a body with no keys is treated as all filters empty. Missing
-                    // keys yield null, which differs from string.Empty and so still enters the
-                    // matching branch.
-                    String empID = nvc == null || !nvc.HasKeys() ? string.Empty : nvc["ID"];
-                    String empNombre = nvc == null || !nvc.HasKeys() ? string.Empty : nvc["Nombre"];
-                    String empStatus = nvc == null || !nvc.HasKeys() ? string.Empty : nvc["Status"];
+                    // filter keys are treated as empty as well.
+                    String empID = nvc == null || !nvc.HasKeys() ? string.Empty : nvc["ID"] ?? string.Empty;
+                    String empNombre = nvc == null || !nvc.HasKeys() ? string.Empty : nvc["Nombre"] ?? string.Empty;
+                    String empStatus = nvc == null || !nvc.HasKeys() ? string.Empty : nvc["Status"] ?? string.Empty;
                     String cantidad = nvc == null || !nvc.HasKeys() ? string.Empty : nvc["cantidad"];
                     String pagina = nvc == null || !nvc.HasKeys() ? string.Empty : nvc["pagina"];
 
@@ -134,7 +133,8 @@ namespace ZALLADOR.Servicios.Montaje
                                 Nombre = em.Nombre,
                                 StatusID = em.StatusID
                             }).FirstOrDefault();
-                        lstEmpresas.Add(empresa);
+                        if (empresa != null)
+                            lstEmpresas.Add(empresa);
                     }
                     else if (empNombre != string.Empty)
                     {
