@@ -227,12 +227,14 @@ namespace ZALLADOR.Tests
             Assert.Equal(new[] { "Nombre|Platea Baja|Platea Alta|" + b, "VentaPorCanales|False|True|" + b }, Historial("Tipo Entrada", id));
 
             // A new price makes a new type and retires the old one (status 19): 10% of 600 is over the maximum, so
-            // the web commission becomes the maximum; 2 stays between the limits.
+            // the web commission becomes the maximum; 2 stays between the limits. The new type stays exempt from VAT.
+            EsquemaTests.Psql("UPDATE dbo.\"TipoEntrada\" SET \"ExcentoIVA\" = true WHERE \"ID\" = " + id);
             Assert.Equal("true", Post("Entrada/ActualizarTipoEntrada", "funcionID", (b + 2).ToString(), "entrada",
                 "{\"ID\":" + id + ",\"Nombre\":\"Platea VIP\",\"Precio\":600,\"StatusID\":1,\"VentaPorTaquilla\":true,\"VentaPorCanales\":true,\"UsuarioID\":" + b + "}"));
             var filas = Entradas(etapa);
             Assert.Equal("Platea Alta|25.00|19|" + (b + 3) + "|" + (b + 4) + "|true", filas[filas.Length - 2]);
             Assert.Equal("Platea VIP|600.00|1|" + (b + 3) + "|" + (b + 2) + "|true", filas[filas.Length - 1]);
+            Assert.Equal("true", EsquemaTests.Psql("SELECT \"ExcentoIVA\"::text FROM dbo.\"TipoEntrada\" WHERE \"EtapaID\" = " + etapa + " ORDER BY \"ID\" DESC LIMIT 1")[0]);
         }
 
         [Fact]

@@ -182,18 +182,18 @@ namespace ZALLADOR.Servicios.Montaje
                 {
                     ZALLADOR.Model.Comision minima = db.Comisions.Where(co => co.ID == tempfn.ComisionMinima).First();
                     ZALLADOR.Model.Comision maxima = db.Comisions.Where(co => co.ID == tempfn.ComisionMaxima).First();
-                    ZALLADOR.Model.Comision webComision = db.Comisions.Where(co => co.ID == teRow.ComisionWebID).First();
+                    ZALLADOR.Model.Comision webComision = db.Comisions.Where(co => co.ID == teRow.ComisionWebID).FirstOrDefault();
                     ZALLADOR.Model.Comision taquillaComision = db.Comisions.Where(co => co.ID == teRow.ComisionID).First();
 
-                    decimal webComisionCalculado = webComision.EsPorcentual ? ((entrada.Precio * webComision.Valor) / 100) : webComision.Valor;
+                    decimal webComisionCalculado = webComision == null ? 0 : (webComision.EsPorcentual ? ((entrada.Precio * webComision.Valor) / 100) : webComision.Valor);
                     decimal taquillaComisionCalculado = taquillaComision.EsPorcentual ? ((entrada.Precio * taquillaComision.Valor) / 100) : taquillaComision.Valor;
 
                     entrada.comisionID = teRow.ComisionID.Value;
-                    entrada.ComisionWebID = teRow.ComisionWebID.Value;
+                    entrada.ComisionWebID = teRow.ComisionWebID.GetValueOrDefault();
 
                     if (!minima.EsPorcentual)
                     {
-                        if (webComisionCalculado < minima.Valor)
+                        if (webComision != null && webComisionCalculado < minima.Valor)
                         {
                             entrada.ComisionWebID = minima.ID;
                         }
@@ -206,7 +206,7 @@ namespace ZALLADOR.Servicios.Montaje
 
                     if (!maxima.EsPorcentual)
                     {
-                        if (webComisionCalculado > maxima.Valor)
+                        if (webComision != null && webComisionCalculado > maxima.Valor)
                         {
                             entrada.ComisionWebID = maxima.ID;
                         }
@@ -219,9 +219,13 @@ namespace ZALLADOR.Servicios.Montaje
 
                     ZALLADOR.Model.TipoEntrada newEntradaRow = new ZALLADOR.Model.TipoEntrada()
                     {
+                        AbonadoID = teRow.AbonadoID,
                         ComisionID = entrada.comisionID,
-                        ComisionWebID = entrada.ComisionWebID,
+                        ComisionWebID = webComision != null ? entrada.ComisionWebID : (int?)null,
                         EtapaID = teRow.EtapaID,
+                        ExcentoIVA = teRow.ExcentoIVA,
+                        CantidadCuponeras = teRow.CantidadCuponeras,
+                        Estandard = teRow.Estandard,
                         EsCortesia = teRow.EsCortesia,
                         EsEspecial = teRow.EsEspecial,
                         FormatoBoletoID = teRow.FormatoBoletoID,
