@@ -112,12 +112,10 @@ namespace ZALLADOR.Servicios.Montaje
                 }
                 else
                 {
-                    // The join returns one row per matching EventoCiudads row in this country.
-                    // Duplicates are removed only inside the fetched page, so a page can hold
-                    // fewer than cantidad events.
+                    // The filter returns each event once when it has any EventoCiudads row in
+                    // this country, so paging counts events rather than city rows.
                     var Eventos = (from ev in dbContext.Eventos
-                                   join ec in dbContext.EventoCiudads on ev.ID equals ec.EventoID
-                                   where ec.PaisID == Pais
+                                   where dbContext.EventoCiudads.Any(ec => ec.EventoID == ev.ID && ec.PaisID == Pais)
                                    select new Evento()
                                    {
                                        Categoria = new Categoria() { ID = ev.CategoriaID, Nombre = ev.Categoria.Nombre, NombreIngles = ev.Categoria.NombreIngles },
