@@ -65,10 +65,10 @@ namespace ZALLADOR.Servicios.Montaje
                                       {
                                           // Gratuito counts only functions sold through channels
                                           // whose channel sale end is still in the future. It is
-                                          // true when free and paid counts match: 2 free and 2
-                                          // paid gives true, 1 free and 0 paid gives false, and an
-                                          // event with no such functions gives 0 == 0, which is
-                                          // true.
+                                          // true when there is at least one free function and no
+                                          // paid one: 2 free and 2 paid gives false, 1 free and 0
+                                          // paid gives true, and an event with no such functions
+                                          // gives false.
                                           ID = ev.ID,
                                           Nombre = ev.Nombre,
                                           Subtitulo = ev.Subtitulo,
@@ -113,9 +113,9 @@ namespace ZALLADOR.Servicios.Montaje
                                           Year = ev.Ano,
                                           Gratuito = (from f in db.Funcions
                                                       where f.EventoID == ev.ID && f.Gratuito && f.FechaFinVentaCanales > now && f.VentaPorCanales
-                                                      select f.ID).ToList().Count() == (from f in db.Funcions
+                                                      select f.ID).ToList().Count() > 0 && (from f in db.Funcions
                                                                                         where f.EventoID == ev.ID && !f.Gratuito && f.FechaFinVentaCanales > now && f.VentaPorCanales
-                                                                                        select f.ID).ToList().Count()
+                                                                                        select f.ID).ToList().Count() == 0
                                       }).FirstOrDefault();
                 return evento;
             }
