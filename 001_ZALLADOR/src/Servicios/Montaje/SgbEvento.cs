@@ -469,9 +469,9 @@ namespace ZALLADOR.Servicios.Montaje
                     huboCambio = true;
                     ZALLADOR.Objetos.HistorialDeCambio log = new ZALLADOR.Objetos.HistorialDeCambio()
                     {
-                        DatoNuevo = evento.DescripcionIngles.ToString(),
+                        DatoNuevo = evento.DescripcionIngles,
                         Campo = "DescripcionIngles",
-                        DatoAnterior = eRow.DescripcionIngles.ToString(),
+                        DatoAnterior = eRow.DescripcionIngles,
                         Fecha = today,
                         StatusID = 19,
                         Tabla = "Evento",
@@ -486,9 +486,9 @@ namespace ZALLADOR.Servicios.Montaje
                     huboCambio = true;
                     ZALLADOR.Objetos.HistorialDeCambio log = new ZALLADOR.Objetos.HistorialDeCambio()
                     {
-                        DatoNuevo = evento.SubtituloIngles.ToString(),
+                        DatoNuevo = evento.SubtituloIngles,
                         Campo = "SubtituloIngles",
-                        DatoAnterior = eRow.SubtituloIngles.ToString(),
+                        DatoAnterior = eRow.SubtituloIngles,
                         Fecha = today,
                         StatusID = 19,
                         Tabla = "Evento",
@@ -566,13 +566,14 @@ namespace ZALLADOR.Servicios.Montaje
                 var elrodexRow = dbcontext.Elrodexs.Where(e => e.EventoID == evento.ID).FirstOrDefault();
                 if (elrodexRow != null)
                 {
-                    if (elrodexRow.EventoPrincipalID != evento.PrincipalElrodexID)
+                    if (elrodexRow.EventoPrincipalID != evento.PrincipalElrodexID || !evento.EsElroDex)
                     {
                         dbcontext.Elrodexs.DeleteOnSubmit(elrodexRow);
                         dbcontext.SubmitChanges();
+                        elrodexRow = null;
                     }
                 }
-                if (evento.EsElroDex)
+                if (evento.EsElroDex && elrodexRow == null)
                 {
                     elrodexRow = new ZALLADOR.Model.Elrodex();
                     elrodexRow.EventoPrincipalID = evento.PrincipalElrodexID;
