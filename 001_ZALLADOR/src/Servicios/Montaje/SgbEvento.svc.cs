@@ -51,7 +51,7 @@ namespace ZALLADOR.Servicios.Montaje
                                    // Categoria and Genero are navigation properties, so the event
                                    // is expected to have both rows.
                                    Categoria = new Categoria() { Nombre = ev.Categoria.Nombre, NombreIngles = ev.Categoria.NombreIngles },
-                                   Genero = new Genero() { Nombre = ev.Genero.Nombre, NombreIngles = ev.Genero.Nombre },
+                                   Genero = new Genero() { Nombre = ev.Genero.Nombre, NombreIngles = ev.Genero.NombreIngles },
                                    ID = ev.ID,
                                    Nombre = ev.Nombre,
                                    Status = ev.Status.Descripcion,
@@ -85,13 +85,13 @@ namespace ZALLADOR.Servicios.Montaje
                                                f.Gratuito &&
                                                f.FechaFinVentaCanales > now &&
                                                f.VentaPorCanales
-                                               select f.ID).ToList().Count() == (from f in db.Funcions
+                                               select f.ID).ToList().Count() > 0 && (from f in db.Funcions
                                                                                  where
                                                                                  f.EventoID == ev.ID &&
                                                                                  !f.Gratuito &&
                                                                                  f.FechaFinVentaCanales > now &&
                                                                                  f.VentaPorCanales
-                                                                                 select f.ID).ToList().Count(),
+                                                                                 select f.ID).ToList().Count() == 0,
                                    URL = ev.URL
                                })
                                         .SingleOrDefault();
