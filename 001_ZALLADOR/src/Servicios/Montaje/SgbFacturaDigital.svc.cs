@@ -180,7 +180,7 @@ namespace ZALLADOR.Servicios.Montaje
                     buscarNDocumentoCliente = db.Clientes.Where(cl => cl.Email == emailPagador).Select(cl => cl.Identificador).FirstOrDefault();
                     Identificador = (string.IsNullOrEmpty(buscarNDocumentoCliente)) ? "V00000000" : buscarNDocumentoCliente;
                 }
-                Identificador = "V00000000";
+                Identificador = string.IsNullOrEmpty(Identificador) ? "V00000000" : Identificador;
                 telefono = "+58 412-000-0000";
             }
 
@@ -283,7 +283,7 @@ namespace ZALLADOR.Servicios.Montaje
             fdRequest.ExchangeRate = EsCompraEnDolar && IsAplicaIGTF ? decimal.Round(_factura.MontoConversionUSD.Value, 2) : 0;
             fdRequest.BCVMessage = ConfigurationManager.AppSettings["BCVMessage"];
             fdRequest.IGTFBaseAmount = fdRequest.Total;
-            fdRequest.IGTFAmount = fdRequest.Total;
+            fdRequest.IGTFAmount = decimal.Round(fdRequest.Total * dPorcentajeIGTF / 100, 2);
             fdRequest.IGTFPercentage = dPorcentajeIGTF;
             fdRequest.GrandTotal = decimal.Round((fdRequest.IGTFAmount + fdRequest.Total), 2);
             fdRequest.SystemReference = sysReference;
