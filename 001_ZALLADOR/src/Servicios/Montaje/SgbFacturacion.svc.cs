@@ -118,6 +118,10 @@ namespace ZALLADOR.Servicios.Montaje
 
                 return evlist.OrderBy(x => x.Nombre).ToArray();
             }
+            catch (WebFaultException<Error>)
+            {
+                throw;
+            }
             catch (Exception ex)
             {
                 Error er = new Error();
@@ -369,7 +373,7 @@ namespace ZALLADOR.Servicios.Montaje
             }
             catch (Exception ex)
             {
-                return null;
+                throw;
             }
             return formato_QR;
         }
