@@ -111,6 +111,7 @@ namespace ZALLADOR.Servicios.Montaje
                 fb.Boca = formato.Boca;
                 fb.Datamax = formato.Datamax;
                 fb.ImagenBoca = imagenBoca;
+                fb.ImageBocaOpcional = imagenBocaOpcional;
                 fb.ImagenDatamax = archivoDatamax;
                 fb.LastModified = now;
                 fb.Nombre = formato.Nombre;
