@@ -128,7 +128,7 @@ namespace ZALLADOR.Servicios.Montaje
 
                 var lstFunciones = Funciones.Select(c => new FuncionSGB()
 {
-                    Fecha = (DateTime)Comun.DateTimeWithZone((DateTime)c.Fecha, TimeZoneInfo.FindSystemTimeZoneById(c.TimeZoneNombre)),
+                    Fecha = c.Fecha,
                     PaisNombreEspanol = c.PaisNombreEspanol,
                     ID = c.ID,
                     Status = c.Status,
