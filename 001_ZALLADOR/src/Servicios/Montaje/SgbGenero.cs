@@ -159,7 +159,8 @@ namespace ZALLADOR.Servicios.Montaje
                                             Nombre = g.Nombre,
                                             NombreIngles = g.NombreIngles
                                         }).FirstOrDefault();
-                        listaGeneros.Add(genTotal);
+                        if (genTotal != null)
+                            listaGeneros.Add(genTotal);
                     }
                 }
                 else if (genNombre != null)
