@@ -277,8 +277,8 @@ namespace ZALLADOR.Servicios.Montaje
                 throw new WebFaultException<Objetos.Error>(error, HttpStatusCode.NotFound);
             }
 
-            // The map id may be left out only when the function id is not "0".
-            if(String.IsNullOrEmpty(mapawebid) && fid == "0")
+            // The map id is required, since the map lookup below depends on it.
+            if(String.IsNullOrEmpty(mapawebid))
             {
                 var error = new ZALLADOR.Objetos.Error { Code = 2001, Message = "Faltó definir el parametro\u00A0(mapawebid)." };
                 throw new WebFaultException<Objetos.Error>(error, HttpStatusCode.NotFound);
