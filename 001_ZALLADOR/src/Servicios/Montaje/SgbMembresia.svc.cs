@@ -1022,11 +1022,11 @@ namespace ZALLADOR.Servicios.Montaje
                                                          FechaCompra = c.FechaCompra ?? DateTime.Now,
                                                          MembresiaAdicionalID = c.membresiaadicionalID ?? default,
                                                          MembresiaID = c.MembresiaID ?? default,
-                                                         MontoAdicional = c.MontoAdicional ?? (decimal)c.MontoAdicional,
+                                                         MontoAdicional = c.MontoAdicional ?? default,
                                                          MontoTotal = (decimal)c.MontoTotal,
                                                          NombreCliente = c.NombreCliente,
                                                          NombreMembresia = c.NombreMembresia,
-                                                         StatusID = c.StatusID ?? (int)c.StatusID                                                        
+                                                         StatusID = c.StatusID ?? default                                                        
 
                                                      }).ToArray();
 
@@ -1197,6 +1197,8 @@ namespace ZALLADOR.Servicios.Montaje
                 if (_trSGB != null)
                 {
                     List<HistorialDeCambio> historial = new List<HistorialDeCambio>();
+                    string _emailAnterior = null;
+                    bool _emailCambiado = false;
                     if (!string.IsNullOrEmpty(_trSGB.EmailNuevo))
                     {
                         //Busca la factura
@@ -1218,6 +1220,8 @@ namespace ZALLADOR.Servicios.Montaje
 
                         historial.Add(reg);
 
+                        _emailAnterior = fact.EmailCliente;
+                        _emailCambiado = true;
                         fact.EmailCliente = _trSGB.EmailNuevo;
                         db.SubmitChanges();
                     }
@@ -1228,6 +1232,8 @@ namespace ZALLADOR.Servicios.Montaje
                         string _email = (from f in db.Facturas
                                          where f.ID == _trSGB.FacturaID
                                          select f.EmailCliente).FirstOrDefault();
+                        if (_emailCambiado)
+                            _email = _emailAnterior;
 
                         var _users = (from c in db.Consumidors
                                        where c.Email == _email
