@@ -46,10 +46,10 @@ namespace ZALLADOR.Tests
             Assert.Equal("Quienes somos", (string)org["TituloDescriptionSkin1"]);
             Assert.Equal("Desde 1950", (string)org["DescripcionSkin1"]);
 
-            // Pages of one of that country's charities: the second page holds the second one added.
+            // Pages of one of that country's charities, newest first: the second page holds the first one added.
             var pagina = Get("ObtenerPaginado?Pais=" + pais + "&cantidad=1&pagina=2");
             Assert.Equal(2, (int)pagina["CantidadPaginas"]);
-            Assert.Equal(otra, (int)Assert.Single((JArray)pagina["OrganizacionDonacion"])["ID"]);
+            Assert.Equal(id, (int)Assert.Single((JArray)pagina["OrganizacionDonacion"])["ID"]);
 
             Assert.Equal("true", Post("Actualizar", "{\"ID\":" + id + ",\"Nombre\":\"Cruz Roja VE\",\"Descripcion\":\"Ayuda\",\"DescripcionIngles\":\"Aid\",\"PaisID\":" + pais + ",\"Montos\":[50],\"Mensaje\":\"Gracias!\",\"MensajeIngles\":\"Thanks!\"}"));
             org = Get("ObtenerPorID?ID=" + id);

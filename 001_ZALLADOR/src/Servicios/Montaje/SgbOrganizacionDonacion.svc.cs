@@ -40,7 +40,7 @@ namespace ZALLADOR.Servicios.Montaje
                     Mensaje = od.Mensaje
                 }).ToList();
 
-                clientes.OrganizacionDonacion = allOrganizacionDonacion.Skip(cantidad * pagina).Take(cantidad).ToList().Distinct(new Objetos.ComparadorOrganizacionDonacion()).OrderByDescending(x => x.ID).ToArray();
+                clientes.OrganizacionDonacion = allOrganizacionDonacion.Distinct(new Objetos.ComparadorOrganizacionDonacion()).OrderByDescending(x => x.ID).Skip(cantidad * pagina).Take(cantidad).ToArray();
 
                 clientes.CantidadPaginas = decimal.Parse(allOrganizacionDonacion.Count().ToString()) / decimal.Parse(cantidad.ToString()) % decimal.One == decimal.Zero ? allOrganizacionDonacion.Count() / cantidad : int.Parse(((allOrganizacionDonacion.Count() / cantidad) + 1).ToString());
                 return clientes;
@@ -171,7 +171,7 @@ namespace ZALLADOR.Servicios.Montaje
                 orga.Nombre = organizacion.Nombre;
                 orga.Descripcion = organizacion.Descripcion;
                 orga.DescripcionIngles = organizacion.DescripcionIngles;
-                orga.Montos = string.Join(";", (IEnumerable<int>)organizacion.Montos.ToList());
+                orga.Montos = organizacion.Montos == null ? null : string.Join(";", (IEnumerable<int>)organizacion.Montos.ToList());
                 orga.PaisID = organizacion.PaisID;
                 orga.Mensaje = organizacion.Mensaje;
                 orga.MensajeIngles = organizacion.MensajeIngles;
