@@ -104,8 +104,15 @@ WebFaultException<Error>(new Error { Code = 2001, Message = "Faltó definir el p
             catch (Exception ex)
             {
                 _r.ErrorClient = ex.Message;
+                _r.IsError = true;
 
-                SaveErrorTransaction("Catch PagoJsReturn -> " + ex.Message, _parameter, string.Empty);
+                try
+                {
+                    SaveErrorTransaction("Catch PagoJsReturn -> " + ex.Message, _parameter, string.Empty);
+                }
+                catch
+                {
+                }
             }
             finally
             {
@@ -199,8 +206,15 @@ WebFaultException<Error>(new Error { Code = 2001, Message = "Faltó definir el p
             catch (Exception ex)
             {
                 _r.ErrorClient = ex.Message;
+                _r.IsError = true;
 
-                SaveErrorTransaction("Catch PagoJsReturn -> " + ex.Message, _parameter, string.Empty);
+                try
+                {
+                    SaveErrorTransaction("Catch PagoJsReturn -> " + ex.Message, _parameter, string.Empty);
+                }
+                catch
+                {
+                }
 
             }
             finally
@@ -384,6 +398,8 @@ WebFaultException<Error>(new Error { Code = 2001, Message = "Faltó definir el p
                 var _merchantrespponse = SetObjetTransactionOnly(_parameter, _pagojs, false);
 
                 RegisterTransaction(_merchantrespponse, _parameter, _r);
+                if (_r.IsError)
+                    return false;
 
                 var _transacsgb = new SgbVenta();
                 var _tnvc = new NameValueCollection
@@ -678,7 +694,7 @@ WebFaultException<Error>(new Error { Code = 2001, Message = "Faltó definir el p
                 if (string.IsNullOrEmpty(_errormessage))
                     _errormessage = _r.ErrorClient;
 
-                SaveErrorTransaction(_errormessage + gatewaycode, parameter, _retmerch.transactionResponse.errors != null && _retmerch.transactionResponse.errors.Length != 0
+                SaveErrorTransaction(_errormessage + gatewaycode, parameter, _retmerch != null && _retmerch.transactionResponse != null && _retmerch.transactionResponse.errors != null && _retmerch.transactionResponse.errors.Length != 0
                        ? _retmerch.transactionResponse.errors[0].errorCode : "0");
 
                 _r.detalleregistroid = DuplicateDR(parameter.DetalleregistroID).ToString();
@@ -1175,8 +1191,15 @@ WebFaultException<Error>(new Error { Code = 2001, Message = "Faltó definir el p
             catch (Exception ex)
             {
                 _r.ErrorClient = ex.Message;
+                _r.IsError = true;
 
-                SaveErrorTransaction("Catch PagoJsReturn -> " + ex.Message, _parameter, string.Empty);
+                try
+                {
+                    SaveErrorTransaction("Catch PagoJsReturn -> " + ex.Message, _parameter, string.Empty);
+                }
+                catch
+                {
+                }
                 return _r;
             }
             finally
