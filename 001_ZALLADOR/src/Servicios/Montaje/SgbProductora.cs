@@ -143,8 +143,7 @@ namespace ZALLADOR.Servicios.Montaje
             string ppagina = (nvc != null && nvc.HasKeys()) ? nvc["pagina"] : string.Empty;
 
             int cantidad = 0, pagina = 0;
-            // Unparsed values stay 0; cantidad 0 makes the page-count division below throw, which
-            // surfaces as the catch-all fault.
+            // Unparsed values stay 0; cantidad 0 returns the whole filtered list as a single page.
             Int32.TryParse(pcantidad, out cantidad);
             Int32.TryParse(ppagina, out pagina);
 
@@ -186,6 +185,8 @@ namespace ZALLADOR.Servicios.Montaje
 
                 if (listaE != null && listaE.Count > 0)
                 {
+                    if (cantidad == 0)
+                        cantidad = listaE.Count;
                     // Example: pagina 3 and cantidad 10 skip 20 rows and take 10; a negative skip
                     // from pagina 0 is treated as 0.
                     listap.productora = listaE.Skip((cantidad * (pagina - 1))).Take(cantidad).ToList().Distinct(new ComparadorProductora()).OrderByDescending(x => x.ID).ToArray();
