@@ -157,8 +157,6 @@ namespace ZALLADOR.Servicios.Montaje
 
                 int reimpresos = db.TicketReimpresos.Count(tr => tr.ReimpresionID == reimpresionID);
                 
-                db.Transaction.Commit();
-
                 var reimpresion = db.Reimpresions.FirstOrDefault(r => r.ID == reimpresionID);
 
                 ZALLADOR.Model.Factura f = db.Facturas.First(f1 => f1.ID == reimpresion.FacturaID);
@@ -232,10 +230,12 @@ namespace ZALLADOR.Servicios.Montaje
                 canje.Boletos = boletos.ToArray();
 
                 SgbFacturacion.GenerarArchivo(db, canje, reimpresion.AsignadoUsuarioID.GetValueOrDefault(), imNombre);
+                db.Transaction.Commit();
                 return true;
             }
-            catch
+            catch (Exception e)
             {
+                LogManager.GetCurrentClassLogger().Error(e, "MarcarTickets");
                 if (db.Transaction.Connection != null)
                 {
                     db.Transaction.Rollback();
