@@ -47,19 +47,19 @@ namespace ZALLADOR.Servicios.Montaje
                                           .Sum(y => (y.precio * (decimal)(y.cantidadticket ?? 0))),
                                       Tickets = backstageTicketVentaPorZonaResults
                                           .Where(x => x.zona == z.zona && x.iso == z.iso && x.dolares == 0)
-                                          .Sum(y => (int)y.cantidadticket),
+                                          .Sum(y => y.cantidadticket ?? 0),
                                       tipoEntrada = backstageTicketVentaPorZonaResults
                                           .Where(te => te.zona == z.zona && te.iso == z.iso && te.dolares == 0)
                                           .Select(te => new TiposEntradaPorZonaBackstage()
                                           {
                                               ID = te.tipoentradaid,
-                                              CantidadTickets = (int)te.cantidadticket,
+                                              CantidadTickets = te.cantidadticket ?? 0,
                                               NombreTipoentrada = te.tipoentradanombre,
                                               precio = te.precio,
                                               precioDolares = (decimal)te.dolares,
                                               ISO = te.iso,
-                                              total = (decimal)te.cantidadticket * te.precio,
-                                              totalDolares = (decimal)te.cantidadticket * (decimal)te.dolares
+                                              total = (decimal)(te.cantidadticket ?? 0) * te.precio,
+                                              totalDolares = (decimal)(te.cantidadticket ?? 0) * (decimal)te.dolares
                                           }).ToList().Distinct(new ComparadorTiposEntradaPorZonaBackstage()).ToArray()
                                   }).Distinct(new ComparadorSellReportController()).ToList();
 
@@ -83,7 +83,7 @@ namespace ZALLADOR.Servicios.Montaje
                                          Tickets =
                                          backstageTicketVentaPorZonaResults
                                          .Where(x => x.zona == z.zona && (x.iso != "USD" && (x.iso == "VES" && x.dolares > 0) != true))
-                                         .Sum(y => (int)y.cantidadticket),
+                                         .Sum(y => y.cantidadticket ?? 0),
                                          tipoEntrada = backstageTicketVentaPorZonaResults
                                          .Where(te => te.zona == z.zona && (te.iso != "USD" && (te.iso == "VES" && te.dolares > 0) != true))
                                          .Select(te => new TiposEntradaPorZonaBackstage()
@@ -225,8 +225,8 @@ namespace ZALLADOR.Servicios.Montaje
 
         /// <summary>
         /// Joins each function with its specific events for the given event ids. An event with
-        /// several specific events produces one entry per pair. Any failure returns an empty list,
-        /// which makes the calling report come back with no ticket rows instead of an error.
+        /// several specific events produces one entry per pair. Any failure is passed on to the
+        /// caller.
         /// </summary>
         private List<DataSeccionReportes> ObtenerVariosEventos(int[] eventos)
         {
@@ -249,7 +249,7 @@ namespace ZALLADOR.Servicios.Montaje
             }
             catch (Exception ex)
             {
-                return new List<DataSeccionReportes>();
+                throw;
             }
 
 
@@ -286,9 +286,9 @@ namespace ZALLADOR.Servicios.Montaje
                 DataTickets = DataTickets.Where(x => temp.Contains(x.FacturaFuncionID)).ToList();
             }
 
-            // The functions array is passed here as the event id list, so the join matches
+            // The event ids of the functions' sections are passed here, so the join matches
             // EventoID against these values.
-            var listDataSeccion_Eventos = ObtenerVariosEventos(funciones);
+            var listDataSeccion_Eventos = ObtenerVariosEventos(DBHelper.ObtenerDataSeccion(funciones).Select(x => x.eventoID).Distinct().ToArray());
 
             var listDataSeccion_EventosFiltrados = listDataSeccion_Eventos.Where(x => x.eventof.FacturaFuncionID != 0).ToList();
 
@@ -495,7 +495,8 @@ namespace ZALLADOR.Servicios.Montaje
 
 
 
-            var DataTickets = DBHelper.ObtenerDatosTicket(funciones);
+            var DataTickets = DBHelper.ObtenerDatosTicket(funciones).Where(f => f.fecha >= Comun.DateTimeWithOutZone(FechaD, TimeZoneInfo.FindSystemTimeZoneById(f.TimeZone))
+                                        && f.fecha <= Comun.DateTimeWithOutZone(FechaH, TimeZoneInfo.FindSystemTimeZoneById(f.TimeZone))).ToList();
 
             var DataSeccion = DBHelper.ObtenerDataSeccion(funciones);
 
