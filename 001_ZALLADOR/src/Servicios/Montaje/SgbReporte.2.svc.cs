@@ -68,10 +68,9 @@ namespace ZALLADOR.Servicios.Montaje
 
             try
             {
-                // If the text does not parse, TryParse throws nothing and leaves
-                // DateTime.MinValue, so the catch below does not fire for that input. The range
-                // then starts at DateTime.MinValue.
-                DateTime.TryParse(desde, out filtro.desde);
+                // If the text is missing or does not parse, Parse throws and the catch below
+                // returns error 2002.
+                filtro.desde = DateTime.Parse(desde);
                 filtro.desde = new DateTime(filtro.desde.Year, filtro.desde.Month, filtro.desde.Day);
             }
             catch
@@ -86,7 +85,7 @@ namespace ZALLADOR.Servicios.Montaje
 
             try
             {
-                DateTime.TryParse(hasta, out filtro.hasta);
+                filtro.hasta = DateTime.Parse(hasta);
                 filtro.hasta = new DateTime(filtro.hasta.Year, filtro.hasta.Month, filtro.hasta.Day);
                 // This moves the end to midnight after the last requested day, so the query's "<=
                 // hasta" covers that whole day. A request ending on day D covers up to the start
