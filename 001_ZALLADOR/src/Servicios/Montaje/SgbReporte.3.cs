@@ -59,7 +59,7 @@ namespace ZALLADOR.Servicios.Montaje
             {
 
 
-                DateTime.TryParse(Desde, out fDesde);
+                fDesde = DateTime.Parse(Desde);
                 fDesde = new DateTime(fDesde.Year, fDesde.Month, fDesde.Day);
 
             }
@@ -75,7 +75,7 @@ namespace ZALLADOR.Servicios.Montaje
 
             try
             {
-                DateTime.TryParse(Hasta, out fHasta);
+                fHasta = DateTime.Parse(Hasta);
                 fHasta = fHasta = new DateTime(fHasta.Year, fHasta.Month, fHasta.Day);
                 fHasta = fHasta.AddDays(1);
             }
@@ -206,7 +206,7 @@ namespace ZALLADOR.Servicios.Montaje
             {
 
 
-                DateTime.TryParse(Desde, out fDesde);
+                fDesde = DateTime.Parse(Desde);
                 fDesde = fDesde = new DateTime(fDesde.Year, fDesde.Month, fDesde.Day);
 
             }
@@ -222,7 +222,7 @@ namespace ZALLADOR.Servicios.Montaje
 
             try
             {
-                DateTime.TryParse(Hasta, out fHasta);
+                fHasta = DateTime.Parse(Hasta);
                 fHasta = fHasta = new DateTime(fHasta.Year, fHasta.Month, fHasta.Day);
                 fHasta = fHasta.AddDays(1);
             }
