@@ -265,7 +265,7 @@ INSERT INTO dbo.""FacturaPago"" (""FacturaID"", ""PagoID"") VALUES (33001, 33001
         }
 
         [Fact]
-        public void HistogramaDeUnCanalYPlanEmergenciaPorCanal()
+        public void HistogramaDeUnCanalYPlanEmergenciaPorCanalYPorEvento()
         {
             // [OperationContract]s without WebGet/WebInvoke: POST at their name, one parameter bare, several wrapped.
             JToken Json(string operacion, string cuerpo) =>
@@ -277,6 +277,9 @@ INSERT INTO dbo.""FacturaPago"" (""FacturaID"", ""PagoID"") VALUES (33001, 33001
             // 10 to 12 April, by channel (2): the web's card payments (the promotional code left out), the box office's cash.
             var canales = Json("planEmergencia", "{\"fechaInicio\":\"\\/Date(1775779200000)\\/\",\"fechaFin\":\"\\/Date(1775952000000)\\/\",\"tipofecha\":\"venta\",\"idEmpresa\":33001,\"eventoID\":33001,\"funcionID\":2}");
             Assert.Equal(new[] { "Taquilla|1|10000", "Web 33001|4|65000" }, canales.Select(c => c["Nombre"] + "|" + c["CantidadTickets"] + "|" + (int)(decimal)c["MontoTotal"]).OrderBy(c => c));
+            // By event, each ticket and each invoice is counted once.
+            var eventos = Json("planEmergencia", "{\"fechaInicio\":\"\\/Date(1775779200000)\\/\",\"fechaFin\":\"\\/Date(1775952000000)\\/\",\"tipofecha\":\"venta\",\"idEmpresa\":33001,\"eventoID\":33001,\"funcionID\":1}");
+            Assert.Equal("5|75000", eventos.Select(e => e["CantidadTickets"] + "|" + (int)(decimal)e["MontoTotal"]).Single());
         }
 
         [Fact]

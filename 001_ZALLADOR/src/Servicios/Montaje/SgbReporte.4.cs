@@ -184,8 +184,8 @@ namespace ZALLADOR.Servicios.Montaje
                                                   // of 15 give 100.
                                                   ID = facp.Key,
                                                   Nombre = facp.Select(x => x.NombreEvento).First(),
-                                                  CantidadTickets = facp.Sum(x => x.Tickets.Count()),
-                                                  MontoTotal = listaFacturas.Where(w => w.EventoID == facp.Key).Sum(x => x.Tickets.Sum(y => y.PrecioBase) - (x.MontoDonacion + x.Pago.Where(y => y.TipoPagoID == TipoPagoPuntoDigital).Sum(z => z.Monto)))
+                                                  CantidadTickets = facp.SelectMany(x => x.Tickets).Distinct(new ComparadorTicket()).Count(),
+                                                  MontoTotal = facp.GroupBy(x => x.FacturaID).Sum(f => f.SelectMany(x => x.Tickets).Distinct(new ComparadorTicket()).Sum(y => y.PrecioBase) - (f.First().MontoDonacion + f.SelectMany(x => x.Pago).Distinct(new ComparadorPago()).Where(y => y.TipoPagoID == TipoPagoPuntoDigital).Sum(z => z.Monto)))
                                               };
                                     NuevoReporte = grp.ToList();
                                 }
@@ -212,7 +212,7 @@ namespace ZALLADOR.Servicios.Montaje
                                     var listadoFacturasUnicas = factor.Select(tp => new
                                     {
                                         FacturaID = tp.key,
-                                        FechaVenta = Comun.DateTimeWithZone(tp.FechaVenta, TimeZoneInfo.FindSystemTimeZoneById(tp.TimeZoneNombre)).ToShortDateString(),//zona horaria
+                                        FechaVenta = tp.FechaVenta.ToShortDateString(),//zona horaria
                                         tp.Canal,
                                         Tickets = tp.TicketsDistintos,
                                         tp.Pagos,
@@ -287,7 +287,7 @@ namespace ZALLADOR.Servicios.Montaje
                                     var listadoFacturasUnicas = factor.Select(tp => new
                                     {
                                         FacturaID = tp.FacturaID,
-                                        FechaVenta = Comun.DateTimeWithZone(tp.FechaVenta, TimeZoneInfo.FindSystemTimeZoneById(tp.TimeZoneNombre)).ToShortDateString(),
+                                        FechaVenta = tp.FechaVenta.ToShortDateString(),
                                         tp.Canal,
                                         Tickets = tp.Tickets,
                                         tp.Pagos,
