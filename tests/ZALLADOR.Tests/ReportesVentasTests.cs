@@ -218,7 +218,7 @@ INSERT INTO dbo.""FacturaPago"" (""FacturaID"", ""PagoID"") VALUES (33001, 33001
             Assert.Equal(new[] { 2, 1, 2 }, resumenes[0]["detalleVentasPorZona"].Select(d => (int)d["CantidadTickets"]));   // one a sale
             Assert.Equal(10000m, (decimal)resumenes[1]["ventasPorCanal"].Single(c => (string)c["Canal"] == "Taquilla")["total"]);
 
-            Error(Post("ResumenGeneralVentas", "Desde", "2026-04-10", "UsuarioID", "33001", "PaisID", "33001"), HttpStatusCode.BadRequest, 0, "Bad Request");
+            Error(Post("ResumenGeneralVentas", "Desde", "2026-04-10", "UsuarioID", "33001", "PaisID", "33001"), HttpStatusCode.BadRequest, 2002, "el parametro\u00A0(desde) tiene un formato errado.");
         }
 
         string Archivo(int formato, string firmados)

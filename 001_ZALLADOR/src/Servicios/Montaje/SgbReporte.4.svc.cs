@@ -231,8 +231,8 @@ namespace ZALLADOR.Servicios.Montaje
                         ID = grp.Key.EventoID,
                         Nombre = grp.Select(x => x.NombreEvento).First(),
                         Canal = grp.Key.Canal,
-                        CantidadTickets = tempTicket.Where(tt => tt.FacturaID == grp.Select(x => x.FacturaID).First()).Select(tt => tt.TicketID).ToList().Distinct().Count(),
-                        MontoTotal = tempTicket.Where(w => w.FacturaID == grp.Select(x => x.FacturaID).First()).Select(x => x.Precio).Sum() - tempFacturas.Where(y => y.FacturaID == grp.Select(x => x.FacturaID).First()).Distinct(new ComparadorFacturaParaReportePorFacturaID()).Select(w => w.MontoDonacion).Sum() - tempFacturas.Where(y => y.FacturaID == grp.Select(x => x.FacturaID).First() && y.PagoID == 4).Distinct(new CompradorFacturaParaReportePorPagoID()).Select(w => w.pagoMonto).Sum()
+                        CantidadTickets = tempTicket.Where(tt => grp.Select(x => x.FacturaID).Contains(tt.FacturaID)).Select(tt => tt.TicketID).ToList().Distinct().Count(),
+                        MontoTotal = tempTicket.Where(w => grp.Select(x => x.FacturaID).Contains(w.FacturaID)).Select(x => x.Precio).Sum() - tempFacturas.Where(y => grp.Select(x => x.FacturaID).Contains(y.FacturaID)).Distinct(new ComparadorFacturaParaReportePorFacturaID()).Select(w => w.MontoDonacion).Sum() - tempFacturas.Where(y => grp.Select(x => x.FacturaID).Contains(y.FacturaID) && y.PagoID == 4).Distinct(new CompradorFacturaParaReportePorPagoID()).Select(w => w.pagoMonto).Sum()
                     }).ToArray();
                     //Fin llenar eventos
 
@@ -273,7 +273,7 @@ namespace ZALLADOR.Servicios.Montaje
                             }
 
                             
-                            if (Mixed)
+                            if (Mixed && pagosporfactura.Count() > 0)
                             {
                                 ListaPagosDetalles.Add(new PagosParaReportes()
                                 {
@@ -299,6 +299,10 @@ namespace ZALLADOR.Servicios.Montaje
 
                         return ventas;
 
+        }
+        catch (WebFaultException<Error>)
+        {
+            throw;
         }
         catch (Exception ex)
         {
