@@ -145,7 +145,7 @@ namespace ZALLADOR.Servicios.Montaje
 
                 List<DataSeccionReportes> DataSeccion = new List<DataSeccionReportes>();
                 if (tHasta != string.Empty || tDesde != string.Empty)
-                    DataSeccion = net.Where(x => x.fecha <= hastaSinZona && x.fecha >= desdeSinZona).ToList().Distinct().ToList();
+                    DataSeccion = net.Where(x => x.fecha <= hastaSinZona && (tDesde == string.Empty || x.fecha >= desdeSinZona)).ToList().Distinct().ToList();
                 else
                     DataSeccion = net.ToList().ToList();
 
@@ -231,7 +231,7 @@ namespace ZALLADOR.Servicios.Montaje
                                             {
                                                 FacturaID = key,
                                                 pagosDistintos = grp.Where(p1 => p1.montoPago > -1 && p1.TipoPagoID != 4).Select(item => item.TipoPagoID).Distinct().Count(),
-                                                tipoPagoID = grp.Where(p1 => p1.TipoPagoID != 4).First().TipoPagoID
+                                                tipoPagoID = grp.Where(p1 => p1.TipoPagoID != 4).Select(p1 => p1.TipoPagoID).FirstOrDefault()
                                             });
 
                 int[] tipoPagosUnicos = pagosPorFactura.Where(x => x.pagosDistintos == 1 && x.tipoPagoID != 4).Select(x => x.tipoPagoID).Distinct().ToArray();
