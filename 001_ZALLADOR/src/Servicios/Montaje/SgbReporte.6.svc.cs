@@ -46,7 +46,7 @@ namespace ZALLADOR.Servicios.Montaje
             DateTime fDesde = new DateTime(2017, 02, 09);
             DateTime fHasta = new DateTime(2017, 02, 09);
 
-            try { DateTime.TryParse(Desde, out fDesde); fDesde = new DateTime(fDesde.Year, fDesde.Month, fDesde.Day); }
+            try { fDesde = DateTime.Parse(Desde); fDesde = new DateTime(fDesde.Year, fDesde.Month, fDesde.Day); }
             catch
             {
                 var oError = new Error();
@@ -55,7 +55,7 @@ namespace ZALLADOR.Servicios.Montaje
                 throw new WebFaultException<Error>(oError, HttpStatusCode.BadRequest);
             }
 
-            try { DateTime.TryParse(Hasta, out fHasta); fHasta = new DateTime(fHasta.Year, fHasta.Month, fHasta.Day); fHasta = fHasta.AddDays(1); }
+            try { fHasta = DateTime.Parse(Hasta); fHasta = new DateTime(fHasta.Year, fHasta.Month, fHasta.Day); fHasta = fHasta.AddDays(1); }
             catch
             {
                 var oError = new Error();
@@ -177,7 +177,7 @@ namespace ZALLADOR.Servicios.Montaje
             DateTime fDesde = new DateTime(2017, 02, 09);
             DateTime fHasta = new DateTime(2017, 02, 09);
 
-            try { DateTime.TryParse(Desde, out fDesde); fDesde = new DateTime(fDesde.Year, fDesde.Month, fDesde.Day); }
+            try { fDesde = DateTime.Parse(Desde); fDesde = new DateTime(fDesde.Year, fDesde.Month, fDesde.Day); }
             catch
             {
                 var oError = new Error();
@@ -186,7 +186,7 @@ namespace ZALLADOR.Servicios.Montaje
                 throw new WebFaultException<Error>(oError, HttpStatusCode.BadRequest);
             }
 
-            try { DateTime.TryParse(Hasta, out fHasta); fHasta = new DateTime(fHasta.Year, fHasta.Month, fHasta.Day); fHasta = fHasta.AddDays(1); }
+            try { fHasta = DateTime.Parse(Hasta); fHasta = new DateTime(fHasta.Year, fHasta.Month, fHasta.Day); fHasta = fHasta.AddDays(1); }
             catch
             {
                 var oError = new Error();
