@@ -55,7 +55,7 @@ namespace ZALLADOR.Servicios.Montaje
             }
             try
             {
-                DateTime.TryParse(dDesde, out dtD);
+                dtD = DateTime.Parse(dDesde);
                 dtD = new DateTime(dtD.Year, dtD.Month, dtD.Day);
             }
             catch
@@ -67,7 +67,7 @@ namespace ZALLADOR.Servicios.Montaje
             }
             try
             {
-                DateTime.TryParse(dHasta, out dtH);
+                dtH = DateTime.Parse(dHasta);
                 dtH = new DateTime(dtH.Year, dtH.Month, dtH.Day);
                 dtH = dtH.AddDays(1);
             }
@@ -172,7 +172,7 @@ namespace ZALLADOR.Servicios.Montaje
             }
             try
             {
-                DateTime.TryParse(dDesde, out dtD);
+                dtD = DateTime.Parse(dDesde);
                 dtD = new DateTime(dtD.Year, dtD.Month, dtD.Day);
             }
             catch
@@ -184,7 +184,7 @@ namespace ZALLADOR.Servicios.Montaje
             }
             try
             {
-                DateTime.TryParse(dHasta, out dtH);
+                dtH = DateTime.Parse(dHasta);
                 dtH = new DateTime(dtH.Year, dtH.Month, dtH.Day);
                 dtH = dtH.AddDays(1);
             }
@@ -257,7 +257,7 @@ namespace ZALLADOR.Servicios.Montaje
             }
             try
             {
-                DateTime.TryParse(dDesde, out dtD);
+                dtD = DateTime.Parse(dDesde);
                 dtD = new DateTime(dtD.Year, dtD.Month, dtD.Day);
             }
             catch
@@ -269,7 +269,7 @@ namespace ZALLADOR.Servicios.Montaje
             }
             try
             {
-                DateTime.TryParse(dHasta, out dtH);
+                dtH = DateTime.Parse(dHasta);
                 dtH = new DateTime(dtH.Year, dtH.Month, dtH.Day);
                 dtH = dtH.AddDays(1);
             }
