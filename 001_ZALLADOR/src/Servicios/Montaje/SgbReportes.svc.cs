@@ -46,7 +46,7 @@ namespace ZALLADOR.Servicios.Montaje
                 if (string.IsNullOrEmpty(htmlfuncionesID)) throw new WebFaultException<Error>(new Error() { Code = 2001, Message = "Faltó definir el parametro\u00A0(funcionesID)." }, System.Net.HttpStatusCode.BadRequest);
                 if (string.IsNullOrEmpty(htmlUsuarioId)) throw new WebFaultException<Error>(new Error() { Code = 2001, Message = "Faltó definir el parametro\u00A0(UsuarioID)." }, System.Net.HttpStatusCode.BadRequest);
                 int UsuarioID = 0;
-                DateTime FechaD = DateTime.UtcNow,
+                DateTime FechaD = System.Data.SqlTypes.SqlDateTime.MinValue.Value,
                          FechaH = DateTime.UtcNow;
 
                 if (htmlDesde != string.Empty)
@@ -184,7 +184,7 @@ namespace ZALLADOR.Servicios.Montaje
 
                     var DataSeccionAgrupados1 = from record in DataSeccion
                                                 group record by record.facturaID into grp
-                                                select new si<int, int, int>(grp.Key, grp.Where(p1 => p1.montoPago > -1 && p1.TipoPagoID != 4).Select(item => item.TipoPagoID).ToList().Distinct().Count(), grp.Where(p1 => p1.TipoPagoID != 4).First().TipoPagoID);
+                                                select new si<int, int, int>(grp.Key, grp.Where(p1 => p1.montoPago > -1 && p1.TipoPagoID != 4).Select(item => item.TipoPagoID).ToList().Distinct().Count(), grp.Where(p1 => p1.TipoPagoID != 4).Select(p1 => p1.TipoPagoID).FirstOrDefault());
 
 
                     int[] _tipoPagos = DataSeccionAgrupados1.Where(x => x.pagosDistintos == 1 && x.tipoPagoID != 4).Select(x => x.tipoPagoID).Distinct().ToArray();
@@ -239,6 +239,10 @@ namespace ZALLADOR.Servicios.Montaje
                     return resumen;
 
                 }
+            }
+            catch (WebFaultException<Error>)
+            {
+                throw;
             }
             catch (Exception e)
             {
