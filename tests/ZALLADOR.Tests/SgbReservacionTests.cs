@@ -219,9 +219,9 @@ INSERT INTO dbo.suscripcion (""ID"", ""GrupoSuscripcionID"", ""StatusID"", ""Com
             Assert.Equal("true", Texto(Form(sitio, "Reservacion/ProtegerReservacionSuscripcion", "FacturaSuscripciones", string.Join(",", ids))));
             Assert.Equal("true", Texto(Form(sitio, "Reservacion/DesprotegerReservacionSuscripcion", "FacturaSuscripciones", ids[0])));
             Assert.Equal("false", Texto(Form(sitio, "Reservacion/ProtegerReservacionSuscripcion", "FacturaSuscripciones", string.Join(",", ids))));
-            // Only the reserved one is deleted; the protected one is being paid.
+            // Only the reserved one is deleted, and it is no longer counted as sold; the protected one is being paid.
             Assert.Equal("true", Texto(Form(sitio, "Reservacion/EliminarReservacionSuscripcion", "FacturaSuscripcion", "[{\"ID\":" + ids[0] + "},{\"ID\":" + ids[1] + "}]", "Canal", "1")));
-            Assert.Equal(ids[1] + "|7|2", Sql("SELECT string_agg(f.\"ID\" || '|' || f.\"StatusID\" || '|' || s.\"CantidadVendida\", ';') FROM dbo.\"FacturaSuscripcion\" f JOIN dbo.suscripcion s ON s.\"ID\" = f.\"SuscripcionID\" WHERE s.\"ID\" = 39001"));
+            Assert.Equal(ids[1] + "|7|1", Sql("SELECT string_agg(f.\"ID\" || '|' || f.\"StatusID\" || '|' || s.\"CantidadVendida\", ';') FROM dbo.\"FacturaSuscripcion\" f JOIN dbo.suscripcion s ON s.\"ID\" = f.\"SuscripcionID\" WHERE s.\"ID\" = 39001"));
         }
 
         /// <summary>Runs SQL on the site's database (psql) and returns what it prints.</summary>

@@ -772,6 +772,8 @@ namespace ZALLADOR.Servicios.Montaje
                     var fs = db.FacturaSuscripcions.Where(su => su.ID == s.ID && su.StatusID==8).FirstOrDefault();
                     if(fs!=null){
                         db.FacturaSuscripcions.DeleteOnSubmit(fs);
+                        var ss = db.suscripcions.Where(sus => sus.ID == fs.SuscripcionID).First();
+                        ss.CantidadVendida--;
                     }
                     
                     db.SubmitChanges();
