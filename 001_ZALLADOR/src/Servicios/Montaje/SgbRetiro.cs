@@ -321,6 +321,7 @@ namespace ZALLADOR.Servicios.Montaje
                     }).FirstOrDefault();
 
                     canje.CompraWeb = Model.RetiroSGB.GetInstance().ConsultarCompraEnEfectivo(orden);
+                    if (canje.CompraWeb == null) return null;
 
                     if (validacionAcceso == null || !validacionAcceso.PuedeCanjear)
                     {
@@ -354,6 +355,7 @@ namespace ZALLADOR.Servicios.Montaje
                     }).FirstOrDefault();
 
                     canje.CompraWeb = Model.RetiroSGB.GetInstance().ConsultarCompraTaquillaWeb(orden);
+                    if (canje.CompraWeb == null) return null;
 
                     if (validacionAcceso == null || !validacionAcceso.PuedeCanjear || canje.CompraWeb == null)
                     {
