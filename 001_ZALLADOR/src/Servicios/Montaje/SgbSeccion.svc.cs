@@ -299,6 +299,17 @@ namespace ZALLADOR.Servicios.Montaje
                 }
                 #endregion
 
+                sec.Color = seccion.Color ?? sec.Color;
+                sec.Peso = seccion.Peso != 0 ? seccion.Peso : sec.Peso;
+                sec.Coordenadas = seccion.Coordenadas ?? sec.Coordenadas;
+                sec.ZonaID = seccion.ZonaID != 0 ? seccion.ZonaID : sec.ZonaID;
+
+                if (!string.IsNullOrEmpty(seccion.Foto))
+                    sec.Foto = Convert.FromBase64String(seccion.Foto);
+
+                if (!string.IsNullOrEmpty(seccion.Imagen))
+                    sec.Imagen = Convert.FromBase64String(seccion.Imagen);
+
                 if (datosCambiados)
                 {
                     sec.LastModified = now;
