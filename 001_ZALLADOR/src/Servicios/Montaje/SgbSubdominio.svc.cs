@@ -32,9 +32,10 @@ namespace ZALLADOR.Servicios.Montaje
         {
             try
             {
-                if (HttpContext.Current.Request.UrlReferrer.ToString().ToLower().Contains("ventas-uno.example") == true ||
+                if (HttpContext.Current.Request.UrlReferrer != null &&
+                    (HttpContext.Current.Request.UrlReferrer.ToString().ToLower().Contains("ventas-uno.example") == true ||
                     HttpContext.Current.Request.UrlReferrer.ToString().ToLower().Contains("ventas-dos.example") == true ||
-                    HttpContext.Current.Request.UrlReferrer.ToString().ToLower().Contains("pagos-tres.example") == true)
+                    HttpContext.Current.Request.UrlReferrer.ToString().ToLower().Contains("pagos-tres.example") == true))
                 {
 
                     HttpContext.Current.Response.AddHeader("Access-Control-Allow-Origin", "*");
@@ -133,7 +134,7 @@ namespace ZALLADOR.Servicios.Montaje
                 count = subs.Count();
 
                 subDomPag.Subdominios = subs
-                    .Skip<Subdominio>(full * page).Take(full).OrderByDescending(x => x.ID).ToArray<Subdominio>();
+                    .OrderByDescending(x => x.ID).Skip<Subdominio>(full * page).Take(full).ToArray<Subdominio>();
 
                 subDomPag.CantidadPaginas = ((decimal.Parse(count.ToString()) / decimal.Parse(full.ToString())) % 1) == 0 ? count / full : int.Parse(((count / full) + 1).ToString());
 
