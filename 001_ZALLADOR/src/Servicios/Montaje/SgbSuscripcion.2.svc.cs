@@ -18,9 +18,8 @@ namespace ZALLADOR.Servicios.Montaje
             int grupoSuscripcionID;
             try
             {
-                // TryParse never throws, so this catch is not reached; a malformed ID leaves
-                // grupoSuscripcionID at 0 and the query runs for group 0.
-                int.TryParse(ID, out grupoSuscripcionID);
+                // A malformed or missing ID throws here and is reported as a bad request.
+                grupoSuscripcionID = int.Parse(ID);
             }
             catch
             {
