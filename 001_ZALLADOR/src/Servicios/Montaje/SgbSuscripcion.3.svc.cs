@@ -306,7 +306,7 @@ namespace ZALLADOR.Servicios.Montaje
                         UsuarioID = sus.UsuarioID,
                         Tabla = "Suscripcion",
                         Campo = "Url",
-                        DatoAnterior = suscripcion.Url.ToString(),
+                        DatoAnterior = suscripcion.Url != null ? suscripcion.Url.ToString() : "NULL",
                         DatoNuevo = sus.URL.ToString(),
                         TablaRegistrioID = sus.ID,
                         Fecha = DateTime.UtcNow,
