@@ -75,7 +75,7 @@ namespace ZALLADOR.Servicios.Montaje
                                                                 DescripcionEspanol = s.GrupoSuscripcion.DescripcionEspañol,
                                                                 DescripcionIngles = s.GrupoSuscripcion.DescripcionIngles,
                                                                 CategorisID = s.GrupoSuscripcion.CategoriaID,
-                                                                TituloEspanol = s.GrupoSuscripcion.DescripcionEspañol,
+                                                                TituloEspanol = s.GrupoSuscripcion.TituloEspañol,
                                                                 TituloIngles = s.GrupoSuscripcion.TituloIngles,
                                                                 StatusID = s.StatusID,
                                                                 Productor = new Objetos.Productora()
