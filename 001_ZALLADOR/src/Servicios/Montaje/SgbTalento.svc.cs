@@ -245,9 +245,10 @@ namespace ZALLADOR.Servicios.Montaje
                 
                List<Talento> talList = new List<Talento>();
                     
-                if (talID != null)
+                int idBuscado;
+                if (int.TryParse(talID, out idBuscado))
                 {
-                    if (int.Parse(talID) == 0)
+                    if (idBuscado == 0)
                     {
                         List<Talento> todos = db.Talentos.Select(t => new Talento()
                         {
@@ -259,12 +260,13 @@ namespace ZALLADOR.Servicios.Montaje
                     }
                     else
                     {
-                        Talento tal = db.Talentos.Where(t => t.ID == int.Parse(talID)).Select(t => new Talento()
+                        Talento tal = db.Talentos.Where(t => t.ID == idBuscado).Select(t => new Talento()
                         {
                             ID = t.ID,
                             Nombre = t.Nombre
                         }).FirstOrDefault();
-                        talList.Add(tal);
+                        if (tal != null)
+                            talList.Add(tal);
 
                     }
                 }
@@ -284,7 +286,7 @@ namespace ZALLADOR.Servicios.Montaje
 
                 if (talList != null && talList.Count() > 0)
                 {
-                    TalentoRetorno.talento = talList.Skip(cant * (page - 1)).Take(cant).ToList().Distinct(new ComparadorTalento()).OrderByDescending(x => x.ID).ToArray();
+                    TalentoRetorno.talento = talList.Distinct(new ComparadorTalento()).OrderByDescending(x => x.ID).Skip(cant * (page - 1)).Take(cant).ToArray();
                     TalentoRetorno.cantidadPaginas = decimal.Parse(talList.Count().ToString()) / decimal.Parse(cant.ToString()) % 1M == 0 ? talList.Count() / cant : int.Parse((talList.Count() / cant + 1).ToString());
                 }
 
