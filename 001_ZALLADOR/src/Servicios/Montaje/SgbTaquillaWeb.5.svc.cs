@@ -344,7 +344,7 @@ namespace ZALLADOR.Servicios.Montaje
             }
             catch
             {
-                return null;
+                throw;
             }
         }
 
