@@ -166,15 +166,29 @@ namespace ZALLADOR.Servicios.Montaje
             db.Connection.Open();
             db.Transaction = db.Connection.BeginTransaction();
 
-            List<Model.TipoEntrada> tipoEntradas = db.TipoEntradas.Where(te => te.AjustarPrecioAutomatico && te.FechaFinVenta > DateTime.Now).ToList();
-
-            foreach (Model.TipoEntrada tipoEntrada in tipoEntradas)
+            try
             {
-                tipoEntrada.Precio = jsondolar.USD.sicad2 * tipoEntrada.PrecioDolares;
-                db.SubmitChanges();
-            }
+                List<Model.TipoEntrada> tipoEntradas = db.TipoEntradas.Where(te => te.AjustarPrecioAutomatico && te.FechaFinVenta > DateTime.Now).ToList();
 
-            db.Transaction.Commit();
+                foreach (Model.TipoEntrada tipoEntrada in tipoEntradas)
+                {
+                    tipoEntrada.Precio = jsondolar.USD.sicad2 * tipoEntrada.PrecioDolares;
+                    db.SubmitChanges();
+                }
+
+                db.Transaction.Commit();
+            }
+            catch
+            {
+                db.Transaction.Rollback();
+                throw;
+            }
+            finally
+            {
+                db.Transaction = null;
+                db.Connection.Close();
+                db.Dispose();
+            }
 
             bool res = true;
 
