@@ -212,6 +212,17 @@ INSERT INTO dbo.""FacturaSuscripcion"" (""ID"", ""SuscripcionID"", ""Precio"", "
             // The invoice of both packages and its payment, each of the transaction's 286.
             Assert.Equal(new[] { "286.00|286.0000|37001:4,37002:4" }, EsquemaTests.Psql("SELECT f.\"MontoTotal\" || '|' || p.\"Monto\" || '|' || " +
                 "(SELECT string_agg(\"ID\" || ':' || \"StatusID\", ',' ORDER BY \"ID\") FROM dbo.\"FacturaSuscripcion\" WHERE \"FacturaID\" = f.\"ID\") FROM dbo.\"Pago\" p JOIN dbo.\"FacturaPago\" fp ON fp.\"PagoID\" = p.\"ID\" JOIN dbo.\"Factura\" f ON f.\"ID\" = fp.\"FacturaID\" WHERE p.\"TransaccionID\" = " + (int)r["ID"]));
+
+            // A buyer with neither a consumer nor a client record: the invoice takes the order's e-mail.
+            SgbReservacionTests.Sql(@"SET session_replication_role = replica;
+INSERT INTO dbo.""DetalleRegistroSuscripcion"" (""ID"", ""Aprobado"", ""SuscripcionID"", ""CantidadFacturaSuscripcion"", ""Fecha"", ""Monto"", ""FaturasSuscripcionIDs"", ""Email"") VALUES (37003, false, " + id + @", 1, date_trunc('second', now()), 143, '37003', 'invitado37003@correo.com');
+INSERT INTO dbo.""FacturaSuscripcion"" (""ID"", ""SuscripcionID"", ""Precio"", ""Comision"", ""StatusID"", ""Fecha"") VALUES (37003, " + id + ", 138, 5, 8, date_trunc('second', now()));");
+            form = new FormUrlEncodedContent(new Dictionary<string, string> { { "Transaccion", "{\"consumidor\":{\"ID\":0},\"tipoPagoID\":37001," +
+                "\"Merchant\":[{\"Monto\":143,\"numero\":\"4111111111111111\",\"BankMessage\":\"Approved\",\"BankResponseCode\":\"100\",\"DetalleRegistroSuscripcionID\":37003,\"MerchantID\":37001}],\"FacturaSuscripcion\":[{\"ID\":37003}]}" } });
+            r = JObject.Parse(Texto(sitio.Http.PostAsync(sitio.Url + "/Montaje/TransaccionSuscripcion/RegistrarTransaccionFactura", form).Result));
+            Assert.False((bool)r["Error"]);
+            Assert.Equal(new[] { "invitado37003@correo.com|143.0000" }, EsquemaTests.Psql("SELECT f.\"EmailCliente\" || '|' || p.\"Monto\" FROM dbo.\"Pago\" p JOIN dbo.\"FacturaPago\" fp ON fp.\"PagoID\" = p.\"ID\" " +
+                "JOIN dbo.\"Factura\" f ON f.\"ID\" = fp.\"FacturaID\" WHERE p.\"TransaccionID\" = " + (int)r["ID"]));
         }
     }
 }

@@ -255,9 +255,12 @@ namespace ZALLADOR.Servicios.Montaje
                         Trans.consumidor.Email = dc.DetalleRegistroSuscripcions.Where(dr => dr.ID == Trans.Merchant[0].DetalleRegistroSuscripcionID).Select(dr => dr.Email).First();
                         var clientE = dc.Clientes.Where(c => c.Email == Trans.consumidor.Email).FirstOrDefault();
 
-                        Trans.consumidor.Nombre = clientE.Nombre;
-                        Trans.consumidor.Apellido = string.Empty;
-                        Trans.consumidor.Email = clientE.Email;
+                        if (clientE != null)
+                        {
+                            Trans.consumidor.Nombre = clientE.Nombre;
+                            Trans.consumidor.Apellido = string.Empty;
+                            Trans.consumidor.Email = clientE.Email;
+                        }
                     }
 
                 }
