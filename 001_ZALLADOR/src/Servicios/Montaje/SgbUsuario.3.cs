@@ -106,6 +106,10 @@ namespace ZALLADOR.Servicios.Montaje
                 return lstUsr2.ToArray();
 
             }
+            catch (WebFaultException<Error>)
+            {
+                throw;
+            }
             catch (Exception ex)
             {
                 Error thisError = new Error();
