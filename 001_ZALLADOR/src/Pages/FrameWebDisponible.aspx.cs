@@ -42,7 +42,8 @@ namespace ZALLADOR.Pages
                     try
                     {
                         var dh = DemonioHandler.GetInstance();
-                        dh.CancelarReservacion(t, canal, int.Parse(Request.Form["FunctionID"].ToString()));
+                        foreach (var grupo in t.GroupBy(b => b.DatosAuxiliares.FuncionID))
+                            dh.CancelarReservacion(grupo.ToArray(), canal, grupo.Key);
                         HttpContext.Current.Session["Tickets"] = null;
                     }
                     catch (Exception ex)
