@@ -1,4 +1,4 @@
-# Stand-in for the SMTP server of the mails (setting AmazonSmtp, port 587 in Model/Correo.4.cs and
+# Stand-in for the SMTP server of the mails (setting AmazonSmtp, port 587 in Model/Correo.Envio.cs and
 # Model/CorreoSkin.cs): a receiver on 127.0.0.1 built on Debian's python3-aiosmtpd. It offers
 # STARTTLS (the code sets EnableSsl) with the certificate that ./start makes, checks the login
 # against the AmazonUser/AmazonPass given on the command line, and writes every message it

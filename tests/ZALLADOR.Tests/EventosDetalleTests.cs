@@ -7,7 +7,7 @@ using Xunit;
 
 namespace ZALLADOR.Tests
 {
-    /// <summary>Montaje/Evento (SgbEvento.6.svc.cs) over HTTP: a show's detail for the web, and a country's cities and menu of categories.</summary>
+    /// <summary>Montaje/Evento (SgbEvento.CiudadesCategorias.cs) over HTTP: a show's detail for the web, and a country's cities and menu of categories.</summary>
     [Collection("Sitio")]
     public class EventosDetalleTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 namespace ZALLADOR.Tests
 {
     /// <summary>
-    /// The sales reports of Montaje/Reporte (SgbReporte*.cs, SgbReportes.svc.cs, P00001R.svc.cs, 058_reportes.sql)
+    /// The sales reports of Montaje/Reporte (SgbReporte*.cs, 058_reportes.sql)
     /// over sales inserted here: two shows (33001, 33002) of an event of the user's company 33001 in a CLP
     /// country, sold from 10 to 12 April 2026 on the web channel (by card, once with a promotional code of 5000)
     /// and at the box office (cash), and a courtesy ticket; 80000 in tickets, 75000 collected.

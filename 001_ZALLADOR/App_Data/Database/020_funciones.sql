@@ -18,7 +18,7 @@ SET check_function_bodies = off;
 
 -- sp_BuscarUsuariosFiltros(login, EmpresaProductora, Empresaid, ProductoraID): the IDs of the users whose
 -- login contains login, whose company or producer name contains EmpresaProductora, of company Empresaid and
--- of producer ProductoraID; an empty text or a 0 id filters nothing (SgbUsuario.2.cs joins them to Usuario).
+-- of producer ProductoraID; an empty text or a 0 id filters nothing (SgbUsuario.Buscar.cs joins them to Usuario).
 CREATE FUNCTION dbo."sp_BuscarUsuariosFiltros"("login" varchar, "EmpresaProductora" varchar, "Empresaid" integer, "ProductoraID" integer)
 RETURNS TABLE ("ID" integer) LANGUAGE sql STABLE AS $$
   SELECT u."ID" FROM dbo."Usuario" u
@@ -32,7 +32,7 @@ RETURNS TABLE ("ID" integer) LANGUAGE sql STABLE AS $$
 $$;
 
 -- ObtenerClave(password): the stored form of a password (Usuario.Password, UsuariosTour.Password are
--- varbinary): its SHA-256. SgbUsuario.4.svc.cs and sgbUsuario.3.svc.cs store it, ValidarUsuario compares it.
+-- varbinary): its SHA-256. SgbUsuario.Actualizar.cs and SgbUsuario.Agregar.cs store it, ValidarUsuario compares it.
 CREATE FUNCTION dbo."ObtenerClave"("password" varchar) RETURNS bytea LANGUAGE sql IMMUTABLE AS $$
   SELECT sha256(convert_to($1, 'UTF8'))
 $$;
@@ -49,7 +49,7 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- PaisesPorEmpresaIDOProductoraID(usuarioID): the countries where the functions of the user's company
--- or of the user's producer take place (SgbUsuario.4.svc.cs: the user's PaisesConEventos).
+-- or of the user's producer take place (SgbUsuario.Actualizar.cs: the user's PaisesConEventos).
 CREATE FUNCTION dbo."PaisesPorEmpresaIDOProductoraID"("usuarioID" integer)
 RETURNS TABLE ("ID" integer) LANGUAGE sql STABLE AS $$
   SELECT DISTINCT fc."PaisID"

@@ -1,5 +1,5 @@
 -- ZALLADOR: the report procedures and table-valued functions of DatabaseDataContext that code in the build
--- calls (SGB_Reporte.svc.cs, SgbReporte.8.svc.cs, LorvitiaReporte.svc.cs, SgbDisponibilidad.svc.cs), as
+-- calls (SgbReporte.TaquilleroCanal.cs, SgbReporte.Streaming.cs, LorvitiaReporte.svc.cs, SgbDisponibilidad.svc.cs), as
 -- PostgreSQL functions, by the convention at the head of 020_funciones.sql.
 SET check_function_bodies = off;
 

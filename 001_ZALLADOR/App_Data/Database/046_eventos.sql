@@ -1,11 +1,11 @@
 -- ZALLADOR: the functions of DatabaseDataContext that the parts of SgbEvento call, after the convention at
--- the head of 020_funciones.sql. "On sale" is what the services count as such (SgbEvento.svc.cs, .7.svc.cs):
+-- the head of 020_funciones.sql. "On sale" is what the services count as such (SgbEvento.ObtenerEvento.cs, .7.svc.cs):
 -- a function sold through channels whose channel sale end is still ahead (UTC, as the code stores it).
 SET check_function_bodies = off;
 
 -- ObtenerProximosEventosPorCiudad(ciudadID, paisID): one row per function on sale, with its event's
 -- category and genre, its venue city and time zone; a ciudadID or paisID of 0 filters nothing
--- (SgbEvento.3.svc.cs ObtenerProximos, SgbEvento.7.svc.cs Categoriaporciudad).
+-- (SgbEvento.Proximos.cs ObtenerProximos, SgbEvento.MasVendidos.cs Categoriaporciudad).
 CREATE FUNCTION dbo."ObtenerProximosEventosPorCiudad"("ciudadID" integer, "paisID" integer)
 RETURNS TABLE ("eventoID" integer, "eventoNombre" text, "categoriaNombre" text, "categoriaNombreIngles" text,
                "categoriaID" integer, "ciudadrecintoID" integer, "funcionFecha" timestamp, "generoID" integer,
@@ -26,7 +26,7 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- ObtenerGratuitos(): the rows of ObtenerProximosEventosPorCiudad(0, 0) for the free functions only
--- (SgbEvento.7.svc.cs adds their events as free).
+-- (SgbEvento.MasVendidos.cs adds their events as free).
 CREATE FUNCTION dbo."ObtenerGratuitos"()
 RETURNS TABLE ("categoriaID" integer, "ciudadrecintoID" integer, "eventoID" integer, "categoriaNombre" text,
                "categoriaNombreIngles" text, "eventoNombre" text, "generoNombre" text, "generoNombreIngles" text,
@@ -45,7 +45,7 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- ObtenerGratuitosPorCiudad(ciudadID): the free functions on sale in that venue city, with their date,
--- event and time zone (VELMERO.asmx.cs ObtenerGratuitos).
+-- event and time zone (SgbEvento.GratuitosCine.cs ObtenerGratuitos).
 CREATE FUNCTION dbo."ObtenerGratuitosPorCiudad"("ciudadID" integer)
 RETURNS TABLE ("FuncionID" integer, "FuncionFecha" timestamp, "EventoID" integer, "timezone" varchar(50))
 LANGUAGE sql STABLE AS $$
@@ -60,7 +60,7 @@ $$;
 
 -- sp_BuscarEventosFiltrosSGBLight(nombre, empresaid, statusid, eventoid, productoraid): the IDs of the events
 -- whose name contains nombre, of that status and ID, with a function of that company and of that producer;
--- an empty text or a 0 filters nothing (SgbEvento.4.svc.cs ObtenerFiltroSGBLight pages them).
+-- an empty text or a 0 filters nothing (SgbEvento.FiltroSGB.cs ObtenerFiltroSGBLight pages them).
 CREATE FUNCTION dbo."sp_BuscarEventosFiltrosSGBLight"("nombre" varchar, "empresaid" integer, "statusid" integer,
                                                       "eventoid" integer, "productoraid" integer)
 RETURNS TABLE ("id" integer) LANGUAGE sql STABLE AS $$
@@ -75,7 +75,7 @@ $$;
 
 -- sp_ObtenerEventoPorID(ID, Idioma): the event with its category, rating, genre and description in the
 -- language asked ('en': the English names where there are some, else the Spanish), and its performers'
--- names joined by ", " (SgbEvento.8.svc.cs DetallesSkin).
+-- names joined by ", " (SgbEvento.Skin.cs DetallesSkin).
 CREATE FUNCTION dbo."sp_ObtenerEventoPorID"("ID" integer, "Idioma" varchar)
 RETURNS TABLE ("ID" integer, "CategoriaNombre" text, "CensuraNombre" text, "Descripcion" text, "GeneroNombre" text,
                "Nombre" text, "TalentoNombre" text, "VideoUrl" text)
@@ -98,7 +98,7 @@ $$;
 
 -- FuncionPorEventoConAgotados(eventoID): the event's functions on sale, the sold-out ones too, with their venue
 -- (through the distribution's hall), city and country (FuncionCiudad), the country's currency display, the
--- venue's address, and the tickets left in all of the function's sections (SgbEvento.2.svc.cs ObtenerEuropa
+-- venue's address, and the tickets left in all of the function's sections (SgbEvento.Europa.cs ObtenerEuropa
 -- marks a function with none left as Agotado). No table holds ReservacionGratuito or the season-ticket
 -- descriptions: they come back null.
 CREATE FUNCTION dbo."FuncionPorEventoConAgotados"("eventoID" integer)
@@ -129,7 +129,7 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- FuncionPorEventoConAgotadosSkin(eventoID): the rows of FuncionPorEventoConAgotados with the map, the hall and
--- the lowest price of the function's ticket types (SgbEvento.8.svc.cs prueba2); no table holds the short
+-- the lowest price of the function's ticket types (SgbEvento.Skin.cs prueba2); no table holds the short
 -- description.
 CREATE FUNCTION dbo."FuncionPorEventoConAgotadosSkin"("eventoID" integer)
 RETURNS TABLE ("funcionID" integer, "mapawebid" integer, "eventoid" integer, "extra" text, "fecha" timestamp,
@@ -155,7 +155,7 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- FuncionEventoconAgotadosPorRecintoParaCine(recintoid, fecha): one row per ticket type of each function held
--- in that venue from the day before fecha on (VELMERO.asmx.cs ObtenerEventoCineFunciones keeps those of the
+-- in that venue from the day before fecha on (SgbEvento.GratuitosCine.cs ObtenerEventoCineFunciones keeps those of the
 -- asked day in the venue's time zone, and marks sold out what is off sale by any of these dates or has no
 -- tickets left), with the event's English description and rating; no table holds a duration.
 CREATE FUNCTION dbo."FuncionEventoconAgotadosPorRecintoParaCine"("recintoid" integer, "fecha" timestamp)

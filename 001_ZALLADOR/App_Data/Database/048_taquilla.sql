@@ -1,5 +1,5 @@
 -- ZALLADOR: the stored procedures and table-valued functions of DatabaseDataContext that the box office
--- (Servicios/Montaje/SgbTaquillaWeb*.svc.cs, route Montaje/TaquillaWeb) calls, as PostgreSQL functions, by
+-- (Servicios/Montaje/SgbTaquillaWeb*.cs, route Montaje/TaquillaWeb) calls, as PostgreSQL functions, by
 -- the convention at the head of 020_funciones.sql.
 SET check_function_bodies = off;
 

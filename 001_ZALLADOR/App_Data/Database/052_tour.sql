@@ -4,7 +4,7 @@
 SET check_function_bodies = off;
 
 -- UsariosPorTour(tourID): the users who may see the tour: those already given it (UsuarioTour_Tour) and the
--- dashboard users (UsuariosTour, whose ID is the user's, sgbUsuario.3.svc.cs) of the tour's company or
+-- dashboard users (UsuariosTour, whose ID is the user's, SgbUsuario.Agregar.cs) of the tour's company or
 -- producer. GenerarArchivoTour gives the tour to each of them.
 CREATE FUNCTION dbo."UsariosPorTour"("tourID" integer)
 RETURNS TABLE ("UsuarioID" integer) LANGUAGE sql STABLE AS $$

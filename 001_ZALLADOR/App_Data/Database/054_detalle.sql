@@ -1,4 +1,4 @@
--- ZALLADOR: the functions of DatabaseDataContext that SgbEvento.6.svc.cs calls, after the convention at the
+-- ZALLADOR: the functions of DatabaseDataContext that SgbEvento.CiudadesCategorias.cs calls, after the convention at the
 -- head of 020_funciones.sql. "On sale" as in 046_eventos.sql: sold through channels, channel sale end ahead.
 SET check_function_bodies = off;
 

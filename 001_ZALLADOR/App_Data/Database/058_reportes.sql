@@ -1,5 +1,5 @@
 -- ZALLADOR: the report procedures and functions of Montaje/Reporte's remaining parts (SgbReporte*.cs,
--- SgbReportes.svc.cs, P00001R.svc.cs) and of the report libraries (ZALLADOR.General.DbSqlManager's op_*
+-- SgbReporte.ResumenFunciones.cs, SgbReporte.DashboardDiario.cs) and of the report libraries (ZALLADOR.General.DbSqlManager's op_*
 -- procedures, VELMERO.Interfaces.DBHelper), as PostgreSQL functions, by the convention at the head of
 -- 020_funciones.sql. A sale is a show line of an invoice (FacturaFuncion) and its sold tickets (Status 4); its
 -- currency is that of the show's country (FuncionCiudad); its payments are the invoice's (FacturaPago), type 4
@@ -161,7 +161,7 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- NewDashBoardHomeTicket, ...Donaciones, ...Streaming: tickets, donations and accesses to videos sold, and their
--- amount, per currency (SgbReporte.2.cs PrincipalDashboardSeccion1); ...Agregado: the three counts together.
+-- amount, per currency (SgbReporte.DashboardTotales.cs PrincipalDashboardSeccion1); ...Agregado: the three counts together.
 CREATE FUNCTION dbo."NewDashBoardHomeTicket"("usuarioid" integer, "desde" timestamp, "hasta" timestamp, "paisid" integer)
 RETURNS TABLE ("cantidad" integer, "iso" text, "monto" numeric)
 LANGUAGE sql STABLE AS $$
@@ -213,7 +213,7 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- NewDashBoardHomeDesglosadoFuncion: those three per day, each under its heading (rubro)
--- (SgbReporte.3.cs DashboardTablaDesglosadoFuncion).
+-- (SgbReporte.DashboardDesglose.cs DashboardTablaDesglosadoFuncion).
 CREATE FUNCTION dbo."NewDashBoardHomeDesglosadoFuncion"("usuarioid" integer, "desde" timestamp, "hasta" timestamp, "paisid" integer)
 RETURNS TABLE ("cantidad" integer, "fecha" timestamp, "moneda" text, "monto" numeric, "rubro" text)
 LANGUAGE sql STABLE AS $$
@@ -230,7 +230,7 @@ LANGUAGE sql STABLE AS $$
   FROM dbo."ReporteTicketsDashboard"($1, $2, $3, $4) GROUP BY 2, 3, 4, 5, 6 ORDER BY 5, 4
 $$;
 
--- NewDashBoardHomeVentaporCanales: the tickets sold per channel (SgbReporte.3.cs PrincipalVentasCanales).
+-- NewDashBoardHomeVentaporCanales: the tickets sold per channel (SgbReporte.DashboardDesglose.cs PrincipalVentasCanales).
 CREATE FUNCTION dbo."NewDashBoardHomeVentaporCanales"("usuarioid" integer, "desde" timestamp, "hasta" timestamp, "paisid" integer)
 RETURNS TABLE ("canal" text, "cantidad" integer)
 LANGUAGE sql STABLE AS $$
@@ -238,7 +238,7 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- NewDashBoardHomeVentasPorEvento: the tickets sold and their amount per event, active (1) or not
--- (SgbReporte.6.svc.cs PrincipalVentasPorEvento).
+-- (SgbReporte.DashboardTipoPago.cs PrincipalVentasPorEvento).
 CREATE FUNCTION dbo."NewDashBoardHomeVentasPorEvento"("usuarioid" integer, "desde" timestamp, "hasta" timestamp, "paisid" integer)
 RETURNS TABLE ("ISO" text, "activo" integer, "evento" text, "id" integer, "monto" numeric, "tickets" integer)
 LANGUAGE sql STABLE AS $$
@@ -246,7 +246,7 @@ LANGUAGE sql STABLE AS $$
   FROM dbo."ReporteTicketsDashboard"($1, $2, $3, $4) GROUP BY 1, 3, 4 ORDER BY 3
 $$;
 
--- NewDashBoardHomeRecaudacion*PorTipopago: the amount collected per payment type (SgbReporte.6.svc.cs
+-- NewDashBoardHomeRecaudacion*PorTipopago: the amount collected per payment type (SgbReporte.DashboardTipoPago.cs
 -- PrincipalTipoPagoCanales).
 CREATE FUNCTION dbo."NewDashBoardHomeRecaudacionTicketsPorTipopago"("usuarioid" integer, "desde" timestamp, "hasta" timestamp, "paisid" integer)
 RETURNS TABLE ("ISO" text, "cantidad" integer, "tipopago" text)
@@ -268,10 +268,10 @@ $$;
 
 -- FacturasConTickets(funciones): the invoices of the shows, one row per ticket (any status; none for a sale without
 -- one) and payment; DashBoardFacturasConTickets(UsuarioID, fecha, PaisID): those of the user's shows in the country
--- sold since fecha (SgbReporte.4.svc.cs ResumenGeneralVentas); DashBoardFacturasConTicketsPorPeriodo(fechaInicio,
+-- sold since fecha (SgbReporte.ResumenGeneral.cs ResumenGeneralVentas); DashBoardFacturasConTicketsPorPeriodo(fechaInicio,
 -- fechaFin, idEmpresa, eventoID, funcionID, tipofecha): those of the shows of the company (Funcion.EmpresaID) and
 -- event (0: any) sold, or performed (tipofecha 'funcion'), from the day fechaInicio to the day fechaFin
--- (SGB.Datos.DataClassReportesDataContext, for SgbReporte.4.cs planEmergencia, which passes in funcionID the
+-- (SGB.Datos.DataClassReportesDataContext, for SgbReporte.HistogramaSubRed.cs planEmergencia, which passes in funcionID the
 -- grouping it makes, not a show).
 CREATE TYPE dbo."FacturaConTicket" AS ("Comision" numeric, "EventoID" integer, "FacturaFuncionID" integer,
   "FacturaID" integer, "FechaVenta" timestamp, "FuncionID" integer, "Monto" numeric, "MontoDonacion" numeric,
@@ -316,7 +316,7 @@ $$;
 
 -- spRptDashboard_DetalleCanalSubRed(canalID, periodo): the channel's sales (its invoices' show lines, courtesies
 -- left out), one row each with its amount and its day (periodo 1), month (2) or year (3) (SGB.Datos.
--- SGBDatosModeloDataContext, for SgbReporte.4.cs obtenerHistogramaVenta*PorSubRed, which count and add them by
+-- SGBDatosModeloDataContext, for SgbReporte.HistogramaSubRed.cs obtenerHistogramaVenta*PorSubRed, which count and add them by
 -- that date).
 CREATE FUNCTION dbo."spRptDashboard_DetalleCanalSubRed"("canalID" integer, "periodo" integer)
 RETURNS TABLE ("obtenerFecha" timestamp, "Monto" numeric)
@@ -340,7 +340,7 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- ResumendeVentasPorFuncionesHistoricos_1(funcionID): the paid sale lines of the shows ('1,2')
--- (SgbReporte.5.svc.cs); ..._2(funcionID): the tickets of the sales ('1,2', FacturaFuncion ids).
+-- (SgbReporte.ResumenHistoricos.cs); ..._2(funcionID): the tickets of the sales ('1,2', FacturaFuncion ids).
 CREATE FUNCTION dbo."ResumendeVentasPorFuncionesHistoricos_1"("funcionID" varchar)
 RETURNS TABLE ("FuncionID" integer, "SeccionNombre" text, "Seccionid" integer, "tipoEntradaNombre" text,
                "TipoEntradaPrecio" numeric, "TipoEntradaID" integer, "facturafuncionID" integer, "monto" numeric,
@@ -371,7 +371,7 @@ $$;
 
 -- DashBoardSalesSP1(UsuarioID, fechaDesde, fechaHasta, funciones): the paid sale lines of the user's shows among
 -- funciones sold in the period; DashBoardSalesSP2(FacturaFuncion): the tickets of the sales
--- (SgbReportes.svc.cs ResumendeVentasPorFuncionesNEW).
+-- (SgbReporte.ResumenFunciones.cs ResumendeVentasPorFuncionesNEW).
 CREATE FUNCTION dbo."DashBoardSalesSP1"("UsuarioID" integer, "fechaDesde" timestamp, "fechaHasta" timestamp, "funciones" varchar)
 RETURNS TABLE ("FuncionID" integer, "FuncionFecha" timestamp, "SeccionNombre" text, "SeccionID" integer,
                "FacturaFuncionID" integer, "fecha" timestamp, "facturaFuncionMonto" numeric, "Monto" numeric,
@@ -425,7 +425,7 @@ $$;
 
 -- BackstageTicketVentaPorZona: those tickets per zone, ticket type and price, in the show's currency or, for an
 -- invoice in dollars, at the ticket type's dollar price (dolares); Cantidad is the zone's tickets
--- (SgbReporte.7.svc.cs TiposEntradaPorSeccionParaReportes).
+-- (SgbReporte.TiposEntrada.cs TiposEntradaPorSeccionParaReportes).
 CREATE FUNCTION dbo."BackstageTicketVentaPorZona"("fechadesde" timestamp, "fechahasta" timestamp, "funciones" varchar)
 RETURNS TABLE ("ZonaId" integer, "ZonaNombreOpcional" text, "ZonaPadreId" integer, "dolares" numeric, "iso" text,
                "tipoentradaid" integer, "tipoentradanombre" text, "zona" text, "cantidadticket" integer,
@@ -451,7 +451,7 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- BackstageTicketVendidoyDisponibilidad: per availability of the shows, what is still available and the tickets
--- of it sold in the period (SgbReporte.7.svc.cs TicketVendidosTicketDisponibles).
+-- of it sold in the period (SgbReporte.TiposEntrada.cs TicketVendidosTicketDisponibles).
 CREATE FUNCTION dbo."BackstageTicketVendidoyDisponibilidad"("fechadesde" timestamp, "fechahasta" timestamp, "funciones" varchar)
 RETURNS TABLE ("cantidadDisponible" integer, "ticket" integer)
 LANGUAGE sql STABLE AS $$
@@ -463,7 +463,7 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- BackstageVentasMetodoPAgo: the payments of those sales' invoices per payment type (Spanish name), in the
--- show's currency (Monto1) and, for invoices in dollars, in dollars (monto2) (SgbReporte.7.svc.cs VentasMetodoPago).
+-- show's currency (Monto1) and, for invoices in dollars, in dollars (monto2) (SgbReporte.TiposEntrada.cs VentasMetodoPago).
 CREATE FUNCTION dbo."BackstageVentasMetodoPAgo"("fechadesde" timestamp, "fechahasta" timestamp, "funciones" varchar)
 RETURNS TABLE ("ISO1" text, "ISO2" text, "Monto1" numeric, "monto2" numeric, "NombreEspanol" text)
 LANGUAGE sql STABLE AS $$
@@ -480,7 +480,7 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- BackstageVentasTicketsCortesia: the courtesy tickets (of a courtesy ticket type or sale) of the period per
--- ticket type and zone (SgbReporte.10.svc.cs VentasTicketsCortesia).
+-- ticket type and zone (SgbReporte.Intranet.cs VentasTicketsCortesia).
 CREATE FUNCTION dbo."BackstageVentasTicketsCortesia"("fechadesde" timestamp, "fechahasta" timestamp, "funciones" varchar)
 RETURNS TABLE ("tipoEntrada" text, "zona" text, "cantidadTicket" integer)
 LANGUAGE sql STABLE AS $$
@@ -490,7 +490,7 @@ LANGUAGE sql STABLE AS $$
   GROUP BY 1, 2 ORDER BY 1, 2
 $$;
 
--- The capacity of a show per zone (SgbReporte.svc.cs Aforo): sp_ReporteCantidadDisponible(fID) its zones;
+-- The capacity of a show per zone (SgbReporte.Aforo.cs Aforo): sp_ReporteCantidadDisponible(fID) its zones;
 -- sp_ReporteCantidadDisponibleAforo(fID, zID) what is available and assigned in the zone; sp_TicketsBloqueados
 -- its seats blocked for the show; sp_TicketsConStatus its tickets with their status.
 CREATE FUNCTION dbo."sp_ReporteCantidadDisponible"("fID" integer)
@@ -526,7 +526,7 @@ LANGUAGE sql STABLE AS $$
   WHERE d."FuncionID" = $1 AND s."ZonaID" = $2
 $$;
 
--- The procedures of the sales report (SgbReporte.5.cs through ZALLADOR.General.DbSqlManager, and
+-- The procedures of the sales report (SgbReporte.PdfCsv.cs through ZALLADOR.General.DbSqlManager, and
 -- VELMERO.Interfaces.DBHelper): op_getTipoPago the payment types; op_getEmpresa the company (the principal one,
 -- else the first); op_GetFunciones(FuncionesDistintas) the shows ('1,2') with their event, venue, capacity,
 -- tickets sold and available, amount sold, zones (espacios) and time zone.

@@ -14,7 +14,7 @@ using ZALLADOR.Objetos;
 namespace ZALLADOR.General
 {
     /// <summary>
-    /// Los datos del reporte de ventas que arma SgbReporte.5.cs (tipos de pago, empresa, funciones con su
+    /// Los datos del reporte de ventas que arma SgbReporte.PdfCsv.cs (tipos de pago, empresa, funciones con su
     /// resumen, ventas y tickets) y su salida: un PDF o un CSV que se guarda en el contenedor "reportes"
     /// del almacenamiento de blobs; el resultado trae su dirección. Las ventas de una función son las de
     /// sus tickets (DataTickets), y el PDF y el CSV por fechas listan las hechas entre desde y hasta; una

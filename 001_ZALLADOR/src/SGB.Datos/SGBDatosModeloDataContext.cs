@@ -8,7 +8,7 @@ namespace SGB.Datos
 	
 	/// <summary>
 	/// Contexto LINQ to SQL del modelo de datos de SGB, sobre la misma base de datos que DatabaseDataContext:
-	/// el detalle de ventas de una subred de canales que dibujan los histogramas de SgbReporte.4.cs.
+	/// el detalle de ventas de una subred de canales que dibujan los histogramas de SgbReporte.HistogramaSubRed.cs.
 	/// </summary>
 	[global::System.Data.Linq.Mapping.DatabaseAttribute(Name="PlataformaUSA")]
 	public class SGBDatosModeloDataContext : System.Data.Linq.DataContext

@@ -10,7 +10,7 @@ using ZALLADOR.Objetos;
 namespace VELMERO.Interfaces
 {
     /// <summary>
-    /// Lecturas de la base de datos para los reportes de venta de SgbReporte.11.svc.cs: las ventas (pagos)
+    /// Lecturas de la base de datos para los reportes de venta de SgbReporte.Backstage.cs: las ventas (pagos)
     /// de unas funciones, los tickets de unas ventas (FacturaFuncion) y el resumen por canal y tipo de pago,
     /// con los procedimientos del reporte de ventas (op_GetDataSeccion, op_GetTicketPorZonaTipoEntrada).
     /// </summary>
