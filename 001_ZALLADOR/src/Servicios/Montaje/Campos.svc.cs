@@ -148,9 +148,9 @@ namespace ZALLADOR.Servicios.Montaje
                         cambio = true;
                         var historial = new Objetos.HistorialDeCambio
                         {
-                            DatoNuevo = Convert.ToString((object)InsCamp.Opcion),
+                            DatoNuevo = InsCamp.Opcion ?? string.Empty,
                             Campo = "opcion",
-                            DatoAnterior = Convert.ToString((object)Actl_Camp.Opciones),
+                            DatoAnterior = Actl_Camp.Opciones ?? string.Empty,
                             Fecha = fechaHora,
                             StatusID = (int)ModelStatus.HistorialDeCambioActualizado,
                             Tabla = Objetos.Enumeraciones.TablasDB.Campo.ToString(),
@@ -165,9 +165,9 @@ namespace ZALLADOR.Servicios.Montaje
                         cambio = true;
                         var historial = new Objetos.HistorialDeCambio
                         {
-                            DatoNuevo = Convert.ToString((object)InsCamp.RegExp),
+                            DatoNuevo = InsCamp.RegExp ?? string.Empty,
                             Campo = "RegExp",
-                            DatoAnterior = Convert.ToString((object)Actl_Camp.RegExp),
+                            DatoAnterior = Actl_Camp.RegExp ?? string.Empty,
                             Fecha = fechaHora,
                             StatusID = (int)ModelStatus.HistorialDeCambioActualizado,
                             Tabla = Objetos.Enumeraciones.TablasDB.Campo.ToString(),
