@@ -226,17 +226,17 @@ namespace ZALLADOR.Pages
 
                     }
 
-                    Boleto[] shit = dh.CrearReservacion(boletos.ToArray(), canal, arguments.funcionId);                    
+                    Boleto[] boletosReservados = dh.CrearReservacion(boletos.ToArray(), canal, arguments.funcionId);                    
 
-                    if (shit != null)
+                    if (boletosReservados != null)
                     {
                         if (HttpContext.Current.Session["Tickets"] != null)
                         {
                             reserved = (HttpContext.Current.Session["Tickets"] as Boleto[]).ToList();
                         }
 
-                        reserved.AddRange(shit.ToList());
-                        done.AddRange(shit);
+                        reserved.AddRange(boletosReservados.ToList());
+                        done.AddRange(boletosReservados);
                     }
                     else
                     {
@@ -248,7 +248,7 @@ namespace ZALLADOR.Pages
                         doresponse.TypeError = "Otro";
                     }
                     
-                    if (shit != null)
+                    if (boletosReservados != null)
                         HttpContext.Current.Session["Tickets"] = reserved.ToArray();
                 }
             }
