@@ -15,7 +15,7 @@ namespace ZALLADOR.Tests
     {
         public BaseDeDatosTests(Sitio sitio) { }
 
-        static readonly string Conexion = XDocument.Load(System.IO.Path.Combine(Sitio.Raiz, "001_ZALLADOR", "web.config"))
+        static readonly string Conexion = XDocument.Load(System.IO.Path.Combine(Sitio.Raiz, "ZALLADOR", "web.config"))
             .Descendants("add").First(e => (string)e.Attribute("name") == "InternacionalPruebaConnectionString")
             .Attribute("connectionString").Value;
 

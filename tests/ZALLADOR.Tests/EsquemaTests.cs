@@ -28,7 +28,7 @@ namespace ZALLADOR.Tests
                 esquema[p[0]][p[1]] = p[2] + "|" + p[3];
             }
 
-            var ensamblado = Assembly.LoadFrom(Path.Combine(Sitio.Raiz, "001_ZALLADOR", "bin", "ZALLADOR.dll"));
+            var ensamblado = Assembly.LoadFrom(Path.Combine(Sitio.Raiz, "ZALLADOR", "bin", "ZALLADOR.dll"));
             Type[] tipos;
             try { tipos = ensamblado.GetTypes(); }
             catch (ReflectionTypeLoadException e) { tipos = e.Types.Where(t => t != null).ToArray(); }

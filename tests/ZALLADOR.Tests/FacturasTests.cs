@@ -119,7 +119,7 @@ INSERT INTO dbo.""TicketPersonalizado"" (""ID"", ""Dato"", ""Nombre"", ""Persona
         /// <summary>A document created and approved at the digital-invoicing stand-in (setting Url), as the site's invoicing does.</summary>
         string CrearDocumento(string nombre)
         {
-            string url = System.Text.RegularExpressions.Regex.Match(System.IO.File.ReadAllText(System.IO.Path.Combine(Sitio.Raiz, "001_ZALLADOR", "web.config")),
+            string url = System.Text.RegularExpressions.Regex.Match(System.IO.File.ReadAllText(System.IO.Path.Combine(Sitio.Raiz, "ZALLADOR", "web.config")),
                 "key=\"Url\" value=\"([^\"]*)\"").Groups[1].Value.TrimEnd('/');
             // The site's credentials: UserName, and the later "password" key of web.config (appSettings ignore case).
             var login = JObject.Parse(sitio.Http.PostAsync(url + "/user/login", new StringContent("{\"username\":\"zallador\",\"password\":\"\"}")).Result.Content.ReadAsStringAsync().Result);

@@ -155,7 +155,7 @@ INSERT INTO dbo.""Productora"" (""ID"", ""Nombre"", ""Telefonos"", ""Website"", 
             // with the password of the settings (canalUsuario, canalPassword).
             Assert.Contains(canal.ToString(), SgbReservacionTests.Sql("SELECT \"ID\" FROM dbo.\"ValidarCanal\"('web', 'web')").Split('\n'));
 
-            var ajustes = XDocument.Load(Path.Combine(Sitio.Raiz, "001_ZALLADOR", "web.config")).Descendants("appSettings").Elements("add")
+            var ajustes = XDocument.Load(Path.Combine(Sitio.Raiz, "ZALLADOR", "web.config")).Descendants("appSettings").Elements("add")
                 .ToDictionary(e => (string)e.Attribute("key"), e => (string)e.Attribute("value"));
             string blobs = ajustes["AzureStorageURL"];
             Assert.Equal(canal, (int)JObject.Parse(sitio.Http.GetStringAsync(blobs + "skin-css/skintest-" + canal + ".json").Result)["canalid"]);

@@ -87,7 +87,7 @@ namespace ZALLADOR.Tests
             int id = Distribucion(sala, ",\"Imagen\":\"" + Png + "\"");
 
             // The image goes to the blob storage in the two sizes the pages ask for, read at AzureStorageURL + AzureImagesContainer.
-            var ajustes = XDocument.Load(Path.Combine(Sitio.Raiz, "001_ZALLADOR", "web.config")).Descendants("appSettings").Elements("add")
+            var ajustes = XDocument.Load(Path.Combine(Sitio.Raiz, "ZALLADOR", "web.config")).Descendants("appSettings").Elements("add")
                 .ToDictionary(e => (string)e.Attribute("key"), e => (string)e.Attribute("value"));
             foreach (int lado in new[] { 350, 500 })
             {

@@ -20,7 +20,7 @@ namespace ZALLADOR.Tests
         readonly Sitio sitio;
         public SgbBannerTests(Sitio sitio) { this.sitio = sitio; }
 
-        static readonly Dictionary<string, string> Ajustes = XDocument.Load(Path.Combine(Sitio.Raiz, "001_ZALLADOR", "web.config")).Descendants("appSettings")
+        static readonly Dictionary<string, string> Ajustes = XDocument.Load(Path.Combine(Sitio.Raiz, "ZALLADOR", "web.config")).Descendants("appSettings")
             .Elements("add").ToDictionary(e => (string)e.Attribute("key"), e => (string)e.Attribute("value"));
 
         [Fact]

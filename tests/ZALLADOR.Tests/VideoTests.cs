@@ -101,7 +101,7 @@ namespace ZALLADOR.Tests
         }
 
         // The upload's URL in the blob storage that web.config names (AzureStorageURL).
-        static string Azurite(string nombre) => XDocument.Load(Path.Combine(Sitio.Raiz, "001_ZALLADOR", "web.config")).Descendants("appSettings").Elements("add")
+        static string Azurite(string nombre) => XDocument.Load(Path.Combine(Sitio.Raiz, "ZALLADOR", "web.config")).Descendants("appSettings").Elements("add")
             .Where(e => (string)e.Attribute("key") == "AzureStorageURL").Select(e => (string)e.Attribute("value")).Single() + "imagesvideos/" + nombre + ".jpeg";
 
         [Fact]

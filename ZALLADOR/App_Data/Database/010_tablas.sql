@@ -1,4 +1,4 @@
--- ZALLADOR schema for PostgreSQL: one table per LINQ to SQL [Table] class of 001_ZALLADOR/src/Model,
+-- ZALLADOR schema for PostgreSQL: one table per LINQ to SQL [Table] class of ZALLADOR/src/Model,
 -- named as its Name= (schema dbo), one column per [Column], with its type, null rule, key and identity.
 -- Foreign keys come from the [Association(... IsForeignKey=true)] declarations and are added at the end.
 CREATE SCHEMA dbo;
