@@ -49,7 +49,7 @@ namespace ZALLADOR.Tests
             Assert.Equal(1, (int)pagina["cantidadPaginas"]);
             var ahora = JArray.Parse(Get("Obtener"));
             var segunda = JObject.Parse(Post("buscadorPaginado", "ID", "0", "cantidad", "1", "pagina", "2").Content.ReadAsStringAsync().Result);
-            Assert.Equal((int)ahora[1]["ID"], (int)Assert.Single((JArray)segunda["genero"])["ID"]);
+            Assert.Equal(ahora.Select(g => (int)g["ID"]).OrderByDescending(id => id).ElementAt(1), (int)Assert.Single((JArray)segunda["genero"])["ID"]);   // newest first
             Assert.Equal(ahora.Count, (int)segunda["cantidadPaginas"]);
         }
 

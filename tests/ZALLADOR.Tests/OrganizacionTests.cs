@@ -120,7 +120,7 @@ INSERT INTO dbo.""Productora"" (""ID"", ""Nombre"", ""Telefonos"", ""Website"", 
             Assert.Equal(1, (int)todas["cantidadPaginas"]);
             var activas = PostJson("Empresa/buscadorPaginado", "ID", "", "Nombre", "9451", "Status", "1", "cantidad", "1", "pagina", "2");
             Assert.Equal(2, (int)activas["cantidadPaginas"]);
-            Assert.Equal(9453, (int)Assert.Single(activas["Empresas"])["ID"]);
+            Assert.Equal(9451, (int)Assert.Single(activas["Empresas"])["ID"]);   // newest first
             var porId = PostJson("Empresa/buscadorPaginado", "ID", "9452", "Nombre", "Teatro", "Status", "1", "cantidad", "5", "pagina", "1");
             Assert.Equal("Boleteria Sur 9451", (string)Assert.Single(porId["Empresas"])["Nombre"]);
         }

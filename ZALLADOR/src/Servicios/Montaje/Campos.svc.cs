@@ -296,7 +296,7 @@ namespace ZALLADOR.Servicios.Montaje
                 if (t != null && t.Count() > 0)
                 {
                     
-                    resultado.Campos = t.Skip(cantidad * (int.Parse(Pagina) - 1)).Take(cantidad).ToList().Distinct().OrderByDescending(x => x.ID).ToArray();
+                    resultado.Campos = t.Distinct().OrderByDescending(x => x.ID).Skip(cantidad * (int.Parse(Pagina) - 1)).Take(cantidad).ToArray();
                     resultado.CantidadPaginas = (decimal.Parse((t.Count()).ToString()) / decimal.Parse(cantidad.ToString()) % 1) == 0 ? (t.Count()) / cantidad : int.Parse(((t.Count()) / cantidad + 1).ToString());
                 }
                 return resultado;

@@ -173,7 +173,7 @@ namespace ZALLADOR.Servicios.Montaje
                     ListaCensura retorno = new ListaCensura();
                     if (listaCensura != null && listaCensura.Count > 0)
                     {
-                        retorno.censura = listaCensura.Skip(cantidad * (pagina - 1)).ToList().Take(cantidad).ToList().Distinct(new ComparadorCensura()).OrderByDescending(x => x.ID).ToArray();
+                        retorno.censura = listaCensura.Distinct(new ComparadorCensura()).OrderByDescending(x => x.ID).Skip(cantidad * (pagina - 1)).Take(cantidad).ToArray();
                         retorno.cantidadPaginas = decimal.Parse(listaCensura.Count().ToString()) / decimal.Parse(cantidad.ToString()) % decimal.One == decimal.Zero ? listaCensura.Count() / cantidad : int.Parse((listaCensura.Count() / cantidad + 1).ToString());
                     }
 

@@ -194,11 +194,10 @@ namespace ZALLADOR.Servicios.Montaje
                     // returned object.
                     if (lstEmpresas != null && lstEmpresas.Count > 0)
                     {
-                        // The page is cut from lstEmpresas before sorting, so the descending ID
-                        // order holds only inside the returned page. For example, pagina 2 with
+                        // The page is cut after sorting by descending ID. For example, pagina 2 with
                         // cantidad 10 skips 10 rows and takes the next 10. A pagina of 0 or less
                         // gives a negative skip, which starts at the first row.
-                        retorno.Empresas = lstEmpresas.Skip(cant * (pag - 1)).Take(cant).ToList().Distinct(new ComparadorEmpresa()).OrderByDescending(x => x.ID).ToArray();
+                        retorno.Empresas = lstEmpresas.Distinct(new ComparadorEmpresa()).OrderByDescending(x => x.ID).Skip(cant * (pag - 1)).Take(cant).ToArray();
                         // Page count rounds up. With 25 rows and cantidad 10, 25/10 = 2.5 leaves a
                         // fraction, so the result is 2 + 1 = 3. With 20 rows it is exactly 2. A
                         // cantidad of 0 makes the decimal division throw, and the catch below
