@@ -135,9 +135,10 @@ namespace ZALLADOR.Servicios.Montaje
                 try
                 {
                     //obtener todos los Censuras
-                    if (cenID != null)
+                    int idBuscado;
+                    if (int.TryParse(cenID, out idBuscado))
                     {
-                        if (int.Parse(cenID) == 0)
+                        if (idBuscado == 0)
                         {
                             var censuraModel = dbContext.Censuras.Select(c => new Censura()
                             {
@@ -149,13 +150,14 @@ namespace ZALLADOR.Servicios.Montaje
                         }
                         else
                         {
-                            var censura = dbContext.Censuras.Where(c => c.ID == int.Parse(cenID)).Select(c => new Censura()
+                            var censura = dbContext.Censuras.Where(c => c.ID == idBuscado).Select(c => new Censura()
                             {
                                 ID = c.ID,
                                 Nombre = c.Nombre,
                                 NombreIngles = c.NombreIngles
                             }).FirstOrDefault();
-                            listaCensura.Add(censura);
+                            if (censura != null)
+                                listaCensura.Add(censura);
                         }
                     }
                     else if (cenNombre != null)

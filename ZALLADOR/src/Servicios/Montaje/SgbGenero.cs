@@ -136,9 +136,10 @@ namespace ZALLADOR.Servicios.Montaje
             List<Genero> listaGeneros = new List<Genero>();
             try
             {
-                if (genID != null)
+                int idBuscado;
+                if (int.TryParse(genID, out idBuscado))
                 {
-                    if (int.Parse(genID) == 0)
+                    if (idBuscado == 0)
                     {
                         var genTotal = (from g in cl.Generos
                                         select new Genero()
@@ -152,7 +153,7 @@ namespace ZALLADOR.Servicios.Montaje
                     else
                     {
                         var genTotal = (from g in cl.Generos
-                                        where g.ID == int.Parse(genID)
+                                        where g.ID == idBuscado
                                         select new Genero()
                                         {
                                             ID = g.ID,
