@@ -44,8 +44,8 @@ namespace ZALLADOR.Pages
                 {
                     hdculture.Value = "en-US";
                     hdcurrentsymbol.Value = "$";
-                    hdconsumidor.Value = "1";
-                    hddetail.Value = "46800";
+                    hdconsumidor.Value = "";
+                    hddetail.Value = "";
                     configurationcurrenlen3 = "USD";
                     hdbillingadress.Value = "1";
                 }
