@@ -86,9 +86,9 @@ namespace ZALLADOR.Servicios.Montaje
                 // through to the country query below.
                 if (ciudadID != 0)
                 {
-                    // Gratuito is true when the number of free, channel-sold shows still on sale
-                    // equals the number of paid ones. For example, 0 and 0 gives true, and 2 free
-                    // with 1 paid gives false. Distinct with ComparadorEvento keeps the first
+                    // Gratuito is true when there is a free, channel-sold show still on sale and no
+                    // paid one. For example, 0 and 0 gives false, and 2 free with 1 paid gives
+                    // false. Distinct with ComparadorEvento keeps the first
                     // occurrence, so an event present in both sources keeps the computed flag
                     // rather than the forced true.
                     var olvevents = eventos.Where(ev => ev.categoriaID == categoriaID).Select(ev => new Objetos.Evento
@@ -97,7 +97,7 @@ namespace ZALLADOR.Servicios.Montaje
                         ID = ev.eventoID.GetValueOrDefault(),
                         Categoria = new Objetos.Categoria { ID = ev.categoriaID.GetValueOrDefault(), NombreIngles = ev.categoriaNombreIngles, Nombre = ev.categoriaNombre },
                         Genero = new Genero { ID = ev.generoID.GetValueOrDefault(), Nombre = ev.generoNombre, NombreIngles = ev.generoNombreIngles },
-                        Gratuito = db.Funcions.Where(f => f.EventoID == ev.eventoID && f.Gratuito && f.FechaFinVentaCanales > now && f.VentaPorCanales).Select(f => f.ID).ToList().Count() == db.Funcions.Where(f => f.EventoID == ev.eventoID && !f.Gratuito && f.FechaFinVentaCanales > now && f.VentaPorCanales).Select(f => f.ID).ToList().Count()
+                        Gratuito = db.Funcions.Where(f => f.EventoID == ev.eventoID && f.Gratuito && f.FechaFinVentaCanales > now && f.VentaPorCanales).Select(f => f.ID).ToList().Count() > 0 && db.Funcions.Where(f => f.EventoID == ev.eventoID && !f.Gratuito && f.FechaFinVentaCanales > now && f.VentaPorCanales).Select(f => f.ID).ToList().Count() == 0
                     }).Union(gratuitos.Where(ev => ev.categoriaID == categoriaID && ev.ciudadrecintoID == ciudadID).Select(ev => new Objetos.Evento
                     {
                         Nombre = ev.eventoNombre,
@@ -140,7 +140,7 @@ namespace ZALLADOR.Servicios.Montaje
                     ID = ev.eventoID.GetValueOrDefault(),
                     Categoria = new Objetos.Categoria { ID = ev.categoriaID.GetValueOrDefault(), NombreIngles = ev.categoriaNombreIngles, Nombre = ev.categoriaNombre },
                     Genero = new Genero { ID = ev.generoID.GetValueOrDefault(), Nombre = ev.generoNombre, NombreIngles = ev.generoNombreIngles },
-                    Gratuito = db.Funcions.Where(f => f.EventoID == ev.eventoID && f.Gratuito && f.FechaFinVentaCanales > now && f.VentaPorCanales).Select(f => f.ID).ToList().Count() == db.Funcions.Where(f => f.EventoID == ev.eventoID && !f.Gratuito && f.FechaFinVentaCanales > now && f.VentaPorCanales).Select(f => f.ID).ToList().Count()
+                    Gratuito = db.Funcions.Where(f => f.EventoID == ev.eventoID && f.Gratuito && f.FechaFinVentaCanales > now && f.VentaPorCanales).Select(f => f.ID).ToList().Count() > 0 && db.Funcions.Where(f => f.EventoID == ev.eventoID && !f.Gratuito && f.FechaFinVentaCanales > now && f.VentaPorCanales).Select(f => f.ID).ToList().Count() == 0
                 }).Union(gratuitos.Join(db.EventoCiudads, ev => ev.eventoID, ep => (int?)ep.EventoID, (ev, ep) => new { ev, ep })
                  .Where(a => a.ev.categoriaID == categoriaID && a.ep.PaisID == paisID)
                 .Select(a => new Objetos.Evento
