@@ -71,11 +71,11 @@ namespace ZALLADOR.Servicios.Montaje
                 // page 3 with cantidad 10 skips 20 rows.
                 pagina--;
                 EventoPaginado ep = new EventoPaginado();
-                // One row is produced per event and city outside the United States and Mexico, so
-                // an event held in several such cities appears more than once.
+                // One row is produced per event held in a city outside the United States and
+                // Mexico, newest first, so paging counts events rather than city rows.
                 var queryEventos = from ev in db.Eventos
-                                   join ec in db.EventoCiudads on ev.ID equals ec.EventoID
-                                   where ec.PaisID != (int)Paises.Estados_Unidos && ec.PaisID != (int)Paises.Mexico
+                                   where db.EventoCiudads.Any(ec => ec.EventoID == ev.ID && ec.PaisID != (int)Paises.Estados_Unidos && ec.PaisID != (int)Paises.Mexico)
+                                   orderby ev.ID descending
                                    select new Objetos.Evento()
                                    {
                                        Categoria = new Objetos.Categoria()
@@ -140,14 +140,10 @@ namespace ZALLADOR.Servicios.Montaje
                                                       (ev1.CantidadDisponible ?? 0) : (ev1.CantidadMaximaEntradas ?? 0))
                                        }).ToArray()
                                    };
-                // Skip and Take run on the joined rows in the database, while Distinct and the
-                // ordering run in memory afterwards. A page can therefore hold fewer than cantidad
-                // events when duplicates fall inside it, and the descending ID order holds only
-                // within the page.
+                // Skip and Take run on the sorted events in the database.
                 ep.Eventos = queryEventos.Skip(cantidad * pagina).Take(cantidad).ToList().
                     Distinct(new ComparadorEvento()).OrderByDescending(x => x.ID).ToArray();
-                // The total counts distinct event IDs, not joined rows, so it does not match the
-                // row count that Skip and Take work on.
+                // The total counts distinct event IDs, the same events that Skip and Take page.
                 var total = (from ev in db.Eventos
                              join ec in db.EventoCiudads on ev.ID equals ec.EventoID
                              where ec.PaisID != (int)Paises.Estados_Unidos && ec.PaisID != (int)Paises.Mexico select ev.ID).ToList().Distinct().Count();
