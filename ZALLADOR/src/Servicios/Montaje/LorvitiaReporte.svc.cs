@@ -238,6 +238,10 @@ namespace ZALLADOR.Servicios.Montaje
 
                 return _reporteList.ToArray();
             }
+            catch (WebFaultException<Error>)
+            {
+                throw;
+            }
             catch (Exception ex)
             {
                 Error error = new Error

@@ -119,7 +119,7 @@ namespace ZALLADOR.Servicios.Montaje
                     Descripcion = nuevaOrganizacion.Descripcion,
                     DescripcionIngles = nuevaOrganizacion.DescripcionIngles,
                     PaisID = nuevaOrganizacion.PaisID,
-                    Montos = string.Join(";", (IEnumerable<int>)nuevaOrganizacion.Montos.ToList()),
+                    Montos = nuevaOrganizacion.Montos == null ? null : string.Join(";", (IEnumerable<int>)nuevaOrganizacion.Montos.ToList()),
                     MensajeIngles = nuevaOrganizacion.MensajeIngles,
                     Mensaje = nuevaOrganizacion.Mensaje,
                     TituloDescriptionSkin1 = nuevaOrganizacion.TituloDescriptionSkin1,

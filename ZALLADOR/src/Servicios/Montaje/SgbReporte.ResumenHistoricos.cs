@@ -338,6 +338,10 @@ namespace ZALLADOR.Servicios.Montaje
                 };
                 return rt;
             }
+            catch (WebFaultException<ZALLADOR.Objetos.Error>)
+            {
+                throw;
+            }
             catch (Exception err)
             {
                 ZALLADOR.Objetos.Error er = new ZALLADOR.Objetos.Error();
