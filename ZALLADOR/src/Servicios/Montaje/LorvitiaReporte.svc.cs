@@ -265,7 +265,7 @@ namespace ZALLADOR.Servicios.Montaje
             {
                 int DispoNueva = 0, dispobileanterior = 0;
                 int idFuncion = int.Parse(fID);
-                var Disponibilidad = db.DisponibilidadPorFuncion(int.Parse(fID))
+                var Disponibilidad = db.DisponibilidadPorFuncion(idFuncion)
                     .Select(r => new ReporteDisponibilidadSP
                     {
                         Aforo = r.aforo ?? 0,

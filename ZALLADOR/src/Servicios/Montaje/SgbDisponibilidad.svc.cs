@@ -474,7 +474,7 @@ namespace ZALLADOR.Servicios.Montaje
                     result.Add("0");
                     int distribucionID = int.Parse(disID);
 
-                    var bloqueadosPorZona = db.Bloqueados.Where(bl => bl.FuncionID == null && bl.Puesto.Seccion.Zona.DistribucionID == int.Parse(disID))
+                    var bloqueadosPorZona = db.Bloqueados.Where(bl => bl.FuncionID == null && bl.Puesto.Seccion.Zona.DistribucionID == distribucionID)
                         .Select(bl => new ZALLADOR.Objetos.Bloqueo
                         {
                             ID = bl.CodigoBloqueoID,

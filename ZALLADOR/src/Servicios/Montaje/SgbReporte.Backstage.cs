@@ -270,7 +270,8 @@ namespace ZALLADOR.Servicios.Montaje
 
             // Only rows of enabled ticket types feed the discount, promo, email and event-name
             // fields.
-            var DataSeccion = DBHelper.ObtenerDataSeccion(funciones).Where(x => x.tipoEntradaHabilitada).ToList();
+            var secciones = DBHelper.ObtenerDataSeccion(funciones);
+            var DataSeccion = secciones.Where(x => x.tipoEntradaHabilitada).ToList();
 
             if (!string.IsNullOrEmpty(request.Preorden))
             {
@@ -288,7 +289,7 @@ namespace ZALLADOR.Servicios.Montaje
 
             // The event ids of the functions' sections are passed here, so the join matches
             // EventoID against these values.
-            var listDataSeccion_Eventos = ObtenerVariosEventos(DBHelper.ObtenerDataSeccion(funciones).Select(x => x.eventoID).Distinct().ToArray());
+            var listDataSeccion_Eventos = ObtenerVariosEventos(secciones.Select(x => x.eventoID).Distinct().ToArray());
 
             var listDataSeccion_EventosFiltrados = listDataSeccion_Eventos.Where(x => x.eventof.FacturaFuncionID != 0).ToList();
 

@@ -264,7 +264,7 @@ namespace ZALLADOR.Servicios.Montaje
 
                 var gruposus = (from gss in _ent.GrupoSuscripcions where gss.ProductorID == productora select new GrupoSuscripcion { Nombre = gss.Nombre, ID = gss.ID }).ToArray();
 
-                grupoPag.GrupoSuscripcion = gruposus.Distinct().OrderByDescending(x => x.ID).Skip(pag * cantidadDiv).Take(cantidadDiv).ToList().ToArray();
+                grupoPag.GrupoSuscripcion = gruposus.Distinct().OrderByDescending(x => x.ID).Skip(pag * cantidadDiv).Take(cantidadDiv).ToArray();
 
                 grupoPag.CantidadPaginas = Decimal.Parse((gruposus.Count()).ToString()) / Decimal.Parse(cantidadDiv.ToString()) % Decimal.One == 0 ? gruposus.Count() / cantidadDiv : int.Parse(((gruposus.Count() / cantidadDiv) + 1).ToString());
                 return grupoPag;
