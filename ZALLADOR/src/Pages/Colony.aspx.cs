@@ -20,7 +20,7 @@ namespace ZALLADOR.Pages
     [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
     public partial class Colony : System.Web.UI.Page
     {
-        private static Canal canal = new Canal() { Usuario = "USUARIO_CANAL_PLACEHOLDER", Password = "PASSWORD_CANAL_PLACEHOLDER" };
+        private static Canal canal = new Canal() { Usuario = System.Configuration.ConfigurationManager.AppSettings["canalUsuarioColony"], Password = System.Configuration.ConfigurationManager.AppSettings["canalPasswordColony"] };
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -83,7 +83,7 @@ namespace ZALLADOR.Pages
             }
             else
             {
-                canal = new Canal() { Usuario = "USUARIO_CANAL_PLACEHOLDER", Password = "PASSWORD_CANAL_PLACEHOLDER" };
+                canal = new Canal() { Usuario = System.Configuration.ConfigurationManager.AppSettings["canalUsuarioColony"], Password = System.Configuration.ConfigurationManager.AppSettings["canalPasswordColony"] };
             }
             DemonioHandler dhandler = DemonioHandler.GetInstance();
 

@@ -103,7 +103,7 @@ namespace ZALLADOR.Pages
             if(istaquilla)
                 canal = null;
             else
-                canal = new Canal() { Usuario = "sample-web-user", Password = "<password>" };
+                canal = new Canal() { Usuario = System.Configuration.ConfigurationManager.AppSettings["canalUsuarioFrameMapasWeb"], Password = System.Configuration.ConfigurationManager.AppSettings["canalPasswordFrameMapasWeb"] };
             error.error = "";
             try
             {

@@ -80,7 +80,7 @@ namespace ZALLADOR.Pages
             }
         }
 
-        private static Canal canal = new Canal { Usuario = "<canal-user>", Password = "<canal-password>" };
+        private static Canal canal = new Canal { Usuario = System.Configuration.ConfigurationManager.AppSettings["canalUsuarioFrameWebSeats"], Password = System.Configuration.ConfigurationManager.AppSettings["canalPasswordFrameWebSeats"] };
         
         #region WebMethods
         [WebMethod]
@@ -112,7 +112,7 @@ namespace ZALLADOR.Pages
             if (istaquilla)
                 canal = null;
             else
-                canal = new Canal { Usuario = "<canal-user>", Password = "<canal-password>" };
+                canal = new Canal { Usuario = System.Configuration.ConfigurationManager.AppSettings["canalUsuarioFrameWebSeats"], Password = System.Configuration.ConfigurationManager.AppSettings["canalPasswordFrameWebSeats"] };
             DemonioHandler dh = DemonioHandler.GetInstance();
 
             r.error = "";

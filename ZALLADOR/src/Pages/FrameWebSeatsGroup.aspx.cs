@@ -39,8 +39,8 @@ namespace ZALLADOR.Pages
         public List<Zona> Zonas = new List<Zona>();
         private static readonly ZALLADOR.Objetos.Canal canal = new ZALLADOR.Objetos.Canal()
         {
-            Usuario = "rennemex",
-            Password = "<canal-password>"
+            Usuario = System.Configuration.ConfigurationManager.AppSettings["canalUsuarioFrameWebSeatsGroup"],
+            Password = System.Configuration.ConfigurationManager.AppSettings["canalPasswordFrameWebSeatsGroup"]
         };
         public string currentculture = "";
 
@@ -125,8 +125,8 @@ namespace ZALLADOR.Pages
             int totalPuestos = cantidades.Select(c => int.Parse(c.ToString())).Sum();
             ZALLADOR.Objetos.Canal canalReserva = istaquilla ? (ZALLADOR.Objetos.Canal)null : new ZALLADOR.Objetos.Canal()
             {
-                Usuario = "rennemex",
-                Password = "<canal-password>"
+                Usuario = System.Configuration.ConfigurationManager.AppSettings["canalUsuarioFrameWebSeatsGroup"],
+                Password = System.Configuration.ConfigurationManager.AppSettings["canalPasswordFrameWebSeatsGroup"]
             };
             DemonioHandler instance = DemonioHandler.GetInstance();
             stackArguments.error = "";

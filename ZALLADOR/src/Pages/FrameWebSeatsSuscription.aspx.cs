@@ -22,7 +22,7 @@ namespace ZALLADOR.Pages
     {
         public Suscripcion Suscripcion = new Suscripcion();
         public string currentculture = "";
-        static ZALLADOR.Objetos.Canal canal = new Canal { Usuario = "CHANNEL_USER", Password = "CHANNEL_PASSWORD" };
+        static ZALLADOR.Objetos.Canal canal = new Canal { Usuario = System.Configuration.ConfigurationManager.AppSettings["canalUsuarioFrameWebSeatsSuscription"], Password = System.Configuration.ConfigurationManager.AppSettings["canalPasswordFrameWebSeatsSuscription"] };
 
         public class TotalReturn
         {

@@ -19,7 +19,7 @@ namespace ZALLADOR.Pages
     public class Selvotor : System.Web.UI.Page
     {
 
-        private static Canal canal = new Canal() { Usuario = "CHANNEL_USER", Password = "CHANNEL_PASSWORD" };
+        private static Canal canal = new Canal() { Usuario = System.Configuration.ConfigurationManager.AppSettings["canalUsuarioSelvotor"], Password = System.Configuration.ConfigurationManager.AppSettings["canalPasswordSelvotor"] };
         
 
         protected void Page_Load(object sender, EventArgs e)
@@ -79,7 +79,7 @@ namespace ZALLADOR.Pages
                 canal = null;
             }
             else
-            canal = new Canal() { Usuario = "CHANNEL_USER", Password = "CHANNEL_PASSWORD" };
+            canal = new Canal() { Usuario = System.Configuration.ConfigurationManager.AppSettings["canalUsuarioSelvotor"], Password = System.Configuration.ConfigurationManager.AppSettings["canalPasswordSelvotor"] };
             DemonioHandler DB = DemonioHandler.GetInstance();
             response.error = "";
            

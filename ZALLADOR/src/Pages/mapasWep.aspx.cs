@@ -25,7 +25,7 @@ namespace ZALLADOR.Pages
     {
 
         
-        static Canal canal = new Canal { Usuario = "YOUR_CHANNEL_USER", Password = "YOUR_CHANNEL_PASSWORD" };
+        static Canal canal = new Canal { Usuario = System.Configuration.ConfigurationManager.AppSettings["canalUsuariomapasWep"], Password = System.Configuration.ConfigurationManager.AppSettings["canalPasswordmapasWep"] };
         protected void Page_Load(object sender, EventArgs e)
         {            
             try
@@ -83,7 +83,7 @@ namespace ZALLADOR.Pages
             if (istaquilla)
                 canal = null;
             else
-                canal = new Canal { Usuario = "YOUR_CHANNEL_USER", Password = "YOUR_CHANNEL_PASSWORD" };
+                canal = new Canal { Usuario = System.Configuration.ConfigurationManager.AppSettings["canalUsuariomapasWep"], Password = System.Configuration.ConfigurationManager.AppSettings["canalPasswordmapasWep"] };
 
             DemonioHandler dh = DemonioHandler.GetInstance();
             doresponse.error = "";

@@ -16,7 +16,7 @@ namespace ZALLADOR.Pages
     [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
     public class mapasWep2 : System.Web.UI.Page
     {
-        static Canal canal = new Canal() { Usuario = "WEB_CHANNEL_USER", Password = "WEB_CHANNEL_PASSWORD" };
+        static Canal canal = new Canal() { Usuario = System.Configuration.ConfigurationManager.AppSettings["canalUsuariomapasWep2"], Password = System.Configuration.ConfigurationManager.AppSettings["canalPasswordmapasWep2"] };
         protected void Page_Load(object sender, EventArgs e)
         {
             try
@@ -72,7 +72,7 @@ namespace ZALLADOR.Pages
             //Inicializa variable para asegurarse que no deja residuos en el caso de taquilla, (NO SE DIO LOGIN)
             Canal canal;
             if (istaquilla) canal = null;
-            else canal = new Canal() { Usuario = "WEB_CHANNEL_USER", Password = "WEB_CHANNEL_PASSWORD" };
+            else canal = new Canal() { Usuario = System.Configuration.ConfigurationManager.AppSettings["canalUsuariomapasWep2"], Password = System.Configuration.ConfigurationManager.AppSettings["canalPasswordmapasWep2"] };
 
             DemonioHandler dh = DemonioHandler.GetInstance();
 

@@ -26,7 +26,7 @@ namespace ZALLADOR.Pages
     [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
     public partial class mapasWepTemp : System.Web.UI.Page
     {
-        private static Canal canal = new Canal() { Usuario = "rennemex", Password = "CHANNEL_PASSWORD" };
+        private static Canal canal = new Canal() { Usuario = System.Configuration.ConfigurationManager.AppSettings["canalUsuariomapasWepTemp"], Password = System.Configuration.ConfigurationManager.AppSettings["canalPasswordmapasWepTemp"] };
         
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -90,7 +90,7 @@ namespace ZALLADOR.Pages
             string sectionid = "";
             Canal canal;
             if (istaquilla)  canal =null;
-            else canal = new Canal() { Usuario = "rennemex", Password = "CHANNEL_PASSWORD" };
+            else canal = new Canal() { Usuario = System.Configuration.ConfigurationManager.AppSettings["canalUsuariomapasWepTemp"], Password = System.Configuration.ConfigurationManager.AppSettings["canalPasswordmapasWepTemp"] };
             DemonioHandler _Demonio = DemonioHandler.GetInstance();
             try
             {

@@ -52,7 +52,7 @@ namespace ZALLADOR.Pages
             }
         }
 
-        private static Canal canal = new Canal() { Usuario = "webchannel", Password = "CHANNEL_PASSWORD_PLACEHOLDER" };
+        private static Canal canal = new Canal() { Usuario = System.Configuration.ConfigurationManager.AppSettings["canalUsuariovalvivelCenter"], Password = System.Configuration.ConfigurationManager.AppSettings["canalPasswordvalvivelCenter"] };
 
         [WebMethod]
         public static string ReservarPuesto(int tipoEntradaId, string zonaNombres, string seccionNombres, string fila, string numeros, string puestoId, int funcionId, string libreAsignacion, string eliminar, int previous, string sectionIds, string zoneIds, bool istaquilla, int? etapaId)
@@ -78,8 +78,8 @@ namespace ZALLADOR.Pages
             else
                 canal = new Canal()
                 {
-                    Usuario = "webchannel",
-                    Password = "CHANNEL_PASSWORD_PLACEHOLDER"
+                    Usuario = System.Configuration.ConfigurationManager.AppSettings["canalUsuariovalvivelCenter"],
+                    Password = System.Configuration.ConfigurationManager.AppSettings["canalPasswordvalvivelCenter"]
                 };
             DemonioHandler demonizador = DemonioHandler.GetInstance();
             _error.error = "";
