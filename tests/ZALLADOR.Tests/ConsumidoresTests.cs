@@ -144,6 +144,14 @@ namespace ZALLADOR.Tests
             string clave = Regex.Match(mensaje, "Su nueva clave es: ([A-Z0-9]{6})").Groups[1].Value;
             Assert.Equal(HttpStatusCode.NoContent, Post("Login", "email", email, "password", "vieja1").StatusCode);
             Assert.Equal(id, (int)PostJson("Login", "email", email, "password", clave)["ID"]);
+
+            // Asked with another address, the new password still goes to the account's own, which stays.
+            string otra = Correo("otra");
+            Assert.True((bool)PostJson("GenerarClaveAutomatica", "lenguaje", "es", "consumidor", "{\"ID\":" + id + ",\"Nombre\":\"Eva\",\"Apellido\":\"Luz\",\"Email\":\"" + otra + "\",\"StatusID\":1}"));
+            Assert.Equal(HttpStatusCode.NoContent, Post("Login", "email", email, "password", clave).StatusCode);
+            Assert.Equal(email, EsquemaTests.Psql("SELECT \"Email\" FROM dbo.\"Consumidor\" WHERE \"ID\" = " + id)[0]);
+            string buzon = Path.Combine(Environment.GetEnvironmentVariable("ZALLADOR_RUN") ?? Path.Combine(Sitio.Raiz, ".run"), "correo", "new");
+            Assert.Equal(new[] { email, email }, Directory.GetFiles(buzon).Select(File.ReadAllText).Select(m => Regex.Match(m, "X-RcptTo: (" + email + "|" + otra + ")").Groups[1].Value).Where(x => x != "").ToArray());
         }
 
         [Fact]

@@ -199,6 +199,10 @@ namespace ZALLADOR.Tests
             Assert.Equal(HttpStatusCode.Unauthorized, Post("Login", "username", login, "password", "clave1").StatusCode);
             Assert.Equal(id, (int)Ok(Post("Login", "username", login, "password", clave))["ID"]);
 
+            // Without a language the mail cannot be made: the error, and the password stays.
+            Assert.Equal(HttpStatusCode.BadRequest, Get("CambioClaveReports?login=" + login).StatusCode);
+            Assert.Equal(id, (int)Ok(Post("Login", "username", login, "password", clave))["ID"]);
+
             var nadie = Ok(Get("CambioClaveReports?login=nadie" + login + "&lenguaje=es-CL"));
             Assert.True((bool)nadie["Error"]);
             Assert.Equal("Login no existente", (string)nadie["MensajeError"]);
@@ -231,6 +235,7 @@ namespace ZALLADOR.Tests
             Assert.Equal("true", Texto(Post("OlvideMicontrasenaApp", "username", login, "newPassword", "clave2")));
             Assert.Equal(HttpStatusCode.NoContent, Post("LoginHandHelp", "username", login, "password", "clave1").StatusCode);
             Assert.Equal(id.ToString(), Texto(Post("LoginHandHelp", "username", login, "password", "clave2")));
+            Assert.Equal(id.ToString(), Texto(Post("prueba1", "username", login, "password", "clave2")));
             Assert.Equal("false", Texto(Post("OlvideMicontrasenaApp", "username", "nadie" + login, "newPassword", "clave2")));
         }
 

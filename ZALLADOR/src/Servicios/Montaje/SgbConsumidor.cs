@@ -896,13 +896,12 @@ namespace ZALLADOR.Servicios.Montaje
                 consumidor.Password = resultString;
                 Model.Consumidor dataQuery = db.Consumidors.Where(co => co.ID == consumidor.ID).First();
                 dataQuery.Apellido = consumidor.Apellido;
-                dataQuery.Email = consumidor.Email;
+                consumidor.Email = dataQuery.Email;
                 dataQuery.Nombre = consumidor.Nombre;
                 dataQuery.Password = !String.IsNullOrEmpty(consumidor.Password) ? GenerateMySQLHash(consumidor.Password) : dataQuery.Password;
                 dataQuery.StatusID = consumidor.StatusID;
                 dataQuery.TelefonoCasa = consumidor.TelefonoCasa;
                 dataQuery.Guest = consumidor.Guest;
-                db.SubmitChanges();
                 Objetos.Correo correoE = new Objetos.Correo
                 {
                     Email = consumidor.Email,
@@ -920,6 +919,7 @@ namespace ZALLADOR.Servicios.Montaje
                 correoE.bbc = false;
                 correoE.EmailFrom = ConfigurationManager.AppSettings["MailNoReply"];
                 envio.EnviarMail(correoE);
+                db.SubmitChanges();
 
 
                 return true;

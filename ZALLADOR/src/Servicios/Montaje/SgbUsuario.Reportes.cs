@@ -206,7 +206,6 @@ namespace ZALLADOR.Servicios.Montaje
                 random.GetBytes(bytes);
                 string code = new string(Enumerable.Range(0, 6).Select(n => chars[(int)(BitConverter.ToUInt32(bytes, n * 4) % (uint)chars.Length)]).ToArray());
                 user.Password = db.ObtenerClave(code);
-                db.SubmitChanges();
 
                 Objetos.Correo mail = new Objetos.Correo()
                 {
@@ -229,6 +228,7 @@ namespace ZALLADOR.Servicios.Montaje
                 }
                 mail.EmailFrom = System.Configuration.ConfigurationManager.AppSettings["MailNoReply"];
                 services.EnviarMail(mail);
+                db.SubmitChanges();
 
                 var parte1 = mail.Email.Split('@')[0];
                 string final = string.Empty;
