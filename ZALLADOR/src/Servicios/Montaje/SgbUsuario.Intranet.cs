@@ -115,14 +115,14 @@ namespace ZALLADOR.Servicios.Montaje
             return true;
         }
 
-        [WebGet(UriTemplate = "prueba1?username={email}&password={lenguaje}", RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json)]
-        public int prueba1(string email, string lenguaje)
+        [WebInvoke(UriTemplate = "prueba1", Method = "POST", ResponseFormat = WebMessageFormat.Json)]
+        public int prueba1(NameValueCollection nvc)
         {
             DatabaseDataContext db = new DatabaseDataContext();
             try
             {
-                string username = email;
-                string password = lenguaje;
+                string username = (nvc == null || !nvc.HasKeys()) ? string.Empty : nvc["username"];
+                string password = (nvc == null || !nvc.HasKeys()) ? string.Empty : nvc["password"];
 
                 WebOperationContext ctx = WebOperationContext.Current;
 
