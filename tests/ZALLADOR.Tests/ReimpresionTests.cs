@@ -64,6 +64,33 @@ INSERT INTO dbo.""TicketReimpreso"" (""ReimpresionID"", ""TicketID"") VALUES (32
             Assert.Equal("true", sitio.Http.GetStringAsync(sitio.Url + "/Montaje/Reimpresion/MarcarTickets?reimpresionID=32001&Impresora=Boca1").Result);
             Assert.Equal("1", RetiroTests.Sql(@"SELECT count(*) FROM dbo.""Reimpresion"" WHERE ""ID"" = 32001 AND ""FechaImpresion"" IS NOT NULL"));
             Assert.Contains("\u0002OPERA 32001Platea", Assert.Single(archivos()).DownloadText());
+
+            // Two ticket types, the first without an image: the second's image, the slot its ticket prints and the slot freed are one.
+            RetiroTests.Sql(@"SET session_replication_role = replica;
+INSERT INTO dbo.""Funcion"" (""ID"", ""StatusID"", ""ProductoraID"", ""ComisionMaxima"", ""TimeZoneID"", ""DistribucionID"", ""EventoID"", ""Fecha"", ""FechaFinVentaDisponibilidad"", ""Gratuito"", ""LastModified"", ""VentaPorCanales"", ""VentaPorTaquilla"", ""PorcentajeImpuestoMunicipal"", ""CantidadMaximaEntradas"", ""Numero"")
+  VALUES (32101, 1, 32001, 1, 'CL32001', 32001, 32001, '2030-05-02 20:00', '2030-05-02', false, now(), true, true, 0, 10, 2) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""FuncionCiudad"" (""ID"", ""FuncionID"", ""PaisID"", ""CiudadRecintoID"") VALUES (32101, 32101, 32001, 32001) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Disponibilidad"" (""ID"", ""Nombre"", ""CantidadDisponible"", ""CantidadAsignada"", ""InicioFechaVenta"", ""FinFechaVenta"", ""SeccionID"", ""FuncionID"", ""CantidadParaDescuento"")
+  VALUES (32101, 'General', 5, 10, '2026-01-01', '2030-05-02', 32001, 32101, 0) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Etapa"" (""ID"", ""InicioFechaVenta"", ""FinFechaVenta"", ""Nombre"", ""CantidadMaxima"", ""Numeracion"", ""DisponibilidadID"", ""Hereda"") VALUES (32101, '2026-01-01', '2030-05-02', 'General', 10, 1, 32101, false) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""FormatoBoleto"" (""ID"", ""Nombre"", ""Boca"", ""ImagenBoca"") VALUES (32101, 'Sin imagen', '<STX>$@ZONA<CR>', NULL), (32102, 'Con imagen', '<STX>$@IMAGEN<CR>', 'PCX'::bytea) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""TipoEntrada"" (""ID"", ""StatusID"", ""EtapaID"", ""AjustarPrecioAutomatico"", ""CantidadCuponeras"", ""EsCortesia"", ""EsEspecial"", ""Estandard"", ""ExcentoIVA"", ""FechaInicioVenta"", ""FormatoBoletoID"", ""ImprimirPorFiscal"", ""Nombre"", ""Precio"", ""PrecioDolares"", ""VentaCuponera"", ""VentaPorCanales"", ""VentaPorTaquilla"")
+  VALUES (32101, 1, 32101, false, 0, false, false, true, false, '2026-01-01', 32101, false, 'General', 100, 0, false, true, true),
+         (32102, 1, 32101, false, 0, false, false, true, false, '2026-01-01', 32102, false, 'VIP', 100, 0, false, true, true) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Factura"" (""ID"", ""UsuarioID"", ""AplicaUSD"", ""Impresa"", ""MontoIGTFComision"", ""MontoIGTFTickets"", ""MontoIGTFTotalFactura"", ""MontoIVATotal"", ""MontoImpuestoMunicipal"", ""MontoTotal"", ""MontoTotalUSD"", ""NombreCliente"", ""EmailCliente"")
+  VALUES (32101, NULL, false, false, 0, 0, 0, 0, 0, 200, 0, 'Ana Rojas', 'ana32101@example.com') ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""FacturaFuncion"" (""ID"", ""Fecha"", ""Monto"", ""EsCortesia"", ""FuncionID"", ""StatusID"", ""FacturaID"") VALUES (32101, '2026-02-01 10:00', 200, false, 32101, 4, 32101) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Ticket"" (""ID"", ""FacturaFuncionID"", ""StatusID"", ""Acceso"", ""CantidadAccesos"", ""Comision"", ""ComisionIVA"", ""Correlativo"", ""FechaVenta"", ""MaximaCantidadAccesos"", ""MontoIVA"", ""MontoImpuestoMunicipal"", ""Precio"", ""TipoEntradaID"", ""CodigoBarraCompuesto"")
+  VALUES (32101, 32101, 4, false, 0, 0, 0, 1, '2026-02-01 10:00', 1, 0, 0, 100, 32101, 'T32101'), (32102, 32101, 4, false, 0, 0, 0, 2, '2026-02-01 10:00', 1, 0, 0, 100, 32102, 'T32102') ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""Reimpresion"" (""ID"", ""FacturaID"", ""AsignadoUsuarioID"", ""Fecha"", ""UsuarioID"") VALUES (32101, 32101, 32002, '2026-02-03 10:00', 32001) ON CONFLICT DO NOTHING;
+INSERT INTO dbo.""TicketReimpreso"" (""ReimpresionID"", ""TicketID"") VALUES (32101, 32101), (32101, 32102) ON CONFLICT DO NOTHING;");
+            Func<CloudBlockBlob[]> deOtro = () => etickets.ListBlobs(null, true).OfType<CloudBlockBlob>().Where(b => b.Name.EndsWith("_32002.txt")).ToArray();
+            foreach (var viejo in deOtro()) viejo.Delete();
+            Assert.Equal("true", sitio.Http.GetStringAsync(sitio.Url + "/Montaje/Reimpresion/MarcarTickets?reimpresionID=32101&Impresora=Boca1").Result);
+            string texto = Assert.Single(deOtro()).DownloadText();
+            Assert.Contains("<ID6>\u001b<pcx><G3>PCX", texto);
+            Assert.Contains("<LD6>", texto);
+            Assert.Contains("<ID6><DF8>", texto);
         }
 
         [Fact]

@@ -177,8 +177,8 @@ namespace ZALLADOR.Servicios.Montaje
                     writer.Write(string.Format("<ID{0}>", indexImagen));
                     var binary = Convert.FromBase64String(fb.ImagenBoca);
                     writer.Write("\u001b" + string.Format("<pcx><G{0}>{1}", binary.Length, encoding.GetString(binary)) + "\u001b");
-                    indexImagen++;
                 }
+                indexImagen++;
             }
 
             indexImagen = 5;

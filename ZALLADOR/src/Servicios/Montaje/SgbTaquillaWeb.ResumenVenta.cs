@@ -108,8 +108,8 @@ namespace ZALLADOR.Servicios.Montaje
                     sw.Write(string.Format("<ID{0}>", dipc));
                     var byteArray = Convert.FromBase64String(tipo.ImagenBoca);
                     sw.Write("\x1b" + string.Format("<pcx><G{0}>{1}", byteArray.Length.ToString(), encoding.GetString(byteArray)) + "\x1b");
-                    dipc++;
                 }
+                dipc++;
             }
 
             dipc = 5;

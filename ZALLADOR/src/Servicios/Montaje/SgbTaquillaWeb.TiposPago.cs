@@ -172,8 +172,8 @@ namespace ZALLADOR.Servicios.Montaje
 
                     byte[] longitudBocaMasculino = Convert.FromBase64String(resultado.ImagenBoca);
                     file.Write(Convert.ToChar(0x1B) + "<pcx><G" + longitudBocaMasculino.Length + ">" + enc.GetString(longitudBocaMasculino) + Convert.ToChar(0x1B));
-                    imagenBocaCantidad++;
                 }
+                imagenBocaCantidad++;
             }
 
             imagenBocaCantidad = 5;
