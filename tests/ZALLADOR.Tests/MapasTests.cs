@@ -234,6 +234,11 @@ namespace ZALLADOR.Tests
             var detalles = JObject.Parse(Get("Recinto/Detalles?ID=" + EsquemaTests.Psql("SELECT \"ID\" FROM dbo.\"Recinto\" WHERE \"RecintoWebID\" = 66001")[0]));
             Assert.Equal("Coliseo Norte", (string)detalles["Nombre"]);
             Assert.Equal(JTokenType.Null, detalles["Logo"].Type);
+
+            // A map without zones fails once the venue is stored: the service's own fault, not the rollback's crash.
+            HttpResponseMessage r = sitio.Http.PostAsync(sitio.Url + "/Montaje/Recinto/AgregarRecintoWeb", new FormUrlEncodedContent(new Dictionary<string, string> {
+                { "recinto", recinto.Replace("66001", "66002") }, { "MapWeb", "{\"ID\":66102,\"DescriptionMap\":\"Mapa Sur\",\"AuditoriumName\":\"Sala Sur\"}" } })).Result;
+            Assert.Equal(HttpStatusCode.NoContent, r.StatusCode);
         }
 
         [Fact]

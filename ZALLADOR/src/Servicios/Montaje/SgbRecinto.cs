@@ -467,7 +467,8 @@ namespace ZALLADOR.Servicios.Montaje
             }
             catch (Exception ex)
             {
-                db.Transaction.Rollback();
+                if (db.Transaction.Connection != null)
+                    db.Transaction.Rollback();
                 ZALLADOR.Objetos.Error er = new ZALLADOR.Objetos.Error();
                 er.Code = 0;
                 er.Message = ex.Message;
@@ -742,7 +743,8 @@ namespace ZALLADOR.Servicios.Montaje
             }
             catch (Exception)
             {
-                db.Transaction.Rollback();
+                if (db.Transaction.Connection != null)
+                    db.Transaction.Rollback();
                 throw;
             }
             finally
