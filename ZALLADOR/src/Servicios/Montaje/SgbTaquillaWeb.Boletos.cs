@@ -71,8 +71,8 @@ namespace ZALLADOR.Servicios.Montaje
                                }).First();
 
                 formatoBoletoDict.Add(tipoEntradaID, result2);
-                // Only the first ticket type that has a logo gets its image sent, and that image
-                // goes into slot 5. Logos of later types are loaded but never uploaded.
+                // Only the first ticket type's logo is sent, into slot 5; each type has its own slot,
+                // so the logos of later types are loaded but never uploaded.
                 if (result2.ImagenBoca != null && imageIndex == 5)
                 {
                     sw.Write(string.Format("<ID{0}>", imageIndex));
@@ -81,9 +81,8 @@ namespace ZALLADOR.Servicios.Montaje
                     // writer uses, so they are written back out through that code page. The G
                     // value is the raw byte count, for example 1024 bytes gives <G1024>.
                     sw.Write("\u001B" + string.Format("<pcx><G{0}>{1}", b.Length, enc.GetString(b)) + "\u001B");
-
-                    imageIndex++;
                 }
+                imageIndex++;
             }
 
             // The slot number is reset so that the tickets of the first type point to slot 5. Each
@@ -114,8 +113,8 @@ namespace ZALLADOR.Servicios.Montaje
                 {
                     sw.Write(string.Format("<ID{0}>", imageIndex));
                     sw.Write("<DF8>");
-                    imageIndex++;
                 }
+                imageIndex++;
             }
 
             // The writer is closed first so that its buffered text reaches the MemoryStream before
