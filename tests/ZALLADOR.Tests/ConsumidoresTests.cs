@@ -40,10 +40,11 @@ namespace ZALLADOR.Tests
 
         static string Correo(string nombre) => nombre + Guid.NewGuid().ToString("N").Substring(0, 8) + "@correo.example";
 
+        static readonly string buzon = Path.Combine(Environment.GetEnvironmentVariable("ZALLADOR_RUN") ?? Path.Combine(Sitio.Raiz, ".run"), "correo", "new");
+
         // The one mail to that address in the receiver's Maildir, its quoted-printable soft breaks joined.
         static string Recibido(string email)
         {
-            string buzon = Path.Combine(Environment.GetEnvironmentVariable("ZALLADOR_RUN") ?? Path.Combine(Sitio.Raiz, ".run"), "correo", "new");
             return Regex.Replace(Directory.GetFiles(buzon).Select(File.ReadAllText).Single(m => m.Contains("X-RcptTo: " + email)), "=\r?\n", "");
         }
 
@@ -150,7 +151,6 @@ namespace ZALLADOR.Tests
             Assert.True((bool)PostJson("GenerarClaveAutomatica", "lenguaje", "es", "consumidor", "{\"ID\":" + id + ",\"Nombre\":\"Eva\",\"Apellido\":\"Luz\",\"Email\":\"" + otra + "\",\"StatusID\":1}"));
             Assert.Equal(HttpStatusCode.NoContent, Post("Login", "email", email, "password", clave).StatusCode);
             Assert.Equal(email, EsquemaTests.Psql("SELECT \"Email\" FROM dbo.\"Consumidor\" WHERE \"ID\" = " + id)[0]);
-            string buzon = Path.Combine(Environment.GetEnvironmentVariable("ZALLADOR_RUN") ?? Path.Combine(Sitio.Raiz, ".run"), "correo", "new");
             Assert.Equal(new[] { email, email }, Directory.GetFiles(buzon).Select(File.ReadAllText).Select(m => Regex.Match(m, "X-RcptTo: (" + email + "|" + otra + ")").Groups[1].Value).Where(x => x != "").ToArray());
         }
 

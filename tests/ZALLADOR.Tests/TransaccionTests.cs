@@ -222,8 +222,9 @@ INSERT INTO dbo.""TipoPago"" (""ID"", ""StatusID"", ""Nombre"", ""NombreEspanol"
             Assert.Contains("\"MensajeError\":\"Token no valido o expirado\"", Post("RegistrarTransaccionFacturaEnCero", "Transaccion", pago, "Token", "otro"));
             // The token pays no other order: not a paid one, nor a second free one once it is spent.
             string pagado = Boleto(), gratis = Boleto(true);
-            Func<string, string> registro = t => Regex.Match(Post("AgregarDetalleRegistro", "Registro", "{\"FuncionID\":31001,\"tickets\":\"" + t + "\",\"canalID\":9101,\"CantidadTicket\":1,\"email\":\"gratis31001@example.com\"}"), "\"ID\":(\\d+)").Groups[1].Value;
-            Assert.Contains("\"MensajeError\":\"Token no valido o expirado\"", Post("RegistrarTransaccionFacturaEnCero", "Transaccion", pago.Replace(":" + orden + ",", ":" + registro(pagado) + ",").Replace(":" + ticket + "}", ":" + pagado + "}"), "Token", token));
+            Func<string, string> pagoDe = t => pago.Replace(":" + ticket + "}", ":" + t + "}").Replace(":" + orden + ",", ":" + Regex.Match(Post("AgregarDetalleRegistro", "Registro",
+                "{\"FuncionID\":31001,\"tickets\":\"" + t + "\",\"canalID\":9101,\"CantidadTicket\":1,\"email\":\"gratis31001@example.com\"}"), "\"ID\":(\\d+)").Groups[1].Value + ",");
+            Assert.Contains("\"MensajeError\":\"Token no valido o expirado\"", Post("RegistrarTransaccionFacturaEnCero", "Transaccion", pagoDe(pagado), "Token", token));
             Assert.Equal("8", Sql("SELECT \"StatusID\" FROM dbo.\"Ticket\" WHERE \"ID\" = " + pagado));
             Assert.Equal("8", Sql("SELECT \"StatusID\" FROM dbo.\"Ticket\" WHERE \"ID\" = " + ticket));
 
@@ -231,7 +232,7 @@ INSERT INTO dbo.""TipoPago"" (""ID"", ""StatusID"", ""Nombre"", ""NombreEspanol"
             Assert.Contains("\"Error\":false", json);
             Assert.Equal("0.0000|000000******0000|4", Sql("SELECT tr.\"Monto\" || '|' || tr.\"NumeroTarjeta\" || '|' || (SELECT \"StatusID\" FROM dbo.\"Ticket\" WHERE \"ID\" = " + ticket
                 + ") FROM dbo.\"Transaccion\" tr WHERE tr.\"ID\" = " + Regex.Match(json, "\"ID\":(\\d+)").Groups[1].Value));
-            Assert.Contains("\"MensajeError\":\"Token no valido o expirado\"", Post("RegistrarTransaccionFacturaEnCero", "Transaccion", pago.Replace(":" + orden + ",", ":" + registro(gratis) + ",").Replace(":" + ticket + "}", ":" + gratis + "}"), "Token", token));
+            Assert.Contains("\"MensajeError\":\"Token no valido o expirado\"", Post("RegistrarTransaccionFacturaEnCero", "Transaccion", pagoDe(gratis), "Token", token));
         }
 
         [Fact]

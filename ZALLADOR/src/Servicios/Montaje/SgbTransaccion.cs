@@ -1412,7 +1412,8 @@ namespace ZALLADOR.Servicios.Montaje
             {
                 DatabaseDataContext dc = new DatabaseDataContext();
 
-                if (dc.TokenCompras.Where(to => to.Token == token && to.Fecha.AddMinutes(10) > DateTime.UtcNow).ToList().Count != 0
+                var tokensValidos = dc.TokenCompras.Where(to => to.Token == token && to.Fecha.AddMinutes(10) > DateTime.UtcNow).ToList();
+                if (tokensValidos.Count != 0
                     && dc.DetalleRegistros.Any(c => c.ID == transaccion.Merchant[0].DetalleRegistroID && c.Monto == 0))
                 {
                     string aux = dc.DetalleRegistros.Where(c => c.ID == transaccion.Merchant[0].DetalleRegistroID).Select(c => c.Tickets).SingleOrDefault();
@@ -1430,7 +1431,7 @@ namespace ZALLADOR.Servicios.Montaje
                     res.ID = transaccion.transaccionID[0];
 
                     res.Error = !RegistrarPagotransaccional(transaccion);
-                    dc.TokenCompras.DeleteAllOnSubmit(dc.TokenCompras.Where(to => to.Token == token));
+                    dc.TokenCompras.DeleteAllOnSubmit(tokensValidos);
                     dc.SubmitChanges();
 
                     return res;
