@@ -162,6 +162,8 @@ INSERT INTO dbo.""TipoPago"" (""ID"", ""StatusID"", ""Nombre"", ""NombreEspanol"
   FROM dbo.""Ticket"" t JOIN dbo.""FacturaFuncion"" ff ON ff.""ID"" = t.""FacturaFuncionID"" JOIN dbo.""Factura"" f ON f.""ID"" = ff.""FacturaID"" JOIN dbo.""FacturaPago"" fp ON fp.""FacturaID"" = f.""ID""
   JOIN dbo.""Pago"" p ON p.""ID"" = fp.""PagoID"" JOIN dbo.""CompraCanal"" cc ON cc.""FacturaID"" = f.""ID"" WHERE p.""TransaccionID"" = " + trx + @" AND t.""ID"" = " + ticket));
             Assert.DoesNotContain("\"ID\":" + trx + ",", Get("TransaccioncionesSinDeterminar"));
+            // Without functions or transactions nothing is invoiced, and the call says so.
+            Assert.Equal("false", Post("RegistrarPago", "Transaccion", "{\"transaccionID\":[],\"canalID\":9101,\"tipoPagoID\":1,\"consumidor\":{\"Email\":\"orden31001@example.com\"},\"FacturaFuncion\":[]}"));
         }
 
         [Fact]
@@ -258,7 +260,7 @@ INSERT INTO dbo.""TipoPago"" (""ID"", ""StatusID"", ""Nombre"", ""NombreEspanol"
             Assert.Contains("\"responseCode\":0", salida);
             string autorizacion = Regex.Match(salida, "\"authorizationCode\":\"(\\d{6})\"").Groups[1].Value;
             json = Post("AnularMerchantChileTB", "TransaccionSalida", salida);
-            Assert.Contains("\"nullifiedAmount\":3,\"token\":\"" + token + "\"", json);
+            Assert.Contains("\"nullifiedAmount\":15000,\"token\":\"" + token + "\"", json);
             Assert.DoesNotContain("\"authorizationCode\":\"" + autorizacion + "\"", json);
         }
 

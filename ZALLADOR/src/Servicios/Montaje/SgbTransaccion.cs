@@ -560,7 +560,7 @@ namespace ZALLADOR.Servicios.Montaje
                     dc.Transaction.Rollback();
                 }
 
-                return true;
+                return resultado;
             }
             catch (Exception e)
             {
@@ -2073,7 +2073,7 @@ namespace ZALLADOR.Servicios.Montaje
                 throw new WebFaultException<Error>(_affr, HttpStatusCode.BadRequest);
             }
 
-            decimal nullifyAmount = 3;
+            decimal nullifyAmount = Math.Round(_transaccion.detailOutput[0].amount, 0);
 
             try
             {
@@ -2501,7 +2501,8 @@ namespace ZALLADOR.Servicios.Montaje
             {
                 string secretPath = HttpContext.Current.Server.MapPath(".");
                 Transbank.Webpay.Configuration config = new Transbank.Webpay.Configuration();
-                config = Transbank.Webpay.Configuration.ForTestingWebpayPlusNormal();
+                if (!Convert.ToBoolean(ConfigurationManager.AppSettings["merchantlive"].ToString()))
+                    config = Transbank.Webpay.Configuration.ForTestingWebpayPlusNormal();
 
                 var _webpay = new Transbank.Webpay.Webpay(config);
                 Transbank.Webpay.Wsdl.Normal.transactionResultOutput _transaccionSalidaTBL = _webpay.NormalTransaction.getTransactionResult(token_ws);
