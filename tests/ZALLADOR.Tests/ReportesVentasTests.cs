@@ -166,6 +166,7 @@ INSERT INTO dbo.""FacturaPago"" (""FacturaID"", ""PagoID"") VALUES (33001, 33001
             Assert.Equal(1, (int)cortesia["cantidadTicket"]);
 
             Error(Post("EstadisticasVenta", "funcionesID", "33001"), HttpStatusCode.BadRequest, 2002, "el parametro\u00A0(funcionesID) tiene un formato errado.");
+            Error(Post("EstadisticasVenta", "funcionesID", "[33001]", "fDesde", "2026-04-10"), HttpStatusCode.BadRequest, 2002, "el parametro\u00A0(fHasta) tiene un formato errado.");
         }
 
         [Fact]
@@ -280,6 +281,9 @@ INSERT INTO dbo.""FacturaPago"" (""FacturaID"", ""PagoID"") VALUES (33001, 33001
             // By event, each ticket and each invoice is counted once.
             var eventos = Json("planEmergencia", "{\"fechaInicio\":\"\\/Date(1775779200000)\\/\",\"fechaFin\":\"\\/Date(1775952000000)\\/\",\"tipofecha\":\"venta\",\"idEmpresa\":33001,\"eventoID\":33001,\"funcionID\":1}");
             Assert.Equal("5|75000", eventos.Select(e => e["CantidadTickets"] + "|" + (int)(decimal)e["MontoTotal"]).Single());
+            // By payment type (3), each invoice's payments once: the card's 30000 and 35000, the cash's 10000.
+            var tipos = Json("planEmergencia", "{\"fechaInicio\":\"\\/Date(1775779200000)\\/\",\"fechaFin\":\"\\/Date(1775952000000)\\/\",\"tipofecha\":\"venta\",\"idEmpresa\":33001,\"eventoID\":33001,\"funcionID\":3}");
+            Assert.Equal(new[] { "33001|4|65000", "33002|1|10000" }, tipos.Select(c => c["ID"] + "|" + c["CantidadTickets"] + "|" + (int)(decimal)c["MontoTotal"]).OrderBy(c => c));
         }
 
         [Fact]

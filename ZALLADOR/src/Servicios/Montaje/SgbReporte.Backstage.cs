@@ -126,8 +126,7 @@ namespace ZALLADOR.Servicios.Montaje
                                         && tp.fecha <= Comun.DateTimeWithOutZone(FechaH, TimeZoneInfo.FindSystemTimeZoneById(tp.TimeZone))).ToList();
 
             // Tickets are fetched for every factura in the date window before the email and order
-            // filters run. Those filters narrow only DataSeccion, which feeds Descuento and
-            // PromoCode, not the ticket rows listed.
+            // filters run. Those filters narrow DataSeccion, and then the tickets to its facturas.
             var DataTickets = DBHelper.ObtenerDatosTicket(listDataSeccion.Select(x => x.facturafuncionID).ToArray());
             var DataSeccion = listDataSeccion;
 
@@ -141,6 +140,12 @@ namespace ZALLADOR.Servicios.Montaje
                 // The order text can match the order code, the transaction id or the payment id,
                 // each compared as a string.
                 DataSeccion = DataSeccion.Where(x => x.Order == Order || x.transaccionID.ToString() == Order || x.pagoID.ToString() == Order).ToList();
+            }
+
+            if (!string.IsNullOrEmpty(Email) || !string.IsNullOrEmpty(Order))
+            {
+                var temp = DataSeccion.Select(x => x.facturafuncionID).ToList();
+                DataTickets = DataTickets.Where(x => temp.Contains(x.FacturaFuncionID)).ToList();
             }
 
             var listDataSeccion_Eventos = ObtenerVariosEventos(listDataSeccion.Select(x => x.eventoID).ToArray());
@@ -487,8 +492,8 @@ namespace ZALLADOR.Servicios.Montaje
 
         /// <summary>
         /// Lists one entry per ticket row, so a factura with several tickets appears once per
-        /// ticket, each with the same totals. Email and Order narrow only DataSeccion, so they
-        /// affect Descuento and PromoCode, not which tickets are listed.
+        /// ticket, each with the same totals. Email and Order narrow DataSeccion, and the tickets
+        /// listed are those of the facturas left in it.
         /// </summary>
         public List<DetalleVentaReportes> ReportesObtenerDetalleVenta(int[] funciones, DateTime FechaD, DateTime FechaH, string Email, string Order)
         {
@@ -511,6 +516,12 @@ namespace ZALLADOR.Servicios.Montaje
                 // The order can match the order code, the transaction id or the payment id, each
                 // compared as text.
                 DataSeccion = DataSeccion.Where(x => x.Order == Order || x.transaccionID.ToString() == Order || x.pagoID.ToString() == Order).ToList();
+            }
+
+            if (!string.IsNullOrEmpty(Email) || !string.IsNullOrEmpty(Order))
+            {
+                var temp = DataSeccion.Select(x => x.facturafuncionID).ToList();
+                DataTickets = DataTickets.Where(x => temp.Contains(x.FacturaFuncionID)).ToList();
             }
 
             DetalleVenta.AddRange(DataTickets

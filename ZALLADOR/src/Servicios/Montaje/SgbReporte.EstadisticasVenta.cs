@@ -58,9 +58,8 @@ namespace ZALLADOR.Servicios.Montaje
             }
 
             // Adding one day makes the whole fHasta day count. For example, fHasta "2016-07-20"
-            // becomes 2016-07-21 00:00. When fHasta is empty or unparsable, the bound is MinValue
-            // plus one day.
-            try { DateTime.TryParse(hasta, out Hasta); Hasta = new DateTime(Hasta.Year, Hasta.Month, Hasta.Day); Hasta = Hasta.AddDays(1); }
+            // becomes 2016-07-21 00:00. An empty or unparsable fHasta is answered with code 2002.
+            try { Hasta = DateTime.Parse(hasta); Hasta = new DateTime(Hasta.Year, Hasta.Month, Hasta.Day); Hasta = Hasta.AddDays(1); }
             catch
             {
                 ZALLADOR.Objetos.Error er = new Objetos.Error();

@@ -238,18 +238,19 @@ namespace ZALLADOR.Servicios.Montaje
                             case (int)PlantillaFiltroReporteFuncion.PorTipoPago:
                                 {
                                     // Rows paid with the punto-digital type are excluded entirely.
-                                    // Each remaining row contributes only the amount of its first
-                                    // payment.
-                                    var puntodigital = listaFacturas.Where(pa => pa.TipoPagoID != TipoPagoPuntoDigital).
+                                    // Rows repeat an invoice once per joined ticket and payment, so
+                                    // they are grouped by invoice and payment type, and its tickets
+                                    // and payments are deduplicated before anything is summed.
+                                    var puntodigital = listaFacturas.Where(pa => pa.TipoPagoID != TipoPagoPuntoDigital).GroupBy(pa => new { pa.FacturaID, pa.TipoPagoID }).
                                         Select(facp => new PagosParaReportes
                                        {
-                                           TipoPagoid = facp.TipoPagoID,
-                                           TipoPago = facp.TipoPagoNombre,
-                                           FacturaID = facp.FacturaID,
-                                           Comision = facp.Tickets.Sum(x => x.Comision),
-                                           MontoTotal = facp.Pago.First().Monto,
-                                           MontoDonacion = facp.MontoDonacion,
-                                           CantidadTickets = facp.Tickets.Count()
+                                           TipoPagoid = facp.Key.TipoPagoID,
+                                           TipoPago = facp.First().TipoPagoNombre,
+                                           FacturaID = facp.Key.FacturaID,
+                                           Comision = facp.SelectMany(x => x.Tickets).Distinct(new ComparadorTicket()).Sum(x => x.Comision),
+                                           MontoTotal = facp.SelectMany(x => x.Pago).Distinct(new ComparadorPago()).Sum(x => x.Monto),
+                                           MontoDonacion = facp.First().MontoDonacion,
+                                           CantidadTickets = facp.SelectMany(x => x.Tickets).Distinct(new ComparadorTicket()).Count()
                                        });
 
                                     // Payment type names are upper-cased so the report shows one
