@@ -180,6 +180,15 @@ namespace ZALLADOR.Tests
             Assert.NotEqual(HttpStatusCode.OK, otra.StatusCode);
             Assert.Contains("No hay tickets en estatus vendido", otra.Content.ReadAsStringAsync().Result);
             Assert.Equal("1", Sql("SELECT count(*) FROM dbo.\"Devolucion\" WHERE \"FacturaID\" = " + factura));
+
+            // An invoice of two memberships gives back each one's own tickets.
+            int segunda = Membresia(Nombre("Abono"), 100);
+            factura = Sql("INSERT INTO dbo.\"Factura\" (\"Impresa\", \"MontoIGTFComision\", \"MontoIGTFTickets\", \"MontoIGTFTotalFactura\", \"MontoIVATotal\", \"MontoImpuestoMunicipal\", \"MontoTotal\", \"MontoTotalUSD\") VALUES (false, 0, 0, 0, 0, 0, 200, 0) RETURNING \"ID\"");
+            fm = Sql("INSERT INTO dbo.\"FacturaMembresia\" (\"StatusID\", \"Monto\", \"facturaID\", \"Fecha\", \"MembresiaAdicionalID\") VALUES (4, 200, " + factura + ", '2026-12-01', " + adicional + ") RETURNING \"ID\"");
+            EsquemaTests.Psql("INSERT INTO dbo.\"TicketMembresia\" (\"MembresiaID\", \"Fecha\", \"StatusID\", \"Precio\", \"Comision\", \"FacturaMembresiaID\") VALUES (" + membresia + ", '2026-12-01', 4, 100, 0, " + fm + "), (" + segunda + ", '2026-12-01', 4, 100, 0, " + fm + ");" +
+                "UPDATE dbo.\"Membresia\" SET \"vendidos\" = 1 WHERE \"ID\" IN (" + membresia + ", " + segunda + ")");
+            Post("Devolver", "facturaID", factura, "devolucion", "{\"Descripcion\":\"Dos abonos\",\"UsuarioID\":" + usuario + "}");
+            Assert.Equal(new[] { 0, 0 }, new[] { membresia, segunda }.Select(m => (int)Get("ObtenerMembresiaPorID?ID=" + m)["Vendidos"]));
         }
 
         [Fact]

@@ -916,9 +916,12 @@ namespace ZALLADOR.Model
                     #endregion
 
                     #region modificar tabla de membresia
-                    Membresia M = dbc.Membresias.Where(d => (int?)d.ID == tickets[0].MembresiaID).First();
-                    //CAMBIAR CANTIDAD DE VENDIDOS
-                    M.vendidos -= cantidadTicketsEnFactura;
+                    foreach (var grupo in tickets.GroupBy(t => t.MembresiaID))
+                    {
+                        Membresia M = dbc.Membresias.Where(d => (int?)d.ID == grupo.Key).First();
+                        //CAMBIAR CANTIDAD DE VENDIDOS
+                        M.vendidos -= grupo.Count();
+                    }
                     dbc.SubmitChanges();
                     #endregion
 
