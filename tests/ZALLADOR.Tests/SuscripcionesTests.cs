@@ -223,6 +223,16 @@ INSERT INTO dbo.""FacturaSuscripcion"" (""ID"", ""SuscripcionID"", ""Precio"", "
             Assert.False((bool)r["Error"]);
             Assert.Equal(new[] { "invitado37003@correo.com|143.0000" }, EsquemaTests.Psql("SELECT f.\"EmailCliente\" || '|' || p.\"Monto\" FROM dbo.\"Pago\" p JOIN dbo.\"FacturaPago\" fp ON fp.\"PagoID\" = p.\"ID\" " +
                 "JOIN dbo.\"Factura\" f ON f.\"ID\" = fp.\"FacturaID\" WHERE p.\"TransaccionID\" = " + (int)r["ID"]));
+
+            // Such a buyer's approved transaction, invoiced by VerificarTransaccion under the card holder's name.
+            SgbReservacionTests.Sql(@"SET session_replication_role = replica;
+INSERT INTO dbo.""DetalleRegistroSuscripcion"" (""ID"", ""Aprobado"", ""SuscripcionID"", ""CantidadFacturaSuscripcion"", ""Fecha"", ""Monto"", ""FaturasSuscripcionIDs"", ""Email"") VALUES (37004, false, " + id + @", 1, date_trunc('second', now()), 143, '37004', 'invitado37004@correo.com');
+INSERT INTO dbo.""FacturaSuscripcion"" (""ID"", ""SuscripcionID"", ""Precio"", ""Comision"", ""StatusID"", ""Fecha"") VALUES (37004, " + id + ", 138, 5, 8, date_trunc('second', now()));");
+            form = new FormUrlEncodedContent(new Dictionary<string, string> { { "Transaccion", "{\"Monto\":143,\"numero\":\"4111111111111111\",\"BankMessage\":\"Approved\",\"BankResponseCode\":\"100\",\"TarjetaHabiente\":\"Eva Luna\",\"DetalleRegistroSuscripcionID\":37004,\"MerchantID\":37001}" } });
+            string transaccion = Texto(sitio.Http.PostAsync(sitio.Url + "/Montaje/TransaccionSuscripcion/RegistrarSoloTransaccionesSuscripcion", form).Result);
+            Assert.Equal(transaccion, Texto(sitio.Http.GetAsync(sitio.Url + "/Montaje/TransaccionSuscripcion/VerificarTransaccion?detalleregistrosuscripcionid=37004&usuarioid=1").Result));
+            Assert.Equal(new[] { "Eva Luna|143.0000|37004:4" }, EsquemaTests.Psql("SELECT f.\"NombreCliente\" || '|' || p.\"Monto\" || '|' || (SELECT string_agg(\"ID\" || ':' || \"StatusID\", ',') FROM dbo.\"FacturaSuscripcion\" WHERE \"FacturaID\" = f.\"ID\") " +
+                "FROM dbo.\"Pago\" p JOIN dbo.\"FacturaPago\" fp ON fp.\"PagoID\" = p.\"ID\" JOIN dbo.\"Factura\" f ON f.\"ID\" = fp.\"FacturaID\" WHERE p.\"TransaccionID\" = " + transaccion));
         }
     }
 }

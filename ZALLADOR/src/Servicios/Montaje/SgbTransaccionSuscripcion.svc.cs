@@ -523,7 +523,8 @@ namespace ZALLADOR.Servicios.Montaje
                 int suscripcionid = 0;
 
                 ZALLADOR.Model.Consumidor consumidor = dc.Consumidors.Where(c => c.Email == _detallereg.Email).FirstOrDefault();
-                tr.Tarjetahabiente = $"{consumidor.Nombre} {consumidor.Apellido}".ToUpper();
+                if (consumidor != null)
+                    tr.Tarjetahabiente = $"{consumidor.Nombre} {consumidor.Apellido}".ToUpper();
                 dc.SubmitChanges();
 
                 ZALLADOR.Model.Transaccion transaccion = tr;
@@ -600,7 +601,7 @@ namespace ZALLADOR.Servicios.Montaje
 
                 ConsumidorSuscripcion consumSus = new ConsumidorSuscripcion()
                 {
-                    ConsumidorID = consumidor.ID,
+                    ConsumidorID = consumidor != null ? consumidor.ID : 0,
                     SuscriptionID = suscripcionid,
                     FacturaID = f.ID
                 };
