@@ -83,7 +83,7 @@ namespace ZALLADOR.Tests
                 + "INSERT INTO dbo.\"Usuario\" (\"ID\", \"StatusID\", \"AdministradorReportesIntranet\", \"Login\") VALUES (9301, 1, false, 'promo9301') ON CONFLICT DO NOTHING;");
             string n = Guid.NewGuid().ToString("N").Substring(0, 8);
             Assert.Equal("true", Texto(Post("Promocode/Agregar", "Promocode", "{\"Descripcion\":\"Verano" + n + "\",\"PorFecha\":true,\"FechaInicio\":\"2026-01-01T10:00:00\",\"FechaFin\":\"2026-02-01T10:00:00\","
-                + "\"CantidadMaxima\":50,\"MontoAplicar\":100,\"Valor\":10,\"Porcentaje\":true,\"TimeZoneID\":\"CCS9301\",\"Codigos\":[{\"Codigo\":\"V" + n + "\",\"CodigosFuncion\":[]}]}")));
+                + "\"CantidadMaxima\":50,\"MontoAplicar\":100,\"Valor\":10,\"Porcentaje\":true,\"TimeZoneID\":\"CCS9301\",\"FechaFinTaquilla\":\"2026-01-15T09:00:00\",\"Codigos\":[{\"Codigo\":\"V" + n + "\",\"CodigosFuncion\":[]}]}")));
             string id = EsquemaTests.Psql("SELECT \"ID\" FROM dbo.\"PromoCode\" WHERE \"Descripcion\" = 'Verano" + n + "'")[0];
             // Stored in UTC: 10:00 in Caracas (UTC-4) is 14:00.
             Assert.Equal("2026-02-01 14:00:00", EsquemaTests.Psql("SELECT \"FechaFin\" FROM dbo.\"PromoCode\" WHERE \"ID\" = " + id)[0]);
@@ -94,6 +94,7 @@ namespace ZALLADOR.Tests
             Assert.Equal(10m, (decimal)promo["Valor"]);
             Assert.True((bool)promo["Porcentaje"]);
             Assert.Equal("V" + n, (string)Assert.Single((JArray)promo["Codigos"])["Codigo"]);
+            Assert.Equal(new DateTime(2026, 1, 15, 9, 0, 0), Fecha(promo["FechaFinTaquilla"]));
 
             Assert.Equal("true", Texto(Post("Promocode/ActualizarPromocode", "Promocode", "{\"ID\":" + id + ",\"UsuarioID\":9301,\"PorFecha\":false,\"FechaInicio\":\"2026-01-01T10:00:00\",\"FechaFin\":\"2026-03-01T10:00:00\","
                 + "\"FechaInicioTaquilla\":\"2026-01-05T09:00:00\",\"FechaFinTaquilla\":\"2026-01-20T09:00:00\",\"Taquilla\":true,\"Web\":true}")));
@@ -109,12 +110,14 @@ namespace ZALLADOR.Tests
 
             // Actualizar closes the promotion and opens a new one with its codes.
             Assert.Equal("true", Texto(Post("Promocode/Actualizar", "Promocode", "{\"ID\":" + id + ",\"Descripcion\":\"Otono" + n + "\",\"PorFecha\":true,\"FechaInicio\":\"2026-04-01T10:00:00\",\"FechaFin\":\"2026-05-01T10:00:00\","
-                + "\"CantidadMaxima\":20,\"MontoAplicar\":50,\"Valor\":5,\"Porcentaje\":false,\"TimeZoneID\":\"CCS9301\"}")));
+                + "\"CantidadMaxima\":20,\"MontoAplicar\":50,\"Valor\":5,\"Porcentaje\":false,\"TimeZoneID\":\"CCS9301\",\"Web\":true,\"FechaInicioTaquilla\":\"2026-04-02T09:00:00\"}")));
             Assert.Equal("t", EsquemaTests.Psql("SELECT \"PorFecha\" AND \"FechaFin\" < timezone('UTC', now()) + interval '1 minute' FROM dbo.\"PromoCode\" WHERE \"ID\" = " + id)[0]);
             string nuevo = EsquemaTests.Psql("SELECT \"ID\" FROM dbo.\"PromoCode\" WHERE \"Descripcion\" = 'Otono" + n + "'")[0];
             promo = JObject.Parse(Get("Promocode/ObtenerPorID?id=" + nuevo));
             Assert.Equal(5m, (decimal)promo["Valor"]);
             Assert.False((bool)promo["Porcentaje"]);
+            Assert.True((bool)promo["Web"] && !(bool)promo["Taquilla"]);
+            Assert.Equal(new DateTime(2026, 4, 2, 9, 0, 0), Fecha(promo["FechaInicioTaquilla"]));
             Assert.Equal("V" + n, (string)Assert.Single((JArray)promo["Codigos"])["Codigo"]);
         }
 

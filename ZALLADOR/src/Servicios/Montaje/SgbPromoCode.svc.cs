@@ -256,6 +256,10 @@ namespace ZALLADOR.Servicios.Montaje
                 pushProm.TimeZoneID = promo.TimeZoneID;
                 pushProm.EsPorcentual = promo.Porcentaje;
                 pushProm.FechaRegistro = fechamodificacion;
+                pushProm.Taquilla = promo.Taquilla;
+                pushProm.Web = promo.Web;
+                pushProm.FechaInicioTaquilla = promo.FechaInicioTaquilla != new DateTime() ? Comun.DateTimeWithOutZone(promo.FechaInicioTaquilla, TimeZoneInfo.FindSystemTimeZoneById(tempZones)) : (DateTime?)null;
+                pushProm.FechaFinTaquilla = promo.FechaFinTaquilla != new DateTime() ? Comun.DateTimeWithOutZone(promo.FechaFinTaquilla, TimeZoneInfo.FindSystemTimeZoneById(tempZones)) : (DateTime?)null;
 
                 dc.PromoCodes.InsertOnSubmit(pushProm);
                 dc.SubmitChanges();
@@ -271,7 +275,7 @@ namespace ZALLADOR.Servicios.Montaje
 
                             foreach (ZALLADOR.Objetos.CodeFuncion j in item.CodigosFuncionGenerar)
                             {
-                                l.AddRange(dc.CodeFuncions.Where(cf1 => j.FuncionID == cf1.FuncionID && !l.Contains(cf1.Code.Code1)).Select(cf1 => cf1.Code.Code1).ToList());
+                                l.AddRange(dc.CodeFuncions.Where(cf1 => j.FuncionID == cf1.FuncionID).Select(cf1 => cf1.Code.Code1).ToList().Except(l).ToList());
                                 do
                                 {
                                     t = RandomString(6);
@@ -443,6 +447,10 @@ namespace ZALLADOR.Servicios.Montaje
                 pushProm.TimeZoneID = promo.TimeZoneID;
                 pushProm.EsPorcentual = promo.Porcentaje;
                 pushProm.FechaRegistro = fechamodificacion;
+                pushProm.Taquilla = promo.Taquilla;
+                pushProm.Web = promo.Web;
+                pushProm.FechaInicioTaquilla = promo.FechaInicioTaquilla != new DateTime() ? Comun.DateTimeWithOutZone(promo.FechaInicioTaquilla, TimeZoneInfo.FindSystemTimeZoneById(templ)) : (DateTime?)null;
+                pushProm.FechaFinTaquilla = promo.FechaFinTaquilla != new DateTime() ? Comun.DateTimeWithOutZone(promo.FechaFinTaquilla, TimeZoneInfo.FindSystemTimeZoneById(templ)) : (DateTime?)null;
                 dc.PromoCodes.InsertOnSubmit(pushProm);
 
                 dc.SubmitChanges();
