@@ -70,11 +70,13 @@ INSERT INTO dbo.""TimeZone"" VALUES ('SCL9401', 'America/Santiago', '-03:00', NU
             Assert.Equal("Luis", (string)skin["TalentoNombre"]);
 
             // ObtenerFiltroSGBLight pages the events that sp_BuscarEventosFiltrosSGBLight finds and that are held in a city
-            // (one in the United States, which ObtenerEuropa leaves out).
-            EsquemaTests.Psql("INSERT INTO dbo.\"EventoCiudad\" VALUES (" + id + ", 'Miami', 'USA', 9402, 106, 1);");
+            // (here two, one in the United States, which ObtenerEuropa leaves out).
+            EsquemaTests.Psql("INSERT INTO dbo.\"EventoCiudad\" VALUES (" + id + ", 'Miami', 'USA', 9402, 106, 1), (" + id + ", 'Santiago', 'Chile', 9401, 19, 1);");
             var pagina = JObject.Parse(Get("ObtenerFiltroSGBLight?cantidad=10&pagina=1&id=0&nombre=" + n + "&status=1&empresa=0&productora=0"));
             Assert.Equal(id, (int)Assert.Single((JArray)pagina["Eventos"])["ID"]);
             Assert.Equal(1, (int)pagina["CantidadPaginas"]);
+            // Pages count events, not their cities: one event a page leaves page 2 empty.
+            Assert.Empty((JArray)JObject.Parse(Get("ObtenerFiltroSGBLight?cantidad=1&pagina=2&id=0&nombre=" + n + "&status=1&empresa=0&productora=0"))["Eventos"]);
         }
 
         [Fact]

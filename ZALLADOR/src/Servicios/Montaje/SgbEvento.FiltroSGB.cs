@@ -221,17 +221,16 @@ namespace ZALLADOR.Servicios.Montaje
                                         PrincipalElrodexID = a.ev.Elrodexs.Count > 0 ? a.ev.Elrodexs[0].EventoPrincipalID : 0 
                                     });
 
-                    // Duplicates are removed after Skip/Take, so a page can hold fewer than
-                    // PcantItem events when the city join repeats an event. The page count below
-                    // is still based on distinct ids, so the two numbers can disagree.
+                    // The city join repeats an event once per city, so duplicates are removed and
+                    // the events sorted by descending ID before Skip/Take; the page count below is
+                    // based on the same distinct ids.
                     retorno.Eventos = eventos
-                        .Skip(PcantItem * Ppagina).Take(PcantItem)                                                
-                        .ToList()
                         .Distinct(new ComparadorEvento())
+                        .OrderByDescending(x => x.ID)
+                        .Skip(PcantItem * Ppagina).Take(PcantItem)                                                
                         .ToArray();
 
-                    // The descending sort by ID runs only on the page already taken. It does not
-                    // decide which events land on which page.
+                    // The page keeps the descending order by ID.
                     retorno.Eventos = retorno.Eventos.OrderByDescending(x => x.ID).ToArray();
 
                     // The store procedure results are joined again and counted by distinct sp.id.
