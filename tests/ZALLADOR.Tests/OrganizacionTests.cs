@@ -123,6 +123,8 @@ INSERT INTO dbo.""Productora"" (""ID"", ""Nombre"", ""Telefonos"", ""Website"", 
             Assert.Equal(9451, (int)Assert.Single(activas["Empresas"])["ID"]);   // newest first
             var porId = PostJson("Empresa/buscadorPaginado", "ID", "9452", "Nombre", "Teatro", "Status", "1", "cantidad", "5", "pagina", "1");
             Assert.Equal("Boleteria Sur 9451", (string)Assert.Single(porId["Empresas"])["Nombre"]);
+            // Without a page size, one page holds them all.
+            Assert.Equal(3, PostJson("Empresa/buscadorPaginado", "Nombre", "9451", "pagina", "1")["Empresas"].Count());
         }
 
         [Fact]

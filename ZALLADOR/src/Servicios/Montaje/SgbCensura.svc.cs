@@ -175,6 +175,8 @@ namespace ZALLADOR.Servicios.Montaje
                     ListaCensura retorno = new ListaCensura();
                     if (listaCensura != null && listaCensura.Count > 0)
                     {
+                        if (cantidad == 0)
+                            cantidad = listaCensura.Count;
                         retorno.censura = listaCensura.Distinct(new ComparadorCensura()).OrderByDescending(x => x.ID).Skip(cantidad * (pagina - 1)).Take(cantidad).ToArray();
                         retorno.cantidadPaginas = decimal.Parse(listaCensura.Count().ToString()) / decimal.Parse(cantidad.ToString()) % decimal.One == decimal.Zero ? listaCensura.Count() / cantidad : int.Parse((listaCensura.Count() / cantidad + 1).ToString());
                     }

@@ -196,12 +196,13 @@ namespace ZALLADOR.Servicios.Montaje
                     {
                         // The page is cut after sorting by descending ID. For example, pagina 2 with
                         // cantidad 10 skips 10 rows and takes the next 10. A pagina of 0 or less
-                        // gives a negative skip, which starts at the first row.
+                        // gives a negative skip, which starts at the first row. Without a cantidad,
+                        // one page holds them all.
+                        if (cant == 0)
+                            cant = lstEmpresas.Count;
                         retorno.Empresas = lstEmpresas.Distinct(new ComparadorEmpresa()).OrderByDescending(x => x.ID).Skip(cant * (pag - 1)).Take(cant).ToArray();
                         // Page count rounds up. With 25 rows and cantidad 10, 25/10 = 2.5 leaves a
-                        // fraction, so the result is 2 + 1 = 3. With 20 rows it is exactly 2. A
-                        // cantidad of 0 makes the decimal division throw, and the catch below
-                        // returns that as a fault.
+                        // fraction, so the result is 2 + 1 = 3. With 20 rows it is exactly 2.
                         retorno.cantidadPaginas = (decimal.Parse(lstEmpresas.Count().ToString()) / decimal.Parse(cant.ToString()) % 1) == 0 ? lstEmpresas.Count() / cant : int.Parse(((lstEmpresas.Count() / cant) + 1).ToString());
                     }
 

@@ -224,6 +224,8 @@ namespace ZALLADOR.Servicios.Montaje
                 ListaFormatoBoleto respuesta = new ListaFormatoBoleto();
                 if (lista != null && lista.Count > 0)
                 {
+                    if (cantidad == 0)
+                        cantidad = lista.Count;
                     respuesta.FormatoBoleto = lista.Distinct(new ComparadorFormatoBoleto()).OrderByDescending(x => x.ID).Skip((cantidad * (pagina - 1))).Take(cantidad).ToArray();
                     respuesta.cantidadPaginas = (decimal.Parse(lista.Count().ToString()) / decimal.Parse(cantidad.ToString())) % 1 == 0 ? lista.Count() / cantidad : int.Parse((lista.Count() / cantidad + 1).ToString());
                 }

@@ -181,6 +181,8 @@ namespace ZALLADOR.Servicios.Montaje
 
                 if (listaGeneros != null && listaGeneros.Count > 0)
                 {
+                    if (cantidad == 0)
+                        cantidad = listaGeneros.Count;
                     lista.genero = listaGeneros.Distinct(new ComparadorGeneroMaestro()).OrderByDescending(x => x.ID).Skip(cantidad * (pagina - 1)).Take(cantidad).ToArray();
                     lista.cantidadPaginas = decimal.Parse(listaGeneros.Count().ToString()) / decimal.Parse(cantidad.ToString()) % 1 == 0 ? listaGeneros.Count() / cantidad : int.Parse(((listaGeneros.Count() / cantidad) + 1).ToString());
                 }

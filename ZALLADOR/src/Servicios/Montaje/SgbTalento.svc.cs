@@ -286,6 +286,8 @@ namespace ZALLADOR.Servicios.Montaje
 
                 if (talList != null && talList.Count() > 0)
                 {
+                    if (cant == 0)
+                        cant = talList.Count;
                     TalentoRetorno.talento = talList.Distinct(new ComparadorTalento()).OrderByDescending(x => x.ID).Skip(cant * (page - 1)).Take(cant).ToArray();
                     TalentoRetorno.cantidadPaginas = decimal.Parse(talList.Count().ToString()) / decimal.Parse(cant.ToString()) % 1M == 0 ? talList.Count() / cant : int.Parse((talList.Count() / cant + 1).ToString());
                 }
