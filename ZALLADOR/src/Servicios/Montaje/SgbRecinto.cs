@@ -948,7 +948,7 @@ namespace ZALLADOR.Servicios.Montaje
             }
             catch
             {
-                return 0;
+                throw;
             }
             finally
             {
@@ -1187,7 +1187,7 @@ namespace ZALLADOR.Servicios.Montaje
             }
             catch (Exception)
             {
-                return 0;
+                throw;
             }
             finally
             {
