@@ -70,8 +70,8 @@ INSERT INTO dbo.""TimeZone"" VALUES ('SCL9401', 'America/Santiago', '-03:00', NU
             Assert.Equal("Luis", (string)skin["TalentoNombre"]);
 
             // ObtenerFiltroSGBLight pages the events that sp_BuscarEventosFiltrosSGBLight finds and that are held in a city
-            // (here two, one in the United States, which ObtenerEuropa leaves out).
-            EsquemaTests.Psql("INSERT INTO dbo.\"EventoCiudad\" VALUES (" + id + ", 'Miami', 'USA', 9402, 106, 1), (" + id + ", 'Santiago', 'Chile', 9401, 19, 1);");
+            // (here two, in the United States and Mexico, which ObtenerEuropa leaves out).
+            EsquemaTests.Psql("INSERT INTO dbo.\"EventoCiudad\" VALUES (" + id + ", 'Miami', 'USA', 9402, 106, 1), (" + id + ", 'Monterrey', 'Mexico', 9403, 107, 1);");
             var pagina = JObject.Parse(Get("ObtenerFiltroSGBLight?cantidad=10&pagina=1&id=0&nombre=" + n + "&status=1&empresa=0&productora=0"));
             Assert.Equal(id, (int)Assert.Single((JArray)pagina["Eventos"])["ID"]);
             Assert.Equal(1, (int)pagina["CantidadPaginas"]);
