@@ -892,7 +892,6 @@ namespace ZALLADOR.Model
         public ZALLADOR.Objetos.Devolucion DevolverMembresias(ZALLADOR.Objetos.Devolucion dev, int facturaID) {
             lock (dispState)
             {
-                int cantidadTicketsEnFactura = 0;
                 DatabaseDataContext dbc = new DatabaseDataContext();
                 DateTime now = Comun.ObtenerFechayHora();
                 dbc.Connection.Open();
@@ -910,7 +909,6 @@ namespace ZALLADOR.Model
                     foreach (TicketMembresia t in tickets)
                     {
                         t.StatusID = 10;
-                        cantidadTicketsEnFactura++;
                         dbc.SubmitChanges();
                     }
                     #endregion

@@ -230,9 +230,6 @@ namespace ZALLADOR.Servicios.Montaje
                         .Skip(PcantItem * Ppagina).Take(PcantItem)                                                
                         .ToArray();
 
-                    // The page keeps the descending order by ID.
-                    retorno.Eventos = retorno.Eventos.OrderByDescending(x => x.ID).ToArray();
-
                     // The store procedure results are joined again and counted by distinct sp.id.
                     // This gives the total number of events, not the number of event-city rows.
                     var totalregistros = (from a in (from sp in sps

@@ -946,10 +946,6 @@ namespace ZALLADOR.Servicios.Montaje
                 }
 
             }
-            catch
-            {
-                throw;
-            }
             finally
             {
                 db.Dispose();
@@ -1184,10 +1180,6 @@ namespace ZALLADOR.Servicios.Montaje
                     }
                     
                 }
-            }
-            catch (Exception)
-            {
-                throw;
             }
             finally
             {
